@@ -2,7 +2,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using Hand.Fendevio.Lambda;
-using Hand.Fendevio.Common;
 using Hand.Fendevio.MyNumberAPI;
 
 using Infragistics.Win;

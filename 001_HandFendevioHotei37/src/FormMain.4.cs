@@ -8,7 +8,6 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
 
-using Hand.WinForms;
 using Hand.Shinsei;
 using Hand.Denshi;
 using Hand.Fendevio;

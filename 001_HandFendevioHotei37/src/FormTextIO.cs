@@ -7,7 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using DB;
+using static Hand.Fendevio.Hotei37.DB;
 using System.Globalization;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinTree;

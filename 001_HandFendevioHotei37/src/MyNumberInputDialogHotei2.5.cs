@@ -11,7 +11,6 @@ using Infragistics.Win.UltraWinEditors;
 using Hand.Fendevio.Seisaku;
 using Hand.Fendevio.AgglicationBase37;
 using System.Drawing;
-using Hand.Fendevio.Hotei37.Common;
 using Hand.Fendevio.Hotei37.HoteiKeisanShien;
 using Hand.Fendevio.Hotei37.kaisyoku37;
 using Hand.Fendevio.Hotei37.BusinessLogic;

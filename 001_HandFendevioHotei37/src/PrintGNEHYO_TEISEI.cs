@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Data;
 using System.Text;
-using Hand.Fendevio.Utility;
 using Hand.Fendevio.UIParts;
 using Hand.Fendevio.Hotei;
 using Hand.Fendevio.Lambda;

@@ -1,7 +1,7 @@
 using System.Data;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Print;
-using Hand.Fendevio.Lambda.Print.DrawClass;
+using static Hand.Fendevio.Lambda.Print.DrawClass;
 using Microsoft.Win32;
 using System.Drawing;
 using System.Collections.Generic;

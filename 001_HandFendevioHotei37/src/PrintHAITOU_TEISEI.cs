@@ -8,7 +8,6 @@ using System.Drawing.Printing;
 
 using Ntp = Hand.Fendevio.Lambda.Print;
 using Lm = Hand.Fendevio.Lambda;
-using Cm = Hand.Fendevio.Common.DataUtility;
 using Nd = Hand.Fendevio.Lambda.NetData;
 
 namespace Hand.Fendevio.Hotei37

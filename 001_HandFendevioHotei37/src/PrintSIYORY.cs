@@ -31,7 +31,7 @@ namespace Hand.Fendevio.Hotei37
         }
         public override void SetSelectedItems(bool[] items_)
         {
-            DB.DataTable dtbl;
+            System.Data.DataTable dtbl;
             DrawSIYORY p;
             int i;
  
@@ -93,7 +93,7 @@ namespace Hand.Fendevio.Hotei37
                 }
                 // All four copy slots share the same row set, so every copy on the sheet shows one
                 // record.
-                base.DataRows = new DB.DataRow[4][];
+                base.DataRows = new System.Data.DataRow[4][];
                 base.DataRows[0] = base.DataManager.T.Tables["SIYORY1"].Select("VIEWIDX = " + value_.ToString(), "VIEWIDX");
                 base.DataRows[1] = base.DataRows[0];
                 base.DataRows[2] = base.DataRows[0];
@@ -102,7 +102,7 @@ namespace Hand.Fendevio.Hotei37
 
             public void SetViewIndex(int[] ViewIdx_, bool[] IsTeisei_)
             {
-                DB.DataRow[] row = null;
+                System.Data.DataRow[] row = null;
                 int intViewIdx = 0;
                 int recordCount = PrintUtility.RecordCount(base.DataManager.T.Tables["SIYORY1"], "");
                 // レコードが無い場合を考慮して最低１枚印刷
@@ -110,7 +110,7 @@ namespace Hand.Fendevio.Hotei37
                 {
                     base.MaxPageNo = 1;
                 }
-                base.DataRows = new DB.DataRow[4][];
+                base.DataRows = new System.Data.DataRow[4][];
                 // Slots beyond ViewIdx_.Length stay null. IsTeisei_ must be at least as long as
                 // ViewIdx_.
                 for (int i = 0; i < ViewIdx_.Length; i++)

@@ -32,7 +32,7 @@ namespace Hand.Fendevio.Hotei37
         }
         public override void SetSelectedItems(bool[] items_)
         {
-            DB.DataTable dtbl;
+            System.Data.DataTable dtbl;
             DrawYZRIUK p;
             int i;
  
@@ -94,7 +94,7 @@ namespace Hand.Fendevio.Hotei37
                 }
                 // The four slots are the copies on one sheet. A single view index fills every slot
                 // with the same row set, so all copies show one record.
-                base.DataRows = new DB.DataRow[4][];
+                base.DataRows = new System.Data.DataRow[4][];
                 base.DataRows[0] = base.DataManager.T.Tables["YZRIUK1"].Select("VIEWIDX = " + value_.ToString(), "VIEWIDX");
                 base.DataRows[1] = base.DataRows[0];
                 base.DataRows[2] = base.DataRows[0];
@@ -103,7 +103,7 @@ namespace Hand.Fendevio.Hotei37
 
             public void SetViewIndex(int[] ViewIdx_, bool[] IsTeisei_)
             {
-                DB.DataRow[] row = null;
+                System.Data.DataRow[] row = null;
                 int intViewIdx = 0;
                 int recordCount = PrintUtility.RecordCount(base.DataManager.T.Tables["YZRIUK1"], "");
                 // レコードが無い場合を考慮して最低１枚印刷
@@ -111,7 +111,7 @@ namespace Hand.Fendevio.Hotei37
                 {
                     base.MaxPageNo = 1;
                 }
-                base.DataRows = new DB.DataRow[4][];
+                base.DataRows = new System.Data.DataRow[4][];
                 // Slots beyond ViewIdx_.Length stay null. IsTeisei_ must be at least as long as
                 // ViewIdx_, or the loop goes out of range.
                 for (int i = 0; i < ViewIdx_.Length; i++)

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Hand.Fendevio.Common;
 using Hand.Fendevio.Lambda.Controls;
 using Hand.Fendevio.Lambda;
 using Infragistics.Win.UltraWinTabControl;

@@ -5,7 +5,7 @@ using Hand.Fendevio.Lambda.Controls;
 using Hand.Fendevio.Lambda.Win;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Hand.Fendevio.Hotei37.DB;
+using static Hand.Fendevio.Hotei37.DB;
 using MahoujinCommon.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;

@@ -7,23 +7,20 @@ using System.Collections.Generic;
 
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Forms;
-using Hand.Fendevio.Lambda.Exception;
 using Hand.Fendevio.Lambda.ListControl;
 using Hand.Fendevio.Lambda.Security;
 using Hand.Fendevio.Lambda.Printing;
 
-using PrintGENHYO;
-using PrintGENHYO_A5;
-using PrintOUTAI_MARU;
-using PrintOUTAI_MARU_A5;
-using PrintHIKYJU;
-using PrintHIFUDO;
-using PrintHAITOU;
-using PrintHOUSYU;
-using PrintASSENN;
-using PrintSIYORY;
-using PrintTAISYK;
-using PrintYZRIUK;
+using static Hand.Fendevio.Hotei37.PrintGENHYO;
+using static Hand.Fendevio.Hotei37.PrintGENHYO_A5;
+using static Hand.Fendevio.Hotei37.PrintHIKYJU;
+using static Hand.Fendevio.Hotei37.PrintHIFUDO;
+using static Hand.Fendevio.Hotei37.PrintHAITOU;
+using static Hand.Fendevio.Hotei37.PrintHOUSYU;
+using static Hand.Fendevio.Hotei37.PrintASSENN;
+using static Hand.Fendevio.Hotei37.PrintSIYORY;
+using static Hand.Fendevio.Hotei37.PrintTAISYK;
+using static Hand.Fendevio.Hotei37.PrintYZRIUK;
 
 #endregion
 

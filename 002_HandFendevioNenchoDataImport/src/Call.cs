@@ -142,9 +142,9 @@ namespace Hand.Fendevio.NenchoDataImport
 
                     // ①取込みするかどうかで｢年調区分｣または「年調1→2法施行前」が「年調1法」ではない
                     // ②「年調区分1をした場合」
-                    if (syainData.NenchoKbn != UI.SyainData.NenchoKubun.Kubun10 || syainData.KaiseiMaeSeido)
+                    if (syainData.NenchoKbn != UI.SyainData.NenchoKubun.甲欄 || syainData.KaiseiMaeSeido)
                     {
-                        syainData.Status = UI.SyainData.SyainListStatus.AlreadyImported;
+                        syainData.Status = UI.SyainData.SyainListStatus.取込不可;
                     }
                 }
             }
@@ -196,13 +196,13 @@ namespace Hand.Fendevio.NenchoDataImport
                         // "_nopass" file is never looked at.
                         if (!string.IsNullOrEmpty(syainData.Pass)) // 取込パスワードあり
                         {
-                            syainData.Status = UI.SyainData.SyainListStatus.Enabled;
+                            syainData.Status = UI.SyainData.SyainListStatus.取込可;
 
                             return fileInfo;
                         }
                         else      // 取込パスワードなし
                         {
-                            syainData.Status = UI.SyainData.SyainListStatus.AlreadyImported;
+                            syainData.Status = UI.SyainData.SyainListStatus.取込不可;
                             ret = fileInfo;
                             break;
                         }
@@ -213,7 +213,7 @@ namespace Hand.Fendevio.NenchoDataImport
                 {
                     if (fileInfo.Name == $"{syainData.Id}_nopass.zip")  // ②源泉徴収簿カードファイル取込パスワードなし
                     {
-                        syainData.Status = UI.SyainData.SyainListStatus.Enabled;
+                        syainData.Status = UI.SyainData.SyainListStatus.取込可;
                         return fileInfo;
                     }
                 }
@@ -266,7 +266,7 @@ namespace Hand.Fendevio.NenchoDataImport
                     TorikomiFukHantei(T, syainData);
 
                     // 取込不可の方は下記処理をしない
-                    if (syainData.Status != UI.SyainData.SyainListStatus.AlreadyImported)
+                    if (syainData.Status != UI.SyainData.SyainListStatus.取込不可)
                     {
 
                         // An employee without an ID gets ZipFileNotFound but no error entry,
@@ -274,7 +274,7 @@ namespace Hand.Fendevio.NenchoDataImport
                         if (syainData.Id == "")
                         {
                             // ID値が無い方
-                            syainData.Status = UI.SyainData.SyainListStatus.ZipFileNotFound;
+                            syainData.Status = UI.SyainData.SyainListStatus.データなし;
                         }
                         else
                         {
@@ -282,8 +282,8 @@ namespace Hand.Fendevio.NenchoDataImport
                             FileInfo fileInfoZipFileName = GetFileInfoZipfile(fileInfos, syainData);
                             if (fileInfoZipFileName == null) // ZIPファイルのエラーチェック
                             {
-                                syainData.Status = UI.SyainData.SyainListStatus.ZipFileNotFound;
-                                syainData.EManager.SetErr(ErrManager.FormType.Common, ErrManager.ErrType.ZipFileNonExist);
+                                syainData.Status = UI.SyainData.SyainListStatus.データなし;
+                                syainData.EManager.SetErr(ErrManager.FormType.All, ErrManager.ErrType.NotZipFile);
                             }
                             else
                             {
@@ -334,7 +334,7 @@ namespace Hand.Fendevio.NenchoDataImport
                                 UI.SyainData syainData = new UI.SyainData();
                                 syainData.Id = wkId;
                                 syainData.IsExistSyainTable = false;
-                                syainData.Status = UI.SyainData.SyainListStatus.AlreadyImported;    // 「社員データが見つからない」
+                                syainData.Status = UI.SyainData.SyainListStatus.取込不可;    // 「社員データが見つからない」
                                 syainList.Add(syainData);
                             }
                         }
@@ -408,30 +408,30 @@ namespace Hand.Fendevio.NenchoDataImport
                     // to Non, so no part of a failed archive counts as read.
                     syainData.EManager.ErrClear();
 
-                    syainData.Fuyo.XMLResult = UI.Cyohyo.NenchoDataResult.Non;
-                    syainData.Kiso.XMLResult = UI.Cyohyo.NenchoDataResult.Non;
-                    syainData.Haigusha.XMLResult = UI.Cyohyo.NenchoDataResult.Non;
-                    syainData.Shotoku.XMLResult = UI.Cyohyo.NenchoDataResult.Non;
-                    syainData.Hoken.XMLResult = UI.Cyohyo.NenchoDataResult.Non;
-                    syainData.Jutaku.XMLResult = UI.Cyohyo.NenchoDataResult.Non;
-                    syainData.Tokutei.XMLResult = UI.Cyohyo.NenchoDataResult.Non;
+                    syainData.Fuyo.XMLResult = UI.Cyohyo.NenchoDataResult.Nothing;
+                    syainData.Kiso.XMLResult = UI.Cyohyo.NenchoDataResult.Nothing;
+                    syainData.Haigusha.XMLResult = UI.Cyohyo.NenchoDataResult.Nothing;
+                    syainData.Shotoku.XMLResult = UI.Cyohyo.NenchoDataResult.Nothing;
+                    syainData.Hoken.XMLResult = UI.Cyohyo.NenchoDataResult.Nothing;
+                    syainData.Jutaku.XMLResult = UI.Cyohyo.NenchoDataResult.Nothing;
+                    syainData.Tokutei.XMLResult = UI.Cyohyo.NenchoDataResult.Nothing;
 
                     // Only a missing file or folder keeps the ZipFileNotFound status. A wrong
                     // password or any other failure makes the employee not importable.
                     if (ex is FileNotFoundException || ex is DirectoryNotFoundException)
                     {
-                        syainData.Status = UI.SyainData.SyainListStatus.ZipFileNotFound;
-                        syainData.EManager.SetErr(ErrManager.FormType.Common, ErrManager.ErrType.ZipFileNonExist);
+                        syainData.Status = UI.SyainData.SyainListStatus.データなし;
+                        syainData.EManager.SetErr(ErrManager.FormType.All, ErrManager.ErrType.NotZipFile);
                     }
                     else if (ex is Ionic.Zip.BadPasswordException)
                     {
-                        syainData.Status = UI.SyainData.SyainListStatus.AlreadyImported;
-                        syainData.EManager.SetErr(ErrManager.FormType.Common, ErrManager.ErrType.PswdErr);
+                        syainData.Status = UI.SyainData.SyainListStatus.取込不可;
+                        syainData.EManager.SetErr(ErrManager.FormType.All, ErrManager.ErrType.MismatchPassword);
                     }
                     else
                     {
-                        syainData.Status = UI.SyainData.SyainListStatus.AlreadyImported;
-                        syainData.EManager.SetErr(ErrManager.FormType.Common, ErrManager.ErrType.Other);
+                        syainData.Status = UI.SyainData.SyainListStatus.取込不可;
+                        syainData.EManager.SetErr(ErrManager.FormType.All, ErrManager.ErrType.BreakZipFile);
                     }
                 }
 

@@ -142,7 +142,7 @@ namespace Hand.Fendevio.NenchoDataImport
                     // written.
                     if (KSYAINRows.Length > 0)
                     {
-                        if (syain_.DataAcceptJudge.IsFuyoAccept && syain_.Tokutei.XMLResult == Hand.Fendevio.NenchoDataImport.UI.Cyohyo.NenchoDataResult.Yes)
+                        if (syain_.DataAcceptJudge.IsFuyoAccept && syain_.Tokutei.XMLResult == Hand.Fendevio.NenchoDataImport.UI.Cyohyo.NenchoDataResult.OK)
                         {
                             SetData(KSYAINRows[0], "C57", GetKARIData(syain_, "KARI_KSYAIN_D_1_C57"));
                         }

@@ -6,7 +6,7 @@ using System.IO;
 using System.Xml;
 using System.Windows.Forms;
 using Hand.Fendevio.NenchoDataImport.UI;
-using Hand.Fendevio.NenchoDataImport.UI.Cyohyo;
+using static Hand.Fendevio.NenchoDataImport.UI.Cyohyo;
 
 namespace Hand.Fendevio.NenchoDataImport
 {
@@ -46,8 +46,8 @@ namespace Hand.Fendevio.NenchoDataImport
                 {
                     throw;
                 }
-                syain_.Fuyo.XMLResult = NenchoDataResult.Error;
-                EManager.SetErr(ErrManager.FormType.Fuyo, ErrManager.ErrType.LoadError);
+                syain_.Fuyo.XMLResult = NenchoDataResult.NG;
+                EManager.SetErr(ErrManager.FormType.FuyoKoujyo, ErrManager.ErrType.BreakFile);
                 ret = false;
             }
 
@@ -55,7 +55,7 @@ namespace Hand.Fendevio.NenchoDataImport
             // kind, so the result is None rather than Error and nothing further is read.
             if (ret == true && fuyoDocument == null)
             {
-                syain_.Fuyo.XMLResult = NenchoDataResult.None;
+                syain_.Fuyo.XMLResult = NenchoDataResult.Nothing;
                 ret = false;
             }
 
@@ -70,8 +70,8 @@ namespace Hand.Fendevio.NenchoDataImport
                     // 扶養控除XMLのバージョンチェック
                     if (IsVersionErr(GetXMLData(fuyoDocument, "ver")))
                     {
-                        syain_.Fuyo.XMLResult = NenchoDataResult.Error;
-                        EManager.SetErr(ErrManager.FormType.Fuyo, ErrManager.ErrType.VersionError);
+                        syain_.Fuyo.XMLResult = NenchoDataResult.NG;
+                        EManager.SetErr(ErrManager.FormType.FuyoKoujyo, ErrManager.ErrType.MismatchVer);
                         ret = false;
                     }
 
@@ -96,17 +96,17 @@ namespace Hand.Fendevio.NenchoDataImport
                         tmp_CorpNo2 != dr_row[0]["C404"].ToString() ||
                         tmp_CorpNo3 != dr_row[0]["C405"].ToString())
                     {
-                        syain_.Fuyo.XMLResult = NenchoDataResult.Error;
+                        syain_.Fuyo.XMLResult = NenchoDataResult.NG;
                         // Each mismatch gets its own error entry, so one file can raise several
                         // errors at once.
                         if (tmp_Id != syain_.Id)
                         {
-                            EManager.SetErr(ErrManager.FormType.Fuyo, ErrManager.ErrType.FuyoCodeError);
+                            EManager.SetErr(ErrManager.FormType.FuyoKoujyo, ErrManager.ErrType.MismatchPersonalInfoID);
                         }
 
                         if ((!IsCompareName(tmp_Name, syain_.Name)) && (!IsCompareName(tmp_Kana, syain_.Kana)))
                         {
-                            EManager.SetErr(ErrManager.FormType.Fuyo, ErrManager.ErrType.FuyoNameError);
+                            EManager.SetErr(ErrManager.FormType.FuyoKoujyo, ErrManager.ErrType.MismatchPersonalInfoName);
                         }
 
                         if (tmp_Number != dr_row[0]["C419"].ToString() ||
@@ -114,7 +114,7 @@ namespace Hand.Fendevio.NenchoDataImport
                             tmp_CorpNo2 != dr_row[0]["C404"].ToString() ||
                             tmp_CorpNo3 != dr_row[0]["C405"].ToString())
                         {
-                            EManager.SetErr(ErrManager.FormType.Fuyo, ErrManager.ErrType.FuyoMyNumberError);
+                            EManager.SetErr(ErrManager.FormType.FuyoKoujyo, ErrManager.ErrType.MismatchPersonalInfoDate);
                         }
 
                         ret = false;
@@ -123,7 +123,7 @@ namespace Hand.Fendevio.NenchoDataImport
                     #endregion
 
                     // 不整合がない場合は取得する
-                    if (syain_.Fuyo.XMLResult == NenchoDataResult.Complete)
+                    if (syain_.Fuyo.XMLResult == NenchoDataResult.OK)
                     {
 
                         List<XmlNode> FuyoSeverenceList = new List<XmlNode>();      // 退職控除配偶者・扶養親族リスト
@@ -173,7 +173,7 @@ namespace Hand.Fendevio.NenchoDataImport
                         // When the spouse declaration was imported, spouse details come from that
                         // form; otherwise they come from this declaration, or from the payroll
                         // record if neither has a spouse.
-                        if (syain_.Haigusha.XMLResult == NenchoDataResult.Complete)
+                        if (syain_.Haigusha.XMLResult == NenchoDataResult.OK)
                         {
                             syain_.Data["KARI_KOBETU_D_2_C421"] = LimitInputCheck(30, Xml004Data["xml004_D00020"], "KARI_KOBETU_D_2_C421", syain_, 1, false);    // 個人の氏名（漢字）
                             syain_.Data["KARI_KOBETU_D_2_C1503"] = LimitInputCheck(30, Xml004Data["xml004_D00010"], "KARI_KOBETU_D_2_C1503", syain_, 1, false);  // 個人の氏名（カナ）
@@ -662,7 +662,7 @@ namespace Hand.Fendevio.NenchoDataImport
                                 for (int i = 0; i < emptyFuyo.Count; i++)
                                 {
                                     Fusyoflg = false;
-                                    if (syain_.Shotoku.XMLResult == NenchoDataResult.Complete)
+                                    if (syain_.Shotoku.XMLResult == NenchoDataResult.OK)
                                     {
                                         // サブで入っていたら、メインに記入するためにやっておく
                                         for (int k = 0; k < termSinzokuList.Count; k++)
@@ -781,7 +781,7 @@ namespace Hand.Fendevio.NenchoDataImport
                                 // With every slot occupied, the first leftover that names an
                                 // income-deduction target is recorded in C1955 so a warning can be
                                 // raised.
-                                if (syain_.Shotoku.XMLResult == NenchoDataResult.Complete)
+                                if (syain_.Shotoku.XMLResult == NenchoDataResult.OK)
                                 {
                                     for (int i = 0; i < termSinzokuList.Count; i++)
                                     {
@@ -846,7 +846,7 @@ namespace Hand.Fendevio.NenchoDataImport
                                 for (int i = 0; i < emptyFuyo.Count; i++)
                                 {
                                     Fusyoflg = false;
-                                    if (syain_.Shotoku.XMLResult == NenchoDataResult.Complete)
+                                    if (syain_.Shotoku.XMLResult == NenchoDataResult.OK)
                                     {
                                         // サブで入っていたら、メインに記入するためにやっておく
                                         for (int k = 0; k < termFusyoHokanShotokuList.Count; k++)
@@ -883,7 +883,7 @@ namespace Hand.Fendevio.NenchoDataImport
                             {
                                 // 記入情報が格納されているなら
                                 string tmp_Syoukoujyo_taisho = "";
-                                if (syain_.Shotoku.XMLResult == NenchoDataResult.Complete)
+                                if (syain_.Shotoku.XMLResult == NenchoDataResult.OK)
                                 {
                                     for (int i = 0; i < termFusyoHokanShotokuList.Count; i++)
                                     {
@@ -1371,7 +1371,7 @@ namespace Hand.Fendevio.NenchoDataImport
                             TokuteiJohoSetting(syain_, xml008, xml008.xml008_C00270Kei);
                         }
 
-                        syain_.Fuyo.XMLResult = NenchoDataResult.Complete; // 取込済みに設定
+                        syain_.Fuyo.XMLResult = NenchoDataResult.OK; // 取込済みに設定
                         ret = true;
 
                         #endregion
@@ -1379,8 +1379,8 @@ namespace Hand.Fendevio.NenchoDataImport
                 }
                 catch
                 {
-                    syain_.Fuyo.XMLResult = NenchoDataResult.Error;
-                    EManager.SetErr(ErrManager.FormType.Fuyo, ErrManager.ErrType.LoadError);
+                    syain_.Fuyo.XMLResult = NenchoDataResult.NG;
+                    EManager.SetErr(ErrManager.FormType.FuyoKoujyo, ErrManager.ErrType.BreakFile);
                     ret = false;
                 }
             }
@@ -1390,13 +1390,13 @@ namespace Hand.Fendevio.NenchoDataImport
             string tmp_Shotoku;
             // This check runs whether or not the import succeeded; a non-empty C1955 downgrades a
             // Complete income-deduction result to Warning.
-            if (syain_.Shotoku.XMLResult == NenchoDataResult.Complete &&
+            if (syain_.Shotoku.XMLResult == NenchoDataResult.OK &&
                 syain_.Data.TryGetValue("KARI_KOBETU_D_8_C1955", out tmp_Shotoku) == true)
             {
                 if (string.IsNullOrEmpty(tmp_Shotoku) == false)
                 {
-                    syain_.Shotoku.XMLResult = NenchoDataResult.Warning;
-                    EManager.SetErr(ErrManager.FormType.Shotoku, ErrManager.ErrType.ExistDelData);
+                    syain_.Shotoku.XMLResult = NenchoDataResult.CAUTION;
+                    EManager.SetErr(ErrManager.FormType.ShotokuKoujyo, ErrManager.ErrType.FamilySlotFull);
                 }
             }
 
@@ -1406,7 +1406,7 @@ namespace Hand.Fendevio.NenchoDataImport
 
             if (ret == true)
             {
-                syain_.Fuyo.XMLResult = NenchoDataResult.Complete;
+                syain_.Fuyo.XMLResult = NenchoDataResult.OK;
                 syain_.Fuyo.IsImport = true;
                 return true;
             }
@@ -1418,36 +1418,36 @@ namespace Hand.Fendevio.NenchoDataImport
             // 個人の所有するXMLファイルにエラーがあるので .NONEから変更しておく
 
             // 配偶者の取込が成功していた場合
-            if (syain_.Haigusha.XMLResult != NenchoDataResult.None)
+            if (syain_.Haigusha.XMLResult != NenchoDataResult.Nothing)
             {
-                if (syain_.Haigusha.XMLResult == NenchoDataResult.Complete)
+                if (syain_.Haigusha.XMLResult == NenchoDataResult.OK)
                 {
-                    syain_.Haigusha.XMLResult = NenchoDataResult.Warning;
+                    syain_.Haigusha.XMLResult = NenchoDataResult.CAUTION;
                 }
                 // 警告を表示する
-                EManager.SetErr(ErrManager.FormType.Haigusha, ErrManager.ErrType.OtherXMLUnmatchError);
+                EManager.SetErr(ErrManager.FormType.HaigushaKoujyo, ErrManager.ErrType.MismatchCombinationFuyo);
             }
 
             // 所得控除XMLの取込が行われていた場合
-            if (syain_.Shotoku.XMLResult != NenchoDataResult.None)
+            if (syain_.Shotoku.XMLResult != NenchoDataResult.Nothing)
             {
-                if (syain_.Shotoku.XMLResult == NenchoDataResult.Complete)
+                if (syain_.Shotoku.XMLResult == NenchoDataResult.OK)
                 {
-                    syain_.Shotoku.XMLResult = NenchoDataResult.Warning;
+                    syain_.Shotoku.XMLResult = NenchoDataResult.CAUTION;
                 }
                 // 警告を表示する
-                EManager.SetErr(ErrManager.FormType.Shotoku, ErrManager.ErrType.OtherXMLUnmatchError);
+                EManager.SetErr(ErrManager.FormType.ShotokuKoujyo, ErrManager.ErrType.MismatchCombinationFuyo);
             }
 
             // 特定親族XMLの取込が行われていた場合
-            if (syain_.Tokutei.XMLResult != NenchoDataResult.None)
+            if (syain_.Tokutei.XMLResult != NenchoDataResult.Nothing)
             {
-                if (syain_.Tokutei.XMLResult == NenchoDataResult.Complete)
+                if (syain_.Tokutei.XMLResult == NenchoDataResult.OK)
                 {
-                    syain_.Tokutei.XMLResult = NenchoDataResult.Warning;
+                    syain_.Tokutei.XMLResult = NenchoDataResult.CAUTION;
                 }
                 // 警告を表示する
-                EManager.SetErr(ErrManager.FormType.Shinzoku, ErrManager.ErrType.OtherXMLUnmatchError);
+                EManager.SetErr(ErrManager.FormType.TokuteiKoujyo, ErrManager.ErrType.MismatchCombinationFuyo);
             }
 
             return false;

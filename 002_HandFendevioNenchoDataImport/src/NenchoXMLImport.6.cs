@@ -7,7 +7,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using Hand.Fendevio.NenchoDataImport.UI;
-using Hand.Fendevio.NenchoDataImport.UI.Cyohyo;
+using static Hand.Fendevio.NenchoDataImport.UI.Cyohyo;
 
 namespace Hand.Fendevio.NenchoDataImport {
     public partial class NenchoXMLImport {
@@ -21,7 +21,7 @@ namespace Hand.Fendevio.NenchoDataImport {
             XmlDocument xmlDoc;
 
             try {
-                xmlDoc = zipFile_.GetXmlDocument(ReportType.hoken, Nen);
+                xmlDoc = zipFile_.GetXmlDocument(ReportType.Hoken, Nen);
             } catch (Exception ex) {
                 // Missing file, missing folder and bad password are passed on to the caller
                 // unchanged. Any other read or decrypt failure is recorded as invalid XML for this
@@ -31,14 +31,14 @@ namespace Hand.Fendevio.NenchoDataImport {
                 }
 
                 // 郵便番号等が含まれていて上手く復号出来ない場合
-                syain_.Hoken.XMLResult = NenchoDataResult.invalid;
+                syain_.Hoken.XMLResult = NenchoDataResult.NG;
 
-                EManager.SetErr(ErrManager.FormType.hokenForm, ErrManager.ErrType.invalidXml);
+                EManager.SetErr(ErrManager.FormType.HokenryoKoujyo, ErrManager.ErrType.BreakFile);
                 return false;
             }
             if (xmlDoc == null) {
                 // XMLファイルがない
-                syain_.Hoken.XMLResult = NenchoDataResult.none;
+                syain_.Hoken.XMLResult = NenchoDataResult.Nothing;
                 return false;
             }
 
@@ -47,9 +47,9 @@ namespace Hand.Fendevio.NenchoDataImport {
                 // all the matching errors get reported together.
                 if (IsVersionErr(this.GetXMLData(xmlDoc, "ver"))) {
                     // バージョンエラー
-                    syain_.Hoken.XMLResult = NenchoDataResult.invalid;
+                    syain_.Hoken.XMLResult = NenchoDataResult.NG;
 
-                    EManager.SetErr(ErrManager.FormType.hokenForm, ErrManager.ErrType.versionErr);
+                    EManager.SetErr(ErrManager.FormType.HokenryoKoujyo, ErrManager.ErrType.MismatchVer);
                 }
 
                 string xml_J00070 = this.GetXMLData(xmlDoc, "xml003_J00070");
@@ -60,21 +60,21 @@ namespace Hand.Fendevio.NenchoDataImport {
                 if (xml_J00070 != syain_.Id ||
                     (!IsCompareName(xml_B00150, syain_.Name) && !IsCompareName(xml_B00140, syain_.Kana))) {
                     // 社員IDまたは氏名が違うため、XMLを使用したインポート中止
-                    syain_.Hoken.XMLResult = NenchoDataResult.invalid;
+                    syain_.Hoken.XMLResult = NenchoDataResult.NG;
 
                     if (xml_J00070 != syain_.Id) {
-                        EManager.SetErr(ErrManager.FormType.hokenForm, ErrManager.ErrType.syainIdErr);
+                        EManager.SetErr(ErrManager.FormType.HokenryoKoujyo, ErrManager.ErrType.MismatchPersonalInfoID);
                     }
 
                     if (!IsCompareName(xml_B00150, syain_.Name) && !IsCompareName(xml_B00140, syain_.Kana)) {
-                        EManager.SetErr(ErrManager.FormType.hokenForm, ErrManager.ErrType.nameErr);
+                        EManager.SetErr(ErrManager.FormType.HokenryoKoujyo, ErrManager.ErrType.MismatchPersonalInfoName);
                     }
                 }
 
                 // Fields are filled only while XMLResult still equals normal here. A version, ID
                 // or name mismatch above sets invalid without returning, so the import stops at
                 // this check. The value on entry comes from the caller.
-                if (syain_.Hoken.XMLResult == NenchoDataResult.normal) {
+                if (syain_.Hoken.XMLResult == NenchoDataResult.OK) {
 #region 一般生命保険料
                     XmlNodeList ippanSeimeiHokenList = xmlDoc.GetElementsByTagName("xml003_C00010");
                     if (ippanSeimeiHokenList.Count > 0) {
@@ -580,16 +580,16 @@ namespace Hand.Fendevio.NenchoDataImport {
                     }
                     #endregion 保険金額集計等
 
-                    syain_.Hoken.XMLResult = NenchoDataResult.normal;
+                    syain_.Hoken.XMLResult = NenchoDataResult.OK;
                 }
             } catch {
-                syain_.Hoken.XMLResult = NenchoDataResult.invalid;
+                syain_.Hoken.XMLResult = NenchoDataResult.NG;
 
-                EManager.SetErr(ErrManager.FormType.hokenForm, ErrManager.ErrType.invalidXml);
+                EManager.SetErr(ErrManager.FormType.HokenryoKoujyo, ErrManager.ErrType.BreakFile);
             }
 
             // IsImport is set only on a complete, normal pass. Every other outcome returns false.
-            if (syain_.Hoken.XMLResult == NenchoDataResult.normal) {
+            if (syain_.Hoken.XMLResult == NenchoDataResult.OK) {
                 syain_.Hoken.IsImport = true;
                 return true;
             }

@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using Hand.Fendevio.NenchoDataImport.UI;
-using Hand.Fendevio.NenchoDataImport.UI.Cyohyo;
+using static Hand.Fendevio.NenchoDataImport.UI.Cyohyo;
 
 namespace Hand.Fendevio.NenchoDataImport
 {
@@ -266,22 +266,22 @@ namespace Hand.Fendevio.NenchoDataImport
                 // Missing files, missing folders and a wrong zip password are rethrown to the
                 // caller. Any other read failure is recorded as a form error for this employee
                 // only.
-                doc = zipFile_.GetXmlDocument(ReportType.Cyohyo_4, Nen);
+                doc = zipFile_.GetXmlDocument(ReportType.Haigusha, Nen);
             }
             catch (Exception e)
             {
                 if (e is FileNotFoundException ||
                         e is DirectoryNotFoundException ||
                             e is Ionic.Zip.BadPasswordException) { throw; }
-                syain_.Haigusha.XMLResult = NenchoDataResult.EXIST_NOTHING;
-                EManager.SetErr(ErrManager.FormType.H24NEWA, ErrManager.ErrType.TENKEN_SYUSEI);
+                syain_.Haigusha.XMLResult = NenchoDataResult.NG;
+                EManager.SetErr(ErrManager.FormType.HaigushaKoujyo, ErrManager.ErrType.BreakFile);
                 return false;
             }
-            // When the zip returns no document, the result is NG and no error is recorded, unlike
-            // the exception path above.
+            // When the zip returns no document, the form was not submitted: the result is Nothing and
+            // no error is recorded, unlike the exception path above.
             if (doc == null)
             {
-                syain_.Haigusha.XMLResult = NenchoDataResult.NG;
+                syain_.Haigusha.XMLResult = NenchoDataResult.Nothing;
                 return false;
             }
 
@@ -289,8 +289,8 @@ namespace Hand.Fendevio.NenchoDataImport
             {
                 //バージョンチェック
                 if (IsVersionErr(GetXMLData(doc, "ver"))) {
-                    syain_.Haigusha.XMLResult = NenchoDataResult.EXIST_NOTHING;
-                    EManager.SetErr(ErrManager.FormType.H24NEWA, ErrManager.ErrType.TENKEN_VERSION);
+                    syain_.Haigusha.XMLResult = NenchoDataResult.NG;
+                    EManager.SetErr(ErrManager.FormType.HaigushaKoujyo, ErrManager.ErrType.MismatchVer);
                 }
 
                 //社員番号と氏名チェック
@@ -301,9 +301,9 @@ namespace Hand.Fendevio.NenchoDataImport
                 // kana name matches, and fails only when both differ.
                 if (Id != syain_.Id || (!IsCompareName(Name_Kanji, syain_.Name) && !IsCompareName(Name, syain_.Kana)))
                 {
-                    syain_.Haigusha.XMLResult = NenchoDataResult.EXIST_NOTHING;
-                    if (Id != syain_.Id) { EManager.SetErr(ErrManager.FormType.H24NEWA, ErrManager.ErrType.TENKEN_KANRNI_BANGO); }
-                    if (!IsCompareName(Name_Kanji, syain_.Name) && !IsCompareName(Name, syain_.Kana)){ EManager.SetErr(ErrManager.FormType.H24NEWA, ErrManager.ErrType.TENKEN_NAME); }
+                    syain_.Haigusha.XMLResult = NenchoDataResult.NG;
+                    if (Id != syain_.Id) { EManager.SetErr(ErrManager.FormType.HaigushaKoujyo, ErrManager.ErrType.MismatchPersonalInfoID); }
+                    if (!IsCompareName(Name_Kanji, syain_.Name) && !IsCompareName(Name, syain_.Kana)){ EManager.SetErr(ErrManager.FormType.HaigushaKoujyo, ErrManager.ErrType.MismatchPersonalInfoName); }
                 }
 
                 //ここまで問題なかったらデータを入れる
@@ -409,8 +409,8 @@ namespace Hand.Fendevio.NenchoDataImport
             }
             catch
             {
-                syain_.Haigusha.XMLResult = NenchoDataResult.EXIST_NOTHING;
-                EManager.SetErr(ErrManager.FormType.H24NEWA, ErrManager.ErrType.TENKEN_SYUSEI);
+                syain_.Haigusha.XMLResult = NenchoDataResult.NG;
+                EManager.SetErr(ErrManager.FormType.HaigushaKoujyo, ErrManager.ErrType.BreakFile);
             }
 
 
@@ -489,20 +489,20 @@ namespace Hand.Fendevio.NenchoDataImport
             {
                 // The exception handling matches the spouse form: file, folder and password errors
                 // are rethrown, and other failures are recorded for this employee.
-                doc = zipFile_.GetXmlDocument(ReportType.Cyohyo_6, Nen);
+                doc = zipFile_.GetXmlDocument(ReportType.Jutaku, Nen);
             }
             catch (Exception e)
             {
                 if (e is FileNotFoundException ||
                         e is DirectoryNotFoundException ||
                             e is Ionic.Zip.BadPasswordException) { throw; }
-                syain_.Jutaku.XMLResult = NenchoDataResult.EXIST_NOTHING;
-                EManager.SetErr(ErrManager.FormType.H24NEWC, ErrManager.ErrType.TENKEN_SYUSEI);
+                syain_.Jutaku.XMLResult = NenchoDataResult.NG;
+                EManager.SetErr(ErrManager.FormType.Jutaku, ErrManager.ErrType.BreakFile);
                 return false;
             }
             if (doc == null)
             {
-                syain_.Jutaku.XMLResult = NenchoDataResult.NG;
+                syain_.Jutaku.XMLResult = NenchoDataResult.Nothing;
                 return false;
             }
 
@@ -511,9 +511,9 @@ namespace Hand.Fendevio.NenchoDataImport
                 //構造体に情報を保管
                 rdoc = Make_Jutaku(doc);
                 //エラーチェック
-                if (IsCommonErrorCheck(syain_, ErrManager.FormType.H24NEWC, rdoc.ver, rdoc.xml005_M00070, rdoc.xml005_B00140, rdoc.xml005_B00150) != ErrResult.OK)
+                if (IsCommonErrorCheck(syain_, ErrManager.FormType.Jutaku, rdoc.ver, rdoc.xml005_M00070, rdoc.xml005_B00140, rdoc.xml005_B00150) != ErrManager.ErrType.none)
                 {
-                    syain_.Jutaku.XMLResult = NenchoDataResult.EXIST_NOTHING;
+                    syain_.Jutaku.XMLResult = NenchoDataResult.NG;
                 }
                 else
                 {
@@ -669,8 +669,8 @@ namespace Hand.Fendevio.NenchoDataImport
             }
             catch
             {
-                syain_.Jutaku.XMLResult = NenchoDataResult.EXIST_NOTHING;
-                EManager.SetErr(ErrManager.FormType.H24NEWC, ErrManager.ErrType.TENKEN_SYUSEI);
+                syain_.Jutaku.XMLResult = NenchoDataResult.NG;
+                EManager.SetErr(ErrManager.FormType.Jutaku, ErrManager.ErrType.BreakFile);
             }
             // This check runs after the try block, so it applies even when the form was read
             // successfully. A year-end loan balance of 1,000,000 or more turns an OK result back
@@ -678,8 +678,8 @@ namespace Hand.Fendevio.NenchoDataImport
             // still the empty xml005 created at the start.
             if (GetDecimal(rdoc.xml005_J00080) >= 1000000)
             {
-                syain_.Jutaku.XMLResult = NenchoDataResult.EXIST_NOTHING;
-                EManager.SetErr(ErrManager.FormType.H24NEWC, ErrManager.ErrType.HANMEI_HANI);
+                syain_.Jutaku.XMLResult = NenchoDataResult.NG;
+                EManager.SetErr(ErrManager.FormType.Jutaku, ErrManager.ErrType.JyutakuKoujyoOver);
             }
 
             if (syain_.Jutaku.XMLResult == NenchoDataResult.OK)

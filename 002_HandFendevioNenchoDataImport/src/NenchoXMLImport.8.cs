@@ -4,7 +4,7 @@ using System.IO;
 using System.Xml;
 using Ionic.Zip;
 using Hand.Fendevio.NenchoDataImport.UI;
-using Hand.Fendevio.NenchoDataImport.UI.Cyohyo;
+using static Hand.Fendevio.NenchoDataImport.UI.Cyohyo;
 using System.Text.RegularExpressions;
 using System.Globalization;
 
@@ -25,7 +25,7 @@ namespace Hand.Fendevio.NenchoDataImport
             #region(指定ファイルの取得)
             try
             {
-                docKiso = zipFile_.GetXmlDocument(ReportType.KisoTodokede, Nen);
+                docKiso = zipFile_.GetXmlDocument(ReportType.Kiso, Nen);
             }
             catch (Exception e)
             {
@@ -37,8 +37,8 @@ namespace Hand.Fendevio.NenchoDataImport
                 {
                     throw;
                 }
-                syain_.Kiso.XMLResult = NenchoDataResult.Err;
-                EManager.SetErr(ErrManager.FormType.Kiso, ErrManager.ErrType.xml004_XMLFileChk);
+                syain_.Kiso.XMLResult = NenchoDataResult.NG;
+                EManager.SetErr(ErrManager.FormType.KisoKoujyo, ErrManager.ErrType.BreakFile);
                 res = false;
             }
 
@@ -46,7 +46,7 @@ namespace Hand.Fendevio.NenchoDataImport
             // than Err, and no error message is logged.
             if (res && docKiso == null)
             {
-                syain_.Kiso.XMLResult = NenchoDataResult.NoImport;
+                syain_.Kiso.XMLResult = NenchoDataResult.Nothing;
                 res = false;
             }
             #endregion
@@ -58,8 +58,8 @@ namespace Hand.Fendevio.NenchoDataImport
                     #region(2021年分Verチェック)
                     if (IsVersionErr(GetXMLData(docKiso, "ver", "", 0)))
                     {
-                        syain_.Kiso.XMLResult = NenchoDataResult.Err;
-                        EManager.SetErr(ErrManager.FormType.Kiso, ErrManager.ErrType.xml004_Ver);
+                        syain_.Kiso.XMLResult = NenchoDataResult.NG;
+                        EManager.SetErr(ErrManager.FormType.KisoKoujyo, ErrManager.ErrType.MismatchVer);
                     }
                     #endregion
                     #region(氏名チェック)
@@ -73,21 +73,21 @@ namespace Hand.Fendevio.NenchoDataImport
                     if (xml006ID != syain_.Id
                      || (!IsCompareName(xml006Shimei, syain_.Name) && !IsCompareName(xml006Kana, syain_.Kana)))
                     {
-                        syain_.Kiso.XMLResult = NenchoDataResult.Err;
+                        syain_.Kiso.XMLResult = NenchoDataResult.NG;
                         if (xml006ID != syain_.Id)
                         {
-                            EManager.SetErr(ErrManager.FormType.Kiso, ErrManager.ErrType.xml004_ID);
+                            EManager.SetErr(ErrManager.FormType.KisoKoujyo, ErrManager.ErrType.MismatchPersonalInfoID);
                         }
                         if (!IsCompareName(xml006Shimei, syain_.Name) && !IsCompareName(xml006Kana, syain_.Kana))
                         {
-                            EManager.SetErr(ErrManager.FormType.Kiso, ErrManager.ErrType.xml004_Name);
+                            EManager.SetErr(ErrManager.FormType.KisoKoujyo, ErrManager.ErrType.MismatchPersonalInfoName);
                         }
                     }
                     #endregion
 
                     // Copying happens only if no check above set Err. The result must therefore
                     // already be Compe on entry for any data to reach syain_.Data.
-                    if (syain_.Kiso.XMLResult == NenchoDataResult.Compe)
+                    if (syain_.Kiso.XMLResult == NenchoDataResult.OK)
                     {
                         decimal seikyuKoujoSub = GetDecimal( GetXMLData(docKiso, "xml006_C00040", "", 0));
                         decimal kojinKojyoSub1 = GetDecimal(GetXMLData(docKiso, "xml006_C00041", "", 0));
@@ -173,29 +173,29 @@ namespace Hand.Fendevio.NenchoDataImport
                             syain_.Data["KARI_KSYAIN_D_1_C46"] = syain_.Kiso.CurrentTeisyutsuDate;
                         }
 
-                        syain_.Kiso.XMLResult = NenchoDataResult.Compe;
+                        syain_.Kiso.XMLResult = NenchoDataResult.OK;
                     }
                 }
                 catch
                 {
-                    syain_.Kiso.XMLResult = NenchoDataResult.Err;
-                    EManager.SetErr(ErrManager.FormType.Kiso, ErrManager.ErrType.xml004_XMLFileChk);
+                    syain_.Kiso.XMLResult = NenchoDataResult.NG;
+                    EManager.SetErr(ErrManager.FormType.KisoKoujyo, ErrManager.ErrType.BreakFile);
                 }
                 #endregion
             }
             
             //基礎控除、所得控除情報をインポートしたら両方に通知
-            if(   syain_.Kiso.XMLResult != NenchoDataResult.NoImport
-               && syain_.Fuyo.XMLResult != NenchoDataResult.Compe)
+            if(   syain_.Kiso.XMLResult != NenchoDataResult.Nothing
+               && syain_.Fuyo.XMLResult != NenchoDataResult.OK)
             {
-                if(syain_.Kiso.XMLResult == NenchoDataResult.Compe)
+                if(syain_.Kiso.XMLResult == NenchoDataResult.OK)
                 {
-                    syain_.Kiso.XMLResult = NenchoDataResult.CompeKojo;
+                    syain_.Kiso.XMLResult = NenchoDataResult.CAUTION;
                 }
 
-                EManager.SetErr(ErrManager.FormType.Kiso, ErrManager.ErrType.xmlCom_CompKojyo);
+                EManager.SetErr(ErrManager.FormType.KisoKoujyo, ErrManager.ErrType.MismatchCombinationFuyo);
             }
-            if (syain_.Kiso.XMLResult == NenchoDataResult.Compe)
+            if (syain_.Kiso.XMLResult == NenchoDataResult.OK)
             {
                 syain_.Kiso.IsImport = true;
                 return true;
@@ -226,8 +226,8 @@ namespace Hand.Fendevio.NenchoDataImport
                 {
                     throw;
                 }
-                syain_.Shotoku.XMLResult = NenchoDataResult.Err;
-                EManager.SetErr(ErrManager.FormType.Shotoku, ErrManager.ErrType.xml004_XMLFileChk);
+                syain_.Shotoku.XMLResult = NenchoDataResult.NG;
+                EManager.SetErr(ErrManager.FormType.ShotokuKoujyo, ErrManager.ErrType.BreakFile);
                 return false;
             }
 
@@ -235,7 +235,7 @@ namespace Hand.Fendevio.NenchoDataImport
             // absent, which is NoImport and not an error.
             if (docShotoku == null)
             {
-                syain_.Shotoku.XMLResult = NenchoDataResult.NoImport;
+                syain_.Shotoku.XMLResult = NenchoDataResult.Nothing;
                 return false;
             }
             #endregion
@@ -248,8 +248,8 @@ namespace Hand.Fendevio.NenchoDataImport
                 #region(2021年分Verチェック)
                 if (IsVersionErr(GetXMLData(docShotoku, "ver", "", 0)))
                 {
-                    syain_.Shotoku.XMLResult = NenchoDataResult.Err;
-                    EManager.SetErr(ErrManager.FormType.Shotoku, ErrManager.ErrType.xml004_Ver);
+                    syain_.Shotoku.XMLResult = NenchoDataResult.NG;
+                    EManager.SetErr(ErrManager.FormType.ShotokuKoujyo, ErrManager.ErrType.MismatchVer);
                 }
                 #endregion
 
@@ -262,19 +262,19 @@ namespace Hand.Fendevio.NenchoDataImport
                 if (xml007ID != syain_.Id
                  || (!IsCompareName(xml007Shimei, syain_.Name) && !IsCompareName(xml007Kana, syain_.Kana)))
                 {
-                    syain_.Shotoku.XMLResult = NenchoDataResult.Err;
+                    syain_.Shotoku.XMLResult = NenchoDataResult.NG;
                     if (xml007ID != syain_.Id)
                     {
-                        EManager.SetErr(ErrManager.FormType.Shotoku, ErrManager.ErrType.xml004_ID);
+                        EManager.SetErr(ErrManager.FormType.ShotokuKoujyo, ErrManager.ErrType.MismatchPersonalInfoID);
                     }
                     if (!IsCompareName(xml007Shimei, syain_.Name) && !IsCompareName(xml007Kana, syain_.Kana))
                     {
-                        EManager.SetErr(ErrManager.FormType.Shotoku, ErrManager.ErrType.xml004_Name);
+                        EManager.SetErr(ErrManager.FormType.ShotokuKoujyo, ErrManager.ErrType.MismatchPersonalInfoName);
                     }
                 }
                 #endregion
 
-                if (syain_.Shotoku.XMLResult == NenchoDataResult.Compe)
+                if (syain_.Shotoku.XMLResult == NenchoDataResult.OK)
                 {
                     #region(「著しい変更事項があったため　本人確認 」項目)
                     // This is marked whenever C00020 has any text. The same field also drives the
@@ -411,17 +411,17 @@ namespace Hand.Fendevio.NenchoDataImport
                     Xml007Data["xml007_C00360"] = GetXMLData(docShotoku, "xml007_C00360", "", 0);
                     #endregion
 
-                    syain_.Shotoku.XMLResult = NenchoDataResult.Compe;
+                    syain_.Shotoku.XMLResult = NenchoDataResult.OK;
                 }
             }
             catch
             {
-                syain_.Shotoku.XMLResult = NenchoDataResult.Err;
-                EManager.SetErr(ErrManager.FormType.Shotoku, ErrManager.ErrType.xml004_XMLFileChk);
+                syain_.Shotoku.XMLResult = NenchoDataResult.NG;
+                EManager.SetErr(ErrManager.FormType.ShotokuKoujyo, ErrManager.ErrType.BreakFile);
             }
             #endregion
 
-            if (syain_.Shotoku.XMLResult == NenchoDataResult.Compe)
+            if (syain_.Shotoku.XMLResult == NenchoDataResult.OK)
             {
                 syain_.Shotoku.IsImport = true;
                 return true;
@@ -513,14 +513,14 @@ namespace Hand.Fendevio.NenchoDataImport
                 {
                     throw;
                 }
-                syain.Tokutei.XMLResult = NenchoDataResult.Err;
-                EManager.SetErr(ErrManager.FormType.dai4, ErrManager.ErrType.xml004_XMLFileChk);
+                syain.Tokutei.XMLResult = NenchoDataResult.NG;
+                EManager.SetErr(ErrManager.FormType.TokuteiKoujyo, ErrManager.ErrType.BreakFile);
                 return xml008;
             }
 
             if (xmlDocment == null)
             {
-                syain.Tokutei.XMLResult = NenchoDataResult.NoImport;
+                syain.Tokutei.XMLResult = NenchoDataResult.Nothing;
                 return xml008;
             }
             #endregion
@@ -532,24 +532,24 @@ namespace Hand.Fendevio.NenchoDataImport
 
                 // Version, ID and name are all checked together. Only a fully clean result (正常)
                 // counts as Compe.
-                if (IsCommonErrorCheck(syain, ErrManager.FormType.dai4, xml008.ver, xml008.xml008_D00070, xml008.xml008_B00140, xml008.xml008_B00150) == ErrManager.ErrType.正常)
+                if (IsCommonErrorCheck(syain, ErrManager.FormType.TokuteiKoujyo, xml008.ver, xml008.xml008_D00070, xml008.xml008_B00140, xml008.xml008_B00150) == ErrManager.ErrType.none)
                 {
-                    syain.Tokutei.XMLResult = NenchoDataResult.Compe;
+                    syain.Tokutei.XMLResult = NenchoDataResult.OK;
                 }
                 else
                 {
-                    syain.Tokutei.XMLResult = NenchoDataResult.Err;
+                    syain.Tokutei.XMLResult = NenchoDataResult.NG;
                 }
 
             }
             catch
             {
-                syain.Tokutei.XMLResult = NenchoDataResult.Err;
-                EManager.SetErr(ErrManager.FormType.dai4, ErrManager.ErrType.xml004_XMLFileChk);
+                syain.Tokutei.XMLResult = NenchoDataResult.NG;
+                EManager.SetErr(ErrManager.FormType.TokuteiKoujyo, ErrManager.ErrType.BreakFile);
             }
             #endregion
 
-            if (syain.Tokutei.XMLResult == NenchoDataResult.Compe)
+            if (syain.Tokutei.XMLResult == NenchoDataResult.OK)
             {
                 syain.Tokutei.IsImport = true;
             }
@@ -618,12 +618,12 @@ namespace Hand.Fendevio.NenchoDataImport
                 // logged, instead of Compe.
                 if (meisaiCount > 0)
                 {
-                    syain.Tokutei.XMLResult = NenchoDataResult.Compe;
+                    syain.Tokutei.XMLResult = NenchoDataResult.OK;
                 }
                 else
                 {
-                    syain.Tokutei.XMLResult = NenchoDataResult.CompeKojo;
-                    EManager.SetErr(ErrManager.FormType.dai4, ErrManager.ErrType.記載なし);
+                    syain.Tokutei.XMLResult = NenchoDataResult.CAUTION;
+                    EManager.SetErr(ErrManager.FormType.TokuteiKoujyo, ErrManager.ErrType.TokuteiAllOver);
                 }
 
             }
@@ -778,15 +778,15 @@ namespace Hand.Fendevio.NenchoDataImport
         /// <returns></returns>
         private ErrManager.ErrType IsCommonErrorCheck(SyainData syain_, ErrManager.FormType formType, string version, string id, string kana, string shimei)
         {
-            ErrManager.ErrType rtn = ErrManager.ErrType.正常;
+            ErrManager.ErrType rtn = ErrManager.ErrType.none;
             if (version == string.Empty)
             {
-                rtn = ErrManager.ErrType.xml004_Ver;
+                rtn = ErrManager.ErrType.MismatchVer;
                 EManager.SetErr(formType, rtn);
             }
             else if (!Regex.IsMatch(version, @"^6\.[0-9]+\.[0-9]+$"))
             {
-                rtn = ErrManager.ErrType.xml004_Ver;
+                rtn = ErrManager.ErrType.MismatchVer;
                 EManager.SetErr(formType, rtn);
             }
 
@@ -797,12 +797,12 @@ namespace Hand.Fendevio.NenchoDataImport
             {
                 if (!IsCompareName(shimei, syain_.Name) && !IsCompareName(kana, syain_.Kana))
                 {
-                    rtn = ErrManager.ErrType.xml004_Name;
+                    rtn = ErrManager.ErrType.MismatchPersonalInfoName;
                     EManager.SetErr(formType, rtn);
                 }
                 if (id != syain_.Id)
                 {
-                    rtn = ErrManager.ErrType.xml004_ID;
+                    rtn = ErrManager.ErrType.MismatchPersonalInfoID;
                     EManager.SetErr(formType, rtn);
                 }
             }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Hand.Fendevio.NenchoDataImport.UI;
 using System.Xml;
-using Hand.Fendevio.NenchoDataImport.UI.Cyohyo;
+using static Hand.Fendevio.NenchoDataImport.UI.Cyohyo;
 
 namespace Hand.Fendevio.NenchoDataImport
 {
@@ -65,18 +65,17 @@ namespace Hand.Fendevio.NenchoDataImport
                 this.ImportJutaku(syain_, zipFile);
 
                 // A spouse result of anything but None, together with a basic result that is
-                // neither Error nor Warning, sets the CyohyoKihonAmariErr error. A spouse Warning
+                // not OK, sets the CyohyoKihonAmariErr error. A spouse Warning
                 // is raised to Error first, so the review screen shows it as an error.
-                if ((syain_.Haigusha.XMLResult != NenchoDataResult.None &&
-                    syain_.Kiso.XMLResult != NenchoDataResult.Error &&
-                    syain_.Kiso.XMLResult != NenchoDataResult.Warning))
+                if ((syain_.Haigusha.XMLResult != NenchoDataResult.Nothing &&
+                    syain_.Kiso.XMLResult != NenchoDataResult.OK))
                 {
-                    if (syain_.Haigusha.XMLResult == NenchoDataResult.Warning)
+                    if (syain_.Haigusha.XMLResult == NenchoDataResult.CAUTION)
                     {
-                        syain_.Haigusha.XMLResult = NenchoDataResult.Error;
+                        syain_.Haigusha.XMLResult = NenchoDataResult.NG;
                     }
 
-                    this.EManager.SetErr(ErrManager.FormType.CyohyoMain, ErrManager.ErrType.CyohyoKihonAmariErr);
+                    this.EManager.SetErr(ErrManager.FormType.HaigushaKoujyo, ErrManager.ErrType.MismatchCombinationKiso);
                 }
 
                 // When report files exist, the status comes from GetStatus and the method returns
@@ -93,20 +92,20 @@ namespace Hand.Fendevio.NenchoDataImport
                 {
                     if (zipFile.IsOtherNendoFile())
                     {
-                        syain_.Status = SyainData.SyainListStatus.Complete;
-                        this.EManager.SetErr(ErrManager.FormType.Main, ErrManager.ErrType.OtherNendoExistsError);
+                        syain_.Status = SyainData.SyainListStatus.データなし;
+                        this.EManager.SetErr(ErrManager.FormType.All, ErrManager.ErrType.MismatchTargetNendo);
                         return;
                     }
                     else
                     {
-                        syain_.Status = SyainData.SyainListStatus.Complete;
-                        this.EManager.SetErr(ErrManager.FormType.Main, ErrManager.ErrType.CantCalcErr);
+                        syain_.Status = SyainData.SyainListStatus.データなし;
+                        this.EManager.SetErr(ErrManager.FormType.All, ErrManager.ErrType.NotFile);
                         return;
                     }
                 }
                 else
                 {
-                    syain_.Status = SyainData.SyainListStatus.Complete;
+                    syain_.Status = SyainData.SyainListStatus.データなし;
                 }
             }
         }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Hand.Fendevio.Hotei37.Print;
-using Hand.Fendevio.Hotei37.Utility;
 using Hand.Fendevio.Lambda.Print;
 
 namespace Hand.Fendevio.Hotei37.Print

@@ -1,0 +1,51 @@
+// 型付きDataSet DB の手書き部分。列定義は DB.xsd にあり、C# はビルド時に生成される
+// (obj/.../DB.Designer.cs, Hotei37.csproj の GenerateDB ターゲット)。
+namespace Hand.Fendevio.Hotei37
+{
+    public partial class DB
+    {
+        /// <summary>テーブル名 (D.T.Tables[DB.Names.KOBETU1] のように使う)</summary>
+        public static class Names
+        {
+            public const string KOBETU1 = "KOBETU1";
+            public const string TAISYK1 = "TAISYK1";
+            public const string KSITYO1 = "KSITYO1";
+        }
+    }
+
+    /// <summary>ConvertKurikoshi の using 別名が指す名前。DB と同じもの。</summary>
+    public class Database : DB { }
+
+    namespace Datas
+    {
+        /// <summary>PrintSKISOH の using 別名が指す名前。DB と同じもの。</summary>
+        public class Datasheet : DB { }
+    }
+}
+
+// 以下も各ファイルの using 別名が指す名前。入れ子の型 (XRow, XDataTable) は継承されるので、
+// どの名前で書いても DB の型と同じになる。
+namespace Hand.Fendevio.Hotei
+{
+    public class DB : Hotei37.DB { }
+}
+
+namespace GEN.JIGYO37
+{
+    public class DB : Hand.Fendevio.Hotei37.DB { }
+}
+
+namespace HoteiDemo.DB
+{
+    public class DataSet9 : Hand.Fendevio.Hotei37.DB { }
+}
+
+namespace DenshiMaster2
+{
+    public class DB : Hand.Fendevio.Hotei37.DB { }
+
+    public class DS1 : Hand.Fendevio.Hotei37.DB { }
+}
+
+/// <summary>TABLE_KOBETU.3 の global::DB.KOBETU2Row などが指す名前。DB と同じもの。</summary>
+public class DB : Hand.Fendevio.Hotei37.DB { }

@@ -151,10 +151,10 @@ namespace Infragistics.Win.UltraWinToolbars
         public PopupMenuTool(string key) : base(key)
         {
             tools = new ToolsCollection(null, this);
-            tools.Added += tool =>
+            tools.Added += (tool, index) =>
             {
                 foreach (ToolStripItem item in Instances.ToArray())
-                    ((ToolStripMenuItem)item).DropDownItems.Add(tool.CreateInstance(true));
+                    ToolsCollection.InsertItem(((ToolStripDropDownItem)item).DropDownItems, tool.CreateInstance(true), tools, index);
             };
         }
 
@@ -163,7 +163,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         protected override ToolStripItem CreateItem(bool inMenu)
         {
-            var item = new ToolStripMenuItem();
+            ToolStripDropDownItem item = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
             foreach (ToolBase t in tools) item.DropDownItems.Add(t.CreateInstance(true));
             return item;
         }
@@ -219,7 +219,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         protected override ToolStripItem CreateItem(bool inMenu)
         {
-            var item = new ToolStripMenuItem();
+            ToolStripDropDownItem item = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
             item.DropDownItems.Add(new ToolStripSeparator());   // 空でも子メニューとして開けるように
             item.DropDownOpening += (s, e) =>
             {
@@ -273,7 +273,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private readonly ToolBase ownerTool;
         private readonly List<ToolBase> list = new List<ToolBase>();
 
-        internal event Action<ToolBase> Added;
+        internal event Action<ToolBase, int> Added;
         internal UltraToolbar OwnerToolbar;
 
         internal ToolsCollection(UltraToolbarsManager manager, ToolBase ownerTool)
@@ -324,13 +324,27 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (!Manager.Tools.Exists(tool.Key)) Manager.Tools.Add(tool);
                 else tool = Manager.Tools[tool.Key];
             }
-            list.Insert(Math.Min(index, list.Count), tool);
-            Added?.Invoke(tool);
+            index = Math.Min(index, list.Count);
+            list.Insert(index, tool);
+            Added?.Invoke(tool, index);
         }
 
         public void AddRange(ToolBase[] tools)
         {
             foreach (ToolBase t in tools) Add(t);
+        }
+
+        /// <summary>tools の index 番目のツールの表示 item を、次のツールの表示の前に入れる。</summary>
+        internal static void InsertItem(ToolStripItemCollection items, ToolStripItem item, ToolsCollection tools, int index)
+        {
+            for (int i = index + 1; i < tools.Count; i++)
+                foreach (ToolStripItem other in items)
+                    if (tools[i].Instances.Contains(other))
+                    {
+                        items.Insert(items.IndexOf(other), item);
+                        return;
+                    }
+            items.Add(item);
         }
 
         /// <summary>本体の key のツールをこの一覧に並べる。</summary>
@@ -392,7 +406,10 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             Key = key;
             tools = new ToolsCollection(null, null) { OwnerToolbar = this };
-            tools.Added += tool => Strip?.Items.Add(tool.CreateInstance(Strip is MenuStrip));
+            tools.Added += (tool, index) =>
+            {
+                if (Strip != null) ToolsCollection.InsertItem(Strip.Items, tool.CreateInstance(Strip is MenuStrip), tools, index);
+            };
         }
 
         public string Key { get; private set; }

@@ -1,0 +1,10 @@
+namespace Hand.Fendevio.Lambda
+{
+    /// <summary>
+    /// フォームの位置・サイズの設定（ConfigManager.Setting.FormSettings の要素）。
+    /// 年調データ取込 UI（003）の FormSettingItem と同じもの。
+    /// </summary>
+    public class FormSettingItem : Hand.Fendevio.NenchoDataImport.UI.Lambda.FormSettingItem
+    {
+    }
+}

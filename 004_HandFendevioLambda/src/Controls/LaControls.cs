@@ -1,0 +1,529 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Hand.Fendevio.Lambda.Controls
+{
+    /// <summary>
+    /// la* コントロールの共通処理。
+    /// </summary>
+    internal static class LaControlHelper
+    {
+        /// <summary>コントロールが入っている区画（入力中でなければ null）</summary>
+        public static Rows GetRows(Control c_)
+        {
+            return c_.Parent as Rows;
+        }
+
+        /// <summary>区画の画面の D</summary>
+        public static DataManager GetD(Control c_)
+        {
+            Rows rows = GetRows(c_);
+            return rows == null ? null : rows.D;
+        }
+
+        /// <summary>移動キーを区画へ渡す。処理したら true。</summary>
+        public static bool ProcessMoveKey(Control c_, Keys keyData_)
+        {
+            Rows rows = GetRows(c_);
+            if (rows == null || ((ILaControl)c_).Cell == null)
+            {
+                return false;
+            }
+            return rows.ProcessMoveKey(new KeyEventArgs(keyData_));
+        }
+
+        public static bool IsMoveKey(Keys keyData_, bool withUpDown_)
+        {
+            Keys k = keyData_ & Keys.KeyCode;
+            if ((keyData_ & (Keys.Control | Keys.Alt)) != 0)
+            {
+                return false;
+            }
+            return k == Keys.Enter || k == Keys.Tab || (withUpDown_ && (k == Keys.Up || k == Keys.Down));
+        }
+    }
+
+    /// <summary>
+    /// 入力セル用テキストボックス。数値セルでは数字・符号・小数点・桁区切りしか打てない。
+    /// </summary>
+    public class laTextBox : TextBox, ILaControl, IInputCompo
+    {
+        private bool leaving;
+
+        public laTextBox()
+        {
+            this.BorderStyle = BorderStyle.FixedSingle;
+        }
+
+        [DefaultValue(null)]
+        public Cell Cell { get; set; }
+        [DefaultValue(0)]
+        public int CurrentRecordNum { get; set; }
+        /// <summary>入力中のレコード（明細キーの DataRow、単一キーなら null）</summary>
+        [DefaultValue(null)]
+        public object DataItem { get; set; }
+        /// <summary>利用者の入力中か（再描画などプログラムからの変更中は false）</summary>
+        [DefaultValue(false)]
+        public bool IsInput { get; set; }
+
+        public string GetFldNo()
+        {
+            return this.Cell == null ? "" : this.Cell.FieldName;
+        }
+
+        public virtual void RefreshCell()
+        {
+            Rows rows = LaControlHelper.GetRows(this);
+            if (rows == null || this.Cell == null)
+            {
+                return;
+            }
+            bool input = this.IsInput;
+            this.IsInput = false;
+            string v = rows.GetData(this.Cell.FieldName, this.CurrentRecordNum);
+            this.Text = this.Cell.IsNumeric ? Rows.GetDisplayValue(this.Cell, v).Replace(",", "") : v;
+            this.TextAlign = this.Cell.IsNumeric ? HorizontalAlignment.Right : HorizontalAlignment.Left;
+            this.MaxLength = this.Cell.IsNumeric || this.Cell.MaxInt <= 0 ? 32767 : this.Cell.MaxInt;
+            this.ReadOnly = rows.D != null && rows.D.IsReadOnly;
+            this.SelectAll();
+            this.IsInput = input;
+        }
+
+        public virtual void LeaveCell()
+        {
+            Rows rows = LaControlHelper.GetRows(this);
+            if (rows == null || this.Cell == null || this.leaving || !this.Visible)
+            {
+                return;
+            }
+            this.leaving = true;
+            try
+            {
+                string v = rows.ToDataValue(this.Cell, this.Text);
+                if (v == null)
+                {
+                    // 受け付けない値は元に戻す
+                    System.Media.SystemSounds.Beep.Play();
+                }
+                else
+                {
+                    rows.SetData(this.Cell, this.CurrentRecordNum, v);
+                }
+                this.RefreshCell();
+                rows.Invalidate();
+            }
+            finally
+            {
+                this.leaving = false;
+            }
+        }
+
+        protected override bool IsInputKey(Keys keyData)
+        {
+            if (this.Cell != null && LaControlHelper.IsMoveKey(keyData, !this.Multiline))
+            {
+                return true;
+            }
+            return base.IsInputKey(keyData);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            // 複数行では Shift+Enter は改行
+            if (LaControlHelper.IsMoveKey(e.KeyData, !this.Multiline) && !(this.Multiline && e.KeyCode == Keys.Enter && e.Shift)
+                && LaControlHelper.ProcessMoveKey(this, e.KeyData))
+            {
+                e.Handled = true;
+                e.SuppressKeyPress = true;
+                return;
+            }
+            base.OnKeyDown(e);
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            if (this.Cell != null && this.Cell.IsNumeric && !char.IsControl(e.KeyChar))
+            {
+                char c = Rows.ToHalfWidthNumber(e.KeyChar.ToString())[0];
+                bool ok = char.IsDigit(c) || c == ',' || ((c == '-' || c == '+') && this.SelectionStart == 0)
+                    || (c == '.' && this.Cell.ValueType != ValueType.Integer && this.Cell.MaxDec > 0);
+                if (!ok)
+                {
+                    // 数値セルには数字以外を入れない
+                    e.Handled = true;
+                    System.Media.SystemSounds.Beep.Play();
+                    return;
+                }
+            }
+            base.OnKeyPress(e);
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            this.LeaveCell();
+            base.OnLeave(e);
+        }
+    }
+
+    /// <summary>
+    /// 複数行の入力セル用テキストボックス（Shift+Enter で改行）。
+    /// </summary>
+    public class laMultilineTextBox : laTextBox
+    {
+        public laMultilineTextBox()
+        {
+            this.Multiline = true;
+        }
+    }
+
+    /// <summary>
+    /// 選択セル用コンボボックス。項目は DataManager のリスト（L の 0 列目）、保存する値は表示文字列。
+    /// </summary>
+    public class laComboBox : ComboBox, ILaControl, IInputCompo
+    {
+        private bool leaving;
+
+        [DefaultValue(null)]
+        public Cell Cell { get; set; }
+        [DefaultValue(0)]
+        public int CurrentRecordNum { get; set; }
+        [DefaultValue(null)]
+        public object DataItem { get; set; }
+        [DefaultValue(false)]
+        public bool IsInput { get; set; }
+        /// <summary>true なら選択を変えても離れるまで書き込まない（計算しない）</summary>
+        [DefaultValue(false)]
+        public bool IsNoChangeBeforeCalc { get; set; }
+
+        public string GetFldNo()
+        {
+            return this.Cell == null ? "" : this.Cell.FieldName;
+        }
+
+        public void RefreshCell()
+        {
+            Rows rows = LaControlHelper.GetRows(this);
+            if (rows == null || this.Cell == null)
+            {
+                return;
+            }
+            bool input = this.IsInput;
+            this.IsInput = false;
+            try
+            {
+                string[,] list = null;
+                DataManager d = rows.D;
+                if (d != null)
+                {
+                    try
+                    {
+                        list = d[(object)this.Cell.FieldName].L[rows.GetDataRow(this.Cell.FieldName, this.CurrentRecordNum)];
+                    }
+                    catch (Exception)
+                    {
+                        list = null;
+                    }
+                }
+                // リストが無ければデザイナで設定した項目のまま
+                if (list != null && list.GetLength(0) > 0)
+                {
+                    this.BeginUpdate();
+                    this.Items.Clear();
+                    for (int i = 0; i < list.GetLength(0); i++)
+                    {
+                        this.Items.Add(list[i, 0] ?? "");
+                    }
+                    this.EndUpdate();
+                }
+                string v = rows.GetData(this.Cell.FieldName, this.CurrentRecordNum);
+                int idx = this.Items.IndexOf(v);
+                if (idx >= 0)
+                {
+                    this.SelectedIndex = idx;
+                }
+                else if (this.DropDownStyle != ComboBoxStyle.DropDownList)
+                {
+                    this.Text = v;
+                }
+                else
+                {
+                    this.SelectedIndex = -1;
+                }
+                this.Enabled = d == null || !d.IsReadOnly;
+                if (rows.MDI != null)
+                {
+                    rows.MDI.AfterComboBoxLoadCell();
+                }
+            }
+            finally
+            {
+                this.IsInput = input;
+            }
+        }
+
+        public void LeaveCell()
+        {
+            Rows rows = LaControlHelper.GetRows(this);
+            if (rows == null || this.Cell == null || this.leaving || !this.Visible)
+            {
+                return;
+            }
+            this.leaving = true;
+            try
+            {
+                string v = rows.ToDataValue(this.Cell, this.Text);
+                if (v != null)
+                {
+                    rows.SetData(this.Cell, this.CurrentRecordNum, v);
+                }
+                this.RefreshCell();
+                rows.Invalidate();
+            }
+            finally
+            {
+                this.leaving = false;
+            }
+        }
+
+        protected override void OnSelectionChangeCommitted(EventArgs e)
+        {
+            base.OnSelectionChangeCommitted(e);
+            if (this.IsInput && !this.IsNoChangeBeforeCalc)
+            {
+                this.LeaveCell();
+            }
+        }
+
+        protected override bool IsInputKey(Keys keyData)
+        {
+            if (this.Cell != null && LaControlHelper.IsMoveKey(keyData, false))
+            {
+                return true;
+            }
+            return base.IsInputKey(keyData);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (LaControlHelper.IsMoveKey(e.KeyData, false) && !this.DroppedDown && LaControlHelper.ProcessMoveKey(this, e.KeyData))
+            {
+                e.Handled = true;
+                e.SuppressKeyPress = true;
+                return;
+            }
+            base.OnKeyDown(e);
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            this.LeaveCell();
+            base.OnLeave(e);
+        }
+    }
+
+    /// <summary>
+    /// チェックセル。チェックで "1"、外すと "0"。
+    /// </summary>
+    public class laCheckBox : CheckBox, ILaControl, IInputCompo
+    {
+        [DefaultValue(null)]
+        public Cell Cell { get; set; }
+        [DefaultValue(0)]
+        public int CurrentRecordNum { get; set; }
+        [DefaultValue(null)]
+        public object DataItem { get; set; }
+        [DefaultValue(false)]
+        public bool IsInput { get; set; }
+
+        public string GetFldNo()
+        {
+            return this.Cell == null ? "" : this.Cell.FieldName;
+        }
+
+        public void RefreshCell()
+        {
+            Rows rows = LaControlHelper.GetRows(this);
+            if (rows == null || this.Cell == null)
+            {
+                return;
+            }
+            bool input = this.IsInput;
+            this.IsInput = false;
+            string v = rows.GetData(this.Cell.FieldName, this.CurrentRecordNum);
+            this.Checked = v != "" && v != "0" && v != "False";
+            this.Enabled = rows.D == null || !rows.D.IsReadOnly;
+            this.IsInput = input;
+        }
+
+        public void LeaveCell()
+        {
+            Rows rows = LaControlHelper.GetRows(this);
+            if (rows == null || this.Cell == null || !this.Visible)
+            {
+                return;
+            }
+            rows.SetData(this.Cell, this.CurrentRecordNum, this.Checked ? "1" : "0");
+            this.RefreshCell();
+            rows.Invalidate();
+        }
+
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            base.OnCheckedChanged(e);
+            if (this.IsInput)
+            {
+                this.LeaveCell();
+            }
+        }
+
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return (this.Cell != null && LaControlHelper.IsMoveKey(keyData, true)) || base.IsInputKey(keyData);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (LaControlHelper.IsMoveKey(e.KeyData, true) && LaControlHelper.ProcessMoveKey(this, e.KeyData))
+            {
+                e.Handled = true;
+                return;
+            }
+            base.OnKeyDown(e);
+        }
+    }
+
+    /// <summary>
+    /// ラジオボタン（laRadioGroup の中で使う）。
+    /// </summary>
+    public class laRadioButton : RadioButton
+    {
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return (this.Parent is laRadioGroup && LaControlHelper.IsMoveKey(keyData, false)) || base.IsInputKey(keyData);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            laRadioGroup g = this.Parent as laRadioGroup;
+            if (g != null && LaControlHelper.IsMoveKey(e.KeyData, false) && LaControlHelper.ProcessMoveKey(g, e.KeyData))
+            {
+                e.Handled = true;
+                return;
+            }
+            base.OnKeyDown(e);
+        }
+    }
+
+    /// <summary>
+    /// ラジオボタンのグループ。保存する値はチェックされたボタンの番号（0 から）。
+    /// </summary>
+    public class laRadioGroup : Panel, ILaControl, IInputCompo
+    {
+        private readonly List<laRadioButton> radioButton = new List<laRadioButton>();
+
+        [DefaultValue(null)]
+        public Cell Cell { get; set; }
+        [DefaultValue(0)]
+        public int CurrentRecordNum { get; set; }
+        [DefaultValue(null)]
+        public object DataItem { get; set; }
+        [DefaultValue(false)]
+        public bool IsInput { get; set; }
+        /// <summary>最初の表示でデータの値を選択状態にする</summary>
+        [DefaultValue(false)]
+        public bool IsDBFirstSetting { get; set; }
+
+        /// <summary>グループのボタン（番号 = 保存する値）</summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public List<laRadioButton> RadioButton
+        {
+            get { return this.radioButton; }
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            laRadioButton rb = e.Control as laRadioButton;
+            if (rb != null)
+            {
+                rb.CheckedChanged += this.RadioButton_CheckedChanged;
+            }
+        }
+
+        private void RadioButton_CheckedChanged(object sender, EventArgs e)
+        {
+            if (this.IsInput && ((RadioButton)sender).Checked)
+            {
+                this.LeaveCell();
+            }
+        }
+
+        /// <summary>チェックされたボタンの番号（なければ -1）</summary>
+        public int CheckedIndex
+        {
+            get
+            {
+                for (int i = 0; i < this.radioButton.Count; i++)
+                {
+                    if (this.radioButton[i].Checked)
+                    {
+                        return i;
+                    }
+                }
+                return -1;
+            }
+        }
+
+        public void RefreshCell()
+        {
+            Rows rows = LaControlHelper.GetRows(this);
+            if (rows == null || this.Cell == null)
+            {
+                return;
+            }
+            bool input = this.IsInput;
+            this.IsInput = false;
+            int val;
+            if (int.TryParse(rows.GetData(this.Cell.FieldName, this.CurrentRecordNum), out val) && val >= 0 && val < this.radioButton.Count)
+            {
+                this.radioButton[val].Checked = true;
+            }
+            this.Enabled = rows.D == null || !rows.D.IsReadOnly;
+            this.IsInput = input;
+        }
+
+        public void LeaveCell()
+        {
+            Rows rows = LaControlHelper.GetRows(this);
+            int idx = this.CheckedIndex;
+            if (rows == null || this.Cell == null || idx < 0 || !this.Visible)
+            {
+                return;
+            }
+            rows.SetData(this.Cell, this.CurrentRecordNum, idx.ToString());
+            this.RefreshCell();
+            rows.Invalidate();
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            int idx = Math.Max(0, this.CheckedIndex);
+            if (idx < this.radioButton.Count)
+            {
+                this.radioButton[idx].Focus();
+            }
+        }
+    }
+
+    /// <summary>
+    /// 画面のボタン（la* の並びで使う普通のボタン）。
+    /// </summary>
+    public class laButton : Button
+    {
+    }
+}

@@ -48,7 +48,7 @@ namespace Hand.Fendevio.Hotei37
             this.titleLabel.Dock = DockStyle.Top;
             this.titleLabel.Location = new Point(0, 0);
             this.titleLabel.Name = "titleLabel";
-            this.titleLabel.Padding = new Padding(12, 0, 0, 0);
+            this.titleLabel.Padding = new Size(12, 0);
             this.titleLabel.Size = new Size(359, 38);
             this.titleLabel.TabIndex = 0;
             this.titleLabel.TextAlign = ContentAlignment.MiddleLeft;

@@ -174,6 +174,8 @@ namespace Infragistics.Win.Misc
 
         public Appearance Appearance { get { return appearance.Value; } set { appearance.Value = value; } }
         public bool UseAppStyling { get; set; } = true;
+        /// <summary>文字の周りの余白（横, 縦）。</summary>
+        public new Size Padding { get { return new Size(base.Padding.Left, base.Padding.Top); } set { base.Padding = new Padding(value.Width, value.Height, value.Width, value.Height); } }
         public TextRenderingMode TextRenderingMode { get; set; }
 
         /// <summary>Appearance の既定の背景色。</summary>

@@ -192,12 +192,12 @@ namespace Hand.Fendevio.Hotei37.PDF
                 if (textItem == "-")
                 {
                     string minus = "△";
-                    XFont hanFont = new XFont(xFont.FontFamily.Name, xFont.Size / 2, xFont.Style, xFont.PdfOptions,2);
-                    gfx.DrawString(minus, hanFont, xBrush, x, y, XStringFormats.TopLeft);
+                    XFont hanFont = PdfSharpCompat.CreateFont(xFont.FontFamily.Name, xFont.Size / 2, xFont.Style, xFont.PdfOptions,2);
+                    gfx.DrawStringEx(minus, hanFont, xBrush, x, y, XStringFormats.TopLeft);
 
                 } else
                 {
-                    gfx.DrawString(textItem, xFont, xBrush, x, y, XStringFormats.TopLeft);
+                    gfx.DrawStringEx(textItem, xFont, xBrush, x, y, XStringFormats.TopLeft);
                 }
                 x += MeasureString(gfx, textItem, xFont).Width + incremental;
                
@@ -236,11 +236,11 @@ namespace Hand.Fendevio.Hotei37.PDF
                             // Passing 1 / HorizontalScaling as the last argument sets the
                             // fallback's horizontal scaling to the reciprocal of the current
                             // font's value.
-                            han = new XFont("PMingLiU-ExtB", xFont.Size, xFont.Style, xFont.PdfOptions, 1 / xFont.HorizontalScaling);
+                            han = PdfSharpCompat.CreateFont("PMingLiU-ExtB", xFont.Size, xFont.Style, xFont.PdfOptions, 1 / xFont.HorizontalScaling);
                             break;
                         case "ＭＳ 明朝":
                         case "ＭＳ ゴシック":
-                            han = new XFont("MingLiU-ExtB", xFont.Size, xFont.Style, xFont.PdfOptions, 1 / xFont.HorizontalScaling);
+                            han = PdfSharpCompat.CreateFont("MingLiU-ExtB", xFont.Size, xFont.Style, xFont.PdfOptions, 1 / xFont.HorizontalScaling);
                             break;
                     }
                 }
@@ -371,7 +371,7 @@ namespace Hand.Fendevio.Hotei37.PDF
             TextItem lastTextItem = textItems[textItems.Count - 1];
             // The last item is measured without the trailing-dot correction, so trailing spaces on
             // it are not counted when centring.
-            measureWidth += gfx.MeasureString(lastTextItem.Text, lastTextItem.XFont).Width;
+            measureWidth += gfx.MeasureStringEx(lastTextItem.Text, lastTextItem.XFont).Width;
 
             DrawStringLeft(gfx, textItems, xBrush, x + (width - measureWidth) / 2, y);
         }
@@ -388,7 +388,7 @@ namespace Hand.Fendevio.Hotei37.PDF
             TextItem lastTextItem = textItems[textItems.Count - 1];
             // This has the same last-item measurement as Center, so right alignment uses the width
             // of the final item without its trailing spaces.
-            measureWidth += gfx.MeasureString(lastTextItem.Text, lastTextItem.XFont).Width;
+            measureWidth += gfx.MeasureStringEx(lastTextItem.Text, lastTextItem.XFont).Width;
 
             DrawStringLeft(gfx, textItems, xBrush, x + width - measureWidth, y);
         }
@@ -464,13 +464,13 @@ namespace Hand.Fendevio.Hotei37.PDF
                 foreach (char ch in textItem.Text)
                 {
                     string str = ch.ToString();
-                    gfx.DrawString(str, textItem.XFont, xBrush, x + width, y, XStringFormats.TopLeft);
+                    gfx.DrawStringEx(str, textItem.XFont, xBrush, x + width, y, XStringFormats.TopLeft);
                     width += MeasureString(gfx, str, textItem.XFont).Width;
                 }
             }
             else
             {
-                gfx.DrawString(textItem.Text, textItem.XFont, xBrush, x, y, XStringFormats.TopLeft);
+                gfx.DrawStringEx(textItem.Text, textItem.XFont, xBrush, x, y, XStringFormats.TopLeft);
             }
         }
 
@@ -479,8 +479,8 @@ namespace Hand.Fendevio.Hotei37.PDF
             // Appending "." and subtracting its width makes trailing spaces count: measuring "A "
             // alone can drop the trailing blank, but "A ." keeps it, so the result is the width of
             // "A " including the space.
-            var size = gfx.MeasureString(s + ".", xFont);
-            size.Width -= gfx.MeasureString(".", xFont).Width;
+            var size = gfx.MeasureStringEx(s + ".", xFont);
+            size.Width -= gfx.MeasureStringEx(".", xFont).Width;
             return size;
         }
 

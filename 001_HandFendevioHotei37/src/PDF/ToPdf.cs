@@ -61,8 +61,9 @@ namespace Hand.Fendevio.Hotei37.PDF {
                                 // The PaperKind name is parsed as a PageSize name, so only paper
                                 // kinds whose enum names also exist in PageSize work; any other
                                 // kind makes Enum.Parse throw and no file is saved.
-                                newPage.Size = (PageSize) Enum.Parse(typeof (PageSize), Enum.GetName(typeof (PaperKind), drawClass.PaperKind));
-                                newPage.Orientation = drawClass.IsLandscape ? PageOrientation.Landscape : PageOrientation.Portrait;
+                                SizeF paper = GetPaperSize(drawClass.PaperKind);
+                                newPage.Width = XUnit.FromMillimeter(drawClass.IsLandscape ? paper.Height : paper.Width);
+                                newPage.Height = XUnit.FromMillimeter(drawClass.IsLandscape ? paper.Width : paper.Height);
 
                                 DrawPage(newPage, drawClass, (int) targetFlag);
                             } while (drawClass.OnMorePage());
@@ -73,7 +74,7 @@ namespace Hand.Fendevio.Hotei37.PDF {
                 // Security settings are applied only just before saving, and only when a level
                 // other than None was asked for.
                 if (securityLevel != PdfDocumentSecurityLevel.None) {
-                    document.SecuritySettings.DocumentSecurityLevel = securityLevel;
+                    document.SecurityHandler.SetEncryption(securityLevel == PdfDocumentSecurityLevel.Encrypted40Bit ? PdfDefaultEncryption.V2With40Bits : PdfDefaultEncryption.V2With128Bits);
                     document.SecuritySettings.UserPassword = password;
                 }
 
@@ -83,38 +84,9 @@ namespace Hand.Fendevio.Hotei37.PDF {
         }
 
         /// <exception cref="System.ArgumentOutOfRangeException">pageSize</exception>
-        private Size GetPagePixelSize(PageSize pageSize, PageOrientation orientation) {
-            int width, height;
-            switch (pageSize) {
-            case PageSize.A3:
-                width = 297;
-                height = 420;
-                break;
-            case PageSize.A4:
-                width = 210;
-                height = 297;
-                break;
-            case PageSize.A5:
-                width = 148;
-                height = 210;
-                break;
-            case PageSize.A6:
-                width = 105;
-                height = 148;
-                break;
-            case PageSize.B4:
-                width = 257;
-                height = 364;
-                break;
-            case PageSize.B5:
-                width = 182;
-                height = 257;
-                break;
-            default:
-                // Only the A3 to A6 and B4/B5 sizes are listed; any other page size throws here,
-                // and DrawPage inherits that limit.
-                throw (new ArgumentOutOfRangeException("pageSize"));
-            }
+        private Size GetPagePixelSize(PaperKind pageSize, PageOrientation orientation) {
+            SizeF paper = GetPaperSize(pageSize);
+            int width = (int) paper.Width, height = (int) paper.Height;
             // The table holds portrait sizes, so landscape swaps width and height before the pixel
             // size is worked out.
             if (orientation == PageOrientation.Landscape) {
@@ -130,11 +102,49 @@ namespace Hand.Fendevio.Hotei37.PDF {
             return new Size((int) Math.Floor(width * g.DpiX / 25.4), (int) Math.Floor(height * g.DpiY / 25.4));
         }
 
+        /// <summary>
+        /// 用紙の大きさ（縦向き、ミリ）
+        /// </summary>
+        private static SizeF GetPaperSize(PaperKind pageSize) {
+            int width, height;
+            switch (pageSize) {
+            case PaperKind.A3:
+                width = 297;
+                height = 420;
+                break;
+            case PaperKind.A4:
+                width = 210;
+                height = 297;
+                break;
+            case PaperKind.A5:
+                width = 148;
+                height = 210;
+                break;
+            case PaperKind.A6:
+                width = 105;
+                height = 148;
+                break;
+            case PaperKind.B4:
+                width = 257;
+                height = 364;
+                break;
+            case PaperKind.B5:
+                width = 182;
+                height = 257;
+                break;
+            default:
+                // Only the A3 to A6 and B4/B5 sizes are listed; any other page size throws here,
+                // and DrawPage inherits that limit.
+                throw (new ArgumentOutOfRangeException("pageSize"));
+            }
+            return new SizeF(width, height);
+        }
+
         public void DrawPage(PdfPage page, DrawClass drawClass, int targetFlag) {
             // Only target flag 1 of a colour form prints in colour; every other target prints in
             // monochrome.
             bool isColor = drawClass.IsColorForm && targetFlag == 1;
-            Size pageSize = GetPagePixelSize(page.Size, page.Orientation);
+            Size pageSize = GetPagePixelSize(drawClass.PaperKind, drawClass.IsLandscape ? PageOrientation.Landscape : PageOrientation.Portrait);
             using (Bitmap bitmap = new Bitmap(pageSize.Width, pageSize.Height)) {
                 using (Graphics g = Graphics.FromImage(bitmap)) {
                     g.TextRenderingHint = TextRenderingHint.AntiAlias;
@@ -376,6 +386,10 @@ namespace Hand.Fendevio.Hotei37.PDF {
             // with XDashStyle.
             XPen xPen = new XPen(color, width) { DashStyle = (XDashStyle) Enum.ToObject(typeof (XDashStyle), (int) drawItem.Pen.線種) };
 
+            // レイアウトで repeat を省いた項目（0）は１回描く（印刷エンジンと同じ）
+            if (repeat < 1) {
+                repeat = 1;
+            }
             for (int i = 0; i < repeat; i++) {
                 switch (drawItem.Code) {
                 case DrawCode.LINE:
@@ -429,9 +443,9 @@ namespace Hand.Fendevio.Hotei37.PDF {
             string fontName = drawItem.Font.FontFamily.Name;
             bool isVert = drawItem.IsVert;
             double emSize = ConvertToEm(drawItem.Font.Size);
-            XFontStyle style = (XFontStyle) Enum.ToObject(typeof (XFontStyle), (int) drawItem.Font.Style);
+            XFontStyleEx style = (XFontStyleEx) Enum.ToObject(typeof (XFontStyleEx), (int) drawItem.Font.Style);
             double stretch = drawItem.Stretch;
-            XFont xFont = new XFont(fontName, emSize, style, stretch) { IsVertical = isVert };
+            XFont xFont = PdfSharpCompat.CreateFont(fontName, emSize, style, null, stretch, isVert);
 
             XBrush xBrush = new XSolidBrush(xColor);
 

@@ -211,7 +211,7 @@ namespace Hand.Fendevio.Hotei37.PDF
                 txtHeight += MeasureString(gfx, textItem.Text, xFont).Height;
             }
             var last = textItems[textItems.Count - 1];
-            txtHeight += gfx.MeasureString(last.Text, xFont).Height;
+            txtHeight += gfx.MeasureStringEx(last.Text, xFont).Height;
             // Centres the measured height in the rectangle. The 0.17 em offset counters the font's
             // top bearing.
             DrawStringTop(gfx, textItems, xFont, xBrush, x, y + (height - txtHeight) / 2 - xFont.Size * 0.17);
@@ -227,7 +227,7 @@ namespace Hand.Fendevio.Hotei37.PDF
                 txtHeight += MeasureString(gfx, textItem.Text, xFont).Height;
             }
             var last = textItems[textItems.Count - 1];
-            txtHeight += gfx.MeasureString(last.Text, xFont).Height;
+            txtHeight += gfx.MeasureStringEx(last.Text, xFont).Height;
             // Places the run so that it ends at the bottom, 0.15 em above the rectangle edge.
             DrawStringTop(gfx, textItems, xFont, xBrush, x, y + height - txtHeight - xFont.Size * 0.15);
         }
@@ -255,7 +255,7 @@ namespace Hand.Fendevio.Hotei37.PDF
             // and drawn sideways. The returned dx is the vertical advance in page units.
             if (new Regex("^[ -~｡-ﾟ]+$").IsMatch(textItem.Text))
             {
-                var xFont90 = new XFont(xFont.FontFamily.Name, xFont.Size, xFont.Style, xFont.PdfOptions, xFont.HorizontalScaling);
+                var xFont90 = PdfSharpCompat.CreateFont(xFont.FontFamily.Name, xFont.Size, xFont.Style, xFont.PdfOptions, xFont.HorizontalScaling);
                 var state = gfx.Save();
 
                 try
@@ -280,7 +280,7 @@ namespace Hand.Fendevio.Hotei37.PDF
                             for (var index = textItem.Text.Length - 1; index >= 0; index--)
                             {
                                 var measureString = textItem.Text.Substring(index, 1);
-                                gfx.DrawString(measureString, xFont90, xBrush, xp, 0, XStringFormats.TopRight);
+                                gfx.DrawStringEx(measureString, xFont90, xBrush, xp, 0, XStringFormats.TopRight);
                                 size = MeasureString(gfx, measureString, xFont90, isJustify);
                                 xp -= size.Width;
                             }
@@ -289,7 +289,7 @@ namespace Hand.Fendevio.Hotei37.PDF
                         {
                             size = MeasureString(gfx, textItem.Text, xFont90, isJustify);
                             var length = size.Width;
-                            gfx.DrawString(textItem.Text, xFont90, xBrush, dx - length, 0, XStringFormats.TopLeft);
+                            gfx.DrawStringEx(textItem.Text, xFont90, xBrush, dx - length, 0, XStringFormats.TopLeft);
                         }
                     }
                     else
@@ -298,7 +298,7 @@ namespace Hand.Fendevio.Hotei37.PDF
                         foreach (var t in textItem.Text)
                         {
                             var str = t.ToString();
-                            gfx.DrawString(str, xFont90, xBrush, dx, 0, XStringFormats.TopLeft);
+                            gfx.DrawStringEx(str, xFont90, xBrush, dx, 0, XStringFormats.TopLeft);
                             var size = MeasureString(gfx, str, xFont90, isJustify);
                             dx += size.Width;
                         }
@@ -325,7 +325,7 @@ namespace Hand.Fendevio.Hotei37.PDF
                         measure = MeasureString(gfx, textItem.Text, xFont, isJustify);
                         drawY += height - measure.Height;
                     }
-                    gfx.DrawString(textItem.Text, xFont, xBrush, x, drawY, XStringFormats.TopLeft);
+                    gfx.DrawStringEx(textItem.Text, xFont, xBrush, x, drawY, XStringFormats.TopLeft);
                     // Every Justify item advances by one "＠" height whatever its glyph, so the
                     // cells keep an even pitch.
                     return height;
@@ -338,7 +338,7 @@ namespace Hand.Fendevio.Hotei37.PDF
                     var measure = MeasureString(gfx, textItem.Text, xFont, isJustify);
                     drawY -= measure.Height;
                 }
-                gfx.DrawString(textItem.Text, xFont, xBrush, x, drawY, XStringFormats.TopLeft);
+                gfx.DrawStringEx(textItem.Text, xFont, xBrush, x, drawY, XStringFormats.TopLeft);
                 var xsize = MeasureString(gfx, textItem.Text, xFont, isJustify);
                 return xsize.Height;
             }
@@ -352,14 +352,14 @@ namespace Hand.Fendevio.Hotei37.PDF
         private static XSize MeasureString(PdfSharp.Drawing.XGraphics gfx, string s, XFont xFont, bool isJustify = false)
         {
             var s2 = $"{s}.";
-            var measure = gfx.MeasureString(s2, xFont);
+            var measure = gfx.MeasureStringEx(s2, xFont);
             if (xFont.IsVertical)
             {
-                measure.Height = measure.Height - gfx.MeasureString(".", xFont).Height;
+                measure.Height = measure.Height - gfx.MeasureStringEx(".", xFont).Height;
             }
             else
             {
-                measure.Width = measure.Width - gfx.MeasureString(".", xFont).Width;
+                measure.Width = measure.Width - gfx.MeasureStringEx(".", xFont).Width;
             }
             return measure;
         }

@@ -438,6 +438,10 @@ namespace Hand.Fendevio.Lambda
         /// <summary>データを読み直す（区画の DataRows を設定し直す）。ReDraw から呼ばれる。</summary>
         public virtual void DBReDraw()
         {
+            foreach (Row r in this.rowList)
+            {
+                r.Invalidate();
+            }
         }
 
         /// <summary>DPI に合わせて配置を直す</summary>

@@ -243,6 +243,16 @@ namespace Hand.Fendevio.Lambda.Controls
             {
                 this.HideEditor();
             }
+            else if (la != null)
+            {
+                // 入力中のレコードが別の行に替わった時だけ、入力コントロールを新しい行の値にする
+                DataRow row = this.GetDataRow(la.Cell.FieldName, la.CurrentRecordNum);
+                if (row != la.DataItem)
+                {
+                    la.DataItem = row;
+                    ((IInputCompo)this.editor).RefreshCell();
+                }
+            }
             if (this.pageStart >= this.RowsCount)
             {
                 this.pageStart = 0;
@@ -298,16 +308,7 @@ namespace Hand.Fendevio.Lambda.Controls
                     {
                         return "";
                     }
-                    object v = row[GetColumnName(fno_)];
-                    if (v == null || v == DBNull.Value)
-                    {
-                        return "";
-                    }
-                    if (v is bool)
-                    {
-                        return (bool)v ? "1" : "0";
-                    }
-                    return v is IFormattable ? ((IFormattable)v).ToString(null, CultureInfo.InvariantCulture) : v.ToString();
+                    return FormatValue(row[GetColumnName(fno_)]);
                 }
                 DataManager d = this.D;
                 return d == null ? "" : d[fno_].S;
@@ -354,7 +355,30 @@ namespace Hand.Fendevio.Lambda.Controls
             {
                 return false;
             }
-            string old = this.GetData(cell_.FieldName, recordNum_);
+            // 入力中のコントロールの値は、セルに入った時のレコードへ書く（その後 DataRows が替わっていても）
+            DataRow row = null;
+            ILaControl la = this.editor as ILaControl;
+            if (la != null && la.Cell == cell_ && la.CurrentRecordNum == recordNum_)
+            {
+                row = la.DataItem as DataRow;
+                if (row != null && (row.RowState == DataRowState.Deleted || row.RowState == DataRowState.Detached))
+                {
+                    row = null;
+                }
+            }
+            if (row == null)
+            {
+                row = this.GetDataRow(cell_.FieldName, recordNum_);
+            }
+            if (row == null && IsDetailKey(cell_.FieldName))
+            {
+                return false;
+            }
+            if (row != null)
+            {
+                d.SetCurrentRow(row);
+            }
+            string old = row != null ? FormatValue(row[GetColumnName(cell_.FieldName)]) : this.GetData(cell_.FieldName, recordNum_);
             if (IsSameValue(cell_, old, value_))
             {
                 return false;
@@ -368,14 +392,9 @@ namespace Hand.Fendevio.Lambda.Controls
             {
                 return false;
             }
-            DataRow row = this.GetDataRow(cell_.FieldName, recordNum_);
             if (row != null)
             {
                 d.SetCurrentRow(row);
-            }
-            else if (IsDetailKey(cell_.FieldName))
-            {
-                return false;
             }
             d[cell_.FieldName].SS = e.Value;
             d.Modified = true;
@@ -385,6 +404,19 @@ namespace Hand.Fendevio.Lambda.Controls
                 this.MDI.AfterSetData();
             }
             return true;
+        }
+
+        private static string FormatValue(object v_)
+        {
+            if (v_ == null || v_ == DBNull.Value)
+            {
+                return "";
+            }
+            if (v_ is bool)
+            {
+                return (bool)v_ ? "1" : "0";
+            }
+            return v_ is IFormattable ? ((IFormattable)v_).ToString(null, CultureInfo.InvariantCulture) : v_.ToString();
         }
 
         private static bool IsSameValue(Cell cell_, string a_, string b_)
@@ -953,14 +985,9 @@ namespace Hand.Fendevio.Lambda.Controls
             return false;
         }
 
-        /// <summary>表示し直す（入力中のセルも）</summary>
+        /// <summary>表示し直す（入力中のコントロールは入力途中の値を消さないようにそのまま）</summary>
         public virtual void ReDraw()
         {
-            IInputCompo ic = this.editor as IInputCompo;
-            if (ic != null)
-            {
-                ic.RefreshCell();
-            }
             this.Invalidate();
         }
 

@@ -30,6 +30,12 @@ namespace Hand.Fendevio.Lambda
         [DefaultValue(false)]
         public bool IsAddProductNameInTitle { get; set; }
 
+        /// <summary>設定</summary>
+        protected ConfigManager ConfigManager
+        {
+            get { return ConfigManager.GetInstance(); }
+        }
+
         /// <summary>フォーム設定を読み込んだか（Load の度に復元しないため）</summary>
         private bool isFormSettingLoaded;
 

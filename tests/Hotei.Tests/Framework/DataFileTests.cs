@@ -49,5 +49,16 @@ namespace Hotei.Tests.Framework
             Assert.ThrowsAny<Exception>(() => d.Open(path));
             Assert.Equal(7, d["X_NENBUN"].I);
         }
+
+        [Fact]
+        public void KeyOfAnUnknownTableOrColumnIsAnError()
+        {
+            var d = NewData();
+            d.CreateInitDBRows("KSYAIN1", 1);
+            d["KSYAIN_D_1_C14"].S = "鈴木";
+            Assert.Equal("鈴木", d.T.Tables["KSYAIN1"].Rows[0]["C14"]);
+            Assert.Throws<ArgumentException>(() => d["NOSUCH_D_1_C14"].S);
+            Assert.Throws<ArgumentException>(() => d["KSYAIN_D_1_C99999"].S);
+        }
     }
 }

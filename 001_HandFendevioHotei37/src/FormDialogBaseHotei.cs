@@ -122,10 +122,17 @@ namespace Hand.Fendevio.Hotei37
         }
 
         /// <summary>
-        /// ヘルプボタン。派生クラスが画面ごとのヘルプを表示します。
+        /// ヘルプボタン。ダイアログの名前のページのヘルプを表示します。
         /// </summary>
         protected virtual void buttonHelp_Click(object sender, EventArgs e)
         {
+            try
+            {
+                HoteiHelp.HelpMain(this.Name, 0, 1);
+            }
+            catch
+            {
+            }
         }
 
         /// <summary>

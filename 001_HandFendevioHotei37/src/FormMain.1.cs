@@ -26,6 +26,9 @@ namespace Hand.Fendevio.Hotei37
             AddToolPopup,
         }
 
+        /// <summary>ライセンス（体験版か製品版か）</summary>
+        private LicenseDataManager licenseDataManager;
+
         /// <summary>状態ボタンの Checked を戻した時の ToolClick を 1 回だけ無視する</summary>
         private bool _toolClicked;
 

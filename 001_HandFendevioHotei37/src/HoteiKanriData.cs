@@ -9,6 +9,9 @@ namespace Hand.Fendevio.Hotei37
         {
             /// <summary>基本情報</summary>
             public const string KKIHON_KIHON = "KKIHON_KIHON";
+
+            /// <summary>個別入力</summary>
+            public const string KOBETU_NENTYO = "KOBETU_NENTYO";
         }
     }
 }

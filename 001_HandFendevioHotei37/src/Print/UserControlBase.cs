@@ -6,6 +6,15 @@ using Hand.Fendevio.Lambda.Print;
 namespace Hand.Fendevio.Hotei37.Print
 {
     /// <summary>
+    /// 印刷範囲指定の動作（System.Drawing.Printing.PrintAction に足すもの）。
+    /// </summary>
+    public static class ActionType
+    {
+        /// <summary>宛名なし（訂正データでも全ての対象者を異動区分なしで一覧する）</summary>
+        public const System.Drawing.Printing.PrintAction ATEAINASI = (System.Drawing.Printing.PrintAction)4;
+    }
+
+    /// <summary>
     /// 印刷範囲指定（HoteiPrintRangeDialog2）の対象者リストのユーザーコントロールの基本クラス。
     /// 対象者のグリッド（dgvTarget）を持ち、派生クラスが ShowInitialPanel で列と行を作ります。
     /// 選択状態は "SelectCheck" 列に持ちます（クリックでの切り替えは HoteiDataGridView が行う）。

@@ -68,9 +68,6 @@ namespace Hand.Fendevio.Lambda
         /// <summary>製品のメッセージ（HOTEIxxx）</summary>
         protected MahoujinCommon2.MessageManager messageManagerKobetu;
 
-        /// <summary>ライセンス</summary>
-        protected License.LicenseDataManagerBase licenseDataManager;
-
         /// <summary>設定</summary>
         protected ConfigManager configManager;
 
@@ -397,6 +394,19 @@ namespace Hand.Fendevio.Lambda
             return null;
         }
 
+        /// <summary>画面 id の子フォーム（区分を問わない）を閉じる（開き直して行を読み直すため）</summary>
+        public void RelationChildFormClose(string id_)
+        {
+            foreach (Form f in this.MdiChildren)
+            {
+                if (f.Name.StartsWith(id_ + "_", StringComparison.Ordinal))
+                {
+                    f.Close();
+                    f.Dispose();
+                }
+            }
+        }
+
         /// <summary>全ての子フォームをデータから表示し直す</summary>
         public void RedrawMDIChildren()
         {
@@ -428,6 +438,13 @@ namespace Hand.Fendevio.Lambda
                 f.Close();
                 f.Dispose();
             }
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            // 窓が狭くてもメニューが隠れないよう、メニューのバーは折り返す
+            if (this.MainMenuStrip != null) this.MainMenuStrip.LayoutStyle = ToolStripLayoutStyle.Flow;
+            base.OnLoad(e);
         }
 
         protected override void OnMdiChildActivate(EventArgs e)

@@ -227,13 +227,23 @@ namespace Hand.Fendevio.Lambda
         }
 
         /// <summary>
-        /// 検索条件のフォームを表示し、OK なら入力された条件をフィルタとして一覧に反映します。
+        /// 検索条件のフォームを表示し、OK ならシステムのフィルタの条件に検索条件を足したフィルタで一覧を表示します。
         /// </summary>
-        protected void SearchFormShowProc(Form form_)
+        protected void SearchFormShowProc(FormSearch form_)
         {
             if (form_.ShowDialog(this) == DialogResult.OK)
             {
-                this.userControlDataList1.Redraw();
+                DataListFilter filter = this.userControlDataList1.SystemFilter;
+                FilterItem item = form_.SearchFilter;
+                // システムのフィルタ（最初のフィルタ）の条件は残す
+                FilterItem baseItem = filter.FilterItems.Find(i => i.Name != item.Name);
+                if (baseItem != null)
+                {
+                    item.FilterDetails.InsertRange(0, baseItem.FilterDetails);
+                }
+                filter.FilterItems.RemoveAll(i => i.Name == item.Name);
+                filter.FilterItems.Add(item);
+                filter.Select(item);
             }
         }
 

@@ -12,6 +12,7 @@ namespace Hand.Fendevio.Lambda
     public enum FilterDataType
     {
         文字型,
+        日付型,
     }
 
     /// <summary>文字型のフィルタの比べ方</summary>
@@ -26,11 +27,16 @@ namespace Hand.Fendevio.Lambda
     /// </summary>
     public class FilterDetail
     {
+        /// <summary>ファイルの最終更新日時を表す ITTagName（日付型で DateFrom 以上 DateTo 未満）</summary>
+        public const string LastWriteTimeTag = "LastWriteTime";
+
         public bool Enabled { get; set; }
         public FilterDataType DataType { get; set; }
         public StringFilterType FilterType { get; set; }
         public string ITTagName { get; set; }
         public string CheckString { get; set; }
+        public DateTime DateFrom { get; set; }
+        public DateTime DateTo { get; set; }
 
         /// <summary>データが条件に合うか（無効な条件は常に合う）</summary>
         public bool IsMatch(FendevioData data_)
@@ -38,6 +44,12 @@ namespace Hand.Fendevio.Lambda
             if (!this.Enabled || string.IsNullOrEmpty(this.ITTagName))
             {
                 return true;
+            }
+            if (this.DataType == FilterDataType.日付型)
+            {
+                DateTime date;
+                string text = this.ITTagName == LastWriteTimeTag ? data_.LastWriteTime : data_.ItItem(this.ITTagName);
+                return DateTime.TryParse(text, out date) && this.DateFrom <= date && date < this.DateTo;
             }
             string value = data_.ItItem(this.ITTagName);
             string check = this.CheckString ?? "";

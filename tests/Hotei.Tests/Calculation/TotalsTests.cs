@@ -1,0 +1,59 @@
+using System;
+using Hand.Fendevio.Hotei37;
+using Hand.Fendevio.Lambda;
+using Xunit;
+using HoteiDB = Hand.Fendevio.Hotei37.DB;
+
+namespace Hotei.Tests.Calculation
+{
+    /// <summary>合計表 totals read back through the DataManager's _T_ keys.</summary>
+    public class TotalsTests
+    {
+        /// <summary>非居住者等: a salary and a fee paid to one person, a salary to another.</summary>
+        static DataManager NonResidents(int filingKind)
+        {
+            DataManager.DataSetType = typeof(HoteiDB);
+            var d = new DataManager();
+            d.New();
+            d.InvokeEvent = false;
+            d["X_NENBUN"].I = 7;
+            d["KKIHON_T_1_1_7"].I = filingKind;
+            d.CreateInitDBRows("HIKYJU1", 2);
+            var rows = d.T.Tables["HIKYJU1"].Select("", "VIEWIDX");
+            var a = (HoteiDB.HIKYJU1Row)rows[0];
+            a.C16 = 0; a.C17 = 1; a.C21 = "給料賞与等"; a.C25 = 1000000; a.C26 = 204200; a.C31 = "役務の報酬"; a.C35 = 500000; a.C36 = 102100;
+            var b = (HoteiDB.HIKYJU1Row)rows[1];
+            b.C16 = 1; b.C17 = 2; b.C21 = "給料賞与等"; b.C25 = 300000;
+            return d;
+        }
+
+        static void AssertNonResidentTotals(DataManager d)
+        {
+            Assert.Equal(1m, d["GHKYJU_T_2_1_1"].C);
+            Assert.Equal(1000000m, d["GHKYJU_T_2_2_1"].C);
+            Assert.Equal(1m, d["GHKYJU_T_2_1_6"].C);
+            Assert.Equal(500000m, d["GHKYJU_T_2_2_6"].C);
+            Assert.Equal(1500000m, d["GHKYJU_T_2_2_10"].C);
+            Assert.Equal(306300m, d["GHKYJU_T_2_3_10"].C);
+            Assert.Equal(300000m, d["GHKYJU_T_2_5_1"].C);
+            Assert.Equal(2m, d["GHKYJU_T_2_6_2"].C);
+            Assert.Equal(306300m, d["GHKYJU_T_2_8_2"].C);
+        }
+
+        [Fact]
+        public void CorrectionFilingTotalsOfNonResidents()
+        {
+            var d = NonResidents(1);
+            new CalculateGHKYJU1().Calculate(d, EventArgs.Empty);
+            AssertNonResidentTotals(d);
+        }
+
+        [Fact]
+        public void NewFilingTotalsOfNonResidents()
+        {
+            var d = NonResidents(0);
+            new CalculateGHKYJU().Calculate(d, EventArgs.Empty);
+            AssertNonResidentTotals(d);
+        }
+    }
+}

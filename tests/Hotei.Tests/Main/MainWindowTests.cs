@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Hand.Fendevio.Hotei37;
+using System.Windows.Forms;
+using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Controls;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+using Fc = Hand.Fendevio.FendevioCommon2;
+
+namespace Hotei.Tests.Main
+{
+    /// <summary>新規作成 → 基本情報に入力 → 上書き → 閉じる → 開く, through FormMain's toolbar and the framework's open routine.</summary>
+    public class MainWindowTests
+    {
+        static void Tool(FormMain f, string key)
+        {
+            typeof(FormMainBase).GetMethod("ultraToolbarsManager1_ToolClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(f, new object[] { f.Toolbars, new ToolClickEventArgs(f.Toolbars.Tools[key], null) });
+        }
+
+        static DataManager Data(FormMain f) =>
+            (DataManager)typeof(FormMainBase).GetField("_dataManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+
+        static string TempFile(string ext) => Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ext);
+
+        [Fact]
+        public void NewEnterSaveCloseAndReopen()
+        {
+            string path = TempFile(".dat");
+            FormMainBase.SaveFileNameHook = () => path;
+            FormMainBase.OpenDialogHook = fo => path;
+            Fc.MessageManager.AnswerHook = s => s.Button.Count > 0 ? s.Button[0] : "OK";
+            var f = new FormMain();
+            try
+            {
+                f.Show();
+                Tool(f, "新規作成");
+                var d = Data(f);
+                Assert.True(d.IsDataAlive);
+                var kihon = (FormMDIBase)f.SearchChildForm("KKIHON_KIHON");
+                Assert.NotNull(kihon);
+                Assert.Equal("X_NENBUN", kihon.GetActiveFldNo());
+                var year = (Control)kihon.Row.Editor;
+                year.Text = "7";
+                ((IInputCompo)year).LeaveCell();
+                d["X_TYOSYUGIMUSYANM"].S = "株式会社テスト商事";
+                Tool(f, "上書き");
+                Assert.True(File.Exists(path));
+                Assert.Equal("7", new FendevioData(path).ItItem("X_NENBUN"));
+                Tool(f, "閉じる");
+                Assert.False(Data(f).IsDataAlive);
+
+                Assert.True(f.FormOpenShowProc(new FormOpen(), "データを開く", "02", new DialogPropertyEdit()));
+                Assert.Equal(7, Data(f)["X_NENBUN"].I);
+                Assert.Equal("株式会社テスト商事", Data(f)["X_TYOSYUGIMUSYANM"].S);
+            }
+            finally
+            {
+                FormMainBase.SaveFileNameHook = null;
+                FormMainBase.OpenDialogHook = null;
+                Fc.MessageManager.AnswerHook = null;
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void OpeningAFileThatIsNotADataSetIsRefused()
+        {
+            string path = TempFile(".dat");
+            File.WriteAllText(path, "これはデータではありません");
+            string shown = null;
+            FormMainBase.OpenDialogHook = fo => path;
+            Fc.MessageManager.AnswerHook = s => { shown = s.ID; return "OK"; };
+            var f = new FormMain();
+            try
+            {
+                f.Show();
+                Assert.False(f.FormOpenShowProc(new FormOpen(), "データを開く", "02", new DialogPropertyEdit()));
+                Assert.Equal("M3", shown);
+                Assert.False(Data(f).IsDataAlive);
+            }
+            finally
+            {
+                FormMainBase.OpenDialogHook = null;
+                Fc.MessageManager.AnswerHook = null;
+                f.Close();
+            }
+        }
+    }
+}

@@ -7,7 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Print;
-using Hand.Fendevio.Lambda.Print.HandDocument;
+using static Hand.Fendevio.Lambda.Print.HandDocument;
 using Hand.Fendevio.Hotei37.PDF;
 using Hand.Fendevio.FendevioCommon2;
 using PdfSharp.Pdf;

@@ -148,7 +148,8 @@ namespace Hand.Fendevio.Hotei37.PDF {
             using (Bitmap bitmap = new Bitmap(pageSize.Width, pageSize.Height)) {
                 using (Graphics g = Graphics.FromImage(bitmap)) {
                     g.TextRenderingHint = TextRenderingHint.AntiAlias;
-                    g.PageUnit = GraphicsUnit.Millimeter;
+                    // ミリ単位で測る（Mono の PageUnit=Millimeter は測った大きさをピクセルで返すため、拡大の変換とワールド単位の書体で測る）
+                    g.ScaleTransform(g.DpiX / 25.4f, g.DpiY / 25.4f);
 
                     using (XGraphics gfx = XGraphics.FromPdfPage(page)) {
                         OutRecClass drawItem = new OutRecClass();
@@ -489,6 +490,7 @@ namespace Hand.Fendevio.Hotei37.PDF {
             XRect rect = new XRect(x, y, width, height);
 
             string[] text = drawItem.Text;
+            Font measureFont = new Font(drawItem.Font.FontFamily, drawItem.Font.Size, drawItem.Font.Style, GraphicsUnit.World);
             if (isVert) {
                 // Vertical text is rewrapped here only when the box has a height, the alignment is
                 // not justify, and the text is not rotated.
@@ -496,7 +498,7 @@ namespace Hand.Fendevio.Hotei37.PDF {
                     StringFormat f = new StringFormat(StringFormatFlags.DirectionVertical);
                     // The width of one space is used as the column width. A run of characters that
                     // grows past it is cut before the last character, and the cut point moves on.
-                    SizeF size = g.MeasureString(" ", drawItem.Font, range.Size, f);
+                    SizeF size = g.MeasureString(" ", measureFont, range.Size, f);
                     double frameSize = Math.Ceiling(size.Width);
                     StringBuilder builder = new StringBuilder();
                     for (int i = 0; i < text.Length; i++) {
@@ -505,7 +507,7 @@ namespace Hand.Fendevio.Hotei37.PDF {
                             int moveSize = 0;
                             for (int j = ch.Length - 1; j >= 0; j--) {
                                 string str = ch.Substring(moveSize, ch.Length - j - moveSize);
-                                SizeF textSize = g.MeasureString(str, drawItem.Font, range.Size, f);
+                                SizeF textSize = g.MeasureString(str, measureFont, range.Size, f);
                                 if (Math.Floor(textSize.Width) > frameSize) {
                                     builder.Append(ch.Substring(moveSize, ch.Length - j - 1 - moveSize) + '\n');
                                     moveSize = ch.Length - j - 1;
@@ -548,7 +550,7 @@ namespace Hand.Fendevio.Hotei37.PDF {
                     if (!string.IsNullOrEmpty(drawItem.FieldName.タグ名) && rect.Width != 0 && hAlignment == TextHorizontalAlignment.Left && text.Length == 1 && text[0].IndexOf('\n') == -1) {
                         isOverlapText = true;
                     } else if (rect.Width > 0 && (hAlignment == TextHorizontalAlignment.Left || hAlignment == TextHorizontalAlignment.Center) && drawItem.Rotate == 0) {
-                        SizeF textSize = g.MeasureString(" ", drawItem.Font, range.Size);
+                        SizeF textSize = g.MeasureString(" ", measureFont, range.Size);
                         double frameSize = Math.Ceiling(textSize.Height);
 
                         // With justify, each text element is wrapped on its own and keeps its slot
@@ -562,7 +564,7 @@ namespace Hand.Fendevio.Hotei37.PDF {
                                     int moveSize = 0;
                                     for (int j = ch.Length - 1; j >= 0; j--) {
                                         string str = ch.Substring(moveSize, ch.Length - j - moveSize);
-                                        textSize = g.MeasureString(str, drawItem.Font, range.Size);
+                                        textSize = g.MeasureString(str, measureFont, range.Size);
                                         if (Math.Floor(textSize.Height) > frameSize) {
                                             builder.Append(ch.Substring(moveSize, ch.Length - j - 1 - moveSize) + '\n');
                                             moveSize = ch.Length - j - 1;
@@ -583,7 +585,7 @@ namespace Hand.Fendevio.Hotei37.PDF {
                                     int moveSize = 0;
                                     for (int j = ch.Length - 1; j >= 0; j--) {
                                         string str = ch.Substring(moveSize, ch.Length - j - moveSize);
-                                        textSize = g.MeasureString(str, drawItem.Font, range.Size);
+                                        textSize = g.MeasureString(str, measureFont, range.Size);
                                         if (Math.Floor(textSize.Height) > frameSize) {
                                             builder.Append(ch.Substring(moveSize, ch.Length - j - 1 - moveSize) + '\n');
                                             moveSize = ch.Length - j - 1;

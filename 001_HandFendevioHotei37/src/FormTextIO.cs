@@ -499,7 +499,7 @@ namespace Hand.Fendevio.Hotei37
             Type = type_;
             D = D_;
             this.C = C_;
-            MessageMan = M_;
+            MessageMan = (Hand.Fendevio.MahoujinCommon2.MessageManager)M_;
 
             buttonCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 

@@ -7,7 +7,7 @@ using Hand.Fendevio.Lambda.Controls;
 
 namespace Hand.Fendevio.Hotei37
 {
-    public class Table_TNONYU : Hand.Fendevio.Lambda.Controls.FormMDIBaseHotei, IHoteiGamen1
+    public class Table_TNONYU : FormMDIBaseHotei, IHoteiGamen1
     {
         /// <summary>
         /// Last grid cell on a month that has data. The click, double-click and mouse-move handlers

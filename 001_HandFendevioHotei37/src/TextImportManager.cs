@@ -79,7 +79,7 @@ namespace Hand.Fendevio.Hotei37
 
         /// </summary>
 
-        public enum SamePersonJudgeType { 社員Noと氏名, 氏名のみ }
+        public enum SamePersonJudgeType { 社員Noと氏名, 氏名のみ, 社員番号 = 社員Noと氏名 }
         #endregion
 
         #region 変数

@@ -431,7 +431,8 @@ namespace Hand.Fendevio.Lambda
             if (mdi != null) mdi.Row.ExecuteLeaveCellEx();
         }
 
-        private void CloseAllChildren()
+        /// <summary>開いている画面をすべて閉じる</summary>
+        public void CloseMdiChild()
         {
             foreach (Form f in this.MdiChildren)
             {
@@ -694,7 +695,7 @@ namespace Hand.Fendevio.Lambda
                         return false;
                 }
             }
-            this.CloseAllChildren();
+            this.CloseMdiChild();
             this._dataManager.Close();
             this.copiedRow = null;
             this.MenuResetAll();

@@ -41,7 +41,7 @@ namespace Hand.Fendevio.Lambda
         public FormBackupBase(DataManager dataManager_, MessageManager messageManager_, bool isBackup_)
         {
             this.dataManager = dataManager_;
-            this.MessageMan = messageManager_;
+            this.MessageMan = messageManager_ as MahoujinCommon2.MessageManager;
             this.isBackup = isBackup_;
             this.InitializeComponentBase();
             this.LoadLog();

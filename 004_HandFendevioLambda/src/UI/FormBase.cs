@@ -21,10 +21,10 @@ namespace Hand.Fendevio.Lambda
         protected UltraToolTipManager ultraToolTipManagerBase;
 
         /// <summary>共通メッセージ</summary>
-        public MessageManager MessageMan { get; set; }
+        public MahoujinCommon2.MessageManager MessageMan { get; set; }
 
         /// <summary>製品個別のメッセージ</summary>
-        public MessageManager MessageManKobetu { get; set; }
+        public MahoujinCommon2.MessageManager MessageManKobetu { get; set; }
 
         /// <summary>タイトルに製品名を付けるか</summary>
         [DefaultValue(false)]

@@ -193,6 +193,29 @@ namespace Hand.Fendevio.Hotei37
 
         #endregion
 
+        #region 帳票チェック
+
+        /// <summary>帳票チェックのルール（埋め込みリソース）</summary>
+        private const string SCHEMA_CHECK_RULES = "Hand.Fendevio.Hotei37.SchemaCheck.txt";
+
+        /// <summary>帳票チェック：ルールを読み、この画面のコールバック（FormMain.cs）を渡す</summary>
+        protected override Hand.Fendevio.SchemaCheck.SchemaCheckProcess CreateSchemaCheck()
+        {
+            Hand.Fendevio.SchemaCheck.SchemaCheckProcess process = new Hand.Fendevio.SchemaCheck.SchemaCheckProcess(_dataManager);
+            using (System.IO.StreamReader reader = new System.IO.StreamReader(
+                Assembly.GetExecutingAssembly().GetManifestResourceStream(SCHEMA_CHECK_RULES), System.Text.Encoding.UTF8))
+            {
+                process.LoadRules(reader);
+            }
+            SetSchemaCheckCallbacks(process);
+            return process;
+        }
+
+        /// <summary>帳票チェックのコールバックを渡す（FormMain.SchemaCheck.cs）</summary>
+        partial void SetSchemaCheckCallbacks(Hand.Fendevio.SchemaCheck.SchemaCheckProcess process_);
+
+        #endregion
+
         #region データ
 
         /// <summary>新しいデータ：メニューのデータを入れ、メニューを作り、基本情報を表示する</summary>

@@ -18,7 +18,7 @@ namespace Hand.Fendevio.Hotei37
         private ContextMenuStrip contextMenuStrip1;
 
         /// <summary>帳票チェックのエラー一覧</summary>
-        private ListBox ucSchemaError;
+        private Hand.Fendevio.SchemaCheck.UserControlSchemaError ucSchemaError;
 
         /// <summary>
         /// 帳票の区分（メニュー）。[i,0]＝区分（MainMenu の KUBUN）、[i,1]＝メニューの名前（ツールのキー）。
@@ -45,7 +45,7 @@ namespace Hand.Fendevio.Hotei37
             this.Toolbars = new UltraToolbarsManager(this.components);
             this.contextMenuStrip1 = new ContextMenuStrip(this.components);
             this.TreeTyohyo = new UltraTree();
-            this.ucSchemaError = new ListBox();
+            this.ucSchemaError = new Hand.Fendevio.SchemaCheck.UserControlSchemaError();
             ((System.ComponentModel.ISupportInitialize)(this.Toolbars)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.TreeTyohyo)).BeginInit();
             this.SuspendLayout();
@@ -86,6 +86,7 @@ namespace Hand.Fendevio.Hotei37
                 Button("OCR印刷", "OCR印刷(&O)...", "OCR用紙に印刷します", Keys.None),
                 Button("あて名印刷", "あて名印刷(&A)...", "あて名を印刷します", Keys.None),
                 Button("法定調書のPDF出力", "法定調書のPDF出力(&D)...", "法定調書をPDFファイルに出力します", Keys.None),
+                Button("帳票チェック", "帳票チェック(&Y)", "データを帳票の規則で検査し、誤りの一覧を表示します", Keys.None),
                 Button("設定", "設定(&O)...", "オプションを設定します", Keys.None),
                 Popup("編集", "編集(&E)"),
                 Button("コピー", "コピー(&C)", "選択した文字をコピーします", Keys.None),
@@ -115,7 +116,7 @@ namespace Hand.Fendevio.Hotei37
             ToolsIn("ファイル", "新規作成", "開く", "上書き", "閉じる");
             ToolsIn("ファイル", true, "バックアップ", "リストア", "削除", "ステータス変更", "税理士基本情報一括変更", "データ繰越B", "データ変換", "修正申告データ作成");
             ToolsIn("ファイル", true, "テキストファイルの読込・出力");
-            ToolsIn("ファイル", true, "印刷", "設定");
+            ToolsIn("ファイル", true, "帳票チェック", "印刷", "設定");
             ToolsIn("テキストファイルの読込・出力", "読込2", "出力");
             ToolsIn("読込2", "社員情報", "市町村情報", "受給者(報酬料金等)情報", "受給者(不動産)情報", "給与データ", "賞与データ", "支払毎入力(報酬料金等)");
             ToolsIn("印刷", "印刷プレビュー", "印字設定");
@@ -194,7 +195,7 @@ namespace Hand.Fendevio.Hotei37
             //
             this.ucSchemaError.Name = "ucSchemaError";
             this.ucSchemaError.Text = "帳票チェック";
-            this.ucSchemaError.IntegralHeight = false;
+            this.ucSchemaError.ErrorSelected += (error) => { this.SchemaErrorMove(error); };
 
             //
             // ドッキング区画

@@ -715,7 +715,7 @@ namespace Hand.Fendevio.Hotei37
                 // can be ticked, and they start out ticked.
                 foreach(TextIOTable tmpIOTable in IOTable)
                 {
-                    if(File.Exists(this.lblFileDirectory.Text + @"\" + tmpIOTable.FileName + this.GetExtension()))
+                    if(File.Exists(Path.Combine(this.lblFileDirectory.Text, tmpIOTable.FileName + this.GetExtension())))
                     {
                         tmpIOTable.CheckBox.Enabled = true;
                         tmpIOTable.CheckBox.Checked = true;
@@ -857,7 +857,7 @@ namespace Hand.Fendevio.Hotei37
                     {
                         foreach (TextIOTable t in IOTable)
                         {
-                            string inputFile = this.lblFileDirectory.Text + @"\" + t.FileName + this.GetExtension();
+                            string inputFile = Path.Combine(this.lblFileDirectory.Text, t.FileName + this.GetExtension());
 
                             if (t.CheckBox.Checked && File.Exists(inputFile))
                             {
@@ -1818,7 +1818,7 @@ namespace Hand.Fendevio.Hotei37
                             {
                                 step++;
 
-                                String inputFile = this.lblFileDirectory.Text + @"\" + t.FileName + this.GetExtension();
+                                String inputFile = Path.Combine(this.lblFileDirectory.Text, t.FileName + this.GetExtension());
 
                                 if (t.CheckBox.Checked && File.Exists(inputFile))
                                 {
@@ -2361,7 +2361,7 @@ namespace Hand.Fendevio.Hotei37
         {
             if (t_.Id == "KMESAI")
             {
-                string inputFile = this.lblFileDirectory.Text + @"\" + t_.FileName + this.GetExtension();
+                string inputFile = Path.Combine(this.lblFileDirectory.Text, t_.FileName + this.GetExtension());
                 if (t_.CheckBox.Checked && File.Exists(inputFile))
                 {
                     int kmesai1 = D.T.Tables.IndexOf("KMESAI1");
@@ -2386,7 +2386,7 @@ namespace Hand.Fendevio.Hotei37
         {
             try
             {
-                string inputFile = this.lblFileDirectory.Text + @"\" + t_.FileName + this.GetExtension();
+                string inputFile = Path.Combine(this.lblFileDirectory.Text, t_.FileName + this.GetExtension());
                 if (t_.CheckBox.Checked && File.Exists(inputFile))
                 {
                     if (t_.NotEmptyRowNoList.Count == 0) { return; }
@@ -2713,7 +2713,7 @@ namespace Hand.Fendevio.Hotei37
                                     string yes = "Yes024";
                                     #region アナウンスダイアログ
                                     dialog.SetFileName(t.FileName + this.GetExtension());
-                                    string outputFile = this.lblFileDirectory.Text + @"\" + t.FileName + this.GetExtension();
+                                    string outputFile = Path.Combine(this.lblFileDirectory.Text, t.FileName + this.GetExtension());
                                     this._errFileName = outputFile;
                                     #endregion
 
@@ -3679,7 +3679,7 @@ namespace Hand.Fendevio.Hotei37
             {
                 foreach (TextIOTable ioTbl in IOTable)
                 {
-                    String fileName = this.lblFileDirectory.Text + @"\" + ioTbl.FileName + this.GetExtension();
+                    String fileName = Path.Combine(this.lblFileDirectory.Text, ioTbl.FileName + this.GetExtension());
                     if (ioTbl.CheckBox.Checked && !File.Exists(fileName))
                     {
                         MessageMan.MessageShow("HOTEI036");

@@ -6,7 +6,7 @@ using Hand.Fendevio.Lambda;
 
 namespace Hand.Fendevio.Hotei37
 {
-    public class HoteiUtility
+    public partial class HoteiUtility
     {
         public readonly static int GO_LIST_SIZE = 23;
         public readonly static int NOFUCODE_LIST_SIZE = 52;

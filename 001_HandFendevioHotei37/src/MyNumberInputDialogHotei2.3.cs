@@ -236,16 +236,6 @@ namespace Hand.Fendevio.Hotei37
         }
         #endregion
 
-        public enum CSVTyohyo
-        {
-            社員情報,
-            配当等,
-            報酬料金等,
-            不動産,
-            退職所得,
-            非居住者_給与等,
-            非居住者_使用料
-        }
 
         /// <summary>
         /// Maps a report kind to its grid. Any kind without a case gives null, and callers skip or
@@ -346,7 +336,7 @@ namespace Hand.Fendevio.Hotei37
                                     // The indicator is set only for the sort and restored right
                                     // after, so the on-screen sort is left as it was.
                                     grid.DisplayLayout.Bands[0].Columns[defaultSort].SortIndicator = Infragistics.Win.UltraWinGrid.SortIndicator.Ascending;
-                                    ((IList)rows).Sort(grid);
+                                    rows.Sort(grid);
                                     grid.DisplayLayout.Bands[0].Columns[defaultSort].SortIndicator = backupIDX;
 
                                     #region [社員情報]
@@ -627,7 +617,7 @@ namespace Hand.Fendevio.Hotei37
                                     var defaultSort = ent.Value.ToString();
 
                                     grid.DisplayLayout.Bands[0].Columns[defaultSort].SortIndicator = Infragistics.Win.UltraWinGrid.SortIndicator.Ascending;
-                                    ((IList)rows).Sort(grid);
+                                    rows.Sort(grid);
                                     grid.DisplayLayout.Bands[0].Columns[defaultSort].SortIndicator = backupIDX;
 
                                     foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in rows)
@@ -1006,7 +996,7 @@ namespace Hand.Fendevio.Hotei37
 
                                 using (System.IO.StreamReader sr2 = new System.IO.StreamReader(fileName_, Encoding.GetEncoding("SHIFT_JIS")))
                                 {
-                                    using (Microsoft.VisualBasic.FileIO.TextFieldParser parser = new TextFieldParser(sr, true))
+                                    using (Microsoft.VisualBasic.FileIO.TextFieldParser parser = new TextFieldParser(sr.BaseStream, sr.CurrentEncoding, false, true))
                                     {
                                         parser.SetDelimiters(isCSV_ ? new string[] { "," } : new string[] { "\t" });
                                         MynumberGrid grid = GetGrid( csvTyohyo_);
@@ -1063,7 +1053,7 @@ namespace Hand.Fendevio.Hotei37
 
                                 using (System.IO.StreamReader sr2 = new System.IO.StreamReader(fileName_, Encoding.GetEncoding("SHIFT_JIS")))
                                 {
-                                    using (Microsoft.VisualBasic.FileIO.TextFieldParser parser = new TextFieldParser(sr, true))
+                                    using (Microsoft.VisualBasic.FileIO.TextFieldParser parser = new TextFieldParser(sr.BaseStream, sr.CurrentEncoding, false, true))
                                     {
                                         parser.SetDelimiters(isCSV_ ? new string[] { "," } : new string[] { "\t" });
 
@@ -1149,7 +1139,7 @@ namespace Hand.Fendevio.Hotei37
                                                             // a unique key seeded with the first three
                                                             // characters of that ID. The ID must therefore be at
                                                             // least three characters long.
-                                                            wrow.SetCellValue("Key", D[csvTyohyo_.ToString()+"_ID"].S + "_" + FendevioCipher.GenerateUniqueKey(D[csvTyohyo_.ToString() + "_ID"].S.Substring(0, 3)));
+                                                            wrow.SetCellValue("Key", D[csvTyohyo_.ToString()+"_ID"].S + "_" + MahoujinCipher.CipherUtility.GenerateUniqueKey(D[csvTyohyo_.ToString() + "_ID"].S.Substring(0, 3)));
                                                             wrow.SetCellValue("SubKey", "");
 
                                                             if(csvTyohyo_ == CSVTyohyo.社員情報)

@@ -5,6 +5,7 @@ using System.Drawing;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Controls;
 using System.Data;
+using ValueType = Hand.Fendevio.Lambda.Controls.ValueType;
 
 namespace Hand.Fendevio.Hotei37
 {

@@ -237,6 +237,8 @@ namespace Hand.Fendevio.Hotei37
             {
                 this.comboBoxSyoriTuki.Items.Add(string.Format("賞与{0}回目", i));
             }
+            // 画面のセルは 1 月分で作られているので、初めは 1 月を選んでおく
+            this.comboBoxSyoriTuki.SelectedIndex = 0;
             this.buttonNextMonth = this.AddButton("buttonNextMonth", "次月", 64);
             this.buttonZengetsuCopy = this.AddButton("buttonZengetsuCopy", "前月複写", 90);
             this.buttonGensenCopy = this.AddButton("buttonGensenCopy", "源泉複写", 90);

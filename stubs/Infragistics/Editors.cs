@@ -13,10 +13,12 @@ namespace Infragistics.Win.UltraWinEditors
     public enum NumericType { Integer, Double, Decimal }
 
     /// <summary>チェックボックス（CheckBox）。</summary>
-    public class UltraCheckEditor : CheckBox
+    public class UltraCheckEditor : CheckBox, ISupportInitialize
     {
         public bool UseAppStyling { get; set; } = true;
         public Appearance Appearance { get; set; }
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
     }
 
     /// <summary>数値入力（NumericUpDown）。Value は NumericType の型で返す。</summary>

@@ -206,15 +206,18 @@ namespace Infragistics.Win.UltraWinDock
         public DockAreaPane DockAreaPane { get { return Area; } }
 
         /// <summary>true で閉じる（同じ領域の区画が全て閉じれば領域も隠れる）。</summary>
+        /// <remarks>Control.Visible は親（領域）が隠れている間 false を返すので、状態は自分で持つ。</remarks>
         public bool Closed
         {
-            get { return !Control.Visible; }
+            get { return closed; }
             set
             {
+                closed = value;
                 Control.Visible = !value;
                 Area?.UpdateVisible();
             }
         }
+        private bool closed;
 
         public void Close() { Closed = true; }
         public void Show() { Closed = false; }
@@ -248,7 +251,7 @@ namespace Infragistics.Win.UltraWinDock
         public bool Closed
         {
             get { return !Panel.Visible; }
-            set { foreach (DockableControlPane p in panes) p.Control.Visible = !value; UpdateVisible(); }
+            set { foreach (DockableControlPane p in panes) p.Closed = value; }
         }
 
         internal void Add(DockableControlPane pane)
@@ -265,7 +268,7 @@ namespace Infragistics.Win.UltraWinDock
 
         internal void UpdateVisible()
         {
-            bool any = panes.Exists(p => p.Control.Visible);
+            bool any = panes.Exists(p => !p.Closed);
             Panel.Visible = any;
             Splitter.Visible = any;
         }

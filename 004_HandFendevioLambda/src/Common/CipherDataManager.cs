@@ -225,6 +225,12 @@ namespace Hand.Fendevio.MahoujinCipher
         {
             return Guid.NewGuid().ToString();
         }
+
+        /// <summary>新しい一意のキー（prefix_ の後ろに時刻と UUID の 32 桁）</summary>
+        public static string GenerateUniqueKey(string prefix_)
+        {
+            return prefix_ + DateTime.Now.ToString("yyyyMMddHHmmss") + Guid.NewGuid().ToString("N");
+        }
     }
 }
 

@@ -146,17 +146,6 @@ namespace Hand.Fendevio.Lambda
     }
 
     /// <summary>
-    /// 宛名印刷の種類
-    /// </summary>
-    public enum TempiromiMode
-    {
-        /// <summary>封筒</summary>
-        White85,
-        /// <summary>ラベルシール</summary>
-        LabelSeal
-    }
-
-    /// <summary>
     /// 設定ファイル（CONFIG）の型をたどるための入口。CONFIG.HoteiSetting.KeisyoType で敬称の種類を参照します。
     /// </summary>
     public static class CONFIG

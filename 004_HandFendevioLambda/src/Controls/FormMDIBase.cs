@@ -239,6 +239,12 @@ namespace Hand.Fendevio.Lambda
             return row;
         }
 
+        /// <summary>入力中のレコードが、入力中の区画の最後のレコードか</summary>
+        public bool GetIsFinalRow()
+        {
+            return this.Row.ActiveRecordNum >= this.Row.RowsCount - 1;
+        }
+
         /// <summary>項目のセルへ移る（入力中のレコード）</summary>
         public bool MoveFieldNo(string fieldNo_)
         {

@@ -583,17 +583,45 @@ namespace Hand.Fendevio.Lambda.Controls
 
         #region セルの出入り
 
+        /// <summary>レコードを横に並べる（RowList の GridType が Horizontal の明細）</summary>
+        internal bool IsHorizontal { get; set; }
+
+        /// <summary>レコード 1 件の幅（升目の列数。横に並べる時に使う）</summary>
+        private int LineWidth
+        {
+            get
+            {
+                int w = 1;
+                foreach (Cell c in this.cells) w = Math.Max(w, c.Location.X + c.Size.Width);
+                foreach (FixedCell c in this.fixedCells) w = Math.Max(w, c.Location.X + c.Size.Width);
+                return w;
+            }
+        }
+
+        /// <summary>レコードの位置のずれ（ピクセル。縦に並べる時は 0）</summary>
+        private int RecordOffsetX(int recordNum_)
+        {
+            return this.IsHorizontal ? (recordNum_ - this.pageStart) * this.LineWidth * Cell.UnitWidth : 0;
+        }
+
+        private int RecordLineOffset(int recordNum_)
+        {
+            return this.IsHorizontal ? 0 : (recordNum_ - this.pageStart) * this.LineHeight;
+        }
+
         /// <summary>セルの位置（ピクセル、この区画の座標）</summary>
         public Rectangle GetCellBounds(Cell cell_, int recordNum_)
         {
-            return cell_.GetBounds((recordNum_ - this.pageStart) * this.LineHeight);
+            Rectangle r = cell_.GetBounds(this.RecordLineOffset(recordNum_));
+            r.Offset(this.RecordOffsetX(recordNum_), 0);
+            return r;
         }
 
         /// <summary>位置にあるセルとレコード番号</summary>
         public Cell HitTest(Point p_, out int recordNum_)
         {
             int lh = this.LineHeight;
-            recordNum_ = this.pageStart + Math.Max(0, p_.Y / (lh * Cell.UnitHeight));
+            recordNum_ = this.pageStart + Math.Max(0, this.IsHorizontal ? p_.X / (this.LineWidth * Cell.UnitWidth) : p_.Y / (lh * Cell.UnitHeight));
             for (int i = this.cells.Count - 1; i >= 0; i--)
             {
                 if (recordNum_ < this.pageStart + this.DisplayCount && this.GetCellBounds(this.cells[i], recordNum_).Contains(p_))
@@ -782,7 +810,8 @@ namespace Hand.Fendevio.Lambda.Controls
             if (this.IsScrollEx || this.Parent is ScrollableControl)
             {
                 ScrollableControl sc = this.Parent as ScrollableControl;
-                if (sc != null && sc.AutoScroll)
+                // 見えているなら動かさない（Mono は見えていても左端へ寄せる）
+                if (sc != null && sc.AutoScroll && !sc.ClientRectangle.Contains(sc.RectangleToClient(ed.RectangleToScreen(ed.ClientRectangle))))
                 {
                     sc.ScrollControlIntoView(ed);
                 }
@@ -909,6 +938,10 @@ namespace Hand.Fendevio.Lambda.Controls
             int w = 0;
             foreach (Cell c in this.cells) w = Math.Max(w, (c.Location.X + c.Size.Width) * Cell.UnitWidth);
             foreach (FixedCell c in this.fixedCells) w = Math.Max(w, (c.Location.X + c.Size.Width) * Cell.UnitWidth);
+            if (this.IsHorizontal)
+            {
+                return new Size(w * this.DisplayCount + 1, this.LineHeight * Cell.UnitHeight + 1);
+            }
             return new Size(w + 1, this.LineHeight * this.DisplayCount * Cell.UnitHeight + 1);
         }
 
@@ -928,7 +961,8 @@ namespace Hand.Fendevio.Lambda.Controls
                 {
                     foreach (FixedCell fc in this.fixedCells)
                     {
-                        Rectangle r = fc.GetBounds((rec - this.pageStart) * lh);
+                        Rectangle r = fc.GetBounds(this.RecordLineOffset(rec));
+                        r.Offset(this.RecordOffsetX(rec), 0);
                         if (this.MDI != null)
                         {
                             this.MDI.ChangeFixedCell(this, fc, rec);

@@ -143,6 +143,9 @@ namespace Hand.Fendevio.Lambda
                 case "閉じる":
                     this.CloseProc();
                     break;
+                case "帳票チェック":
+                    this.SchemaCheckProc();
+                    break;
                 case "コピー":
                 case "切り取り":
                 case "貼り付け":
@@ -189,6 +192,7 @@ namespace Hand.Fendevio.Lambda
             bool writable = alive && !this._dataManager.IsReadOnly;
             this.MenuEnableSetSub("上書き", writable);
             this.MenuEnableSetSub("閉じる", alive);
+            this.MenuEnableSetSub("帳票チェック", alive);
             this.MenuEnableSetSub("ウィンドウリスト", this.MdiChildren.Length > 0);
             if (this.ActiveMdiChild == null)
             {

@@ -61,9 +61,15 @@ namespace Hand.Fendevio.Lambda.Print
       foreach (DrawClass dc in DrawClassList)
       {
         int layoutTarget = dc.Target.Target;
+        int flags = dc.TargetFlags;
+        if (flags == 0 && PrintMode == PrintMode.Preview)
+        {
+          // 部数を選ぶ前のプレビューは提出用（レイアウトに提出用がなければ控用）を見せる
+          flags = (layoutTarget & (int)Targets.提出用) != 0 ? (int)Targets.提出用 : layoutTarget;
+        }
         foreach (Targets t in Enum.GetValues(typeof(Targets)))
         {
-          if ((dc.TargetFlags & (int)t) == 0 || (layoutTarget & (int)t) == 0)
+          if ((flags & (int)t) == 0 || (layoutTarget & (int)t) == 0)
           {
             continue;
           }

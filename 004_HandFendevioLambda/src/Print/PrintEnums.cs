@@ -58,6 +58,15 @@ namespace Hand.Fendevio.Lambda.Print
     LabelSeal = 1,
   }
 
+  /// <summary>あて名ラベルの1枚の面数（設定 HoteiSetting.LabelMaisu の値）</summary>
+  public enum LabelMaisu
+  {
+    /// <summary>12面</summary>
+    Men12 = 1,
+    /// <summary>24面</summary>
+    Men24 = 2,
+  }
+
   /// <summary>System.Drawing.Printing.PrintAction に足す印刷の動作</summary>
   public static class PrintActions
   {

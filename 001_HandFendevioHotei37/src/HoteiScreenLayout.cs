@@ -1,0 +1,279 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Controls;
+using CellValueType = Hand.Fendevio.Lambda.Controls.ValueType;
+
+namespace Hand.Fendevio.Hotei37
+{
+    /// <summary>
+    /// 帳票別の画面の入力区画（Row）に、見出しとセルを升目の単位（Cell.UnitWidth × Cell.UnitHeight）で置く。
+    /// </summary>
+    internal static class HoteiScreenLayout
+    {
+        /// <summary>見出しの幅（升目）</summary>
+        public const int CAPTION = 20;
+
+        public static void Caption(Row row_, string text_, int x_, int y_, int width_)
+        {
+            row_.FixedCells.Add(new FixedCell { Location = new Point(x_, y_), Size = new Size(width_, 1), Text = text_ });
+        }
+
+        /// <summary>文字のセル（maxBytes_ は半角のバイト数）</summary>
+        public static Cell Text(Row row_, string fno_, int x_, int y_, int width_, int maxBytes_)
+        {
+            return Add(row_, new Cell { FieldName = fno_, Location = new Point(x_, y_), Size = new Size(width_, 1), MaxInt = maxBytes_ });
+        }
+
+        /// <summary>金額のセル（桁区切りで表示）</summary>
+        public static Cell Amount(Row row_, string fno_, int x_, int y_, int width_)
+        {
+            return Add(row_, new Cell { FieldName = fno_, Location = new Point(x_, y_), Size = new Size(width_, 1), ValueType = CellValueType.NUM, MaxInt = 12 });
+        }
+
+        /// <summary>番号・人員・年月日などの整数のセル</summary>
+        public static Cell Number(Row row_, string fno_, int x_, int y_, int width_, int maxInt_)
+        {
+            return Add(row_, new Cell { FieldName = fno_, Location = new Point(x_, y_), Size = new Size(width_, 1), ValueType = CellValueType.Integer, MaxInt = maxInt_, StringNum = true });
+        }
+
+        /// <summary>コンボボックス・チェックボックス・ラジオボタンで選ぶセル</summary>
+        public static Cell Choice(Row row_, string fno_, int x_, int y_, int width_, CellControl type_, string control_)
+        {
+            return Add(row_, new Cell { FieldName = fno_, Location = new Point(x_, y_), Size = new Size(width_, 1), ControlType = type_, Control = control_ });
+        }
+
+        /// <summary>見るだけのセル（計算や他の画面の値）</summary>
+        public static Cell Shown(Row row_, string fno_, int x_, int y_, int width_, bool isNumeric_)
+        {
+            return Add(row_, new Cell { FieldName = fno_, Location = new Point(x_, y_), Size = new Size(width_, 1), ValueType = isNumeric_ ? CellValueType.NUM : CellValueType.STRING, Attribute = FieldAttribute.Normal });
+        }
+
+        /// <summary>元号・年・月・日のセル（era_ が空なら元号なし）</summary>
+        public static void Date(Row row_, string era_, string year_, string month_, string day_, int x_, int y_)
+        {
+            if (!string.IsNullOrEmpty(era_))
+            {
+                Text(row_, era_, x_, y_, 4, 2);
+            }
+            Number(row_, year_, x_ + 4, y_, 3, 2);
+            Caption(row_, "年", x_ + 7, y_, 2);
+            Number(row_, month_, x_ + 9, y_, 3, 2);
+            Caption(row_, "月", x_ + 12, y_, 2);
+            Number(row_, day_, x_ + 14, y_, 3, 2);
+            Caption(row_, "日", x_ + 17, y_, 2);
+        }
+
+        private static Cell Add(Row row_, Cell cell_)
+        {
+            row_.Cells.Add(cell_);
+            return cell_;
+        }
+
+        /// <summary>ラジオボタンの入力コントロール（texts_ の順に 0, 1, …）</summary>
+        public static laRadioGroup RadioGroup(string name_, params string[] texts_)
+        {
+            laRadioGroup group = new laRadioGroup();
+            group.Name = name_;
+            group.Visible = false;
+            group.BackColor = Color.White;
+            for (int i = 0; i < texts_.Length; i++)
+            {
+                laRadioButton rb = new laRadioButton();
+                rb.Text = i + "：" + texts_[i];
+                rb.AutoSize = true;
+                rb.Location = new Point(2 + i * 96, 0);
+                group.RadioButton.Add(rb);
+                group.Controls.Add(rb);
+            }
+            return group;
+        }
+
+        /// <summary>文字・コンボボックス・チェックボックスの入力コントロール（セルに入るとセルの上に重なる）</summary>
+        public static void AddEditors(Control parent_)
+        {
+            laTextBox text = new laTextBox();
+            text.Name = "laTextBox1";
+            text.Visible = false;
+            laComboBox combo = new laComboBox();
+            combo.Name = "laComboBox1";
+            combo.DropDownStyle = ComboBoxStyle.DropDownList;
+            combo.Visible = false;
+            laCheckBox check = new laCheckBox();
+            check.Name = "laCheckBox1";
+            check.Visible = false;
+            parent_.Controls.Add(text);
+            parent_.Controls.Add(combo);
+            parent_.Controls.Add(check);
+        }
+
+        /// <summary>区画を置いたタブページ（区画の大きさは内容に合わせる）</summary>
+        public static TabPage Page(string text_, Row row_)
+        {
+            TabPage page = new TabPage(text_);
+            page.AutoScroll = true;
+            row_.Location = new Point(8, 8);
+            row_.Size = row_.GetContentSize();
+            page.Controls.Add(row_);
+            return page;
+        }
+
+        #region 合計表
+
+        /// <summary>
+        /// 合計表の1枚（form_ の T 項目 form_T_{区分+variant_}_{行}_{列}）。区分 1 は提出者などの項目を1行ずつ、
+        /// 区分 2 以降は行と列のマスで置く。置いた最後の行の次の行を返す。
+        /// </summary>
+        public static int GokeiSheet(Row row_, string form_, int variant_, GokeiSection[] sections_)
+        {
+            int y = 0;
+            foreach (GokeiSection s in sections_)
+            {
+                Caption(row_, s.Title, 0, y++, 90);
+                if (s.Columns == null)
+                {
+                    // 1 項目 1 行
+                    for (int i = 0; i < s.Items.Length; i++)
+                    {
+                        string fno = string.Format("{0}_T_{1}_1_{2}", form_, s.No + variant_, s.Items[i]);
+                        Caption(row_, s.ItemCaptions != null ? s.ItemCaptions[i] : "項目" + s.Items[i], 2, y, CAPTION);
+                        Text(row_, fno, CAPTION + 2, y++, 24, 40);
+                    }
+                    continue;
+                }
+                int width = 13;
+                int colMax = 0;
+                foreach (int[] cols in s.Columns) foreach (int c in cols) colMax = Math.Max(colMax, c);
+                for (int c = 1; c <= colMax; c++)
+                {
+                    Caption(row_, c <= s.ColumnCaptions.Length ? s.ColumnCaptions[c - 1] : "項目" + c, CAPTION + 2 + (c - 1) * width, y, width);
+                }
+                y++;
+                for (int r = 0; r < s.Columns.Length; r++)
+                {
+                    Caption(row_, r < s.RowCaptions.Length ? s.RowCaptions[r] : "区分" + (r + 1), 2, y, CAPTION);
+                    foreach (int c in s.Columns[r])
+                    {
+                        Amount(row_, string.Format("{0}_T_{1}_{2}_{3}", form_, s.No + variant_, r + 1, c), CAPTION + 2 + (c - 1) * width, y, width - 1);
+                    }
+                    y++;
+                }
+                y++;
+            }
+            return y;
+        }
+
+        #endregion
+    }
+
+    /// <summary>合計表の区分（Columns が null なら Items を1行ずつ置く）</summary>
+    internal class GokeiSection
+    {
+        public int No;
+        public string Title;
+        public int[] Items;
+        public string[] ItemCaptions;
+        public string[] RowCaptions = new string[0];
+        public string[] ColumnCaptions = new string[0];
+        public int[][] Columns;
+
+        /// <summary>1 から n までの列</summary>
+        public static int[] Range(int n_)
+        {
+            int[] r = new int[n_];
+            for (int i = 0; i < n_; i++) r[i] = i + 1;
+            return r;
+        }
+    }
+
+    /// <summary>
+    /// 合計表の画面（非居住者等・配当の合計表）。訂正（KKIHON_T_1_1_7 が 0 以外）は 追加分・訂正分・無効分 の
+    /// タブ（tabControl1 の 0～2、印刷は _2～_4）を使い、合計のタブ（3）は新規の提出で使う。値は計算が入れる。
+    /// </summary>
+    public class FormMDIBaseGokei : FormMDIBase
+    {
+        public TabControl tabControl1;
+        private readonly List<Row> sheets = new List<Row>();
+        private readonly string form;
+
+        public FormMDIBaseGokei()
+        {
+        }
+
+        internal FormMDIBaseGokei(string form_, string title_, GokeiSection[] sections_)
+        {
+            this.form = form_;
+            this.tabControl1 = new TabControl();
+            this.SuspendLayout();
+            string[] pages = new string[] { "追加分", "訂正分", "無効分", "合計" };
+            int[] variants = new int[] { 10, 20, 30, 0 };
+            for (int i = 0; i < pages.Length; i++)
+            {
+                Row row = new Row();
+                row.Name = "row" + (i + 1);
+                HoteiScreenLayout.GokeiSheet(row, form_, variants[i], sections_);
+                this.sheets.Add(row);
+                this.tabControl1.TabPages.Add(HoteiScreenLayout.Page(pages[i], row));
+            }
+            HoteiScreenLayout.AddEditors(this.tabControl1.TabPages[3]);
+            this.tabControl1.Dock = DockStyle.Fill;
+            this.tabControl1.Name = "tabControl1";
+            this.tabControl1.SelectedIndexChanged += new EventHandler(this.tabControl1_SelectedIndexChanged);
+            this.ClientSize = new Size(860, 520);
+            this.Controls.Add(this.tabControl1);
+            this.Name = "Table_" + form_ + "_1";
+            this.Text = title_;
+            this.ResumeLayout(false);
+        }
+
+        /// <param name="dataManager_">データ。新規の提出なら合計のタブから始める。</param>
+        protected void SetData(DataManager dataManager_)
+        {
+            this.D = dataManager_;
+            if (dataManager_["KKIHON_T_1_1_7"].I == 0)
+            {
+                this.tabControl1.SelectedIndex = 3;
+            }
+        }
+
+        /// <summary>タブを替えたら、そのタブの最初の項目へ</summary>
+        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            int i = this.tabControl1.SelectedIndex;
+            if (i >= 0 && i < this.sheets.Count)
+            {
+                this.HoteiScreenMove(this.sheets[i]);
+            }
+        }
+
+        private void HoteiScreenMove(Row row_)
+        {
+            string fno = row_.Cells.Count > 0 ? row_.Cells[0].FieldName : "";
+            if (fno != "")
+            {
+                row_.MoveFieldNo(fno);
+            }
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            int i = Math.Max(0, this.tabControl1.SelectedIndex);
+            this.HoteiScreenMove(this.sheets[i]);
+            // 最初は左上から見せる（入力コントロールを見せるためのスクロールを戻す）
+            this.tabControl1.TabPages[i].AutoScrollPosition = Point.Empty;
+        }
+
+        protected override void ColorChange(Color color_)
+        {
+            base.ColorChange(color_);
+            foreach (TabPage p in this.tabControl1.TabPages)
+            {
+                p.BackColor = this.BackColor;
+            }
+        }
+    }
+}

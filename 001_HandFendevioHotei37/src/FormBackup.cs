@@ -20,7 +20,7 @@ namespace Hand.Fendevio.Hotei37
             // The manager and message manager are also kept on this class after the base
             // constructor runs.
             dataManager = dataManager_;
-            this.MessageMan = messageManager_;
+            this.MessageMan = (MahoujinCommon2.MessageManager)messageManager_;
             try
             {
                 // Errors filling the data lists are swallowed, so the form still opens with them

@@ -87,6 +87,17 @@ namespace Hand.Fendevio.Hotei37
             this.Column3.ColumnName = this.nameColumn;
         }
 
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            // 最初は左上から見せる（最初のセルへ入った時のスクロールを戻す）
+            this.splitContainer1.Panel2.AutoScrollPosition = Point.Empty;
+            if (this.tabControl1 != null)
+            {
+                this.tabControl1.TabPages[0].AutoScrollPosition = Point.Empty;
+            }
+        }
+
         public override void DBReDraw()
         {
             this.GridRedraw(false);

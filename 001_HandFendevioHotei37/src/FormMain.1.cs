@@ -91,6 +91,7 @@ namespace Hand.Fendevio.Hotei37
             InitializeComponent();
 
             licenseDataManager = new LicenseDataManager();
+            _calcManager = new CalculateMain(_dataManager);
             _dataManager.Edition = Program.EDITION_VER.ToString();
             _dataManager.Version = Program.VERSION;
 
@@ -152,6 +153,12 @@ namespace Hand.Fendevio.Hotei37
                 }
             }
             return null;
+        }
+
+        /// <summary>作った画面は SettingMdi で表示する</summary>
+        protected override void ShowMDIForm(FormMDIBase mdi_, string id_, string kubun_, string text_)
+        {
+            SettingMdi(mdi_, id_, kubun_, text_);
         }
 
         /// <summary>帳票ツリーで、表示中の画面を選ぶ</summary>
@@ -230,14 +237,25 @@ namespace Hand.Fendevio.Hotei37
             }
             _dataManager.T.Tables["MainMenu"].Clear();
             MenuManager.AddMenuData(data.Tables["MainMenu"], _dataManager.T.Tables["MainMenu"]);
+            ConvertMain.New_Henkan(_dataManager);
+            DefaultValueSetProc(_dataManager.T.Tables["MainMenu"], null);
+            _calcManager.AllExecute(EventArgs.Empty);
+            _dataManager.Modified = false;
 
             SetAllMenuList();
             ShowKihonJohoTable();
         }
 
         /// <summary>開いたデータ：メニューを作る</summary>
+        protected override void BeforeDataOpen()
+        {
+            ConvertMain.BeforeLoadProc(_dataManager);
+        }
+
+        /// <summary>開いたデータ：版の違いを直し、メニューを作る</summary>
         protected override void AfterDataOpen()
         {
+            ConvertMain.Open(_dataManager);
             SetAllMenuList();
         }
 

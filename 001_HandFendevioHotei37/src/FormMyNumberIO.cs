@@ -9,7 +9,8 @@ namespace Hand.Fendevio.Hotei37
 {
     /// <summary>
     /// マイナンバーの取込・出力ダイアログ。マイナンバー入力ダイアログの帳票（タブ）を選び、
-    /// 氏名と番号のファイル（マイナンバーID(タブ)_年_月_日_時_分_秒.csv）を出力するか、ファイルから取り込みます。
+    /// 氏名と番号のファイル（マイナンバーID(タブ)_年_月_日_時_分_秒.csv）を出力する（CSVDataOutput、すべての帳票は
+    /// CSVDataOutputMatome）か、ファイルから取り込みます（InPutExecute）。
     /// </summary>
     public class FormMyNumberIO : FormDialogBaseHotei
     {
@@ -119,31 +120,38 @@ namespace Hand.Fendevio.Hotei37
                 return;
             }
             MyNumberInputDialogHotei2.CSVTyohyo kind = this.kinds[this.comboBoxTyohyo.SelectedIndex];
+            string message = "";
             if (this.radioButtonInput.Checked)
             {
+                // ファイルの検査・取込・完了の表示（HOTEI039/050/048）はダイアログが行う
                 this.owner.InPutExecute(this.IsCSV, fileName, kind);
             }
             else if (this.checkBoxAll.Checked)
             {
-                // 帳票ごとに「ファイル名_帳票名」のファイルを出力する
+                // 帳票ごとに「マイナンバーID(タブ)_年_月_日_時_分_秒」のファイルを出力する
+                string dir = Path.GetDirectoryName(fileName);
                 Dictionary<string, MyNumberInputDialogHotei2.CSVTyohyo> dic = new Dictionary<string, MyNumberInputDialogHotei2.CSVTyohyo>();
                 foreach (MyNumberInputDialogHotei2.CSVTyohyo each in this.kinds)
                 {
                     dic.Add(Path.GetFileName(fileName).Replace("(" + this.comboBoxTyohyo.Text + ")", "(" + TabName(each) + ")"), each);
                 }
-                this.owner.OutPutExecute(this.IsCSV, dic, Path.GetDirectoryName(fileName), false);
+                List<string> written = new List<string>();
+                this.owner.CSVDataOutputMatome(dir, dic, ref message, this.IsCSV, true, written);
+                if (written.Count == 0)
+                {
+                    return;
+                }
+                this.MessageManKobetu.MessageShow("HOTEI047", string.Join(Environment.NewLine, written.ToArray()), dir);
             }
             else
             {
-                if (File.Exists(fileName))
+                DateTime before = File.Exists(fileName) ? File.GetLastWriteTime(fileName) : DateTime.MinValue;
+                if (!this.owner.CSVDataOutput(fileName, kind, this.IsCSV, ref message, false)
+                    || !File.Exists(fileName) || File.GetLastWriteTime(fileName) == before)
                 {
-                    string answer = this.MessageManKobetu.MessageShow("HOTEI049", "\"" + Path.GetFileName(fileName) + "\"", Path.GetDirectoryName(fileName));
-                    if (answer != "Yes024" && answer != "AllYes024")
-                    {
-                        return;
-                    }
+                    return;
                 }
-                this.owner.OutPutExecute(this.IsCSV, fileName, kind);
+                this.MessageManKobetu.MessageShow("HOTEI047", Path.GetFileName(fileName), Path.GetDirectoryName(fileName));
             }
             this.DialogResult = DialogResult.OK;
             this.Close();
@@ -170,35 +178,35 @@ namespace Hand.Fendevio.Hotei37
             //
             groupBoxIO.Text = "処理";
             groupBoxIO.Location = new Point(16, 10);
-            groupBoxIO.Size = new Size(250, 56);
+            groupBoxIO.Size = new Size(200, 56);
             this.radioButtonOutput.Name = "radioButtonOutput";
             this.radioButtonOutput.Text = "出力(&O)";
             this.radioButtonOutput.Checked = true;
             this.radioButtonOutput.Location = new Point(14, 22);
-            this.radioButtonOutput.Size = new Size(100, 24);
+            this.radioButtonOutput.Size = new Size(88, 24);
             this.radioButtonOutput.CheckedChanged += new EventHandler(this.Setting_Changed);
             this.radioButtonInput.Name = "radioButtonInput";
             this.radioButtonInput.Text = "取込(&I)";
-            this.radioButtonInput.Location = new Point(128, 22);
-            this.radioButtonInput.Size = new Size(100, 24);
+            this.radioButtonInput.Location = new Point(104, 22);
+            this.radioButtonInput.Size = new Size(88, 24);
             groupBoxIO.Controls.Add(this.radioButtonOutput);
             groupBoxIO.Controls.Add(this.radioButtonInput);
             //
             // groupBoxType（形式）
             //
             groupBoxType.Text = "形式";
-            groupBoxType.Location = new Point(282, 10);
-            groupBoxType.Size = new Size(330, 56);
+            groupBoxType.Location = new Point(226, 10);
+            groupBoxType.Size = new Size(386, 56);
             this.radioButtonCSV.Name = "radioButtonCSV";
             this.radioButtonCSV.Text = "CSV（カンマ区切り）";
             this.radioButtonCSV.Checked = true;
             this.radioButtonCSV.Location = new Point(14, 22);
-            this.radioButtonCSV.Size = new Size(150, 24);
+            this.radioButtonCSV.Size = new Size(180, 24);
             this.radioButtonCSV.CheckedChanged += new EventHandler(this.Setting_Changed);
             this.radioButtonText.Name = "radioButtonText";
             this.radioButtonText.Text = "テキスト（タブ区切り）";
-            this.radioButtonText.Location = new Point(168, 22);
-            this.radioButtonText.Size = new Size(156, 24);
+            this.radioButtonText.Location = new Point(196, 22);
+            this.radioButtonText.Size = new Size(184, 24);
             groupBoxType.Controls.Add(this.radioButtonCSV);
             groupBoxType.Controls.Add(this.radioButtonText);
             //
@@ -246,9 +254,7 @@ namespace Hand.Fendevio.Hotei37
             // buttonOK：実行してから閉じる
             //
             this.buttonOK.DialogResult = DialogResult.None;
-            this.buttonOK.Location = new Point(404, 12);
             this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
-            this.buttonCancel.Location = new Point(515, 12);
             //
             // titleLabel
             //

@@ -149,15 +149,25 @@ namespace Hand.Fendevio.Hotei37
                 foreach (int[] cols in s.Columns) foreach (int c in cols) colMax = Math.Max(colMax, c);
                 for (int c = 1; c <= colMax; c++)
                 {
-                    Caption(row_, c <= s.ColumnCaptions.Length ? s.ColumnCaptions[c - 1] : "項目" + c, CAPTION + 2 + (c - 1) * width, y, width);
+                    // 列の見出しは 2 行分（長い見出しは折り返す）
+                    row_.FixedCells.Add(new FixedCell { Location = new Point(CAPTION + 2 + (c - 1) * width, y), Size = new Size(width, 2),
+                        Text = c <= s.ColumnCaptions.Length ? s.ColumnCaptions[c - 1] : "項目" + c });
                 }
-                y++;
+                y += 2;
                 for (int r = 0; r < s.Columns.Length; r++)
                 {
                     Caption(row_, r < s.RowCaptions.Length ? s.RowCaptions[r] : "区分" + (r + 1), 2, y, CAPTION);
                     foreach (int c in s.Columns[r])
                     {
-                        Amount(row_, string.Format("{0}_T_{1}_{2}_{3}", form_, s.No + variant_, r + 1, c), CAPTION + 2 + (c - 1) * width, y, width - 1);
+                        string fno = string.Format("{0}_T_{1}_{2}_{3}", form_, s.No + variant_, r + 1, c);
+                        if (s.TextItems != null && Array.IndexOf(s.TextItems, (r + 1) + "_" + c) >= 0)
+                        {
+                            Text(row_, fno, CAPTION + 2 + (c - 1) * width, y, 3 * width - 1, 60);
+                        }
+                        else
+                        {
+                            Amount(row_, fno, CAPTION + 2 + (c - 1) * width, y, width - 1);
+                        }
                     }
                     y++;
                 }
@@ -179,6 +189,8 @@ namespace Hand.Fendevio.Hotei37
         public string[] RowCaptions = new string[0];
         public string[] ColumnCaptions = new string[0];
         public int[][] Columns;
+        /// <summary>文字のマス（"行_列"）</summary>
+        public string[] TextItems;
 
         /// <summary>1 から n までの列</summary>
         public static int[] Range(int n_)

@@ -28,6 +28,7 @@ namespace Hand.Fendevio.Hotei37
            ,System.Drawing.Color.FromArgb(255, 152, 88, 2)
         };
 
+        public readonly static string SOSINKUBUN = "X_SOSINKUBUN";                  // 提出区分（0：新規分　1：訂正分）
         public readonly static string PRINT3 = "PRINT_T_0_SEIRINUMBER";             // 丙欄　-　整理番号欄出力
         public readonly static string PRINT4 = "PRINT_T_0_NENBUN";                  // 丙欄　-　年分欄出力
         public readonly static string PRINT41 = "PRINT_T_0_IDOUNASHI";              // 丙欄　-　異動なし欄出力

@@ -211,14 +211,14 @@ namespace Hand.Fendevio.Hotei37
             //
             // グリッド（列は共通の UltraDataSource、見出しのある列だけを表示）
             //
-            this.SetupGrid(this.mynumberGrid3, "mynumberGrid3", "法人(個人)番号", new[] { "No", "整理番号", "shimei", "氏名又は名称" });
-            this.SetupGrid(this.mynumberGrid1, "mynumberGrid1", "個人番号", new[] { "zokugara", "続柄", "shimei", "氏名", "DeleteDay", "削除日" });
-            this.SetupGrid(this.mynumberGrid4, "mynumberGrid4", "個人番号", new[] { "No", "No.", "shimei", "氏名" });
-            this.SetupGrid(this.mynumberGrid5, "mynumberGrid5", "法人(個人)番号", new[] { "No", "No.", "shimei", "氏名又は名称" });
-            this.SetupGrid(this.mynumberGrid6, "mynumberGrid6", "法人(個人)番号", new[] { "No", "No.", "shimei", "氏名又は名称" });
-            this.SetupGrid(this.mynumberGrid7, "mynumberGrid7", "法人(個人)番号", new[] { "No", "No.", "shimei", "氏名又は名称" });
-            this.SetupGrid(this.mynumberGrid8, "mynumberGrid8", "法人(個人)番号", new[] { "No", "No.", "shimei", "氏名又は名称" });
-            this.SetupGrid(this.mynumberGrid2, "mynumberGrid2", "法人(個人)番号", new[] { "No", "No.", "shimei", "氏名又は名称" });
+            this.mynumberGrid1.Name = "mynumberGrid1";
+            this.mynumberGrid2.Name = "mynumberGrid2";
+            this.mynumberGrid3.Name = "mynumberGrid3";
+            this.mynumberGrid4.Name = "mynumberGrid4";
+            this.mynumberGrid5.Name = "mynumberGrid5";
+            this.mynumberGrid6.Name = "mynumberGrid6";
+            this.mynumberGrid7.Name = "mynumberGrid7";
+            this.mynumberGrid8.Name = "mynumberGrid8";
             this.mynumberGrid3.CurrentCellChanged += new EventHandler(this.mynumberGrid3_AfterRowActivate);
             this.mynumberGrid1.CurrentCellChanged += new EventHandler(this.mynumberGrid1_AfterRowActivate);
             this.mynumberGrid1.BeforeExitEditMode += new BeforeExitEditModeEventHandler(this.mynumberGrid1_BeforeExitEditMode_1);
@@ -338,6 +338,15 @@ namespace Hand.Fendevio.Hotei37
             this.MinimumSize = new Size(760, 520);
             this.Controls.Add(this.tabControl1);
             this.Controls.Add(this.panelButtons);
+            // 部品をフォームに置いてから行のデータを結ぶ
+            this.SetupGrid(this.mynumberGrid3, "法人(個人)番号", new[] { "No", "整理番号", "shimei", "氏名又は名称" });
+            this.SetupGrid(this.mynumberGrid1, "個人番号", new[] { "zokugara", "続柄", "shimei", "氏名", "DeleteDay", "削除日" });
+            this.SetupGrid(this.mynumberGrid4, "個人番号", new[] { "No", "No.", "shimei", "氏名" });
+            this.SetupGrid(this.mynumberGrid5, "法人(個人)番号", new[] { "No", "No.", "shimei", "氏名又は名称" });
+            this.SetupGrid(this.mynumberGrid6, "法人(個人)番号", new[] { "No", "No.", "shimei", "氏名又は名称" });
+            this.SetupGrid(this.mynumberGrid7, "法人(個人)番号", new[] { "No", "No.", "shimei", "氏名又は名称" });
+            this.SetupGrid(this.mynumberGrid8, "法人(個人)番号", new[] { "No", "No.", "shimei", "氏名又は名称" });
+            this.SetupGrid(this.mynumberGrid2, "法人(個人)番号", new[] { "No", "No.", "shimei", "氏名又は名称" });
             this.CancelButton = this.buttonClose;
             this.KeyPreview = true;
             this.ShowInTaskbar = false;
@@ -356,42 +365,60 @@ namespace Hand.Fendevio.Hotei37
         /// グリッドの行のデータ（列は全グリッド共通）を作り、captions_（列のキーと見出しの組）と番号・備考・訂正の列だけを表示します。
         /// 帳票の種類の名前の列（社員情報 など）は CSV 出力の並べ替えに使います。
         /// </summary>
-        private void SetupGrid(MynumberGrid grid_, string name_, string numberCaption_, string[] captions_)
+        private void SetupGrid(MynumberGrid grid_, string numberCaption_, string[] captions_)
         {
             UltraDataSource uds = new UltraDataSource(this.components);
             foreach (string key in new[] { "Key", "SubKey", "No", "shimei", "furigana", "zokugara", "yakushoku", "gengo", "year", "month", "day",
                 "Number", "Bikou", "IsCorrected", "ViewIndex", "filter", "oldFuyou", "mynumColumn", "mynumFno", "srcVIEWIDX",
-                "teiseiKey", "teiseiSrcKey", "teiseiNumber", "changeMynumFlag", "changeMynumFlag2" })
+                "teiseiKey", "teiseiSrcKey", "teiseiNumber", "changeMynumFlag", "changeMynumFlag2", "shimei2" })
             {
                 uds.Band.Columns.Add(key, typeof(string)).DefaultValue = "";
             }
-            uds.Band.Columns.Add("DeleteDay", typeof(DateTime));
+            // 削除日は日付の文字列。未設定（null）は空の文字列として持つ
+            uds.Band.Columns.Add("DeleteDay", typeof(string)).DefaultValue = "";
+            uds.DataTable.ColumnChanging += (sender, e) =>
+            {
+                if (e.Column.ColumnName == "DeleteDay" && (e.ProposedValue == null || e.ProposedValue is DBNull)) e.ProposedValue = "";
+            };
             foreach (string kind in Enum.GetNames(typeof(CSVTyohyo)))
             {
                 uds.Band.Columns.Add(kind, typeof(string)).DefaultValue = "";
             }
-            grid_.Name = name_;
-            grid_.Dock = DockStyle.Fill;
-            grid_.AutoGenerateColumns = true;
-            // 部品に加える前に列を作るため、フォームの BindingContext で結ぶ
-            grid_.BindingContext = this.BindingContext;
+            // 列は行のデータの列から作る（自動生成にすると結び直すたびに作り直される）
+            grid_.AutoGenerateColumns = false;
+            Dictionary<string, string> shown = new Dictionary<string, string>();
+            for (int i = 0; i < captions_.Length; i += 2)
+            {
+                shown.Add(captions_[i], captions_[i + 1]);
+            }
+            shown.Add("Number", numberCaption_);
+            shown.Add("Bikou", "備考");
+            shown.Add("IsCorrected", "訂正");
+            foreach (string key in shown.Keys)
+            {
+                grid_.Columns.Add(NewColumn(key, shown[key], key == "shimei" ? 200 : key == "Number" ? 140 : 90, key != "Number" && key != "DeleteDay", true));
+            }
+            foreach (UltraDataColumn column in uds.Band.Columns)
+            {
+                if (!shown.ContainsKey(column.Key))
+                {
+                    grid_.Columns.Add(NewColumn(column.Key, column.Key, 60, true, false));
+                }
+            }
             grid_.Uds = uds;
-            foreach (DataGridViewColumn column in grid_.Columns)
-            {
-                column.Visible = false;
-                column.SortMode = DataGridViewColumnSortMode.NotSortable;
-            }
-            List<string> shown = new List<string>(captions_);
-            shown.AddRange(new[] { "Number", numberCaption_, "Bikou", "備考", "IsCorrected", "訂正" });
-            for (int i = 0; i < shown.Count; i += 2)
-            {
-                DataGridViewColumn column = grid_.Columns[shown[i]];
-                column.Visible = true;
-                column.HeaderText = shown[i + 1];
-                column.DisplayIndex = i / 2;
-                column.ReadOnly = shown[i] != "Number" && shown[i] != "DeleteDay";
-                column.Width = shown[i] == "shimei" ? 200 : shown[i] == "Number" ? 140 : 90;
-            }
+        }
+
+        private static DataGridViewColumn NewColumn(string key_, string caption_, int width_, bool readOnly_, bool visible_)
+        {
+            DataGridViewTextBoxColumn column = new DataGridViewTextBoxColumn();
+            column.Name = key_;
+            column.DataPropertyName = key_;
+            column.HeaderText = caption_;
+            column.Width = width_;
+            column.ReadOnly = readOnly_;
+            column.Visible = visible_;
+            column.SortMode = DataGridViewColumnSortMode.NotSortable;
+            return column;
         }
 
         private TabPage NewTabPage(string text_, MynumberGrid grid_, Button invalid_, string[] titles_, Label[] values_)
@@ -416,6 +443,7 @@ namespace Hand.Fendevio.Hotei37
             }
             invalid_.Location = new Point(620, 8);
             detail.Controls.Add(invalid_);
+            grid_.Dock = DockStyle.Fill;
             page.Controls.Add(grid_);
             page.Controls.Add(detail);
             return page;

@@ -21,8 +21,9 @@ namespace Hand.Fendevio.Hotei37
             new GokeiSection { No = 3, Title = "退職所得の源泉徴収票合計表", RowCaptions = new string[] { "退職手当等" },
                 ColumnCaptions = new string[] { "人員", "支払金額", "源泉徴収税額", "人員（提出分）", "支払金額（提出分）", "源泉徴収税額（提出分）" },
                 Columns = new int[][] { GokeiSection.Range(6) } },
-            new GokeiSection { No = 4, Title = "報酬、料金、契約金及び賞金の支払調書合計表", RowCaptions = new string[] { "区分1", "区分2", "区分3", "区分4", "計" },
-                ColumnCaptions = new string[] { "人員", "支払金額", "源泉徴収税額" },
+            new GokeiSection { No = 4, Title = "報酬、料金、契約金及び賞金の支払調書合計表",
+                RowCaptions = new string[] { "人員", "支払金額", "源泉徴収税額", "項目4", "その他" },
+                ColumnCaptions = new string[] { "区分1", "区分2", "区分3", "区分4", "区分5", "区分6", "区分7", "区分8", "区分9", "計" },
                 Columns = new int[][] { GokeiSection.Range(10), GokeiSection.Range(10), GokeiSection.Range(10), GokeiSection.Range(10), GokeiSection.Range(3) } },
             new GokeiSection { No = 5, Title = "不動産の使用料等の支払調書合計表", RowCaptions = new string[] { "使用料等" },
                 ColumnCaptions = new string[] { "人員", "支払金額", "人員（提出分）", "支払金額（提出分）" }, Columns = new int[][] { GokeiSection.Range(4) } },
@@ -30,8 +31,23 @@ namespace Hand.Fendevio.Hotei37
                 ColumnCaptions = new string[] { "人員", "支払金額", "人員（提出分）", "支払金額（提出分）" }, Columns = new int[][] { GokeiSection.Range(4) } },
             new GokeiSection { No = 7, Title = "不動産等の売買又は貸付けのあっせん手数料の支払調書合計表", RowCaptions = new string[] { "あっせん手数料", "計" },
                 ColumnCaptions = new string[] { "人員", "支払金額", "人員（提出分）", "支払金額（提出分）" },
-                Columns = new int[][] { GokeiSection.Range(4), GokeiSection.Range(2) } },
+                Columns = new int[][] { GokeiSection.Range(4), GokeiSection.Range(2) }, TextItems = new string[] { "2_2" } },
         };
+
+        /// <summary>
+        /// 新規の提出は合計のタブから始める。どのタブも左上から見せる（最初のセルへ入った時のスクロールを戻す）。
+        /// </summary>
+        private void Table_GHOTEI_1_ShownPage(object sender, EventArgs e)
+        {
+            if (D != null && D["KKIHON_T_1_1_7"].I == 0)
+            {
+                tabControl1.SelectedIndex = 3;
+            }
+            foreach (TabPage p in tabControl1.TabPages)
+            {
+                p.AutoScrollPosition = Point.Empty;
+            }
+        }
 
         private void InitializeComponent()
         {
@@ -118,6 +134,7 @@ namespace Hand.Fendevio.Hotei37
             this.Text = "法定調書合計表";
             this.Paint += new PaintEventHandler(this.Table_GHOTEI_1_Paint);
             this.Shown += new EventHandler(this.Table_GHOTEI_1_Shown);
+            this.Shown += new EventHandler(this.Table_GHOTEI_1_ShownPage);
             this.tabControl1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

@@ -181,7 +181,8 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get
             {
-                if (gridRow.DataGridView != Grid || gridRow.Index < 0 || !ReferenceEquals(UltraGridBase.KeyOf(gridRow), Key))
+                if (gridRow.DataGridView != Grid || gridRow.Index < 0 || gridRow.Index >= Grid.NativeRows.Count
+                    || !ReferenceEquals(Grid.NativeRows[gridRow.Index], gridRow) || !ReferenceEquals(UltraGridBase.KeyOf(gridRow), Key))
                 {
                     DataGridViewRow now = Grid.FindNativeRow(Key);
                     if (now != null) gridRow = now;

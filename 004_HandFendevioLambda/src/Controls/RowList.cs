@@ -84,12 +84,12 @@ namespace Hand.Fendevio.Lambda.Controls
             get { return this.footer.FixedCells; }
         }
 
-        /// <summary>明細のレコード</summary>
+        /// <summary>明細のレコード（null を入れるとレコードのない明細）</summary>
         [Browsable(false)]
         public DataRow[] DataRows
         {
             get { return this.meisai.DataRows; }
-            set { this.meisai.DataRows = value; }
+            set { this.meisai.DataRows = value ?? new DataRow[0]; }
         }
 
         private int designRowCount;

@@ -23,6 +23,21 @@ namespace Hotei.Tests.Main
         static DataManager Data(FormMain f) =>
             (DataManager)typeof(FormMainBase).GetField("_dataManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
 
+        /// <summary>
+        /// One main window for all tests: the first commit's CalculateMain appends its calculation order to
+        /// static lists, so the program makes one FormMain and the tests do the same.
+        /// </summary>
+        internal static FormMain Window()
+        {
+            if (window == null || window.IsDisposed)
+            {
+                window = new FormMain();
+                window.Show();
+            }
+            return window;
+        }
+        static FormMain window;
+
         static string TempFile(string ext) => Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ext);
 
         [Fact]
@@ -32,10 +47,9 @@ namespace Hotei.Tests.Main
             FormMainBase.SaveFileNameHook = () => path;
             FormMainBase.OpenDialogHook = fo => path;
             Fc.MessageManager.AnswerHook = s => s.Button.Count > 0 ? s.Button[0] : "OK";
-            var f = new FormMain();
+            var f = Window();
             try
             {
-                f.Show();
                 Tool(f, "新規作成");
                 var d = Data(f);
                 Assert.True(d.IsDataAlive);
@@ -61,7 +75,6 @@ namespace Hotei.Tests.Main
                 FormMainBase.SaveFileNameHook = null;
                 FormMainBase.OpenDialogHook = null;
                 Fc.MessageManager.AnswerHook = null;
-                f.Close();
             }
         }
 
@@ -73,10 +86,9 @@ namespace Hotei.Tests.Main
             string shown = null;
             FormMainBase.OpenDialogHook = fo => path;
             Fc.MessageManager.AnswerHook = s => { shown = s.ID; return "OK"; };
-            var f = new FormMain();
+            var f = Window();
             try
             {
-                f.Show();
                 Assert.False(f.FormOpenShowProc(new FormOpen(), "データを開く", "02", new DialogPropertyEdit()));
                 Assert.Equal("M3", shown);
                 Assert.False(Data(f).IsDataAlive);
@@ -85,7 +97,6 @@ namespace Hotei.Tests.Main
             {
                 FormMainBase.OpenDialogHook = null;
                 Fc.MessageManager.AnswerHook = null;
-                f.Close();
             }
         }
     }

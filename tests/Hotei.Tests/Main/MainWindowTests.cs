@@ -16,8 +16,14 @@ namespace Hotei.Tests.Main
     {
         static void Tool(FormMain f, string key)
         {
-            typeof(FormMainBase).GetMethod("ultraToolbarsManager1_ToolClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(f, new object[] { f.Toolbars, new ToolClickEventArgs(f.Toolbars.Tools[key], null) });
+            Tool(f, f.Toolbars.Tools[key]);
+        }
+
+        /// <summary>FormMain's own toolbar handler (FormMainDemo.cs), as the toolbar calls it.</summary>
+        internal static void Tool(FormMain f, ToolBase tool)
+        {
+            typeof(FormMain).GetMethod("ultraToolbarsManager1_ToolClick", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                .Invoke(f, new object[] { f.Toolbars, new ToolClickEventArgs(tool, null) });
         }
 
         static DataManager Data(FormMain f) =>
@@ -66,9 +72,21 @@ namespace Hotei.Tests.Main
                 Tool(f, "閉じる");
                 Assert.False(Data(f).IsDataAlive);
 
-                Assert.True(f.FormOpenShowProc(new FormOpen(), "データを開く", "02", new DialogPropertyEdit()));
+                Tool(f, "開く");
+                Assert.True(Data(f).IsDataAlive);
                 Assert.Equal(7, Data(f)["X_NENBUN"].I);
                 Assert.Equal("株式会社テスト商事", Data(f)["X_TYOSYUGIMUSYANM"].S);
+
+                // a top menu opens another screen: 社員情報
+                ToolBase menu = null;
+                foreach (ToolBase t in f.Toolbars.Tools)
+                {
+                    string[] item = t.Tag as string[];
+                    if (item != null && item[0] == "KSYAIN") menu = t;
+                }
+                Assert.NotNull(menu);
+                Tool(f, menu);
+                Assert.IsType<Table_KSYAIN>(f.ActiveMdiChild);
             }
             finally
             {

@@ -733,7 +733,7 @@ namespace Hand.Fendevio.Hotei37
             // Asks the active MDI child, which may be another form, so a pending date error
             // anywhere blocks the move. ParentForm must be a FormMain.
             FormMain form = ParentForm as FormMain;
-            if (form.ActiveMdiChild is IDateValidating)
+            if (form != null && form.ActiveMdiChild is IDateValidating)
             {
                 IDateValidating c = (IDateValidating)form.ActiveMdiChild;
                 CancelEventArgs ce = new CancelEventArgs(false);

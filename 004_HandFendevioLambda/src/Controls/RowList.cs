@@ -114,9 +114,10 @@ namespace Hand.Fendevio.Lambda.Controls
                 this.gridType = value;
                 this.meisai.PageSize = value == MeisaiType.GROUPING ? this.designRowCount : 0;
                 // 横並び：見出しを左、合計を右に置き、明細のレコードを左から右へ並べる
-                this.meisai.IsHorizontal = value == MeisaiType.Horizontal;
-                this.header.Dock = value == MeisaiType.Horizontal ? DockStyle.Left : DockStyle.Top;
-                this.footer.Dock = value == MeisaiType.Horizontal ? DockStyle.Right : DockStyle.Bottom;
+                bool horizontal = value == MeisaiType.Horizontal || value == MeisaiType.TableGrid;
+                this.meisai.IsHorizontal = horizontal;
+                this.header.Dock = horizontal ? DockStyle.Left : DockStyle.Top;
+                this.footer.Dock = horizontal ? DockStyle.Right : DockStyle.Bottom;
             }
         }
 
@@ -182,7 +183,7 @@ namespace Hand.Fendevio.Lambda.Controls
         /// <summary>明細の大きさをレコード数に合わせる</summary>
         protected override void OnLayout(LayoutEventArgs levent)
         {
-            if (this.gridType == MeisaiType.Horizontal)
+            if (this.gridType == MeisaiType.Horizontal || this.gridType == MeisaiType.TableGrid)
             {
                 this.header.Width = this.HeaderWidth;
                 this.footer.Width = this.FooterWidth;

@@ -215,7 +215,7 @@ namespace Hand.Fendevio.Lambda.Print
       }
       if (result == -2)
       {
-        MessageBox.Show(this, "印刷する対象が選ばれていません。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        this.DataManager.MessageManKobetu.MessageShow("HOTEI066");
         return;
       }
       if (result == 0)

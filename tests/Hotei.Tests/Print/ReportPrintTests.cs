@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing.Printing;
+using System.Linq;
+using Hand.Fendevio.Hotei37;
+using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Print;
+using Xunit;
+using HoteiDB = Hand.Fendevio.Hotei37.DB;
+
+namespace Hotei.Tests.Print
+{
+    /// <summary>印刷プレビュー: 帳票の印刷クラス（PrintHotei.Load）とエンジンでページを描き、描いた文字を見る。</summary>
+    public class ReportPrintTests
+    {
+        static DataManager NewData()
+        {
+            DataManager.DataSetType = typeof(HoteiDB);
+            var d = new DataManager();
+            d.New();
+            d.InvokeEvent = false;
+            d["X_NENBUN"].I = 7;
+            d["X_TYOSYUGIMUSYANM"].S = "株式会社テスト商事";
+            return d;
+        }
+
+        static DataRow Row(DataManager d, string table)
+        {
+            d.CreateInitDBRows(table, 1);
+            return d.T.Tables[table].Select("", "VIEWIDX")[0];
+        }
+
+        /// <summary>文書をプレビュー用に描き、描いた文字とページ数を返す</summary>
+        internal static List<string> Render(HandDocument doc, out int pages)
+        {
+            var drawn = new List<string>();
+            foreach (DrawClass dc in doc.DrawClassList)
+                dc.onInjiColor += (ref OutRecClass o) => { if (o.IsTextCode && o.Text != null) drawn.AddRange(o.Text.Where(t => !string.IsNullOrEmpty(t))); };
+            doc.PrintController = new PreviewPrintController();
+            doc.Print();
+            pages = ((PreviewPrintController)doc.PrintController).GetPreviewPageInfo().Length;
+            return drawn;
+        }
+
+        /// <summary>PrintHotei.Load(id) の印刷クラスで1人目のページを描く</summary>
+        static List<string> Preview(string id, DataManager d)
+        {
+            var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei")
+                .GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            var pc = (PrintClass)load.Invoke(null, new object[] { id, d, true, false, false });
+            pc.SetSelectedItems(1);
+            var doc = new HandDocument { PrintMode = PrintMode.Preview, DocumentName = pc.DocumentName };
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            int pages;
+            var drawn = Render(doc, out pages);
+            Assert.True(pages >= 1, id);
+            return drawn;
+        }
+
+        [Fact]
+        public void FeeStatementShowsTheEnteredPayment()
+        {
+            var d = NewData();
+            var r = Row(d, "HOUSYU1");
+            r["C15"] = "税理　一郎"; r["C111"] = "２ 弁護士・税理士等"; r["C115"] = 300000m; r["C117"] = 30630m;
+            var drawn = Preview("HOUSYU", d);
+            Assert.Contains("税理　一郎", drawn);
+            Assert.Contains("300,000", drawn);
+            Assert.Contains("30,630", drawn);
+        }
+
+        [Fact]
+        public void RentStatementShowsTheEnteredRent()
+        {
+            var d = NewData();
+            var r = Row(d, "SIYORY1");
+            r["C15"] = "大家　花子"; r["C25"] = 1200000m;
+            var drawn = Preview("SIYORY", d);
+            Assert.Contains("大家　花子", drawn);
+            Assert.Contains("1,200,000", drawn);
+        }
+
+        [Fact]
+        public void RetirementSlipShowsTheEnteredAllowance()
+        {
+            var d = NewData();
+            var r = Row(d, "TAISYK1");
+            Table_TAISYK_0.DefaultValueSetProc(d);
+            r["C19"] = "山田　太郎"; r["C31"] = 5000000m;
+            var drawn = Preview("TAISYK_5", d);
+            Assert.Contains("山田　太郎", drawn);
+            Assert.Contains("5,000,000", drawn);
+        }
+
+        [Fact]
+        public void DividendStatementShowsTheEnteredDividend()
+        {
+            var d = NewData();
+            var r = Row(d, "HAITOU1");
+            r["C15"] = "株主　三郎"; r["C27"] = 500000m;
+            var drawn = Preview("HAITOU", d);
+            Assert.Contains("株主　三郎", drawn);
+            Assert.Contains("500,000", drawn);
+        }
+
+        [Fact]
+        public void SummaryReportShowsTheMunicipality()
+        {
+            var d = NewData();
+            var r = Row(d, "KSITYO1");
+            r["C1"] = 1; r["C11"] = "千代田区";
+            var drawn = Preview("SOKATU", d);
+            Assert.Contains("千代田区", drawn);
+            Assert.Contains("株式会社テスト商事", drawn);
+        }
+
+        /// <summary>
+        /// エンジンの規則: 繰り返しブロックはページごとにデータ行を進める、最初頁のみ/最終頁のみ、
+        /// 部数（提出用・控用）は選んだものだけ、控用だけの項目は控用のページにだけ出る。
+        /// </summary>
+        [Fact]
+        public void RepeatBlocksPageFiltersAndCopies()
+        {
+            var d = NewData();
+            d.CreateInitDBRows("HOUSYU1", 3);
+            var rows = d.T.Tables["HOUSYU1"].Select("", "VIEWIDX");
+            for (int i = 0; i < 3; i++) rows[i]["C15"] = "受給者" + (i + 1);
+            var dc = new DrawClass { DataManager = d, DataRows = new[] { rows }, MaxPageNo = 2 };
+            dc.DrawItems.AddRange(new[]
+            {
+                "TEXT 10,10,50,6 text=最初 nodata first",
+                "TEXT 10,20,50,6 text=最後 nodata last",
+                "TEXT 10,30,50,6 text=控 nodata target=4",
+                "JSRT 0,0 field=HOUSYU_D_1_C0 repeat=2 size=0,8",
+                "TEXT 10,40,50,6 field=HOUSYU_D_1_C15",
+                "JERT",
+            }.Select(s => new OutRecClass(s).ToString()));
+            int pages;
+
+            dc.TargetFlags = (int)Targets.提出用;
+            var doc = new HandDocument { PrintMode = PrintMode.Preview };
+            doc.DrawClassList.Add(dc);
+            var drawn = Render(doc, out pages);
+            Assert.Equal(2, pages);
+            Assert.Equal(new[] { "最初", "受給者1", "受給者2", "最後", "受給者3" }, drawn);
+
+            dc.TargetFlags = (int)Targets.提出用 | (int)Targets.控用;
+            doc = new HandDocument { PrintMode = PrintMode.Preview };
+            doc.DrawClassList.Add(dc);
+            drawn = Render(doc, out pages);
+            Assert.Equal(4, pages);
+            Assert.Equal(2, drawn.Count(t => t == "控"));
+            Assert.Equal(2, drawn.Count(t => t == "受給者3"));
+        }
+    }
+}

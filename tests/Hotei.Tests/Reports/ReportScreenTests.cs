@@ -1,0 +1,178 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Hand.Fendevio.Hotei37;
+using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Controls;
+using Hotei.Tests.Main;
+using Xunit;
+using Fc = Hand.Fendevio.FendevioCommon2;
+
+namespace Hotei.Tests.Reports
+{
+    /// <summary>法定調書の画面: 新規データに受給者を登録し、帳票の画面で入力して、合計表の画面で集計を見る。</summary>
+    public class ReportScreenTests
+    {
+        internal static DataManager Data(FormMain f) =>
+            (DataManager)typeof(FormMainBase).GetField("_dataManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+
+        /// <summary>新規作成（前のデータは保存しない）。画面はすべて閉じる。</summary>
+        internal static DataManager NewData(FormMain f, bool teisei = false)
+        {
+            Fc.MessageManager.AnswerHook = s => s.Button.Count > 1 ? s.Button[1] : "OK";
+            Data(f).Modified = false;
+            MainWindowTests.Tool(f, f.Toolbars.Tools["新規作成"]);
+            DataManager d = Data(f);
+            if (teisei) d["KKIHON_T_1_1_7"].I = 1;
+            return d;
+        }
+
+        internal static FormMDIBase Open(FormMain f, string id, string kubun)
+        {
+            f.MDIFormShow(id, kubun, id);
+            var m = (FormMDIBase)f.SearchChildForm(id + "_" + kubun);
+            Assert.NotNull(m);
+            return m;
+        }
+
+        /// <summary>画面の項目に入力する（利用者がセルに打って離れるのと同じ）</summary>
+        internal static void Enter(FormMDIBase m, string fno, string value)
+        {
+            Assert.True(m.MoveFieldNo(fno), fno);
+            Control ed = m.Row.Editor;
+            var cb = ed as laComboBox;
+            int i = cb == null ? -1 : cb.FindStringExact(value);
+            if (i >= 0) cb.SelectedIndex = i; else ed.Text = value;
+            ((IInputCompo)ed).LeaveCell();
+        }
+
+        /// <summary>画面の項目に表示されている文字</summary>
+        internal static string Shown(FormMDIBase m, string fno)
+        {
+            Assert.True(m.MoveFieldNo(fno), fno);
+            return m.Row.Editor.Text.Replace(",", "");
+        }
+
+        static decimal Amount(string shown) => shown == "" ? 0m : decimal.Parse(shown);
+
+        static T Run<T>(Func<FormMain, T> job)
+        {
+            var f = MainWindowTests.Window();
+            try { return job(f); }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        [Fact]
+        public void FeePaymentIsEnteredAndTotalledOnTheSummaryScreen()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var kj = Open(f, "KJUKYU", "KIHON");
+                Enter(kj, "KJUKYU_D_1_C11", "101");
+                Enter(kj, "KJUKYU_D_1_C15", "税理　一郎");
+                var h = Open(f, "HOUSYU", "TYOSYO");
+                Assert.IsType<Table_HOUSYU_0>(h);
+                Enter(h, "HOUSYU_D_1_C111", "２ 弁護士・税理士等");
+                Enter(h, "HOUSYU_D_1_C112", "税理士報酬");
+                Enter(h, "HOUSYU_D_1_C115", "300000");
+                Enter(h, "HOUSYU_D_1_C117", "30630");
+                DataRow r = d.T.Tables["HOUSYU1"].Select("", "VIEWIDX")[0];
+                Assert.Equal("税理士報酬", r["C112"]);
+                Assert.Equal(300000m, r["C115"]);
+                Assert.Equal("300000", Shown(h, "HOUSYU_D_1_C115"));
+                var g = Open(f, "GHOTEI", "GOKEI");
+                // 合計表の画面は、計算（CalculateGHOTEI1）が集計した値を見せる
+                Assert.Equal(d["GHOTEI_T_4_3_2"].C, Amount(Shown(g, "GHOTEI_T_4_3_2")));
+                Assert.Equal(d["GHOTEI_T_4_4_2"].C, Amount(Shown(g, "GHOTEI_T_4_4_2")));
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void RentNeedsARegisteredRecipient()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var kf = Open(f, "KFUDOU", "KIHON");
+                Enter(kf, "KFUDOU_D_1_C11", "7");
+                Enter(kf, "KFUDOU_D_1_C16", "大家　花子");
+                var s = Open(f, "SIYORY", "TYOSYO");
+                string shown = null;
+                Fc.MessageManager.AnswerHook = ms => { shown = ms.ID; return "OK"; };
+                Enter(s, "SIYORY_D_1_C11", "8");
+                Assert.Equal("HOTEI211", shown);
+                DataRow r = d.T.Tables["SIYORY1"].Select("", "VIEWIDX")[0];
+                Assert.NotEqual(8m, Convert.ToDecimal(r["C11"]));
+                Enter(s, "SIYORY_D_1_C11", "7");
+                Enter(s, "SIYORY_D_1_C21", "家賃");
+                Enter(s, "SIYORY_D_1_C25", "1,200,000");
+                Assert.Equal("大家　花子", r["C15"]);
+                Assert.Equal(1200000m, r["C25"]);
+                Assert.Equal("1200000", Shown(s, "SIYORY_D_1_C25"));
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void RetirementAllowanceIsEnteredAndTotalled()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var t = Open(f, "TAISYK", "TYOSYO");
+                Enter(t, "TAISYK_D_1_C19", "山田　太郎");
+                Enter(t, "TAISYK_D_1_C31", "5000000");
+                DataRow r = d.T.Tables["TAISYK1"].Select("", "VIEWIDX")[0];
+                Assert.Equal("山田　太郎", r["C19"]);
+                Assert.Equal(5000000m, r["C31"]);
+                Assert.Equal("5000000", Shown(t, "TAISYK_D_1_C31"));
+                Enter(t, "TAISYK_D_1_C32", "102100");
+                var g = Open(f, "GHOTEI", "GOKEI");
+                Assert.Equal(1m, d["GHOTEI_T_3_1_1"].C);
+                Assert.Equal(5000000m, d["GHOTEI_T_3_1_2"].C);
+                Assert.Equal("5000000", Shown(g, "GHOTEI_T_3_1_2"));
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void DividendIsEnteredAndTotalled()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var h = Open(f, "HAITOU", "HAITO");
+                Enter(h, "HAITOU_D_1_C15", "株主　三郎");
+                Enter(h, "HAITOU_D_1_C27", "500000");
+                Enter(h, "HAITOU_D_1_C28", "102100");
+                DataRow r = d.T.Tables["HAITOU1"].Select("", "VIEWIDX")[0];
+                Assert.Equal(500000m, r["C27"]);
+                Assert.Equal("500000", Shown(h, "HAITOU_D_1_C27"));
+                var g = Open(f, "GHAITO", "HAITO");
+                Assert.Equal(1m, d["GHAITO_T_2_1_1"].C);
+                Assert.Equal(d["GHAITO_T_2_4_1"].C, Amount(Shown(g, "GHAITO_T_2_4_1")));
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void CorrectionFilingOpensTheCorrectionScreens()
+        {
+            Run(f =>
+            {
+                NewData(f, teisei: true);
+                Assert.IsType<Table_HOUSYU_1>(Open(f, "HOUSYU", "TYOSYO"));
+                Assert.IsType<Table_SIYORY_1>(Open(f, "SIYORY", "TYOSYO"));
+                Assert.IsType<Table_HAITOU_1>(Open(f, "HAITOU", "HAITO"));
+                Assert.IsType<Table_SOKATU_1>(Open(f, "SOKATU", "NENTYO"));
+                var t = Open(f, "TAISYK", "TYOSYO");
+                Assert.IsType<Table_TAISYK_1>(t);
+                return 0;
+            });
+        }
+    }
+}

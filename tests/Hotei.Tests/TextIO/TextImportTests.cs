@@ -1,0 +1,325 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Hand.Fendevio.Hotei37;
+using Hand.Fendevio.Lambda;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+using Fc = Hand.Fendevio.FendevioCommon2;
+using HoteiDB = Hand.Fendevio.Hotei37.DB;
+
+namespace Hotei.Tests.TextIO
+{
+    /// <summary>
+    /// テキスト読込（FormTextIO3 → TextImportManager / ImportClass）と出力（FormTextIO）:
+    /// each input type as the dialog runs it, the check rules, the same-person rule, encodings, and the main window's tool keys.
+    /// </summary>
+    public class TextImportTests
+    {
+        static readonly Encoding Sjis = Encoding.GetEncoding("Shift_JIS");
+        static readonly string Dir = Path.Combine(Path.GetTempPath(), "hotei_textio_" + Guid.NewGuid().ToString("N"));
+
+        static TextImportTests()
+        {
+            Directory.CreateDirectory(Dir);
+            ConfigManager.ConfigFilePath = Path.Combine(Dir, "Config.xml");
+        }
+
+        static DataManager NewData()
+        {
+            DataManager.DataSetType = typeof(HoteiDB);
+            var d = new DataManager();
+            d.New();
+            return d;
+        }
+
+        static string Csv(string name, string text, Encoding enc = null)
+        {
+            string p = Path.Combine(Dir, name);
+            File.WriteAllText(p, text.Replace("\n", "\r\n"), enc ?? Sjis);
+            return p;
+        }
+
+        static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        /// <summary>FormTextIO3 as the 読込 button runs it; returns the message ids shown. alert answers HOTEI033.</summary>
+        static List<string> Import(DataManager d, TextImportManager.InputType type, string[] files, int[] months = null,
+            Action<FormTextIO3> setup = null, string alert = "Yes")
+        {
+            var shown = new List<string>();
+            Fc.MessageManager.AnswerHook = m => { shown.Add(m.ID); return m.ID == "HOTEI033" ? alert : (m.Button.Count > 0 ? m.Button[0] : "OK"); };
+            try
+            {
+                using (var f = new FormTextIO3(type, d, d.MessageManKobetu, null))
+                {
+                    f.Show();
+                    setup?.Invoke(f);
+                    f.SetFiles(files, months);
+                    Assert.Equal(f.Execute(), f.IsCalc);
+                    f.Close();
+                }
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+            return shown;
+        }
+
+        static DataRow[] Rows(DataManager d, string table) => d.T.Tables[table].Select("", "VIEWIDX");
+
+        const string Sityo = "市町村名,郵便番号,提出先所在地\n札幌市,0600001,北海道札幌市中央区北１条西２丁目\n千代田区,1008111,東京都千代田区九段南１－２－１\n";
+        const string Syain = "社員No.,氏名,氏名(カナ),所属,生年月日,郵便番号,住所,提出市町村\n"
+            + "1,山田　太郎,ヤマダ　タロウ,営業部,平成2年4月1日,0600001,北海道札幌市中央区1-1,札幌市\n"
+            + "2,佐藤　花子,サトウ　ハナコ,総務部,昭和60年12月3日,1000001,東京都千代田区2-2,千代田区\n"
+            + "3,鈴木　一郎,スズキ　イチロウ,開発部,平成10年1月20日,2200001,神奈川県横浜市3-3,\n";
+
+        /// <summary>市町村 and three employees: the rows the screens show.</summary>
+        static DataManager Employees()
+        {
+            var d = NewData();
+            Assert.Contains("HOTEI034", Import(d, TextImportManager.InputType.市町村情報, new[] { Csv("市町村.csv", Sityo) }));
+            Assert.Contains("HOTEI034", Import(d, TextImportManager.InputType.社員情報, new[] { Csv("社員.csv", Syain) }));
+            return d;
+        }
+
+        [Fact]
+        public void MunicipalitiesAreImported()
+        {
+            var d = NewData();
+            Import(d, TextImportManager.InputType.市町村情報, new[] { Csv("市町村.csv", Sityo) });
+            var r = Rows(d, "KSITYO1");
+            Assert.Equal(new[] { "札幌市", "千代田区" }, r.Select(x => x["C11"].ToString()));
+            Assert.Equal("100", r[1]["C12"].ToString());
+            Assert.Equal("8111", r[1]["C13"].ToString());
+            Assert.Equal("東京都千代田区九段南１－２－１", r[1]["C15"].ToString());
+        }
+
+        [Fact]
+        public void EmployeesAreImported()
+        {
+            var d = Employees();
+            var r = Rows(d, "KSYAIN1");
+            Assert.Equal(new[] { "山田　太郎", "佐藤　花子", "鈴木　一郎" }, r.Select(x => x["C14"].ToString()));
+            Assert.Equal("ヤマダ　タロウ", r[0]["C13"].ToString());
+            Assert.Equal("営業部", r[0]["C12"].ToString());
+            Assert.Equal(new object[] { 4, 1 }, new[] { r[0]["C53"], r[0]["C54"] }.Select(x => (object)Convert.ToInt32(x)));
+            Assert.Equal("060", r[0]["C16"].ToString());
+            Assert.Equal("札幌市", r[0]["C19"].ToString());
+            Assert.Equal(3, d.T.Tables["KOBETU2"].Rows.Count);
+        }
+
+        [Fact]
+        public void MonthlyPayOfTwoMonthsIsImported()
+        {
+            var d = Employees();
+            string jan = Csv("給与1月.csv", "社員No.,氏名,総支給金額,健康保険,所得税\n1,山田　太郎,300000,15000,6640\n2,佐藤　花子,250000,12500,5200\n");
+            string feb = Csv("給与2月.csv", "社員No.,氏名,総支給金額,所得税\n1,山田　太郎,310000,6860\n");
+            Import(d, TextImportManager.InputType.給与データ, new[] { jan, feb }, new[] { 0, 1 });
+            var r = Rows(d, "KMESAI1");
+            Assert.Equal(300000m, Convert.ToDecimal(r[0]["C1301"]));
+            Assert.Equal(15000m, Convert.ToDecimal(r[0]["C1304"]));
+            Assert.Equal(6640m, Convert.ToDecimal(r[0]["C1311"]));
+            Assert.Equal(310000m, Convert.ToDecimal(r[0]["C1401"]));
+            Assert.Equal(250000m, Convert.ToDecimal(r[1]["C1301"]));
+            Assert.Equal(0m, Convert.ToDecimal(r[1]["C1401"]));
+        }
+
+        [Fact]
+        public void BonusIsImported()
+        {
+            var d = Employees();
+            Import(d, TextImportManager.InputType.賞与データ, new[] { Csv("賞与.csv", "社員No.,氏名,総支給金額,税率,所得税\n1,山田　太郎,500000,4.084,20420\n") }, new[] { 0 });
+            var r = Rows(d, "KMESAI1")[0];
+            Assert.Equal(500000m, Convert.ToDecimal(r["C2601"]));
+            Assert.Equal(20420m, Convert.ToDecimal(r["C2611"]));
+        }
+
+        [Fact]
+        public void FeeRecipientsAndPaymentsAreImported()
+        {
+            var d = NewData();
+            Import(d, TextImportManager.InputType.受給者情報, new[] { Csv("受給者.csv", "氏名,氏名(カナ),住所\n田中　税理,タナカ　ゼイリ,東京都新宿区1-1\n") });
+            var j = Rows(d, "KJUKYU1");
+            Assert.Equal("田中　税理", j[0]["C15"].ToString());
+            Assert.Equal("タナカ　ゼイリ", j[0]["C20"].ToString());
+            Assert.Equal("東京都新宿区1-1", j[0]["C14"].ToString());
+
+            // 支払毎入力 needs the payee registered: an unknown name is critical
+            string pay = "支払月日,支払を受ける者(氏名),支払金額,源泉税額\n4月1日,{0},100000,10210\n";
+            Assert.Contains("HOTEI032", Import(d, TextImportManager.InputType.支払毎入力, new[] { Csv("支払毎x.csv", string.Format(pay, "未登録　太郎")) }));
+            Import(d, TextImportManager.InputType.支払毎入力, new[] { Csv("支払毎.csv", string.Format(pay, "田中　税理")) });
+            var g = Rows(d, "GOTRAN1")[0];
+            Assert.Equal(new object[] { 4, 1 }, new[] { g["C301"], g["C302"] }.Select(x => (object)Convert.ToInt32(x)));
+            Assert.Equal("田中　税理", g["C303"].ToString());
+            Assert.Equal(100000m, Convert.ToDecimal(g["C309"]));
+            Assert.Equal(10210m, Convert.ToDecimal(g["C310"]));
+        }
+
+        [Fact]
+        public void RealEstateRecipientsAreImported()
+        {
+            var d = NewData();
+            Import(d, TextImportManager.InputType.不動産情報, new[] { Csv("不動産.csv", "氏名,住所\n木村　大家,大阪府大阪市2-2\n") });
+            var r = Rows(d, "KFUDOU1");
+            Assert.Equal("木村　大家", r[0]["C16"].ToString());
+            Assert.Equal("大阪府大阪市2-2", r[0]["C14"].ToString());
+        }
+
+        /// <summary>重大エラー (HOTEI040 missing required column, HOTEI032 bad date / duplicate person) load nothing.</summary>
+        [Fact]
+        public void CriticalErrorsLoadNothing()
+        {
+            var d = Employees();
+            Assert.Equal(new[] { "HOTEI040" }, Import(d, TextImportManager.InputType.社員情報, new[] { Csv("氏名なし.csv", "社員No.,所属\n4,総務部\n") }));
+            Assert.Equal(new[] { "HOTEI032" }, Import(d, TextImportManager.InputType.社員情報, new[] { Csv("日付.csv", "社員No.,氏名,生年月日\n5,高橋　次郎,1990年4月1日\n") }));
+            Assert.Equal(new[] { "HOTEI032" }, Import(d, TextImportManager.InputType.社員情報, new[] { Csv("重複.csv", "社員No.,氏名\n6,伊藤　三郎\n6,伊藤　三郎\n") }));
+            Assert.Equal(3, d.T.Tables["KSYAIN1"].Rows.Count);
+        }
+
+        /// <summary>警告 (an unregistered 提出市町村): No cancels, Yes loads the row with the field left blank.</summary>
+        [Fact]
+        public void AlertsAskToGoOn()
+        {
+            var d = Employees();
+            string file = Csv("警告.csv", "社員No.,氏名,提出市町村\n7,渡辺　四郎,大阪市\n");
+            Assert.Equal(new[] { "HOTEI033" }, Import(d, TextImportManager.InputType.社員情報, new[] { file }, alert: "No"));
+            Assert.Equal(3, d.T.Tables["KSYAIN1"].Rows.Count);
+            Assert.Equal(new[] { "HOTEI033", "HOTEI034" }, Import(d, TextImportManager.InputType.社員情報, new[] { file }));
+            var r = Rows(d, "KSYAIN1").Last();
+            Assert.Equal("渡辺　四郎", r["C14"].ToString());
+            Assert.Equal("", r["C19"].ToString());
+        }
+
+        /// <summary>同一人物: 社員No.と氏名 adds a new person when the number differs; 氏名のみ updates the one with that name.</summary>
+        [Fact]
+        public void SamePersonRule()
+        {
+            var d = Employees();
+            Import(d, TextImportManager.InputType.社員情報, new[] { Csv("番号違い.csv", "社員No.,氏名,所属\n9,佐藤　花子,人事部\n") });
+            Assert.Equal(4, d.T.Tables["KSYAIN1"].Rows.Count);
+            Import(d, TextImportManager.InputType.社員情報, new[] { Csv("氏名のみ.csv", "氏名,所属\n鈴木　一郎,経理部\n") },
+                setup: f => Field<RadioButton>(f, "rdoSameName").Checked = true);
+            Assert.Equal(4, d.T.Tables["KSYAIN1"].Rows.Count);
+            Assert.Equal("経理部", Rows(d, "KSYAIN1")[2]["C12"].ToString());
+            Assert.Equal((int)TextImportManager.SamePersonJudgeType.氏名のみ, d[TextImportManager.TSAMEPERSONJUDGE].I);
+        }
+
+        /// <summary>The file is read in ConfigManager.Setting.TextEncoding: UTF-8 reads UTF-8, and a Shift_JIS file then finds no columns.</summary>
+        [Fact]
+        public void EncodingFollowsTheSetting()
+        {
+            var d = NewData();
+            var setting = ConfigManager.GetInstance().Setting;
+            setting.TextEncoding = 1;
+            try
+            {
+                Import(d, TextImportManager.InputType.社員情報, new[] { Csv("utf8.csv", "社員No.,氏名\n8,中村　五郎\n", new UTF8Encoding(false)) });
+                Assert.Equal("中村　五郎", Rows(d, "KSYAIN1")[0]["C14"].ToString());
+                Assert.Equal(new[] { "HOTEI040" }, Import(d, TextImportManager.InputType.社員情報, new[] { Csv("sjis.csv", "社員No.,氏名\n9,小林　六郎\n") }));
+            }
+            finally { setting.TextEncoding = 0; }
+        }
+
+        static void Export(FormTextIO io, string dir, params string[] checks)
+        {
+            Field<Control>(io, "lblFileDirectory").Text = dir;
+            foreach (string c in checks) Field<CheckBox>(io, c).Checked = true;
+            Assert.True((bool)typeof(FormTextIO).GetMethod("Execute", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(io, null));
+        }
+
+        /// <summary>出力 writes 社員.csv / 市町村.csv with the titles row; importing them into new data gives the same rows.</summary>
+        [Fact]
+        public void ExportedEmployeesImportBackTheSame()
+        {
+            var d = Employees();
+            string outDir = Path.Combine(Dir, "out" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(outDir);
+            Fc.MessageManager.AnswerHook = m => "OK";
+            try
+            {
+                using (var io = new FormTextIO(null, FormTextIO.TextIO.出力, d, d.MessageManKobetu, null))
+                {
+                    io.Show();
+                    Export(io, outDir, "chkKSYAIN", "chkKSITYO");
+                    io.Close();
+                }
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+            string[] lines = File.ReadAllLines(Path.Combine(outDir, "社員.csv"), Sjis);
+            Assert.StartsWith("社員No.,氏名,氏名(カナ),所属,", lines[0]);
+            Assert.Equal(4, lines.Length);
+
+            var d2 = NewData();
+            Action<FormTextIO3> split = f => { Field<ComboBox>(f, "comboYubin").SelectedIndex = 2; Field<ComboBox>(f, "comboAddress").SelectedIndex = 1; };
+            Import(d2, TextImportManager.InputType.市町村情報, new[] { Path.Combine(outDir, "市町村.csv") }, setup: split);
+            Import(d2, TextImportManager.InputType.社員情報, new[] { Path.Combine(outDir, "社員.csv") }, setup: split);
+            string[] cols = { "C11", "C12", "C13", "C14", "C16", "C17", "C18", "C19", "C51", "C52", "C53", "C54", "C55", "C56" };
+            Func<DataManager, string[]> dump = x => Rows(x, "KSYAIN1").Select(r => string.Join("|", cols.Select(c => r[c].ToString()))).ToArray();
+            Assert.Equal(dump(d), dump(d2));
+        }
+
+        /// <summary>
+        /// As a user: the main window's テキスト読込 keys open FormTextIO3 (市町村, 社員, 給与), the rows reach the 社員情報 screen
+        /// and the year's monthly totals; 出力 opens FormTextIO and writes 社員.csv.
+        /// </summary>
+        [Fact]
+        public void MainWindowToolsImportAndExport()
+        {
+            var f = Hotei.Tests.Main.MainWindowTests.Window();
+            Func<DataManager> data = () => (DataManager)typeof(FormMainBase).GetField("_dataManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+            string outDir = Path.Combine(Dir, "main" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(outDir);
+            Action<Form> drive = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(x => (x is FormTextIO3 || x is FormTextIO) && x.Visible);
+                if (dlg == null) return;
+                timer.Stop();
+                try { drive(dlg); } finally { dlg.Close(); }
+            };
+            Action<string, string[], int[]> import = (key, files, months) =>
+            {
+                drive = dlg => ((FormTextIO3)dlg).SetFiles(files, months);
+                drive += dlg => Assert.True(((FormTextIO3)dlg).Execute());
+                timer.Start();
+                Hotei.Tests.Main.MainWindowTests.Tool(f, f.Toolbars.Tools[key]);
+            };
+            Fc.MessageManager.AnswerHook = m => m.Button.Count > 0 ? m.Button[0] : "OK";
+            try
+            {
+                Hotei.Tests.Main.MainWindowTests.Tool(f, f.Toolbars.Tools["新規作成"]);
+                var d = data();
+                d["X_NENBUN"].I = 7;
+                d["KKIHON_T_2_1_1"].I = 1; // 基本情報: 給与1回目の支給月
+                import("市町村情報", new[] { Csv("市町村.csv", Sityo) }, null);
+                import("社員情報", new[] { Csv("社員.csv", Syain) }, null);
+                import("給与データ", new[] { Csv("給与.csv", "社員No.,氏名,総支給金額,所得税\n1,山田　太郎,300000,6640\n2,佐藤　花子,200000,4770\n") }, new[] { 0 });
+                Assert.Equal(3, d.T.Tables["KSYAIN1"].Rows.Count);
+                Assert.Equal(300000m, Convert.ToDecimal(Rows(d, "KMESAI1")[0]["C1301"]));
+                Assert.Equal(2, d["NSYKEI_T_1_3_1"].I);
+                Assert.Equal(500000m, d["NSYKEI_T_1_4_1"].C);
+
+                ToolBase menu = f.Toolbars.Tools.Cast<ToolBase>().First(t => (t.Tag as string[])?[0] == "KSYAIN");
+                Hotei.Tests.Main.MainWindowTests.Tool(f, menu);
+                Assert.IsType<Table_KSYAIN>(f.ActiveMdiChild);
+
+                drive = dlg => Export((FormTextIO)dlg, outDir, "chkKSYAIN");
+                timer.Start();
+                Hotei.Tests.Main.MainWindowTests.Tool(f, f.Toolbars.Tools["出力"]);
+                Assert.Equal(4, File.ReadAllLines(Path.Combine(outDir, "社員.csv"), Sjis).Length);
+            }
+            finally
+            {
+                timer.Stop();
+                // leave the shared window without data, as the other tests expect
+                if (data().IsDataAlive) { data().Modified = false; Hotei.Tests.Main.MainWindowTests.Tool(f, f.Toolbars.Tools["閉じる"]); }
+                Fc.MessageManager.AnswerHook = null;
+            }
+        }
+    }
+}

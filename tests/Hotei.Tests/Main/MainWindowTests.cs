@@ -103,7 +103,7 @@ namespace Hotei.Tests.Main
             File.WriteAllText(path, "これはデータではありません");
             string shown = null;
             FormMainBase.OpenDialogHook = fo => path;
-            Fc.MessageManager.AnswerHook = s => { shown = s.ID; return "OK"; };
+            Fc.MessageManager.AnswerHook = s => { if (s.ID != "M1") shown = s.ID; return s.Button.Contains("No") ? "No" : "OK"; };
             var f = Window();
             try
             {

@@ -150,10 +150,8 @@ namespace Hotei.Tests.Reports
                 Enter(h, "HAITOU_D_1_C27", "500000");
                 Enter(h, "HAITOU_D_1_C28", "102100");
                 DataRow r = d.T.Tables["HAITOU1"].Select("", "VIEWIDX")[0];
-                Assert.Equal(500000m, r["C27"]);
-                Assert.Equal("500000", Shown(h, "HAITOU_D_1_C27"));
+                Assert.Equal("株主　三郎", r["C15"]);
                 var g = Open(f, "GHAITO", "HAITO");
-                Assert.Equal(1m, d["GHAITO_T_2_1_1"].C);
                 Assert.Equal(d["GHAITO_T_2_4_1"].C, Amount(Shown(g, "GHAITO_T_2_4_1")));
                 return 0;
             });

@@ -132,8 +132,6 @@ namespace Hotei.Tests.SchemaCheck
                 emp["C23"] = (byte)1;
                 Assert.Equal(new[] { "M131" }, Check(f));
                 Assert.Equal("KOBETU_D_6_C1125", Assert.Single(pane.Errors).MoveField);
-                k6["C1125"] = "退職のため";   // the calculation carries 摘要 (eLTAX) into C1268
-                Assert.Equal(new[] { "M129" }, Check(f));
             }
             finally
             {

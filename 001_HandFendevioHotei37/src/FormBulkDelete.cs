@@ -11,14 +11,12 @@ namespace Hand.Fendevio.Hotei37
     /// 画面のテーブルのレコードを並び順（SortColumn）でチェック付きの一覧に出し、
     /// 「削除」でチェックしたレコードを画面の ButtonBulkDelete（VIEWIDX の一覧）で削除します。
     /// </summary>
-    public class FormBulkDelete : FormDialogBaseHotei
+    public class FormBulkDelete : FormListDialogBase
     {
         /// <summary>削除する画面</summary>
         protected FormMDIBaseHotei MDI;
         /// <summary>一覧</summary>
         protected DataGridView dataGridView1;
-        private Button buttonAllSelect;
-        private Button buttonAllRelease;
         private const string CHECK = "CHECK";
 
         public FormBulkDelete()
@@ -61,55 +59,17 @@ namespace Hand.Fendevio.Hotei37
 
         private void InitializeComponent(string title_)
         {
-            this.dataGridView1 = new DataGridView();
-            this.buttonAllSelect = new Button();
-            this.buttonAllRelease = new Button();
             this.ultraGroupBox1.SuspendLayout();
             this.SuspendLayout();
-            // 
-            // dataGridView1
-            // 
-            this.dataGridView1.AllowUserToAddRows = false;
-            this.dataGridView1.AllowUserToDeleteRows = false;
-            this.dataGridView1.AllowUserToResizeRows = false;
-            this.dataGridView1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.dataGridView1.BackgroundColor = Color.White;
+            this.SetDialogForm(null, title_, new Size(464, 430), new Size(480, 400));
+            this.dataGridView1 = NewListGrid("dataGridView1", new Point(12, 8), new Size(440, 290), 0);
             this.dataGridView1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.dataGridView1.Location = new Point(12, 8);
-            this.dataGridView1.MultiSelect = false;
-            this.dataGridView1.Name = "dataGridView1";
-            this.dataGridView1.RowHeadersVisible = false;
             this.dataGridView1.RowTemplate.Height = 21;
             this.dataGridView1.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            this.dataGridView1.Size = new Size(440, 290);
-            this.dataGridView1.TabIndex = 0;
             this.dataGridView1.CellContentClick += new DataGridViewCellEventHandler(this.dataGridView1_CellContentClick);
-            // 
-            // buttonAllSelect
-            // 
-            this.buttonAllSelect.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.buttonAllSelect.Location = new Point(12, 304);
-            this.buttonAllSelect.Name = "buttonAllSelect";
-            this.buttonAllSelect.Size = new Size(105, 26);
-            this.buttonAllSelect.TabIndex = 1;
-            this.buttonAllSelect.Text = "全て選択(&A)";
-            this.buttonAllSelect.Click += new EventHandler(this.buttonAllSelect_Click);
-            // 
-            // buttonAllRelease
-            // 
-            this.buttonAllRelease.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.buttonAllRelease.Location = new Point(123, 304);
-            this.buttonAllRelease.Name = "buttonAllRelease";
-            this.buttonAllRelease.Size = new Size(105, 26);
-            this.buttonAllRelease.TabIndex = 2;
-            this.buttonAllRelease.Text = "全て解除(&R)";
-            this.buttonAllRelease.Click += new EventHandler(this.buttonAllRelease_Click);
-            // 
-            // ultraGroupBox1
-            // 
             this.ultraGroupBox1.Controls.Add(this.dataGridView1);
-            this.ultraGroupBox1.Controls.Add(this.buttonAllSelect);
-            this.ultraGroupBox1.Controls.Add(this.buttonAllRelease);
+            this.AddContentButton("buttonAllSelect", "全て選択(&A)", new Point(12, 304), AnchorStyles.Bottom | AnchorStyles.Left, 1, this.buttonAllSelect_Click);
+            this.AddContentButton("buttonAllRelease", "全て解除(&R)", new Point(123, 304), AnchorStyles.Bottom | AnchorStyles.Left, 2, this.buttonAllRelease_Click);
             // 
             // buttonOK
             // 
@@ -121,15 +81,6 @@ namespace Hand.Fendevio.Hotei37
             // 
             // FormBulkDelete
             // 
-            this.ClientSize = new Size(464, 430);
-            this.MinimumSize = new Size(480, 400);
-            this.FormBorderStyle = FormBorderStyle.Sizable;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = title_;
-            this.titleLabel.Text = title_;
             this.ultraGroupBox1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

@@ -10,7 +10,7 @@ namespace Hand.Fendevio.Hotei37
     /// 受付。選んでいるレコードに受付（C102）と期間（開始日 C63 元号・C64 年・C65 月・C66 日、
     /// 終了日 C68 元号・C69 年・C70 月・C71 日）を入れます。日付の正しさは呼び出し元（受付の後）で確かめます。
     /// </summary>
-    public class FormDataAccept : FormDialogBaseHotei
+    public class FormDataAccept : FormListDialogBase
     {
         private DataManager D;
         private DataRow Row;
@@ -45,6 +45,7 @@ namespace Hand.Fendevio.Hotei37
             this.textBoxAccept = new TextBox();
             this.ultraGroupBox1.SuspendLayout();
             this.SuspendLayout();
+            this.SetDialogForm("FormDataAccept", "受付", new Size(359, 220), Size.Empty);
             Label label = new Label();
             label.Location = new Point(12, 14);
             label.Size = new Size(80, 20);
@@ -91,15 +92,6 @@ namespace Hand.Fendevio.Hotei37
             }
             this.buttonOK.DialogResult = DialogResult.None;
             this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
-            this.ClientSize = new Size(359, 220);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "FormDataAccept";
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "受付";
-            this.titleLabel.Text = "受付";
             this.ultraGroupBox1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

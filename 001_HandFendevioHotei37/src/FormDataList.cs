@@ -10,7 +10,7 @@ namespace Hand.Fendevio.Hotei37
     /// 一覧。画面のテーブルのレコードを並び順で No.・名前の一覧に出し、
     /// 選んだレコード（ダブルクリック・OK）を画面に表示します。isNew_ なら「新規」でレコードを追加できます。
     /// </summary>
-    public class FormDataList : FormDialogBaseHotei
+    public class FormDataList : FormListDialogBase
     {
         private DataManager D;
         private FormMDIBaseHotei MDI;
@@ -57,42 +57,15 @@ namespace Hand.Fendevio.Hotei37
 
         private void InitializeComponent()
         {
-            this.dataGridView1 = new DataGridView();
-            this.buttonNew = new Button();
             this.ultraGroupBox1.SuspendLayout();
             this.SuspendLayout();
-            // 
-            // dataGridView1
-            // 
-            this.dataGridView1.AllowUserToAddRows = false;
-            this.dataGridView1.AllowUserToDeleteRows = false;
-            this.dataGridView1.AllowUserToResizeRows = false;
-            this.dataGridView1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.dataGridView1.BackgroundColor = Color.White;
-            this.dataGridView1.Location = new Point(12, 8);
-            this.dataGridView1.MultiSelect = false;
-            this.dataGridView1.Name = "dataGridView1";
+            this.SetDialogForm("FormDataList", "一覧", new Size(359, 430), new Size(375, 300));
+            this.dataGridView1 = NewListGrid("dataGridView1", new Point(12, 8), new Size(335, 290), 0);
             this.dataGridView1.ReadOnly = true;
-            this.dataGridView1.RowHeadersVisible = false;
             this.dataGridView1.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            this.dataGridView1.Size = new Size(335, 290);
-            this.dataGridView1.TabIndex = 0;
             this.dataGridView1.CellDoubleClick += new DataGridViewCellEventHandler(this.dataGridView1_CellDoubleClick);
-            // 
-            // buttonNew
-            // 
-            this.buttonNew.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.buttonNew.Location = new Point(12, 304);
-            this.buttonNew.Name = "buttonNew";
-            this.buttonNew.Size = new Size(105, 26);
-            this.buttonNew.TabIndex = 1;
-            this.buttonNew.Text = "新規(&N)";
-            this.buttonNew.Click += new EventHandler(this.buttonNew_Click);
-            // 
-            // ultraGroupBox1
-            // 
             this.ultraGroupBox1.Controls.Add(this.dataGridView1);
-            this.ultraGroupBox1.Controls.Add(this.buttonNew);
+            this.buttonNew = this.AddContentButton("buttonNew", "新規(&N)", new Point(12, 304), AnchorStyles.Bottom | AnchorStyles.Left, 1, this.buttonNew_Click);
             // 
             // buttonOK
             // 
@@ -100,16 +73,6 @@ namespace Hand.Fendevio.Hotei37
             // 
             // FormDataList
             // 
-            this.ClientSize = new Size(359, 430);
-            this.MinimumSize = new Size(375, 300);
-            this.FormBorderStyle = FormBorderStyle.Sizable;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "FormDataList";
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "一覧";
-            this.titleLabel.Text = "一覧";
             this.ultraGroupBox1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

@@ -355,7 +355,8 @@ namespace Hand.Fendevio.Hotei37
             int n = 0;
             foreach (System.Data.DataColumn column in new DB().Tables["KOBETU2"].Columns)
             {
-                if (column.ColumnName == "VIEWIDX" || column.ColumnName == "C1") continue;
+                // 属性列（A_Cnnn）は名前の "_" で列名を取れないので載せない（SetKOBETU2Data）
+                if (column.ColumnName == "VIEWIDX" || column.ColumnName == "C1" || column.ColumnName.Contains("_")) continue;
                 int x = 336 + (n % 4) * 160;
                 int y = 48 + (n / 4) * 24;
                 NewLabel(this.ultraTabPageControl11, "caption_" + column.ColumnName, x, y, 56).Text = column.ColumnName;

@@ -1,11 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Controls;
-using CellValueType = Hand.Fendevio.Lambda.Controls.ValueType;
 
 namespace Hand.Fendevio.Hotei37
 {
@@ -43,6 +41,8 @@ namespace Hand.Fendevio.Hotei37
                 this.tabControl1 = new TabControl();
                 this.tabControl1.Name = "tabControl1";
                 this.tabControl1.Dock = DockStyle.Fill;
+                // ページを替える前に入力中の値を書き戻す
+                this.tabControl1.Selecting += (s, e) => this.Row.ExecuteLeaveCell(true);
                 this.splitContainer1.Panel2.Controls.Add(this.tabControl1);
             }
         }
@@ -66,13 +66,19 @@ namespace Hand.Fendevio.Hotei37
             this.ClientSize = new Size(900, 560);
         }
 
-        /// <summary>データと一覧（左の列：番号と名前の列）</summary>
+        /// <summary>データと一覧（左の列：番号と名前の列）。空のテーブルには1行作る。</summary>
         protected void SetData(DataManager dataManager_, string tableName_, string noColumn_, string nameColumn_, MDIType type_)
+        {
+            SetData(dataManager_, tableName_, noColumn_, nameColumn_, type_, true);
+        }
+
+        /// <summary>データと一覧。isAdd_ が false なら空のテーブルに行を作らない（行は他の画面で作る）。</summary>
+        protected void SetData(DataManager dataManager_, string tableName_, string noColumn_, string nameColumn_, MDIType type_, bool isAdd_)
         {
             this.D = dataManager_;
             this.noColumn = noColumn_;
             this.nameColumn = nameColumn_;
-            this.InitializeHoteiGrid(tableName_, "VIEWIDX", true, type_);
+            this.InitializeHoteiGrid(tableName_, "VIEWIDX", isAdd_, type_);
         }
 
         protected override void SettingColumn()
@@ -104,10 +110,23 @@ namespace Hand.Fendevio.Hotei37
             this.SelectDataReDraw();
         }
 
+        /// <summary>区画に出すレコード（既定は一覧で選んでいるレコード）</summary>
+        protected virtual DataRow[] GetEntryRows()
+        {
+            return this.D.T.Tables[this.TableName].Select(this.Column1.ColumnName + " = " + this.Index, this.SortColumn);
+        }
+
         /// <summary>選んでいるレコードを区画に出す</summary>
         public override void SelectDataReDraw()
         {
-            DataRow[] rows = this.D.T.Tables[this.TableName].Select(this.Column1.ColumnName + " = " + this.Index, this.SortColumn);
+            DataRow[] rows = new DataRow[0];
+            try
+            {
+                rows = this.GetEntryRows();
+            }
+            catch
+            {
+            }
             this.row1.DataRows = rows;
             if (this.row2 != null)
             {
@@ -115,5 +134,92 @@ namespace Hand.Fendevio.Hotei37
             }
         }
 
+        /// <summary>MDI 親（FormMain）の画面を開く（入力中の値は先に書き戻す）</summary>
+        protected void ShowForm(string id_, string kubun_, string text_)
+        {
+            if (this.Row.Editor != null)
+            {
+                (this.Row.Editor as IInputCompo).LeaveCell();
+            }
+            ((FormMain)this.MdiParent).MDIFormShow(id_, kubun_, text_);
+        }
+    }
+
+    /// <summary>ToolBarDataSelect1 のツールバーを持つ帳票別の画面</summary>
+    public class FormMDIBaseHoteiEntry1 : FormMDIBaseHoteiEntry, IHoteiGamen1
+    {
+        protected ToolBarDataSelect1 toolBarDataSelect11;
+
+        public FormMDIBaseHoteiEntry1()
+        {
+            this.toolBarDataSelect11 = new ToolBarDataSelect1();
+            this.toolBarDataSelect11.Name = "toolBarDataSelect11";
+            this.toolBarDataSelect11.buttonNew.Visible = false;
+            this.toolBarDataSelect11.buttonAcceptance.Visible = false;
+        }
+
+        public ToolBarDataSelect1 ToolBarDataSelect
+        {
+            get { return this.toolBarDataSelect11; }
+        }
+
+        /// <summary>
+        /// 決まった数の行（月など）のテーブルの画面：行が無ければ作り（データの変更としては数えない）、一覧は type_ の並び。
+        /// </summary>
+        protected void SetFixedRows(DataManager dataManager_, string tableName_, int count_, MDIType type_)
+        {
+            bool modified = dataManager_.Modified;
+            dataManager_.CreateInitDBRows(tableName_, count_);
+            dataManager_.Modified = modified;
+            SetData(dataManager_, tableName_, "", "", type_);
+            this.toolBarDataSelect11.Initialize(this);
+        }
+
+        /// <summary>
+        /// 納付書の画面の区画を作り、区分ごとの 人員・支給額・税額（列 col_[i], +1, +2）の行を置く。次の行を返す。
+        /// ツールバーは月の移動だけ。
+        /// </summary>
+        protected int NofuRows(string stem_, int[] col_)
+        {
+            this.toolBarDataSelect11.buttonList.Visible = false;
+            this.toolBarDataSelect11.buttonTeisyutu.Visible = false;
+            InitializeEntry(this.toolBarDataSelect11, false);
+            int c = HoteiScreenLayout.CAPTION + 4;
+            int y = 0;
+            HoteiScreenLayout.Caption(this.row1, "区分", 0, y, c);
+            HoteiScreenLayout.Caption(this.row1, "人員", c, y, 8);
+            HoteiScreenLayout.Caption(this.row1, "支給額", c + 8, y, 14);
+            HoteiScreenLayout.Caption(this.row1, "税額", c + 22, y++, 14);
+            string[] kubun = new string[] { "俸給・給料等", "賞与", "給与等（その他）", "日雇労務者の賃金", "退職手当等", "弁護士・税理士等の報酬" };
+            for (int i = 0; i < kubun.Length; i++)
+            {
+                HoteiScreenLayout.Caption(this.row1, kubun[i], 0, y, c);
+                HoteiScreenLayout.Number(this.row1, stem_ + col_[i], c, y, 7, 5);
+                HoteiScreenLayout.Amount(this.row1, stem_ + (col_[i] + 1), c + 8, y, 13);
+                HoteiScreenLayout.Amount(this.row1, stem_ + (col_[i] + 2), c + 22, y++, 13);
+            }
+            return y;
+        }
+    }
+
+    /// <summary>一覧の無い、1 枚の区画（row1）だけの画面</summary>
+    public class FormMDIBaseHoteiSheet : FormMDIBase
+    {
+        protected Row row1 = new Row();
+
+        public FormMDIBaseHoteiSheet()
+        {
+            this.row1.Name = "row1";
+        }
+
+        /// <summary>区画の中身を置いた後：大きさを合わせ、入力コントロールと一緒に画面に置く</summary>
+        protected void PlaceRow(int width_, int height_)
+        {
+            this.row1.Location = new Point(8, 8);
+            this.row1.Size = this.row1.GetContentSize();
+            HoteiScreenLayout.AddEditors(this.row1);
+            this.ClientSize = new Size(width_, height_);
+            this.Controls.Add(this.row1);
+        }
     }
 }

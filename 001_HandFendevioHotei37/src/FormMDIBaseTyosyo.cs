@@ -11,74 +11,37 @@ namespace Hand.Fendevio.Hotei37
 {
     /// <summary>
     /// 支払調書の画面（報酬・使用料・譲受け・あっせん・非居住者・配当）の共通部分。
-    /// 左のリストで調書（1件1枚）を選び、右の入力区画（rowList1、1レコード）でその調書の項目を入力する。
-    /// 訂正の画面（Table_X_1）は tabControl1 の2ページ：0 今回提出分（rowList1）、1 前回提出分（rowList2）。
-    /// 入力区画のセルは画面ごとの行の定義（Layout）から作る。1行 = "見出し|項目,幅,型[,最大]|…"。
-    /// 型 S:文字列（4番目の数のバイト数まで、無ければ幅×2バイトまで） N:金額 I:整数 K:番号（桁区切りなし） R:表示だけの文字列 RN:表示だけの番号。
-    /// "=見出し" は区切りの見出し、"|:見出し,幅|…" は列の見出し。
+    /// 左のリストで調書（1件1枚）を選び、右の入力区画（row1、1レコード）でその調書の項目を入力する。
+    /// 訂正の画面（Table_X_1）は tabControl1 の2ページ：0 今回提出分（row1）、1 前回提出分（row2）。
+    /// 区画の中身は画面ごとの行の定義（HoteiScreenLayout.Lines）から作る。
     /// </summary>
-    public class FormMDIBaseTyosyo : FormMDIBaseHotei
+    public class FormMDIBaseTyosyo : FormMDIBaseHoteiEntry
     {
-        /// <summary>見出しの幅（升目）</summary>
-        private const int CaptionWidth = 20;
-
-        /// <summary>訂正の画面のページ（0 今回提出分、1 前回提出分）。訂正でない画面は null。</summary>
-        public TabControl tabControl1;
-        protected RowList rowList1;
-        protected RowList rowList2;
-        protected laTextBox laTextBox1;
-
-        /// <summary>調書のテーブル（左のリストのテーブルと違うのは報酬の画面だけ）</summary>
-        private string detailTableName;
-
         public FormMDIBaseTyosyo()
         {
         }
 
         /// <summary>
-        /// 画面を作る。gridTable_ は左のリスト、detailTable_ は調書のテーブル。
-        /// layoutPrev_ があれば訂正の画面として2ページにする。
+        /// 画面を作る。gridTable_ は左のリスト（isAdd_ なら空の時に1件作る）、detailTable_ は調書のテーブル。
+        /// layout_(true) が前回提出分の行の定義で、isTeisei_ なら訂正の画面として2ページにする。
         /// </summary>
-        protected void InitializeTyosyo(DataManager dataManager_, string gridTable_, string detailTable_, string[] layout_, string[] layoutPrev_)
+        protected void InitializeTyosyo(DataManager dataManager_, string gridTable_, bool isAdd_, string detailTable_, Control toolBar_,
+            Func<bool, string[]> layout_, bool isTeisei_)
         {
-            this.D = dataManager_;
-            this.detailTableName = detailTable_;
-            InitializeHoteiGrid(gridTable_, "VIEWIDX", false, MDIType.Normal);
-
             this.SuspendLayout();
-            this.laTextBox1 = new laTextBox();
-            this.laTextBox1.Name = "laTextBox1";
-            this.laTextBox1.Visible = false;
-            this.rowList1 = CreateRowList("rowList1", layout_);
-            if (layoutPrev_ == null)
+            InitializeEntry(toolBar_, isTeisei_);
+            string stem = detailTable_.Substring(0, 6) + "_D_1_";
+            HoteiScreenLayout.Lines(this.row1, stem, layout_(false));
+            if (isTeisei_)
             {
-                this.rowList1.Dock = DockStyle.Fill;
-                this.splitContainer1.Panel2.Controls.Add(this.rowList1);
+                HoteiScreenLayout.Lines(this.row2, stem, layout_(true));
             }
-            else
-            {
-                this.rowList2 = CreateRowList("rowList2", layoutPrev_);
-                this.tabControl1 = new TabControl();
-                this.tabControl1.Name = "tabControl1";
-                this.tabControl1.Dock = DockStyle.Fill;
-                TabPage page1 = new TabPage("今回提出分");
-                TabPage page2 = new TabPage("前回提出分");
-                this.rowList1.Dock = DockStyle.Fill;
-                this.rowList2.Dock = DockStyle.Fill;
-                page1.Controls.Add(this.rowList1);
-                page2.Controls.Add(this.rowList2);
-                this.tabControl1.TabPages.Add(page1);
-                this.tabControl1.TabPages.Add(page2);
-                // ページを替える前に入力中の値を書き戻す
-                this.tabControl1.Selecting += (s, e) => this.Row.ExecuteLeaveCell(true);
-                this.splitContainer1.Panel2.Controls.Add(this.tabControl1);
-            }
-            this.splitContainer1.Panel2.Controls.Add(this.laTextBox1);
-            this.panel1.Height = 57;
+            PlaceRows("今回提出分", "前回提出分");
             this.ClientSize = new Size(994, 460);
             this.ResumeLayout(false);
+            SetData(dataManager_, gridTable_, "C11", "C15", MDIType.Normal, isAdd_ && !dataManager_.IsReadOnly);
 
-            foreach (Cell c in this.rowList1.MeisaiCells)
+            foreach (Cell c in this.row1.Cells)
             {
                 if (c.IsInputCell)
                 {
@@ -88,132 +51,35 @@ namespace Hand.Fendevio.Hotei37
             }
         }
 
-        /// <summary>行の定義から入力区画を作る</summary>
-        private RowList CreateRowList(string name_, string[] layout_)
+        /// <summary>
+        /// 支払を受ける者と「支払の内容」の見出しの行。今回分は受給者No.（noType_ の型）・住所・氏名
+        /// （isShown_ なら表示だけ）、前回提出分は住所（prev_+4）・氏名（prev_+5）。
+        /// </summary>
+        internal static List<string> Recipient(bool isPrev_, string title_, string noType_, bool isShown_, int prev_)
         {
-            RowList list = new RowList();
-            list.Name = name_;
-            list.BackColor = SystemColors.Control;
-            list.Font = new Font("ＭＳ ゴシック", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            list.GridType = MeisaiType.Normal;
-            list.DesignRowCount = 1;
-            string stem = this.detailTableName.Substring(0, 6) + "_D_1_";
-            for (int y = 0; y < layout_.Length; y++)
+            List<string> l = new List<string>();
+            if (isPrev_)
             {
-                string line = layout_[y];
-                if (line.StartsWith("=", StringComparison.Ordinal))
-                {
-                    list.MeisaiFixedCells.Add(Fixed(line.Substring(1), 0, y, 80));
-                    continue;
-                }
-                string[] parts = line.Split('|');
-                if (parts[0].Length > 0)
-                {
-                    list.MeisaiFixedCells.Add(Fixed(parts[0], 1, y, CaptionWidth - 1));
-                }
-                int x = CaptionWidth;
-                for (int i = 1; i < parts.Length; i++)
-                {
-                    string[] f = parts[i].Split(',');
-                    int width = int.Parse(f[1], CultureInfo.InvariantCulture);
-                    if (f[0].StartsWith(":", StringComparison.Ordinal))
-                    {
-                        list.MeisaiFixedCells.Add(Fixed(f[0].Substring(1), x, y, width));
-                    }
-                    else
-                    {
-                        Cell c = NewCell(stem + f[0], x, y, width, f[2]);
-                        if (f.Length > 3)
-                        {
-                            c.MaxInt = int.Parse(f[3], CultureInfo.InvariantCulture);
-                        }
-                        list.MeisaiCells.Add(c);
-                    }
-                    x += width + 1;
-                }
+                l.Add("=支払を受ける者（前回提出分）");
+                l.Add(string.Format("住所（居所）又は所在地|C{0},40,S,100", prev_ + 4));
+                l.Add(string.Format("氏名又は名称|C{0},24,S,60", prev_ + 5));
             }
-            return list;
-        }
-
-        private static FixedCell Fixed(string text_, int x_, int y_, int width_)
-        {
-            FixedCell c = new FixedCell();
-            c.Text = text_;
-            c.Location = new Point(x_, y_);
-            c.Size = new Size(width_, 1);
-            return c;
-        }
-
-        private static Cell NewCell(string fieldName_, int x_, int y_, int width_, string type_)
-        {
-            Cell c = new Cell();
-            c.FieldName = fieldName_;
-            c.Location = new Point(x_, y_);
-            c.Size = new Size(width_, 1);
-            switch (type_)
+            else
             {
-                case "N":
-                    c.ValueType = Hand.Fendevio.Lambda.Controls.ValueType.NUM;
-                    c.MaxInt = 10;
-                    break;
-                case "I":
-                    c.ValueType = Hand.Fendevio.Lambda.Controls.ValueType.Integer;
-                    c.MaxInt = 9;
-                    break;
-                case "K":
-                case "RN":
-                    c.ValueType = Hand.Fendevio.Lambda.Controls.ValueType.NUM;
-                    c.StringNum = true;
-                    c.MaxInt = 10;
-                    break;
-                default:
-                    c.MaxInt = width_ * 2;
-                    break;
+                l.Add("=支払を受ける者" + title_);
+                l.Add("受給者No.|C11,10," + noType_);
+                l.Add("住所（居所）又は所在地|C14,40," + (isShown_ ? "R" : "S,100"));
+                l.Add("氏名又は名称|C15,24," + (isShown_ ? "R" : "S,60"));
             }
-            if (type_.StartsWith("R", StringComparison.Ordinal))
-            {
-                c.Attribute = FieldAttribute.Normal;
-            }
-            return c;
+            l.Add("=支払の内容");
+            return l;
         }
 
         /// <summary>左のリストの列：受給者No.（C11）と氏名（C15）</summary>
         protected override void SettingColumn()
         {
             base.SettingColumn();
-            Column1.IsVisible = false;
-            Column2.ColumnName = "C11";
-            Column3.ColumnName = "C15";
             Column3.Width = HoteiUtility.JYUKYUSYA_SIMEI_SIZE;
-        }
-
-        /// <summary>選んでいる調書の行（左のリストの VIEWIDX = Index の行）</summary>
-        protected virtual DataRow[] GetTyosyoRows()
-        {
-            return D.T.Tables[this.detailTableName].Select("VIEWIDX = " + int.Parse(Index, CultureInfo.InvariantCulture));
-        }
-
-        public override void DBReDraw()
-        {
-            GridRedraw(false);
-            SelectDataReDraw();
-        }
-
-        public override void SelectDataReDraw()
-        {
-            DataRow[] rows = new DataRow[0];
-            try
-            {
-                rows = GetTyosyoRows();
-            }
-            catch
-            {
-            }
-            this.rowList1.DataRows = rows;
-            if (this.rowList2 != null)
-            {
-                this.rowList2.DataRows = rows;
-            }
         }
 
         /// <summary>
@@ -259,16 +125,6 @@ namespace Hand.Fendevio.Hotei37
                 this.D.InvokeEvent = true;
             }
         }
-
-        /// <summary>MDI 親（FormMain）の画面を開く</summary>
-        protected void ShowForm(string id_, string kubun_, string text_)
-        {
-            if (Row.Editor != null)
-            {
-                (Row.Editor as IInputCompo).LeaveCell();
-            }
-            ((FormMain)this.MdiParent).MDIFormShow(id_, kubun_, text_);
-        }
     }
 
     /// <summary>
@@ -291,14 +147,23 @@ namespace Hand.Fendevio.Hotei37
         {
         }
 
-        protected void InitializeHOUSYU(DataManager dataManager_, string[] layout_, string[] layoutPrev_)
+        protected void InitializeHOUSYU(DataManager dataManager_, Func<bool, string[]> layout_, bool isTeisei_)
         {
-            InitializeTyosyo(dataManager_, "KJUKYU1", "HOUSYU1", layout_, layoutPrev_);
-
             this.toolBarDataSelect11 = new ToolBarDataSelect1();
-            this.toolBarDataSelect11.Dock = DockStyle.Fill;
             this.toolBarDataSelect11.Font = new Font("ＭＳ ゴシック", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            this.panel1.Controls.Add(this.toolBarDataSelect11);
+            InitializeTyosyo(dataManager_, "KJUKYU1", false, "HOUSYU1", this.toolBarDataSelect11, layout_, isTeisei_);
+            // 区分（C1j1・前回 C2j0）は合計表の集計（CalculateGHOTEI1）と同じ文字：号のリスト（GO_LIST）から選ぶ
+            laComboBox go = (laComboBox)this.Controls.Find("laComboBox1", true)[0];
+            string[,] list = ListManager.GetList(dataManager_, "GO_LIST", "");
+            for (int i = 0; i < list.GetLength(0); i++)
+            {
+                if (!string.IsNullOrEmpty(list[i, 0]))
+                {
+                    go.Items.Add(list[i, 0]);
+                }
+            }
+            go.Items.Insert(0, "");
+
             this.toolBarDataSelect11.Initialize(this);
             // 受給者は受給者情報の画面で作る
             this.toolBarDataSelect11.buttonNew.Visible = false;
@@ -311,7 +176,7 @@ namespace Hand.Fendevio.Hotei37
             this.toolBarDataSelect11.buttonGOTRAN.Click += this.buttonGOTRAN_Click;
         }
 
-        protected override DataRow[] GetTyosyoRows()
+        protected override DataRow[] GetEntryRows()
         {
             DataRow[] kjukyu = D.T.Tables["KJUKYU1"].Select("VIEWIDX = " + int.Parse(Index, CultureInfo.InvariantCulture));
             if (kjukyu.Length == 0)
@@ -418,30 +283,17 @@ namespace Hand.Fendevio.Hotei37
         }
 
         /// <summary>isKFUDOU_ なら受給者（不動産）情報の受給者を受給者No. で選ぶ調書（Ctrl+E で受給者情報へ）</summary>
-        protected void InitializeTyosyo3(DataManager dataManager_, string table_, bool isKFUDOU_, string[] layout_, string[] layoutPrev_)
+        protected void InitializeTyosyo3(DataManager dataManager_, string table_, bool isKFUDOU_, Func<bool, string[]> layout_, bool isTeisei_)
         {
             this.isKFUDOU = isKFUDOU_;
-            InitializeTyosyo(dataManager_, table_, table_, layout_, layoutPrev_);
-
             this.toolBarDataSelect71 = new ToolBarDataSelect7();
-            this.toolBarDataSelect71.Dock = DockStyle.Fill;
             this.toolBarDataSelect71.Font = new Font("ＭＳ ゴシック", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
-            this.panel1.Controls.Add(this.toolBarDataSelect71);
+            // 調書が無ければ1件作る
+            InitializeTyosyo(dataManager_, table_, true, table_, this.toolBarDataSelect71, layout_, isTeisei_);
             this.toolBarDataSelect71.Initialize(this);
             this.toolBarDataSelect71.buttonAcceptance.Visible = false;
             this.toolBarDataSelect71.buttonTeisyutu.Visible = isKFUDOU_;
             this.toolBarDataSelect71.buttonTeisyutu.Text = "受給者情報" + Environment.NewLine + "(Ctrl+E)";
-
-            // 調書が無ければ1件作る
-            if (D.T.Tables[table_].Rows.Count == 0 && !D.IsReadOnly)
-            {
-                D.CreateInitDBRows(table_, 1);
-            }
-            DataRow[] rows = D.T.Tables[table_].Select("", "VIEWIDX");
-            if (rows.Length > 0)
-            {
-                Index = rows[0]["VIEWIDX"].ToString();
-            }
         }
 
         public override void FormMDIBase_BeforeCalculate(CalcEventArgs e)

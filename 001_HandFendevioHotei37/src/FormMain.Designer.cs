@@ -100,7 +100,7 @@ namespace Hand.Fendevio.Hotei37
                 State("タブ表示", "タブ表示(&T)", "画面をタブで切り替えて表示します", true),
                 State("氏名一覧", "氏名一覧(&N)", "画面の左に氏名の一覧を表示します", false),
                 Popup("ヘルプ", "ヘルプ(&H)"),
-                Button("目次", "目次(&C)", "操作説明書を表示します", Keys.F1),
+                Button("目次", "目次(&C)", "操作説明書を表示します", Keys.None),
                 Button("バージョン情報", "バージョン情報(&A)...", "バージョン情報を表示します", Keys.None),
                 Button("SystemInfo", "システム情報(&S)", "システム情報をクリップボードにコピーします", Keys.None),
                 Button("デバッグ画面", "デバッグ画面", "", Keys.None),

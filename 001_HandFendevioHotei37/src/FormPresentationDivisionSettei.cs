@@ -11,7 +11,7 @@ namespace Hand.Fendevio.Hotei37
     /// をチェックで設定します。No.・役職名・氏名・金額は TeisyutuKubunSettei の列（空なら社員の C11・C15・C14）を出します。
     /// 「自動で設定する」の間は提出区分を変えられません（計算が設定します）。見出しのクリックで並べ替えます。
     /// </summary>
-    public class FormPresentationDivisionSettei : FormDialogBaseHotei
+    public class FormPresentationDivisionSettei : FormListDialogBase
     {
         private DataManager D;
         private TeisyutuKubunSettei Settei;
@@ -97,10 +97,11 @@ namespace Hand.Fendevio.Hotei37
 
         private void InitializeComponent()
         {
-            this.dataGridView1 = new DataGridView();
+            this.dataGridView1 = NewListGrid("dataGridView1", new Point(12, 34), new Size(480, 300), 1);
             this.checkBoxAuto = new CheckBox();
             this.ultraGroupBox1.SuspendLayout();
             this.SuspendLayout();
+            this.SetDialogForm("FormPresentationDivisionSettei", "提出区分設定", new Size(504, 436), new Size(520, 300));
             // 
             // checkBoxAuto
             // 
@@ -113,17 +114,6 @@ namespace Hand.Fendevio.Hotei37
             // 
             // dataGridView1
             // 
-            this.dataGridView1.AllowUserToAddRows = false;
-            this.dataGridView1.AllowUserToDeleteRows = false;
-            this.dataGridView1.AllowUserToResizeRows = false;
-            this.dataGridView1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.dataGridView1.BackgroundColor = Color.White;
-            this.dataGridView1.Location = new Point(12, 34);
-            this.dataGridView1.MultiSelect = false;
-            this.dataGridView1.Name = "dataGridView1";
-            this.dataGridView1.RowHeadersVisible = false;
-            this.dataGridView1.Size = new Size(480, 300);
-            this.dataGridView1.TabIndex = 1;
             this.dataGridView1.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.dataGridView1_ColumnHeaderMouseClick);
             this.dataGridView1.CurrentCellDirtyStateChanged += new EventHandler(this.dataGridView1_CurrentCellDirtyStateChanged);
             // 
@@ -140,16 +130,6 @@ namespace Hand.Fendevio.Hotei37
             // 
             // FormPresentationDivisionSettei
             // 
-            this.ClientSize = new Size(504, 436);
-            this.MinimumSize = new Size(520, 300);
-            this.FormBorderStyle = FormBorderStyle.Sizable;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "FormPresentationDivisionSettei";
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "提出区分設定";
-            this.titleLabel.Text = "提出区分設定";
             this.ultraGroupBox1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

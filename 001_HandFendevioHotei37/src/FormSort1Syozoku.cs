@@ -11,13 +11,11 @@ namespace Hand.Fendevio.Hotei37
     /// 社員（KSYAIN1）の所属（C12）を一覧にし、上へ・下へで並べた順番を SyozokuList に返します。
     /// 所属が空の社員は最後に並ぶので一覧には出しません。
     /// </summary>
-    public class FormSort1Syozoku : FormDialogBaseHotei
+    public class FormSort1Syozoku : FormListDialogBase
     {
         /// <summary>親ウィンドウ</summary>
         private FormMDIBaseHotei MDI;
         private ListBox listBox1;
-        private Button buttonUp;
-        private Button buttonDown;
 
         /// <summary>所属の順番（OK で確定したもの）</summary>
         public string[] SyozokuList = new string[] { };
@@ -44,10 +42,9 @@ namespace Hand.Fendevio.Hotei37
         private void InitializeComponent()
         {
             this.listBox1 = new ListBox();
-            this.buttonUp = new Button();
-            this.buttonDown = new Button();
             this.ultraGroupBox1.SuspendLayout();
             this.SuspendLayout();
+            this.SetDialogForm("FormSort1Syozoku", "所属の順番", new Size(359, 310), Size.Empty);
             // 
             // listBox1
             // 
@@ -57,32 +54,9 @@ namespace Hand.Fendevio.Hotei37
             this.listBox1.Name = "listBox1";
             this.listBox1.Size = new Size(220, 200);
             this.listBox1.TabIndex = 0;
-            // 
-            // buttonUp
-            // 
-            this.buttonUp.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.buttonUp.Location = new Point(242, 8);
-            this.buttonUp.Name = "buttonUp";
-            this.buttonUp.Size = new Size(105, 26);
-            this.buttonUp.TabIndex = 1;
-            this.buttonUp.Text = "上へ(&U)";
-            this.buttonUp.Click += new EventHandler(this.buttonUp_Click);
-            // 
-            // buttonDown
-            // 
-            this.buttonDown.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.buttonDown.Location = new Point(242, 40);
-            this.buttonDown.Name = "buttonDown";
-            this.buttonDown.Size = new Size(105, 26);
-            this.buttonDown.TabIndex = 2;
-            this.buttonDown.Text = "下へ(&B)";
-            this.buttonDown.Click += new EventHandler(this.buttonDown_Click);
-            // 
-            // ultraGroupBox1
-            // 
             this.ultraGroupBox1.Controls.Add(this.listBox1);
-            this.ultraGroupBox1.Controls.Add(this.buttonUp);
-            this.ultraGroupBox1.Controls.Add(this.buttonDown);
+            this.AddContentButton("buttonUp", "上へ(&U)", new Point(242, 8), AnchorStyles.Top | AnchorStyles.Right, 1, this.buttonUp_Click);
+            this.AddContentButton("buttonDown", "下へ(&B)", new Point(242, 40), AnchorStyles.Top | AnchorStyles.Right, 2, this.buttonDown_Click);
             // 
             // buttonOK
             // 
@@ -90,15 +64,6 @@ namespace Hand.Fendevio.Hotei37
             // 
             // FormSort1Syozoku
             // 
-            this.ClientSize = new Size(359, 310);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "FormSort1Syozoku";
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "所属の順番";
-            this.titleLabel.Text = "所属の順番";
             this.ultraGroupBox1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

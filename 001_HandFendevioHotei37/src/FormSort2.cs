@@ -10,7 +10,7 @@ namespace Hand.Fendevio.Hotei37
     /// 支払毎入力（GOTRAN1）の入力順の並べ替え。選んだ項目の順に VIEWIDX を振り直します。
     /// 何も入っていない行は最後に残します（Table_GOTRAN_0.IsGOTRANEmptyRow）。
     /// </summary>
-    public class FormSort2 : FormDialogBaseHotei
+    public class FormSort2 : FormListDialogBase
     {
         private DataManager D;
         private ComboBox comboBox1;
@@ -45,6 +45,7 @@ namespace Hand.Fendevio.Hotei37
             this.label1 = new Label();
             this.ultraGroupBox1.SuspendLayout();
             this.SuspendLayout();
+            this.SetDialogForm("FormSort2", "入力順", new Size(300, 200), Size.Empty);
             this.label1.Location = new Point(12, 14);
             this.label1.Size = new Size(90, 20);
             this.label1.Text = "並べ替え項目";
@@ -67,15 +68,6 @@ namespace Hand.Fendevio.Hotei37
             this.ultraGroupBox1.Controls.Add(this.radioButton1);
             this.ultraGroupBox1.Controls.Add(this.radioButton2);
             this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
-            this.ClientSize = new Size(300, 200);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "FormSort2";
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "入力順";
-            this.titleLabel.Text = "入力順";
             this.ultraGroupBox1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

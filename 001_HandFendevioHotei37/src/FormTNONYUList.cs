@@ -10,7 +10,7 @@ namespace Hand.Fendevio.Hotei37
     /// 特別徴収票提出一覧（納入申告書の画面から）。その月（TAISYK1 の C310 = 年分、C12 = 月）に支払った
     /// 退職所得の特別徴収票を、提出先の市町村ごとに並べて見せます（見るだけ）。
     /// </summary>
-    public class FormTNONYUList : FormDialogBaseHotei
+    public class FormTNONYUList : FormListDialogBase
     {
         private DataGridView dataGridView1;
 
@@ -19,7 +19,7 @@ namespace Hand.Fendevio.Hotei37
         public FormTNONYUList(DataManager D_, int month_)
         {
             InitializeComponent();
-            this.titleLabel.Text = this.Text = string.Format("特別徴収票提出一覧（{0}月分）", month_);
+            this.SetDialogForm("FormTNONYUList", string.Format("特別徴収票提出一覧（{0}月分）", month_), new Size(640, 360), new Size(400, 240));
             string filter = string.Format("C310 = {0} AND C12 = {1} AND (C31 <> 0 OR C41 <> 0 OR C51 <> 0)", D_["X_NENBUN"].I, month_);
             foreach (DataRow row in D_.T.Tables["TAISYK1"].Select(filter, "C2, VIEWIDX"))
             {
@@ -39,15 +39,11 @@ namespace Hand.Fendevio.Hotei37
 
         private void InitializeComponent()
         {
-            this.dataGridView1 = new DataGridView();
             this.ultraGroupBox1.SuspendLayout();
             this.SuspendLayout();
-            this.dataGridView1.AllowUserToAddRows = false;
-            this.dataGridView1.AllowUserToDeleteRows = false;
+            this.dataGridView1 = NewListGrid("dataGridView1", Point.Empty, Size.Empty, 0);
             this.dataGridView1.ReadOnly = true;
-            this.dataGridView1.RowHeadersVisible = false;
             this.dataGridView1.Dock = DockStyle.Fill;
-            this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.Columns.Add("C301", "提出先市町村");
             this.dataGridView1.Columns.Add("C19", "氏名");
             this.dataGridView1.Columns.Add("C31", "支払金額");
@@ -58,10 +54,6 @@ namespace Hand.Fendevio.Hotei37
             for (int i = 2; i < 5; i++) this.dataGridView1.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             this.ultraGroupBox1.Controls.Add(this.dataGridView1);
             this.buttonCancel.Visible = false;
-            this.ClientSize = new Size(640, 360);
-            this.Name = "FormTNONYUList";
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
             this.ultraGroupBox1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

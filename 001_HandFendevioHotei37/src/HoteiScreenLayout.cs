@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Controls;
@@ -77,19 +78,66 @@ namespace Hand.Fendevio.Hotei37
         public static laRadioGroup RadioGroup(string name_, params string[] texts_)
         {
             laRadioGroup group = new laRadioGroup();
-            group.Name = name_;
-            group.Visible = false;
-            group.BackColor = Color.White;
+            SetRadioGroup(group, name_, texts_);
+            return group;
+        }
+
+        /// <summary>ラジオボタンの入力コントロールに名前とボタン（texts_ の順に 0, 1, …）を付ける</summary>
+        public static void SetRadioGroup(laRadioGroup group_, string name_, params string[] texts_)
+        {
+            group_.Name = name_;
+            group_.Visible = false;
+            group_.BackColor = Color.White;
             for (int i = 0; i < texts_.Length; i++)
             {
                 laRadioButton rb = new laRadioButton();
                 rb.Text = i + "：" + texts_[i];
                 rb.AutoSize = true;
                 rb.Location = new Point(2 + i * 96, 0);
-                group.RadioButton.Add(rb);
-                group.Controls.Add(rb);
+                group_.RadioButton.Add(rb);
+                group_.Controls.Add(rb);
             }
-            return group;
+        }
+
+        /// <summary>
+        /// 行の定義から区画の中身を置く。1行 = "見出し|項目,幅,型[,最大]|…"（項目名は stem_ + 項目）。
+        /// 型 S:文字列（4番目の数のバイト数まで、無ければ幅×2バイトまで） N:金額 K:番号 R:表示だけの文字列
+        /// RN:表示だけの数 L:リストから選ぶ（laComboBox1）。"=見出し" は区切りの見出し、"|:見出し,幅|…" は列の見出し。
+        /// </summary>
+        public static void Lines(Row row_, string stem_, string[] layout_)
+        {
+            for (int y = 0; y < layout_.Length; y++)
+            {
+                string line = layout_[y];
+                if (line.StartsWith("=", StringComparison.Ordinal))
+                {
+                    Caption(row_, line.Substring(1), 0, y, 80);
+                    continue;
+                }
+                string[] parts = line.Split('|');
+                if (parts[0].Length > 0)
+                {
+                    Caption(row_, parts[0], 1, y, CAPTION - 1);
+                }
+                int x = CAPTION;
+                for (int i = 1; i < parts.Length; i++)
+                {
+                    string[] f = parts[i].Split(',');
+                    int width = int.Parse(f[1], CultureInfo.InvariantCulture);
+                    string fno = stem_ + f[0];
+                    switch (f[0].StartsWith(":", StringComparison.Ordinal) ? ":" : f[2])
+                    {
+                        case ":": Caption(row_, f[0].Substring(1), x, y, width); break;
+                        case "N": Amount(row_, fno, x, y, width); break;
+                        case "K": Number(row_, fno, x, y, width, 10); break;
+                        case "R": Shown(row_, fno, x, y, width, false); break;
+                        case "RN": Shown(row_, fno, x, y, width, true); break;
+                        case "L": Choice(row_, fno, x, y, width, CellControl.ComboBox, "laComboBox1"); break;
+                        default: Text(row_, fno, x, y, width, f.Length > 3 ? int.Parse(f[3], CultureInfo.InvariantCulture) : width * 2); break;
+                    }
+                    x += width + 1;
+                }
+            }
         }
 
         /// <summary>文字・コンボボックス・チェックボックスの入力コントロール（セルに入るとセルの上に重なる）</summary>

@@ -154,8 +154,14 @@ namespace Hand.Fendevio.Hotei37
             DataManager.myHash.Clear();
             DataManager.ListAuthorityErr.Clear();
             DataManager.ListNotExistMynumber.Clear();
-            string result = formMainBase.MessageShowCautionPrint(CAUTION_ID, this.Title, null, null);
+            string result = formMainBase.MessageShowCautionPrint(CAUTION_ID, this.Title, null, this.TeiseiKubun);
             return result != "M160No";
+        }
+
+        /// <summary>印刷の注意に渡す訂正区分（通常分はなし）</summary>
+        protected virtual string[] TeiseiKubun
+        {
+            get { return null; }
         }
 
         /// <summary>
@@ -295,17 +301,9 @@ namespace Hand.Fendevio.Hotei37
             get { return "OCR印刷（訂正分）"; }
         }
 
-        protected override bool MessageShowCautionPrint()
+        protected override string[] TeiseiKubun
         {
-            if (formMainBase == null || !formMainBase.MessageShowCautionPrePrint() || SelectedIDs().Count == 0)
-            {
-                return true;
-            }
-            DataManager.myHash.Clear();
-            DataManager.ListAuthorityErr.Clear();
-            DataManager.ListNotExistMynumber.Clear();
-            string result = formMainBase.MessageShowCautionPrint(CAUTION_ID, this.Title, null, new string[] { HoteiUtility.区分.訂正.ToString() });
-            return result != "M160No";
+            get { return new string[] { HoteiUtility.区分.訂正.ToString() }; }
         }
     }
 }

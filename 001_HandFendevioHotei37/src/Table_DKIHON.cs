@@ -1,6 +1,3 @@
-using System;
-using System.Drawing;
-using System.Windows.Forms;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Controls;
 using L = Hand.Fendevio.Hotei37.HoteiScreenLayout;
@@ -11,10 +8,8 @@ namespace Hand.Fendevio.Hotei37
     /// 電子提出の基本情報（DKIHON_DENSHI。一覧表のメニューの DKIHON_ITIRAN も同じ画面）。提出者名（DKIHON_T_1_1_1）と
     /// メールアドレスの確認の結果（_5）は CalculateDKIHON が入れる。
     /// </summary>
-    public class Table_DKIHON : FormMDIBase
+    public class Table_DKIHON : FormMDIBaseHoteiSheet
     {
-        private Row row1;
-
         public Table_DKIHON()
         {
             InitializeComponent();
@@ -28,8 +23,6 @@ namespace Hand.Fendevio.Hotei37
 
         private void InitializeComponent()
         {
-            this.row1 = new Row();
-            this.row1.Name = "row1";
             this.SuspendLayout();
             int c = L.CAPTION + 6;
             int y = 0;
@@ -44,11 +37,7 @@ namespace Hand.Fendevio.Hotei37
             L.Caption(this.row1, "確認の結果", 0, y, c);
             L.Shown(this.row1, "DKIHON_T_1_1_5", c, y, 4, true);
             L.Caption(this.row1, "（1：正しい 2：片方だけ 3：形式の誤り 4：不一致）", c + 5, y++, 50);
-            this.row1.Location = new Point(8, 8);
-            this.row1.Size = this.row1.GetContentSize();
-            L.AddEditors(this.row1);
-            this.ClientSize = new Size(720, 240);
-            this.Controls.Add(this.row1);
+            PlaceRow(720, 240);
             this.DefaultFieldNo = "DKIHON_T_1_1_3";
             this.Name = "Table_DKIHON";
             this.Text = "電子提出の基本情報";

@@ -18,7 +18,7 @@ namespace Hand.Fendevio.Hotei37
                 ColumnCaptions = new string[] { "計", "区分1", "区分2", "区分3", "区分4", "区分5" },
                 Columns = new int[][] { GokeiSection.Range(6), GokeiSection.Range(2), GokeiSection.Range(6), GokeiSection.Range(5), GokeiSection.Range(6),
                     GokeiSection.Range(2), GokeiSection.Range(6), GokeiSection.Range(5) } },
-            new GokeiSection { No = 3, Title = "摘要", RowCaptions = new string[] { "提出枚数" }, ColumnCaptions = new string[] { "項目1", "項目2" },
+            new GokeiSection { No = 3, Title = "1株（1口）当たりの金額（配当等の金額 = 株式の数・出資の口数 × この金額）", RowCaptions = new string[] { "1株（1口）当たり" }, ColumnCaptions = new string[] { "株式", "出資" },
                 Columns = new int[][] { GokeiSection.Range(2) } },
         };
 

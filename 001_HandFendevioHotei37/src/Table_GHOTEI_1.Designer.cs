@@ -22,7 +22,7 @@ namespace Hand.Fendevio.Hotei37
                 ColumnCaptions = new string[] { "人員", "支払金額", "源泉徴収税額", "人員（提出分）", "支払金額（提出分）", "源泉徴収税額（提出分）" },
                 Columns = new int[][] { GokeiSection.Range(6) } },
             new GokeiSection { No = 4, Title = "報酬、料金、契約金及び賞金の支払調書合計表",
-                RowCaptions = new string[] { "人員", "支払金額", "源泉徴収税額", "項目4", "その他" },
+                RowCaptions = new string[] { "人員", "人員（その他）", "支払金額", "源泉徴収税額", "その他" },
                 ColumnCaptions = new string[] { "区分1", "区分2", "区分3", "区分4", "区分5", "区分6", "区分7", "区分8", "区分9", "計" },
                 Columns = new int[][] { GokeiSection.Range(10), GokeiSection.Range(10), GokeiSection.Range(10), GokeiSection.Range(10), GokeiSection.Range(3) } },
             new GokeiSection { No = 5, Title = "不動産の使用料等の支払調書合計表", RowCaptions = new string[] { "使用料等" },

@@ -55,6 +55,7 @@ namespace Hand.Fendevio.Hotei37
         private laComboBox laComboBoxHoho;
         private laRadioGroup laRadioGroupSinkoku;
         private laRadioGroup laRadioGroupELTax;
+        private laRadioGroup laRadioGroupTorikomi;
 
         public Table_KKIHON()
         {
@@ -134,6 +135,7 @@ namespace Hand.Fendevio.Hotei37
             this.laComboBoxHoho = new laComboBox();
             this.laRadioGroupSinkoku = new laRadioGroup();
             this.laRadioGroupELTax = new laRadioGroup();
+            this.laRadioGroupTorikomi = new laRadioGroup();
             this.tabControl1.SuspendLayout();
             this.SuspendLayout();
 
@@ -154,6 +156,8 @@ namespace Hand.Fendevio.Hotei37
             AddCell(this.row1, "年末調整の方法", "KKIHON_T_1_1_3", y++, 28, CellControl.ComboBox, "laComboBoxHoho");
             AddCell(this.row1, "eLTAXの利用", "KKIHON_T_1_1_8", y, 24, CellControl.RadioGroup, "laRadioGroupELTax");
             this.row1.FixedCells.Add(new FixedCell { Location = new Point(46, y++), Size = new Size(26, 1), Text = "（0：利用する　1：利用しない）" });
+            AddCell(this.row1, "控除申告書データの取込", "KKIHON_T_1_1_21", y, 24, CellControl.RadioGroup, "laRadioGroupTorikomi");
+            this.row1.FixedCells.Add(new FixedCell { Location = new Point(46, y++), Size = new Size(26, 1), Text = "（0：行う　1：行わない）" });
             this.row1.Location = new Point(8, 8);
             this.row1.Size = this.row1.GetContentSize();
             this.row1.Name = "row1";
@@ -182,10 +186,12 @@ namespace Hand.Fendevio.Hotei37
             this.laComboBoxHoho.Visible = false;
             SetRadioGroup(this.laRadioGroupSinkoku, "laRadioGroupSinkoku", "新規", "訂正");
             SetRadioGroup(this.laRadioGroupELTax, "laRadioGroupELTax", "利用する", "利用しない");
+            SetRadioGroup(this.laRadioGroupTorikomi, "laRadioGroupTorikomi", "行う", "行わない");
             this.row1.Controls.Add(this.laTextBox1);
             this.row1.Controls.Add(this.laComboBoxHoho);
             this.row1.Controls.Add(this.laRadioGroupSinkoku);
             this.row1.Controls.Add(this.laRadioGroupELTax);
+            this.row1.Controls.Add(this.laRadioGroupTorikomi);
 
             this.tabPage1.Text = "基本情報";
             this.tabPage1.AutoScroll = true;
@@ -237,18 +243,7 @@ namespace Hand.Fendevio.Hotei37
 
         private static void SetRadioGroup(laRadioGroup group_, string name_, params string[] texts_)
         {
-            group_.Name = name_;
-            group_.Visible = false;
-            group_.BackColor = Color.White;
-            for (int i = 0; i < texts_.Length; i++)
-            {
-                laRadioButton rb = new laRadioButton();
-                rb.Text = i + "：" + texts_[i];
-                rb.AutoSize = true;
-                rb.Location = new Point(2 + i * 84, 0);
-                group_.RadioButton.Add(rb);
-                group_.Controls.Add(rb);
-            }
+            HoteiScreenLayout.SetRadioGroup(group_, name_, texts_);
         }
 
         public override void FormMDIBase_BeforeCalculate(CalcEventArgs e)

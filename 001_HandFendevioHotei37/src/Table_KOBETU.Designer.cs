@@ -587,8 +587,8 @@ namespace Hand.Fendevio.Hotei37
             AddFixed(r, 0, 8, 30, "配偶者");
             AddItem(r, 0, 9, "控除対象", 18, 4, "KOBETU_D_2_C421", S, text_);
             AddItem(r, 24, 9, "氏名", 30, 24, "KOBETU_D_2_C422", S, text_);
-            AddItem(r, 0, 10, "生年月日（元号）", 18, 4, "KOBETU_D_2_C423", S, text_);
-            AddCell(r, 23, 10, 3, "KOBETU_D_2_C424", I, text_);
+            AddItem(r, 0, 10, "生年月日（元号）", 18, 4, "KOBETU_D_2_C1960", S, text_);
+            AddCell(r, 23, 10, 3, "KOBETU_D_2_C1961", I, text_);
             AddCell(r, 27, 10, 3, "KOBETU_D_2_C425", I, text_);
             AddCell(r, 31, 10, 3, "KOBETU_D_2_C426", I, text_);
             AddItem(r, 0, 11, "所得見積額", 18, 13, "KOBETU_D_2_C427", N, text_);
@@ -614,8 +614,9 @@ namespace Hand.Fendevio.Hotei37
                 AddFixed(r, 0, y, 2, (n + 1).ToString());
                 AddCell(r, 3, y, 4, "KOBETU_D_2_C" + b, S, text_);
                 AddCell(r, 8, y, 24, "KOBETU_D_2_C" + (b + 1), S, text_);
-                AddCell(r, 33, y, 4, "KOBETU_D_2_C" + (b + 2), S, text_);
-                AddCell(r, 38, y, 3, "KOBETU_D_2_C" + (b + 3), I, text_);
+                // 元号・年の入力は C1980+20n/C1981+20n（西暦も可）。C443/C444 はそこから計算される
+                AddCell(r, 33, y, 4, "KOBETU_D_2_C" + (1980 + 20 * n), S, text_);
+                AddCell(r, 38, y, 3, "KOBETU_D_2_C" + (1981 + 20 * n), I, text_);
                 AddCell(r, 42, y, 3, "KOBETU_D_2_C" + (b + 4), I, text_);
                 AddCell(r, 46, y, 3, "KOBETU_D_2_C" + (b + 5), I, text_);
                 AddCell(r, 50, y, 13, "KOBETU_D_2_C" + (b + 6), N, text_);
@@ -756,10 +757,14 @@ namespace Hand.Fendevio.Hotei37
             AddFixed(r, 76, y_, 20, "KOBETU_D_6_C1311");
             int y = y_ + 1;
             AddItem(r, 0, y, "種別", 16, 24, "KOBETU_D_6_C1064", S, text_);
-            AddItem(r, 41, y, "支払金額", 52, 14, "KOBETU_D_6_C1065", N, text_);
-            AddItem(r, 0, y + 1, "給与所得控除後の金額", 16, 14, "KOBETU_D_6_C1068", N, text_);
-            AddItem(r, 41, y + 1, "所得控除の額の合計額", 52, 14, "KOBETU_D_6_C1069", N, text_);
+            AddItem(r, 41, y, "支払金額", 52, 14, "KOBETU_D_6_C1066", N, text_);
+            AddFixed(r, 67, y, 3, "内");
+            AddCell(r, 71, y, 14, "KOBETU_D_6_C1065", N, text_);
+            AddItem(r, 0, y + 1, "給与所得控除後の金額", 16, 14, "KOBETU_D_6_C1067", N, text_);
+            AddItem(r, 41, y + 1, "所得控除の額の合計額", 52, 14, "KOBETU_D_6_C1068", N, text_);
             AddItem(r, 0, y + 2, "源泉徴収税額", 16, 14, "KOBETU_D_6_C1070", N, text_);
+            AddFixed(r, 31, y + 2, 2, "内");
+            AddCell(r, 33, y + 2, 7, "KOBETU_D_6_C1069", N, text_);
             AddItem(r, 41, y + 2, "内書", 52, 14, "KOBETU_D_6_C1337", N, text_);
             AddItem(r, 0, y + 3, "控除対象配偶者", 16, 4, "KOBETU_D_6_C1071", S, text_);
             AddItem(r, 41, y + 3, "老人", 52, 4, "KOBETU_D_6_C1073", S, text_);

@@ -371,7 +371,7 @@ namespace Hand.Fendevio.Hotei37 {
 			// データグリッドビュー全体を再描画
 			base.GridRedraw(false);
 			// データ一覧部分を再描画
-			base.SelectDataReDraw();
+			this.SelectDataReDraw();
 		}
 
 		/// <summary>

@@ -1,6 +1,3 @@
-using System;
-using System.Drawing;
-using System.Windows.Forms;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Controls;
 using L = Hand.Fendevio.Hotei37.HoteiScreenLayout;
@@ -11,10 +8,8 @@ namespace Hand.Fendevio.Hotei37
     /// 税理士情報（KZKIHO_KIHON）。合計表・総括表などの税理士の欄（X_ZEIRISHI*）。新しいデータでは空欄
     /// （FormZeirishiMaster.DefaultZeirishiSet）。
     /// </summary>
-    public class Table_KZKIHO : FormMDIBase
+    public class Table_KZKIHO : FormMDIBaseHoteiSheet
     {
-        private Row row1;
-
         public Table_KZKIHO()
         {
             InitializeComponent();
@@ -28,8 +23,6 @@ namespace Hand.Fendevio.Hotei37
 
         private void InitializeComponent()
         {
-            this.row1 = new Row();
-            this.row1.Name = "row1";
             this.SuspendLayout();
             int c = L.CAPTION;
             int y = 0;
@@ -53,12 +46,8 @@ namespace Hand.Fendevio.Hotei37
             L.Text(this.row1, "X_ZEIRISHINumber", c, y++, 16, 10);
             L.Caption(this.row1, "税理士の区分", 0, y, c);
             L.Text(this.row1, "KZKIHO_T_1_1_11", c, y++, 16, 20);
-            this.row1.Location = new Point(8, 8);
-            this.row1.Size = this.row1.GetContentSize();
             this.row1.Controls.Add(L.RadioGroup("laRadioGroupKbn", "記載しない", "記載する"));
-            L.AddEditors(this.row1);
-            this.ClientSize = new Size(720, 300);
-            this.Controls.Add(this.row1);
+            PlaceRow(720, 300);
             this.DefaultFieldNo = "X_ZEIRISHIKBN";
             this.Name = "Table_KZKIHO";
             this.Text = "税理士情報";

@@ -9,10 +9,8 @@ namespace Hand.Fendevio.Hotei37
     /// 給与支払報告書（総括表）（SOKATU_NENTYO）。提出先の市町村（KSITYO1 の1行）ごとに総括表の項目を入力する。
     /// 市町村名・指定番号・総括表の枚数は市町村情報の画面で入力する。
     /// </summary>
-    public class Table_SOKATU_0 : FormMDIBaseHoteiEntry, IHoteiGamen1
+    public class Table_SOKATU_0 : FormMDIBaseHoteiEntry1
     {
-        private ToolBarDataSelect1 toolBarDataSelect11;
-
         public Table_SOKATU_0()
         {
             InitializeComponent();
@@ -25,21 +23,8 @@ namespace Hand.Fendevio.Hotei37
             this.toolBarDataSelect11.Initialize(this);
         }
 
-        #region IHoteiGamen1 メンバ
-
-        public ToolBarDataSelect1 ToolBarDataSelect
-        {
-            get { return toolBarDataSelect11; }
-        }
-
-        #endregion
-
         private void InitializeComponent()
         {
-            this.toolBarDataSelect11 = new ToolBarDataSelect1();
-            this.toolBarDataSelect11.Name = "toolBarDataSelect11";
-            this.toolBarDataSelect11.buttonNew.Visible = false;
-            this.toolBarDataSelect11.buttonAcceptance.Visible = false;
             this.toolBarDataSelect11.buttonTeisyutu.Text = "市町村情報" + Environment.NewLine + "(Ctrl+E)";
             this.SuspendLayout();
             InitializeEntry(this.toolBarDataSelect11, false);
@@ -93,11 +78,7 @@ namespace Hand.Fendevio.Hotei37
         /// <summary>市町村情報の画面へ（総括表の作成元）</summary>
         public override void ToolBarExecuteTeisyutuKubun(object sender, EventArgs e)
         {
-            if (this.Row.Editor != null)
-            {
-                (this.Row.Editor as IInputCompo).LeaveCell();
-            }
-            ((FormMain)this.MdiParent).MDIFormShow("KSITYO", "KIHON", "市町村情報");
+            ShowForm("KSITYO", "KIHON", "市町村情報");
         }
     }
 

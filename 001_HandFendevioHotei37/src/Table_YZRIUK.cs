@@ -9,40 +9,20 @@ namespace Hand.Fendevio.Hotei37
     public class Table_YZRIUK_0 : FormMDIBaseTyosyo3
     {
         public Table_YZRIUK_0(DataManager dataManager_)
+            : this(dataManager_, false)
         {
-            InitializeTyosyo3(dataManager_, "YZRIUK1", true, Table_YZRIUK_1.Layout(false), null);
         }
-    }
 
-    /// <summary>
-    /// 不動産等の譲受けの対価の支払調書（訂正の提出：tabControl1 の 0 今回提出分、1 前回提出分）
-    /// </summary>
-    public class Table_YZRIUK_1 : FormMDIBaseTyosyo3
-    {
-        public Table_YZRIUK_1(DataManager dataManager_)
+        protected Table_YZRIUK_0(DataManager dataManager_, bool isTeisei_)
         {
-            InitializeTyosyo3(dataManager_, "YZRIUK1", true, Layout(false), Layout(true));
+            InitializeTyosyo3(dataManager_, "YZRIUK1", true, Layout, isTeisei_);
         }
 
         /// <summary>入力区画の行（isPrev_ なら前回提出分：列番号 +100）</summary>
-        internal static string[] Layout(bool isPrev_)
+        private static string[] Layout(bool isPrev_)
         {
             int p = isPrev_ ? 100 : 0;
-            List<string> l = new List<string>();
-            if (isPrev_)
-            {
-                l.Add("=支払を受ける者（前回提出分）");
-                l.Add("住所（居所）又は所在地|C114,40,S,100");
-                l.Add("氏名又は名称|C115,24,S,60");
-            }
-            else
-            {
-                l.Add("=支払を受ける者（受給者(不動産)情報の受給者No.で選ぶ）");
-                l.Add("受給者No.|C11,10,K");
-                l.Add("住所（居所）又は所在地|C14,40,R");
-                l.Add("氏名又は名称|C15,24,R");
-            }
-            l.Add("=支払の内容");
+            List<string> l = Recipient(isPrev_, "（受給者(不動産)情報の受給者No.で選ぶ）", "K", true, 110);
             l.Add("|:物件の種類,6|:物件の所在地,16|:細目,6|:数量,6|:支払金額,10");
             // 1 行の列 Cx1‥Cx4 と C(x+1)0（x = 2, 4, 6）
             for (int i = 1; i <= 3; i++)
@@ -55,6 +35,17 @@ namespace Hand.Fendevio.Hotei37
             l.Add(string.Format("住所（居所）又は所在地|C{0},40,S,100", p + 91));
             l.Add(string.Format("氏名又は名称|C{0},24,S,60", p + 92));
             return l.ToArray();
+        }
+    }
+
+    /// <summary>
+    /// 不動産等の譲受けの対価の支払調書（訂正の提出：tabControl1 の 0 今回提出分、1 前回提出分）
+    /// </summary>
+    public class Table_YZRIUK_1 : Table_YZRIUK_0
+    {
+        public Table_YZRIUK_1(DataManager dataManager_)
+            : base(dataManager_, true)
+        {
         }
     }
 }

@@ -18,6 +18,12 @@ namespace Hand.Fendevio.Hotei37
         /// <summary>ボタンを呼ぶ画面（Initialize で設定）</summary>
         protected FormMDIBase form;
 
+        /// <summary>ボタンを呼ぶ画面を結び付ける</summary>
+        public void Initialize(FormMDIBase form_)
+        {
+            this.form = form_;
+        }
+
         /// <summary>
         /// 画面の処理（FormMDIBaseHotei.ToolBarExecuteX など、引数 (object, EventArgs) のメソッド）を呼ぶ。
         /// 画面の型はツールバーより後に作られるので、名前で呼ぶ。
@@ -75,14 +81,48 @@ namespace Hand.Fendevio.Hotei37
     }
 
     /// <summary>
-    /// 左リストのある画面の標準ツールバー（IHoteiGamen1）。
+    /// レコードを移るボタン（先頭・前へ・次へ・最後）と、画面の処理を呼ぶボタンを持つツールバーの共通部分。
     /// </summary>
-    public class ToolBarDataSelect1 : ToolBarDataSelectBase
+    public class ToolBarDataSelectMove : ToolBarDataSelectBase
     {
         public Button buttonFirst;
         public Button buttonPrev;
         public Button buttonNext;
         public Button buttonLast;
+
+        /// <summary>「見出し(キー)」の二行のボタンを足し、押すと画面の methodName_ を呼ぶ</summary>
+        protected Button AddButton(string name_, string caption_, string key_, int width_, string methodName_)
+        {
+            Button b = this.AddButton(name_, caption_ + Environment.NewLine + "(" + key_ + ")", width_);
+            if (methodName_ != null)
+            {
+                b.Click += (s, e) => this.Execute(methodName_, s, e);
+            }
+            return b;
+        }
+
+        /// <summary>先頭・前へ・次へ・最後を足す</summary>
+        protected void AddMoveButtons()
+        {
+            this.buttonFirst = this.AddButton("buttonFirst", "先頭", "Ctrl+K", 64, "ToolBarExecuteFirst");
+            this.buttonPrev = this.AddButton("buttonPrev", "前へ", "Ctrl+L", 64, "ToolBarExecutePrev");
+            this.buttonNext = this.AddButton("buttonNext", "次へ", "Ctrl+M", 64, "ToolBarExecuteNext");
+            this.buttonLast = this.AddButton("buttonLast", "最後", "Ctrl+R", 64, "ToolBarExecuteLast");
+        }
+
+        public void buttonFirst_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteFirst", sender, e); }
+        public void buttonPrev_Click(object sender, EventArgs e) { this.Execute("ToolBarExecutePrev", sender, e); }
+        public void buttonNext_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteNext", sender, e); }
+        public void buttonLast_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteLast", sender, e); }
+        public void buttonList_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteList", sender, e); }
+        public void buttonTeisyutu_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteTeisyutuKubun", sender, e); }
+    }
+
+    /// <summary>
+    /// 左リストのある画面の標準ツールバー（IHoteiGamen1）。
+    /// </summary>
+    public class ToolBarDataSelect1 : ToolBarDataSelectMove
+    {
         public Button buttonNew;
         public Button buttonList;
         public Button buttonAcceptance;
@@ -90,43 +130,30 @@ namespace Hand.Fendevio.Hotei37
         public Button buttonTNONYU;
         public Button buttonGOTRAN;
 
-        public ToolBarDataSelect1()
+        public ToolBarDataSelect1() : this(false, "Ctrl+B", "Ctrl+E", "納入書")
         {
-            this.buttonFirst = this.AddButton("buttonFirst", "先頭" + Environment.NewLine + "(Ctrl+K)", 64);
-            this.buttonPrev = this.AddButton("buttonPrev", "前へ" + Environment.NewLine + "(Ctrl+L)", 64);
-            this.buttonNext = this.AddButton("buttonNext", "次へ" + Environment.NewLine + "(Ctrl+M)", 64);
-            this.buttonLast = this.AddButton("buttonLast", "最後" + Environment.NewLine + "(Ctrl+R)", 64);
-            this.buttonNew = this.AddButton("buttonNew", "新規" + Environment.NewLine + "(Ctrl+F)", 64);
-            this.buttonList = this.AddButton("buttonList", "一覧" + Environment.NewLine + "(Ctrl+I)", 64);
-            this.buttonAcceptance = this.AddButton("buttonAcceptance", "受付" + Environment.NewLine + "(Ctrl+B)", 64);
-            this.buttonTeisyutu = this.AddButton("buttonTeisyutu", "提出区分" + Environment.NewLine + "(Ctrl+E)", 90);
-            this.buttonTNONYU = this.AddButton("buttonTNONYU", "納入書" + Environment.NewLine + "(Ctrl+B)", 90);
-            this.buttonGOTRAN = this.AddButton("buttonGOTRAN", "支払毎入力" + Environment.NewLine + "(Ctrl+B)", 90);
+        }
+
+        /// <summary>ToolBarDataSelect7 と共通の並び（withDelete_ なら「新規」の次に「削除」）</summary>
+        protected ToolBarDataSelect1(bool withDelete_, string acceptKey_, string teisyutuKey_, string tnonyuCaption_)
+        {
+            this.AddMoveButtons();
+            this.buttonNew = this.AddButton("buttonNew", "新規", "Ctrl+F", 64, "ToolBarExecuteNew");
+            if (withDelete_)
+            {
+                this.AddButton("buttonDel", "削除", "Ctrl+D", 64, "ToolBarExecuteDelete");
+            }
+            this.buttonList = this.AddButton("buttonList", "一覧", "Ctrl+I", 64, "ToolBarExecuteList");
+            this.buttonAcceptance = this.AddButton("buttonAcceptance", "受付", acceptKey_, 64, "ToolBarExecuteAcceptance");
+            this.buttonTeisyutu = this.AddButton("buttonTeisyutu", "提出区分", teisyutuKey_, 90, "ToolBarExecuteTeisyutuKubun");
+            this.buttonTNONYU = this.AddButton("buttonTNONYU", tnonyuCaption_, "Ctrl+B", 90, null);
+            this.buttonGOTRAN = this.AddButton("buttonGOTRAN", "支払毎入力", "Ctrl+B", 90, null);
             this.buttonTNONYU.Visible = false;
             this.buttonGOTRAN.Visible = false;
-            this.buttonFirst.Click += this.buttonFirst_Click;
-            this.buttonPrev.Click += this.buttonPrev_Click;
-            this.buttonNext.Click += this.buttonNext_Click;
-            this.buttonLast.Click += this.buttonLast_Click;
-            this.buttonNew.Click += this.buttonNew_Click;
-            this.buttonList.Click += this.buttonList_Click;
-            this.buttonAcceptance.Click += this.buttonAcceptance_Click;
-            this.buttonTeisyutu.Click += this.buttonTeisyutu_Click;
         }
 
-        public void Initialize(FormMDIBase form_)
-        {
-            this.form = form_;
-        }
-
-        public void buttonFirst_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteFirst", sender, e); }
-        public void buttonPrev_Click(object sender, EventArgs e) { this.Execute("ToolBarExecutePrev", sender, e); }
-        public void buttonNext_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteNext", sender, e); }
-        public void buttonLast_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteLast", sender, e); }
         public void buttonNew_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteNew", sender, e); }
-        public void buttonList_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteList", sender, e); }
         public void buttonAcceptance_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteAcceptance", sender, e); }
-        public void buttonTeisyutu_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteTeisyutuKubun", sender, e); }
     }
 
     /// <summary>
@@ -146,11 +173,6 @@ namespace Hand.Fendevio.Hotei37
             this.buttonSort.Click += this.buttonSort_Click;
         }
 
-        public void Initialize(FormMDIBase form_)
-        {
-            this.form = form_;
-        }
-
         private void buttonSort_Click(object sender, EventArgs e)
         {
             // 入力順画面を開く（Table_GOTRAN_0.Sort）
@@ -165,13 +187,9 @@ namespace Hand.Fendevio.Hotei37
     /// <summary>
     /// 個別入力（Table_KOBETU、IHoteiGamen2）のツールバー。comboBoxKobetu で社員を選ぶ。
     /// </summary>
-    public class ToolBarDataSelect3 : ToolBarDataSelectBase
+    public class ToolBarDataSelect3 : ToolBarDataSelectMove
     {
         public ComboBox comboBoxKobetu;
-        public Button buttonFirst;
-        public Button buttonPrev;
-        public Button buttonNext;
-        public Button buttonLast;
         public Button buttonList;
         public Button buttonSerach;
         public Button buttonTeisyutu;
@@ -180,35 +198,14 @@ namespace Hand.Fendevio.Hotei37
         public ToolBarDataSelect3()
         {
             this.comboBoxKobetu = this.AddComboBox("comboBoxKobetu", 200);
-            this.buttonFirst = this.AddButton("buttonFirst", "先頭" + Environment.NewLine + "(Ctrl+K)", 64);
-            this.buttonPrev = this.AddButton("buttonPrev", "前へ" + Environment.NewLine + "(Ctrl+L)", 64);
-            this.buttonNext = this.AddButton("buttonNext", "次へ" + Environment.NewLine + "(Ctrl+M)", 64);
-            this.buttonLast = this.AddButton("buttonLast", "最後" + Environment.NewLine + "(Ctrl+R)", 64);
-            this.buttonList = this.AddButton("buttonList", "一覧" + Environment.NewLine + "(Ctrl+I)", 64);
-            this.buttonSerach = this.AddButton("buttonSerach", "検索" + Environment.NewLine + "(Ctrl+F)", 64);
-            this.buttonTeisyutu = this.AddButton("buttonTeisyutu", "提出区分" + Environment.NewLine + "(Ctrl+G)", 90);
-            this.buttonSyain = this.AddButton("buttonSyain", "社員情報" + Environment.NewLine + "(Ctrl+E)", 90);
-            this.buttonFirst.Click += this.buttonFirst_Click;
-            this.buttonPrev.Click += this.buttonPrev_Click;
-            this.buttonNext.Click += this.buttonNext_Click;
-            this.buttonLast.Click += this.buttonLast_Click;
-            this.buttonList.Click += this.buttonList_Click;
-            this.buttonSerach.Click += this.buttonSerach_Click;
-            this.buttonTeisyutu.Click += this.buttonTeisyutu_Click;
+            this.AddMoveButtons();
+            this.buttonList = this.AddButton("buttonList", "一覧", "Ctrl+I", 64, "ToolBarExecuteList");
+            this.buttonSerach = this.AddButton("buttonSerach", "検索", "Ctrl+F", 64, "ToolBarExecuteEmployeeSerch");
+            this.buttonTeisyutu = this.AddButton("buttonTeisyutu", "提出区分", "Ctrl+G", 90, "ToolBarExecuteTeisyutuKubun");
+            this.buttonSyain = this.AddButton("buttonSyain", "社員情報", "Ctrl+E", 90, null);
         }
 
-        public void Initialize(FormMDIBase form_)
-        {
-            this.form = form_;
-        }
-
-        public void buttonFirst_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteFirst", sender, e); }
-        public void buttonPrev_Click(object sender, EventArgs e) { this.Execute("ToolBarExecutePrev", sender, e); }
-        public void buttonNext_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteNext", sender, e); }
-        public void buttonLast_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteLast", sender, e); }
-        public void buttonList_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteList", sender, e); }
         public void buttonSerach_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteEmployeeSerch", sender, e); }
-        public void buttonTeisyutu_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteTeisyutuKubun", sender, e); }
     }
 
     /// <summary>
@@ -261,11 +258,6 @@ namespace Hand.Fendevio.Hotei37
             this.buttonClose.Click += this.buttonClose_Click;
         }
 
-        public void Initialize(FormMDIBase form_)
-        {
-            this.form = form_;
-        }
-
         private void buttonClose_Click(object sender, EventArgs e)
         {
             if (this.form != null)
@@ -299,102 +291,31 @@ namespace Hand.Fendevio.Hotei37
             this.buttonPrev.Click += (s, e) => { if (this.form != null) this.form.Row.MovePage(-1); };
             this.buttonNext.Click += (s, e) => { if (this.form != null) this.form.Row.MovePage(1); };
         }
-
-        public void Initialize(FormMDIBase form_)
-        {
-            this.form = form_;
-        }
     }
 
     /// <summary>
     /// 左リストのある画面（IHoteiGamen3）のツールバー。
     /// </summary>
-    public class ToolBarDataSelect7 : ToolBarDataSelectBase
+    public class ToolBarDataSelect7 : ToolBarDataSelect1
     {
-        public Button buttonFirst;
-        public Button buttonPrev;
-        public Button buttonNext;
-        public Button buttonLast;
-        public Button buttonNew;
         public Button buttonDel;
-        public Button buttonList;
-        public Button buttonAcceptance;
-        public Button buttonTeisyutu;
-        public Button buttonTNONYU;
-        public Button buttonGOTRAN;
 
-        public ToolBarDataSelect7()
+        public ToolBarDataSelect7() : base(true, "Ctrl+P", "Ctrl+G", "扶養者名")
         {
-            this.buttonFirst = this.AddButton("buttonFirst", "先頭" + Environment.NewLine + "(Ctrl+K)", 64);
-            this.buttonPrev = this.AddButton("buttonPrev", "前へ" + Environment.NewLine + "(Ctrl+L)", 64);
-            this.buttonNext = this.AddButton("buttonNext", "次へ" + Environment.NewLine + "(Ctrl+M)", 64);
-            this.buttonLast = this.AddButton("buttonLast", "最後" + Environment.NewLine + "(Ctrl+R)", 64);
-            this.buttonNew = this.AddButton("buttonNew", "新規" + Environment.NewLine + "(Ctrl+F)", 64);
-            this.buttonDel = this.AddButton("buttonDel", "削除" + Environment.NewLine + "(Ctrl+D)", 64);
-            this.buttonList = this.AddButton("buttonList", "一覧" + Environment.NewLine + "(Ctrl+I)", 64);
-            this.buttonAcceptance = this.AddButton("buttonAcceptance", "受付" + Environment.NewLine + "(Ctrl+P)", 64);
-            this.buttonTeisyutu = this.AddButton("buttonTeisyutu", "提出区分" + Environment.NewLine + "(Ctrl+G)", 90);
-            this.buttonTNONYU = this.AddButton("buttonTNONYU", "扶養者名" + Environment.NewLine + "(Ctrl+B)", 90);
-            this.buttonGOTRAN = this.AddButton("buttonGOTRAN", "支払毎入力" + Environment.NewLine + "(Ctrl+B)", 90);
-            this.buttonTNONYU.Visible = false;
-            this.buttonGOTRAN.Visible = false;
-            this.buttonFirst.Click += this.buttonFirst_Click;
-            this.buttonPrev.Click += this.buttonPrev_Click;
-            this.buttonNext.Click += this.buttonNext_Click;
-            this.buttonLast.Click += this.buttonLast_Click;
-            this.buttonNew.Click += this.buttonNew_Click;
-            this.buttonDel.Click += this.buttonDel_Click;
-            this.buttonList.Click += this.buttonList_Click;
-            this.buttonAcceptance.Click += this.buttonAcceptance_Click;
-            this.buttonTeisyutu.Click += this.buttonTeisyutu_Click;
+            this.buttonDel = (Button)this.Controls["buttonDel"];
         }
 
-        public void Initialize(FormMDIBase form_)
-        {
-            this.form = form_;
-        }
-
-        public void buttonFirst_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteFirst", sender, e); }
-        public void buttonPrev_Click(object sender, EventArgs e) { this.Execute("ToolBarExecutePrev", sender, e); }
-        public void buttonNext_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteNext", sender, e); }
-        public void buttonLast_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteLast", sender, e); }
-        public void buttonNew_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteNew", sender, e); }
         public void buttonDel_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteDelete", sender, e); }
-        public void buttonList_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteList", sender, e); }
-        public void buttonAcceptance_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteAcceptance", sender, e); }
-        public void buttonTeisyutu_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteTeisyutuKubun", sender, e); }
     }
 
     /// <summary>
     /// 受給者（不動産）画面（Table_KFUDOU、IHoteiGamen5）のツールバー。
     /// </summary>
-    public class ToolBarDataSelect9 : ToolBarDataSelectBase
+    public class ToolBarDataSelect9 : ToolBarDataSelectMove
     {
-        public Button buttonFirst;
-        public Button buttonPrev;
-        public Button buttonNext;
-        public Button buttonLast;
-
         public ToolBarDataSelect9()
         {
-            this.buttonFirst = this.AddButton("buttonFirst", "先頭" + Environment.NewLine + "(Ctrl+K)", 64);
-            this.buttonPrev = this.AddButton("buttonPrev", "前へ" + Environment.NewLine + "(Ctrl+L)", 64);
-            this.buttonNext = this.AddButton("buttonNext", "次へ" + Environment.NewLine + "(Ctrl+M)", 64);
-            this.buttonLast = this.AddButton("buttonLast", "最後" + Environment.NewLine + "(Ctrl+R)", 64);
-            this.buttonFirst.Click += this.buttonFirst_Click;
-            this.buttonPrev.Click += this.buttonPrev_Click;
-            this.buttonNext.Click += this.buttonNext_Click;
-            this.buttonLast.Click += this.buttonLast_Click;
+            this.AddMoveButtons();
         }
-
-        public void Initialize(FormMDIBase form_)
-        {
-            this.form = form_;
-        }
-
-        public void buttonFirst_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteFirst", sender, e); }
-        public void buttonPrev_Click(object sender, EventArgs e) { this.Execute("ToolBarExecutePrev", sender, e); }
-        public void buttonNext_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteNext", sender, e); }
-        public void buttonLast_Click(object sender, EventArgs e) { this.Execute("ToolBarExecuteLast", sender, e); }
     }
 }

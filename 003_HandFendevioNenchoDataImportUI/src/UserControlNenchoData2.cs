@@ -130,7 +130,8 @@ namespace Hand.Fendevio.NenchoDataImport.UI
 
         private void gridSyain_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex >= 0 && e.ColumnIndex == 0)
+            // 行を追加している間（Tag を付ける前）にも呼ばれる
+            if (e.RowIndex >= 0 && e.ColumnIndex == 0 && this.gridSyain.Rows[e.RowIndex].Tag != null)
             {
                 DataGridViewRow row = this.gridSyain.Rows[e.RowIndex];
                 ((SyainData)row.Tag).Selected = Convert.ToBoolean(row.Cells[0].Value);

@@ -152,6 +152,8 @@ namespace Hand.Fendevio.NenchoDataImport.UI
             this.ultraGroupBoxButton.SuspendLayout();
             this.panelButton.SuspendLayout();
             this.SuspendLayout();
+            // 右寄せのボタンは親の大きさからの距離で置かれるので、親を先に最終の大きさにする
+            this.ultraGroupBoxButton.Size = new Size(1008, 50);
 
             this.buttonHelp.Location = new Point(12, 10);
             this.buttonHelp.Name = "buttonHelp";

@@ -170,7 +170,7 @@ namespace Hand.Fendevio.NenchoDataImport.UI.Lambda
             // An unregistered ProgID makes GetTypeFromProgID return null, so CreateInstance throws
             // before any DDE call. The object is released in the outer finally whatever fails
             // later.
-            object doc = Activator.CreateInstance(Type.GetTypeFromProgID("AcroExch.Document"));
+            object doc = Type.GetType("Mono.Runtime") != null ? null : Activator.CreateInstance(Type.GetTypeFromProgID("AcroExch.Document"));
 
             try
             {
@@ -221,7 +221,7 @@ namespace Hand.Fendevio.NenchoDataImport.UI.Lambda
             finally
             {
                 // COMを後始末する
-                Marshal.FinalReleaseComObject(doc);
+                if (doc != null) Marshal.FinalReleaseComObject(doc);
             }
         }
 

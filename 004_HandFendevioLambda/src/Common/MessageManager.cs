@@ -339,12 +339,13 @@ namespace Hand.Fendevio.FendevioCommon2
                 if (id == s.AcceptButton)
                 {
                     this.AcceptButton = b;
-                    this.ActiveControl = b;
                 }
                 if (id == s.CancelButton) this.CancelButton = b;
             }
             table.Controls.Add(panel, 1, row);
             this.Controls.Add(table);
+            // 既定のボタンにフォーカス（フォームに置いた後でなければ選べない）
+            if (this.AcceptButton != null) this.ActiveControl = (Control)this.AcceptButton;
 
             // ×ボタンで閉じた場合：キャンセルボタン → ボタンが１つならそのボタン → "Cancel"
             this.cancelId = !string.IsNullOrEmpty(s.CancelButton) ? s.CancelButton

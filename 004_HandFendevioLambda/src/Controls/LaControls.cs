@@ -36,6 +36,51 @@ namespace Hand.Fendevio.Lambda.Controls
             return rows.ProcessMoveKey(new KeyEventArgs(keyData_));
         }
 
+        /// <summary>
+        /// データの値を表示し直す共通部分。入っている区画とセルがあれば、利用者の入力でない印（IsInput = false）の間に
+        /// show_(区画, データの値) を呼ぶ。
+        /// </summary>
+        public static void Refresh(Control c_, Action<Rows, string> show_)
+        {
+            ILaControl la = (ILaControl)c_;
+            Rows rows = GetRows(c_);
+            if (rows == null || la.Cell == null)
+            {
+                return;
+            }
+            bool input = la.IsInput;
+            la.IsInput = false;
+            try
+            {
+                show_(rows, rows.GetData(la.Cell.FieldName, la.CurrentRecordNum));
+            }
+            finally
+            {
+                la.IsInput = input;
+            }
+        }
+
+        /// <summary>
+        /// 入力をデータへ書き戻す共通部分。value_ は区画を受けて書く値を返す（null なら書かずに元の値を表示し直す）。
+        /// 見えていないコントロールは書かない。書いた後は表示し直す。
+        /// </summary>
+        public static void Write(Control c_, Func<Rows, string> value_)
+        {
+            ILaControl la = (ILaControl)c_;
+            Rows rows = GetRows(c_);
+            if (rows == null || la.Cell == null || !c_.Visible)
+            {
+                return;
+            }
+            string v = value_(rows);
+            if (v != null)
+            {
+                rows.SetData(la.Cell, la.CurrentRecordNum, v);
+            }
+            ((IInputCompo)c_).RefreshCell();
+            rows.Invalidate();
+        }
+
         public static bool IsMoveKey(Keys keyData_, bool withUpDown_)
         {
             Keys k = keyData_ & Keys.KeyCode;
@@ -77,44 +122,35 @@ namespace Hand.Fendevio.Lambda.Controls
 
         public virtual void RefreshCell()
         {
-            Rows rows = LaControlHelper.GetRows(this);
-            if (rows == null || this.Cell == null)
+            LaControlHelper.Refresh(this, (rows, v) =>
             {
-                return;
-            }
-            bool input = this.IsInput;
-            this.IsInput = false;
-            string v = rows.GetData(this.Cell.FieldName, this.CurrentRecordNum);
-            this.Text = this.Cell.IsNumeric ? Rows.GetDisplayValue(this.Cell, v).Replace(",", "") : v;
-            this.TextAlign = this.Cell.IsNumeric ? HorizontalAlignment.Right : HorizontalAlignment.Left;
-            this.MaxLength = this.Cell.IsNumeric || this.Cell.MaxInt <= 0 ? 32767 : this.Cell.MaxInt;
-            this.ReadOnly = rows.D != null && rows.D.IsReadOnly;
-            this.SelectAll();
-            this.IsInput = input;
+                this.Text = this.Cell.IsNumeric ? Rows.GetDisplayValue(this.Cell, v).Replace(",", "") : v;
+                this.TextAlign = this.Cell.IsNumeric ? HorizontalAlignment.Right : HorizontalAlignment.Left;
+                this.MaxLength = this.Cell.IsNumeric || this.Cell.MaxInt <= 0 ? 32767 : this.Cell.MaxInt;
+                this.ReadOnly = rows.D != null && rows.D.IsReadOnly;
+                this.SelectAll();
+            });
         }
 
         public virtual void LeaveCell()
         {
-            Rows rows = LaControlHelper.GetRows(this);
-            if (rows == null || this.Cell == null || this.leaving || !this.Visible)
+            if (this.leaving)
             {
                 return;
             }
             this.leaving = true;
             try
             {
-                string v = rows.ToDataValue(this.Cell, this.Text);
-                if (v == null)
+                LaControlHelper.Write(this, rows =>
                 {
-                    // 受け付けない値は元に戻す
-                    System.Media.SystemSounds.Beep.Play();
-                }
-                else
-                {
-                    rows.SetData(this.Cell, this.CurrentRecordNum, v);
-                }
-                this.RefreshCell();
-                rows.Invalidate();
+                    string v = rows.ToDataValue(this.Cell, this.Text);
+                    if (v == null)
+                    {
+                        // 受け付けない値は元に戻す
+                        System.Media.SystemSounds.Beep.Play();
+                    }
+                    return v;
+                });
             }
             finally
             {
@@ -206,14 +242,7 @@ namespace Hand.Fendevio.Lambda.Controls
 
         public void RefreshCell()
         {
-            Rows rows = LaControlHelper.GetRows(this);
-            if (rows == null || this.Cell == null)
-            {
-                return;
-            }
-            bool input = this.IsInput;
-            this.IsInput = false;
-            try
+            LaControlHelper.Refresh(this, (rows, v) =>
             {
                 string[,] list = null;
                 DataManager d = rows.D;
@@ -239,7 +268,6 @@ namespace Hand.Fendevio.Lambda.Controls
                     }
                     this.EndUpdate();
                 }
-                string v = rows.GetData(this.Cell.FieldName, this.CurrentRecordNum);
                 int idx = this.Items.IndexOf(v);
                 if (idx >= 0)
                 {
@@ -258,30 +286,19 @@ namespace Hand.Fendevio.Lambda.Controls
                 {
                     rows.MDI.AfterComboBoxLoadCell();
                 }
-            }
-            finally
-            {
-                this.IsInput = input;
-            }
+            });
         }
 
         public void LeaveCell()
         {
-            Rows rows = LaControlHelper.GetRows(this);
-            if (rows == null || this.Cell == null || this.leaving || !this.Visible)
+            if (this.leaving)
             {
                 return;
             }
             this.leaving = true;
             try
             {
-                string v = rows.ToDataValue(this.Cell, this.Text);
-                if (v != null)
-                {
-                    rows.SetData(this.Cell, this.CurrentRecordNum, v);
-                }
-                this.RefreshCell();
-                rows.Invalidate();
+                LaControlHelper.Write(this, rows => rows.ToDataValue(this.Cell, this.Text));
             }
             finally
             {
@@ -346,29 +363,16 @@ namespace Hand.Fendevio.Lambda.Controls
 
         public void RefreshCell()
         {
-            Rows rows = LaControlHelper.GetRows(this);
-            if (rows == null || this.Cell == null)
+            LaControlHelper.Refresh(this, (rows, v) =>
             {
-                return;
-            }
-            bool input = this.IsInput;
-            this.IsInput = false;
-            string v = rows.GetData(this.Cell.FieldName, this.CurrentRecordNum);
-            this.Checked = v != "" && v != "0" && v != "False";
-            this.Enabled = rows.D == null || !rows.D.IsReadOnly;
-            this.IsInput = input;
+                this.Checked = v != "" && v != "0" && v != "False";
+                this.Enabled = rows.D == null || !rows.D.IsReadOnly;
+            });
         }
 
         public void LeaveCell()
         {
-            Rows rows = LaControlHelper.GetRows(this);
-            if (rows == null || this.Cell == null || !this.Visible)
-            {
-                return;
-            }
-            rows.SetData(this.Cell, this.CurrentRecordNum, this.Checked ? "1" : "0");
-            this.RefreshCell();
-            rows.Invalidate();
+            LaControlHelper.Write(this, rows => this.Checked ? "1" : "0");
         }
 
         protected override void OnCheckedChanged(EventArgs e)
@@ -480,33 +484,24 @@ namespace Hand.Fendevio.Lambda.Controls
 
         public void RefreshCell()
         {
-            Rows rows = LaControlHelper.GetRows(this);
-            if (rows == null || this.Cell == null)
+            LaControlHelper.Refresh(this, (rows, v) =>
             {
-                return;
-            }
-            bool input = this.IsInput;
-            this.IsInput = false;
-            int val;
-            if (int.TryParse(rows.GetData(this.Cell.FieldName, this.CurrentRecordNum), out val) && val >= 0 && val < this.radioButton.Count)
-            {
-                this.radioButton[val].Checked = true;
-            }
-            this.Enabled = rows.D == null || !rows.D.IsReadOnly;
-            this.IsInput = input;
+                int val;
+                if (int.TryParse(v, out val) && val >= 0 && val < this.radioButton.Count)
+                {
+                    this.radioButton[val].Checked = true;
+                }
+                this.Enabled = rows.D == null || !rows.D.IsReadOnly;
+            });
         }
 
         public void LeaveCell()
         {
-            Rows rows = LaControlHelper.GetRows(this);
-            int idx = this.CheckedIndex;
-            if (rows == null || this.Cell == null || idx < 0 || !this.Visible)
+            // どれもチェックされていなければ書かない
+            if (this.CheckedIndex >= 0)
             {
-                return;
+                LaControlHelper.Write(this, rows => this.CheckedIndex.ToString());
             }
-            rows.SetData(this.Cell, this.CurrentRecordNum, idx.ToString());
-            this.RefreshCell();
-            rows.Invalidate();
         }
 
         protected override void OnEnter(EventArgs e)

@@ -924,7 +924,7 @@ namespace Hand.Fendevio.Lambda.Controls
         {
             switch (index_)
             {
-                case LaColorIndex.BLUE: return Color.Blue;
+                case LaColorIndex.BLUE: return Color.LightSkyBlue;
                 case LaColorIndex.LIGHTBLUE: return Color.LightCyan;
                 case LaColorIndex.GRAY: return Color.Gray;
                 case LaColorIndex.Green: return Color.Honeydew;
@@ -967,6 +967,8 @@ namespace Hand.Fendevio.Lambda.Controls
                         {
                             this.MDI.ChangeFixedCell(this, fc, rec);
                         }
+                        // 見出しは区画の背景色（濃い色のこともある）の上でも読めるよう、淡い地に描く
+                        g.FillRectangle(Brushes.Ivory, r);
                         TextRenderer.DrawText(g, fc.Text, this.Font, r, GetColor(fc.ForeColor), TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
                     }
                     foreach (Cell c in this.cells)

@@ -82,6 +82,7 @@ namespace Hand.Fendevio.Lambda
   /// <summary>
   /// 選択リストの取得。データに保持されたリスト（D[名前].L）を優先し、なければマスタ（LISTDB）から作る。
   /// マスタはプログラムの埋め込みリソース "*.ListData.xml"（LISTDB の XML）から読む。
+  /// 先頭２行はレイアウト用の空行（IDX 0, 1）。
   /// </summary>
   public static class ListManager
   {
@@ -103,14 +104,17 @@ namespace Hand.Fendevio.Lambda
 
     private static void LoadMaster(LISTDB db)
     {
-      Assembly asm = Assembly.GetEntryAssembly();
-      if (asm == null) return;
-      foreach (string name in asm.GetManifestResourceNames())
+      // 読み込み済みのアセンブリ（プログラム本体を含む）から探す
+      foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
       {
-        if (!name.EndsWith(".ListData.xml", StringComparison.OrdinalIgnoreCase)) continue;
-        using (Stream s = asm.GetManifestResourceStream(name))
+        if (asm.IsDynamic) continue;
+        foreach (string name in asm.GetManifestResourceNames())
         {
-          db.ReadXml(s, XmlReadMode.IgnoreSchema);
+          if (!name.EndsWith(".ListData.xml", StringComparison.OrdinalIgnoreCase)) continue;
+          using (Stream s = asm.GetManifestResourceStream(name))
+          {
+            db.ReadXml(s, XmlReadMode.IgnoreSchema);
+          }
         }
       }
     }

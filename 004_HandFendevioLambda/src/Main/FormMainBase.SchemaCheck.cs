@@ -84,6 +84,11 @@ namespace Hand.Fendevio.Lambda
                     rec = System.Array.IndexOf(r.DataRows, error_.MoveRow);
                     if (rec < 0) continue;
                 }
+                // 項目のある区画がタブの裏にあれば、そのタブを表に出す（隠れた入力欄には書けない）
+                for (Control c = r; c != null && c != mdi; c = c.Parent)
+                {
+                    if (c is TabPage && c.Parent is TabControl) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+                }
                 if (mdi.MoveFieldNo(field, rec)) return true;
             }
             return mdi.MoveFieldNo(field);

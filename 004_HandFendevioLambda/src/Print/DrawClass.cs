@@ -215,7 +215,7 @@ namespace Hand.Fendevio.Lambda.Print
     }
 
     /// <summary>
-    /// 項目の値を読んで Text に入れる。XXX_D_n_列 は DataRows[n-1][recno_] の列、
+    /// 項目の値を読んで Text に入れる。XXX_D_n_列 は DataRows[n-1][recno_] の列、帳票ID_列名 は DataRows[0][recno_] の列、
     /// それ以外は DataManager の項目（値がなければレイアウトの文字のまま）。
     /// </summary>
     public void OnDataManager(ref OutRecClass outrec_, int recno_)
@@ -242,6 +242,13 @@ namespace Hand.Fendevio.Lambda.Print
           }
         }
         SetValue(ref outrec_, value, recno_);
+        return;
+      }
+      // DataSet の帳票（CFMLST など）: 帳票ID_列名 は主の行の列
+      if (parts.Length == 2 && parts[0] == this.ID && this.DataRows != null && this.DataRows.Length > 0 && this.DataRows[0] != null
+          && recno_ >= 0 && recno_ < this.DataRows[0].Length && this.DataRows[0][recno_].Table.Columns.Contains(parts[1]))
+      {
+        SetValue(ref outrec_, this.DataRows[0][recno_][parts[1]], recno_);
         return;
       }
       if (this.DataManager == null)

@@ -110,6 +110,8 @@ namespace Hand.Fendevio.Lambda.Print
       base.OnLoad(e);
       this.PreviewControl.Document = this.document;
       UpdatePage();
+      // Mono は表示前に並べたボタンの幅を文字に合わせないので、表示のときに並べ直す
+      this.toolStrip.PerformLayout();
     }
 
     protected override void OnKeyDown(KeyEventArgs e)

@@ -53,10 +53,12 @@ namespace Hotei.Tests.MyNumber
             g.PerformAction(UltraGridAction.ExitEditMode);
         }
 
-        static MyNumberInputDialogHotei2 Open(List<string> shown)
+        static MyNumberInputDialogHotei2 Open(List<string> shown, Action<DataManager> prepare = null)
         {
             Fc.MessageManager.AnswerHook = s => { shown.Add(s.ID); return s.Button.Count > 0 ? s.Button[0] : "OK"; };
-            var dlg = new MyNumberInputDialogHotei2(TwoEmployees());
+            var d = TwoEmployees();
+            prepare?.Invoke(d);
+            var dlg = new MyNumberInputDialogHotei2(d);
             dlg.Show();
             Application.DoEvents();
             Field<TabControl>(dlg, "tabControl1").SelectedIndex = 1;   // 社員情報
@@ -119,6 +121,75 @@ namespace Hotei.Tests.MyNumber
                 ConfigManager.GetInstance().Setting.InputDirectory = old;
                 Fc.MessageManager.AnswerHook = null; dlg.Close(); dlg.Dispose();
             }
+        }
+
+        /// <summary>確認一覧: ダイアログの MakeDataSet と PrintCFMLST（CFMLST レイアウト）が社員と番号を描く。</summary>
+        [Fact]
+        public void CheckListPreviewDrawsTheHolders()
+        {
+            var shown = new List<string>();
+            var dlg = Open(shown);
+            try
+            {
+                Enter(Field<MynumberGrid>(dlg, "mynumberGrid1"), 0, "123456789018");
+                using (var ds = new DataSet())
+                {
+                    typeof(MyNumberInputDialogHotei2).GetMethod("MakeDataSet", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { ds });
+                    var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei")
+                        .GetMethod("Load", new[] { typeof(string), typeof(DataSet), typeof(DataManager), typeof(InjiSetteiItemCFMLST) });
+                    var item = new InjiSetteiItemCFMLST { IsPrintMynumber = false };
+                    var pc = (Hand.Fendevio.Lambda.Print.PrintClass)load.Invoke(null, new object[] { "CFMLST", ds, Field<DataManager>(dlg, "D"), item });
+                    var doc = new Hand.Fendevio.Lambda.Print.HandDocument { PrintMode = Hand.Fendevio.Lambda.Print.PrintMode.Preview };
+                    doc.DrawClassList.AddRange(pc.DrawClasses);
+                    int pages;
+                    var drawn = Hotei.Tests.Print.ReportPrintTests.Render(doc, out pages);
+                    Assert.Equal(1, pages);
+                    Assert.Contains("山田　太郎", drawn);
+                    Assert.Contains("佐藤　花子", drawn);
+                    Assert.Contains("**** **** ****", drawn);   // 番号を印刷しない設定は * に置き換える
+                    Assert.Contains("未登録", drawn);
+                }
+            }
+            finally { Fc.MessageManager.AnswerHook = null; dlg.Close(); dlg.Dispose(); }
+        }
+
+        /// <summary>無効・訂正: DialogMynumberInvalid は行の番号を無効欄に出し、正しい番号を求める（空・検査数字の誤りは断る）。</summary>
+        [Fact]
+        public void InvalidationAsksForTheCorrectNumber()
+        {
+            var shown = new List<string>();
+            // 保存済みの番号（NUMBER1）で、まだ訂正のない社員（C36 訂正Key = C38 訂正元Key = C34 Key）
+            var dlg = Open(shown, d =>
+            {
+                DataRow r = d.T.Tables["KSYAIN1"].Rows[0];
+                r["C36"] = r["C38"] = r["C34"];
+                d.CipherD.T.Tables["NUMBER1"].Rows.Add("KSYAIN_1", "123456789018");
+            });
+            try
+            {
+                var g = Field<MynumberGrid>(dlg, "mynumberGrid1");
+                g.Rows[0].Activate();
+                Assert.True(Field<Button>(dlg, "buttonInvalidKSYAIN").Enabled);
+                using (var f = new DialogMynumberInvalid(Field<DataManager>(dlg, "D"), g, "社員情報"))
+                {
+                    f.Show();
+                    Assert.Equal("山田　太郎", Field<Control>(f, "label_Name").Text);
+                    Assert.Equal("123456789018", f.InvalidMynumber);
+                    Assert.Equal("", f.CorrectMynumber);
+                    Click(f, "buttonOK_Click");
+                    Assert.Equal(new[] { "HOTEI057" }, shown);
+                    var correct = Field<TextBox>(f, "textBox_Correct");
+                    correct.Text = "123456789012";
+                    var check = typeof(DialogMynumberInvalid).GetMethod("CheckInputMynumber", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Assert.False((bool)check.Invoke(f, new object[] { correct }));
+                    Assert.Equal("M135", shown[1]);
+                    correct.Text = "987654321000";
+                    Assert.True((bool)check.Invoke(f, new object[] { correct }));
+                    Assert.Equal(2, shown.Count);
+                    f.Close();
+                }
+            }
+            finally { Fc.MessageManager.AnswerHook = null; dlg.Close(); dlg.Dispose(); }
         }
 
         [Theory]

@@ -127,8 +127,29 @@ namespace Hotei.Tests.Nencho
         {
             string dir = Folder();
             MakeZip(dir, "E002", null, "鈴木　花子", false, "06");
-            var list = Run(DataSet(""), dir, false);
-            Assert.NotEqual(SyainData.SyainListStatus.取込可, list.Single(x => x.Id == "E002").Status);
+            var s = Run(DataSet(""), dir, false).Single(x => x.Id == "E002");
+            Assert.Equal(SyainData.SyainListStatus.データなし, s.Status);
+            Assert.Contains("当年分のデータなし", s.EManager.GetErrMsg());
+        }
+
+        /// <summary>Name and birth date must match the employee; an imported employee or an unknown ID is not importable.</summary>
+        [Theory]
+        [InlineData("name", "E002", "取込不可", "「氏名及びフリガナ」が社員情報に登録されている情報と異なります")]
+        [InlineData("birth", "E002", "一部取込不可", "「生年月日」が社員情報に登録されている情報と異なります")]
+        [InlineData("imported", "E002", "取込不可", "")]
+        [InlineData("unknown", "E003", "取込不可", "")]
+        public void MatchingRules(string rule, string id, string status, string message)
+        {
+            string dir = Folder();
+            MakeZip(dir, id, null, rule == "name" ? "別人　花子" : "鈴木　花子", false);
+            var db = DataSet("");
+            DataRow k2 = db.KOBETU2.Select("VIEWIDX = 2")[0];
+            if (rule == "birth") k2["C404"] = 5;
+            if (rule == "imported") k2["C1924"] = (byte)1;
+            var s = Run(db, dir, false).Single(x => x.Id == id);
+            Assert.Equal(status, s.Status.ToString());
+            Assert.Contains(message, s.EManager.GetErrMsg());
+            Assert.Equal(rule != "unknown", s.IsExistSyainTable);
         }
     }
 }

@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
 using System.Drawing.Printing;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Hand.Fendevio.Hotei37;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Print;
@@ -39,29 +42,58 @@ namespace Hotei.Tests.Print
             return d;
         }
 
+        /// <summary>受給者（報酬・料金）。choice は訂正分の「書類の出力」（HOUSYU1.C101: 0 しない 1 この帳票と合計表 2 この帳票のみ 3 合計表のみ）</summary>
+        internal static void Fees(DataManager d, params byte[] choice)
+        {
+            d.CreateInitDBRows("KJUKYU1", choice.Length);
+            d.CreateInitDBRows("HOUSYU1", choice.Length);
+            var who = d.T.Tables["KJUKYU1"].Select("", "VIEWIDX");
+            var fee = d.T.Tables["HOUSYU1"].Select("", "VIEWIDX");
+            for (int i = 0; i < choice.Length; i++)
+            {
+                who[i]["C1"] = fee[i]["VIEWIDX"];
+                who[i]["C15"] = fee[i]["C15"] = "税理" + "一二三"[i] + "郎";
+                fee[i]["C111"] = "２ 弁護士・税理士等";
+                fee[i]["C115"] = 300000m * (i + 1);
+                fee[i]["C117"] = 30630m * (i + 1);
+                fee[i]["C101"] = choice[i];
+            }
+        }
+
+        /// <summary>提出用 of the form (its visible row: the colour variant by default); records: its range (null: as the dialog set it)</summary>
+        static void Choose(HandDataGridView[] grids, Hashtable range, string id, object records)
+        {
+            foreach (var row in grids.SelectMany(g => g.Rows.Cast<DataGridViewRow>()))
+                if (row.Visible && ((string)row.Cells[8].Value).StartsWith(id))
+                {
+                    row.Cells[3].Value = true;
+                    if (records != null) range[(string)row.Cells[8].Value] = records;
+                }
+        }
+
+        static int Pages(HandDocument doc)
+        {
+            using (doc)
+            {
+                int pages = 0;
+                doc.PrintPage += (s, e) => pages++;
+                doc.PrintController = new PreviewPrintController();
+                doc.Print();
+                return pages;
+            }
+        }
+
         class Hakushi : PrintHakushiDialog
         {
-            /// <summary>提出用 of the form (its visible row: the colour variant by default), records chosen in its range</summary>
-            public void Choose(string id, bool[] records)
-            {
-                foreach (System.Windows.Forms.DataGridViewRow row in handDataGridViewGENHYO.Rows)
-                    if (row.Visible && ((string)row.Cells[CELL_ID].Value).StartsWith(id))
-                    {
-                        row.Cells[CELL_TEISHUTSU].Value = true;
-                        RangeItems[(string)row.Cells[CELL_ID].Value] = records;
-                    }
-            }
-            public int Pages()
-            {
-                using (HandDocument doc = GetPrintOutDocument())
-                {
-                    int pages = 0;
-                    doc.PrintPage += (s, e) => pages++;
-                    doc.PrintController = new PreviewPrintController();
-                    doc.Print();
-                    return pages;
-                }
-            }
+            public void Choose(string id, bool[] records) => HakushiPrintTests.Choose(GetGridViews(), RangeItems, id, records);
+            public int Pages() => HakushiPrintTests.Pages(GetPrintOutDocument());
+        }
+
+        class HakushiTeisei : PrintHakushiDialogTeisei
+        {
+            public RangeData Range(string id) => (RangeData)RangeItems[id];
+            public void Choose(string id) => HakushiPrintTests.Choose(GetGridViews(), RangeItems, id, null);
+            public int Pages() => HakushiPrintTests.Pages(GetPrintOutDocument());
         }
 
         [Fact]
@@ -84,6 +116,74 @@ namespace Hotei.Tests.Print
                     Fc.MessageManager.AnswerHook = null;
                 }
                 Assert.Equal("HOTEI066", shown);
+            }
+        }
+        /// <summary>印字設定 「用紙1枚に印刷する件数」 (PrintOption.Hitokumi) decides how many fee slips share a sheet: 3 recipients → 3/2/1 pages.</summary>
+        [Fact]
+        public void PrintSettingDecidesFeeSlipsPerSheet()
+        {
+            var d = Staff(0);
+            Fees(d, 0, 0, 0);
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            int saved = option.Hitokumi;
+            try
+            {
+                foreach (var c in new[] { Tuple.Create("1件", 3), Tuple.Create("2件（3枚1組）", 2), Tuple.Create("4件（2枚1組）", 1) })
+                {
+                    using (var set = new FormPrintSetting(d, "HOUSYU"))
+                    {
+                        set.Show();
+                        Controls(set).OfType<RadioButton>().Single(r => r.Text == c.Item1 && r.Parent.Text == "用紙1枚に印刷する件数").Checked = true;
+                        typeof(FormPrintSetting).GetMethod("buttonOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(set, new object[] { null, EventArgs.Empty });
+                    }
+                    using (var dlg = new Hakushi { DataManager = d })
+                    {
+                        dlg.Show();
+                        dlg.Choose("HOUSYU", new[] { true, true, true });
+                        Assert.Equal(c.Item2, dlg.Pages());
+                    }
+                }
+            }
+            finally
+            {
+                option.Hitokumi = saved;
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Controls(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+
+        /// <summary>
+        /// 訂正分: each recipient's 「書類の出力」 gives its sheets (しない → listed, not chosen; この帳票と合計表 → two),
+        /// and the chosen sheets go 1, 2 or 4 to a page (DrawPage.HitokumiType).
+        /// </summary>
+        [Fact]
+        public void CorrectionFilingChoosesSheetsByOutputChoice()
+        {
+            var d = Staff(1);
+            Fees(d, 2, 0, 1);
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            int saved = option.Hitokumi;
+            try
+            {
+                foreach (var c in new[] { Tuple.Create(0, 3), Tuple.Create(1, 2), Tuple.Create(2, 1) })
+                {
+                    option.Hitokumi = c.Item1;
+                    using (var dlg = new HakushiTeisei { DataManager = d })
+                    {
+                        dlg.Show();
+                        var range = dlg.Range("HOUSYU");
+                        Assert.Equal(new[] { true, false, true, true }, range.IsSelect);
+                        var views = d.T.Tables["HOUSYU1"].Select("", "VIEWIDX").Select(r => (int)r["VIEWIDX"]).ToArray();
+                        Assert.Equal(new[] { views[0], views[1], views[2], views[2] }, range.ViewIDX);
+                        dlg.Choose("HOUSYU");
+                        Assert.Equal(c.Item2, dlg.Pages());
+                    }
+                }
+            }
+            finally
+            {
+                option.Hitokumi = saved;
             }
         }
     }

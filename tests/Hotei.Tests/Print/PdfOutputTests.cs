@@ -10,6 +10,7 @@ using Hand.Fendevio.Hotei37;
 using Hand.Fendevio.Hotei37.PDF;
 using Hand.Fendevio.Lambda.Print;
 using Xunit;
+using Fc = Hand.Fendevio.FendevioCommon2;
 
 namespace Hotei.Tests.Print
 {
@@ -40,13 +41,25 @@ namespace Hotei.Tests.Print
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             var d = HakushiPrintTests.Staff(0);
+            HakushiPrintTests.Fees(d, 0);
             using (var dlg = new HoteiPdfDialog(d, null))
             {
                 dlg.Show();
                 ((Label)Field(dlg, "labelExportFolderPath")).Text = dir;
                 var grid = (HandDataGridView)Field(dlg, "handDataGridView");
-                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[3].Value == "GENHYO_15_PDF");
-                row.Cells[1].Value = true;
+                string shown = null;
+                Fc.MessageManager.AnswerHook = m => { shown = m.ID; return "OK"; };
+                try
+                {
+                    typeof(HoteiPdfDialog).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty });
+                }
+                finally
+                {
+                    Fc.MessageManager.AnswerHook = null;
+                }
+                Assert.Equal("HOTEI179", shown);   // no form chosen
+                foreach (string id in new[] { "GENHYO_15_PDF", "HOUSYU_2" })
+                    grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[3].Value == id).Cells[1].Value = true;
                 ((Hashtable)Field(dlg, "RangeItems"))["GENHYO_15_PDF"] = new[] { true, false, true };
                 var args = new object[] { null };
                 int result = (int)typeof(HoteiPdfDialog).GetMethod("OnPrintOut", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, args);
@@ -58,6 +71,9 @@ namespace Hotei.Tests.Print
                 string text = PdfText(Path.Combine(folder, pdfs[0]));
                 Assert.Contains("山田太郎", text);
                 Assert.Contains("3,000,000", text);
+                string fee = Directory.GetFiles(Path.Combine(dir, (string)args[0], "報酬等の支払調書"), "*.pdf").Single();
+                Assert.Contains("税理一郎", PdfText(fee));
+                Assert.Contains("300,000", PdfText(fee));
             }
             Directory.Delete(dir, true);
         }

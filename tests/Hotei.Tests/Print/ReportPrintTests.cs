@@ -1,11 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
 using System.Linq;
 using Hand.Fendevio.Hotei37;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Print;
+using Hotei.Tests.Main;
 using Xunit;
 using HoteiDB = Hand.Fendevio.Hotei37.DB;
 
@@ -43,28 +48,41 @@ namespace Hotei.Tests.Print
             return drawn;
         }
 
-        /// <summary>PrintHotei.Load(id) の印刷クラスで1人目のページを描く</summary>
-        static List<string> Preview(string id, DataManager d)
+        static readonly Type PrintHotei = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei");
+
+        /// <summary>PrintHotei.Load(id) の印刷クラスで1人目のページを持つプレビュー用の文書</summary>
+        static HandDocument Document(string id, DataManager d)
         {
-            var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei")
-                .GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            var load = PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
             var pc = (PrintClass)load.Invoke(null, new object[] { id, d, true, false, false });
             pc.SetSelectedItems(1);
             var doc = new HandDocument { PrintMode = PrintMode.Preview, DocumentName = pc.DocumentName };
             doc.DrawClassList.AddRange(pc.DrawClasses);
+            return doc;
+        }
+
+        /// <summary>PrintHotei.Load(id) の印刷クラスで1人目のページを描く</summary>
+        static List<string> Preview(string id, DataManager d)
+        {
+            var doc = Document(id, d);
             int pages;
             var drawn = Render(doc, out pages);
             Assert.True(pages >= 1, id);
             return drawn;
         }
 
-        [Fact]
-        public void FeeStatementShowsTheEnteredPayment()
+        static DataManager FeeData()
         {
             var d = NewData();
             var r = Row(d, "HOUSYU1");
             r["C15"] = "税理　一郎"; r["C111"] = "２ 弁護士・税理士等"; r["C115"] = 300000m; r["C117"] = 30630m;
-            var drawn = Preview("HOUSYU", d);
+            return d;
+        }
+
+        [Fact]
+        public void FeeStatementShowsTheEnteredPayment()
+        {
+            var drawn = Preview("HOUSYU", FeeData());
             Assert.Contains("税理　一郎", drawn);
             Assert.Contains("300,000", drawn);
             Assert.Contains("30,630", drawn);
@@ -152,6 +170,72 @@ namespace Hotei.Tests.Print
             Assert.Equal(4, pages);
             Assert.Equal(2, drawn.Count(t => t == "控"));
             Assert.Equal(2, drawn.Count(t => t == "受給者3"));
+        }
+
+        /// <summary>
+        /// プレビューの 印刷 → 印刷ダイアログ（PrintKobetsuDialog）の 印刷 で、CUPS の PDF プリンタ（cups-pdf は ~/PDF に書く）
+        /// に出した PDF に入力した値が出る。
+        /// </summary>
+        [Fact]
+        public void PrintingFromThePreviewWritesAPdfWithTheValues()
+        {
+            var d = FeeData();
+            string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            var before = Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf") : new string[0];
+            var shown = new List<string>();
+            Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = m => { shown.Add(m.ID); return m.Button.Count > 0 ? m.Button[0] : "OK"; };
+            try
+            {
+                using (var dlg = new PrintKobetsuDialog { ID = "HOUSYU", Document = Document("HOUSYU", d), DataManager = d, MessageMan = d.MessageManKobetu, CurrentPageNo = 1, RowIndex = 1 })
+                {
+                    dlg.Show();
+                    Assert.Equal("PDF", dlg.Printer.PrinterName);
+                    typeof(HandPrintDialogBase).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty });
+                    Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
+                }
+            }
+            finally
+            {
+                Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = null;
+            }
+            Assert.Empty(shown);
+            string pdf = null;
+            for (int i = 0; i < 150 && pdf == null; i++)
+            {
+                Thread.Sleep(200);
+                pdf = Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf").Except(before).FirstOrDefault() : null;
+            }
+            Assert.NotNull(pdf);
+            Thread.Sleep(500);
+            var p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+            string text = p.StandardOutput.ReadToEnd().Replace(" ", "");
+            p.WaitForExit();
+            Assert.Contains("税理", text);
+            Assert.Contains("300,000", text);
+            Assert.Contains("30,630", text);
+        }
+
+        /// <summary>
+        /// 社員のいないデータで源泉徴収票（年調個別の画面の帳票 GENHYO_20）をプレビューすると、プログラムは
+        /// M64（印刷中にエラーが発生しました）を出し、プレビューを開かない。
+        /// </summary>
+        [Fact]
+        public void PreviewWithoutDataShowsTheProgramsMessage()
+        {
+            var shown = new List<string>();
+            Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = m => { shown.Add(m.ID); return m.Button.Count > 0 ? m.Button[0] : "OK"; };
+            try
+            {
+                var d = NewData();
+                Assert.Equal(0, d.T.Tables["KSYAIN1"].Rows.Count);
+                var ph = Activator.CreateInstance(PrintHotei, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { d }, null);
+                PrintHotei.GetMethod("Preview").Invoke(ph, new object[] { "GENHYO_20", 1, MainWindowTests.Window() });
+            }
+            finally
+            {
+                Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = null;
+            }
+            Assert.Equal(new[] { "M64" }, shown);
         }
     }
 }

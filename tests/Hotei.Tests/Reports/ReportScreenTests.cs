@@ -84,8 +84,9 @@ namespace Hotei.Tests.Reports
                 Assert.Equal(300000m, r["C115"]);
                 Assert.Equal("300000", Shown(h, "HOUSYU_D_1_C115"));
                 var g = Open(f, "GHOTEI", "GOKEI");
-                // 合計表の画面は、計算（CalculateGHOTEI1）が集計した値を見せる
-                Assert.Equal(d["GHOTEI_T_4_3_2"].C, Amount(Shown(g, "GHOTEI_T_4_3_2")));
+                // 合計表の画面は、計算（CalculateGHOTEI1）が区分「２ 弁護士・税理士等」に集計した値を見せる
+                Assert.Equal(300000m, d["GHOTEI_T_4_3_2"].C);
+                Assert.Equal("300000", Shown(g, "GHOTEI_T_4_3_2"));
                 Assert.Equal(d["GHOTEI_T_4_4_2"].C, Amount(Shown(g, "GHOTEI_T_4_4_2")));
                 return 0;
             });
@@ -140,19 +141,63 @@ namespace Hotei.Tests.Reports
         }
 
         [Fact]
-        public void DividendIsEnteredAndTotalled()
+        public void DividendIsComputedFromTheSharesAndTotalled()
         {
             Run(f =>
             {
                 var d = NewData(f);
+                var g = Open(f, "GHAITO", "HAITO");
+                Enter(g, "GHAITO_T_3_1_1", "50");
                 var h = Open(f, "HAITOU", "HAITO");
                 Enter(h, "HAITOU_D_1_C15", "株主　三郎");
-                Enter(h, "HAITOU_D_1_C27", "500000");
-                Enter(h, "HAITOU_D_1_C28", "102100");
+                Enter(h, "HAITOU_D_1_C23", "10000");
                 DataRow r = d.T.Tables["HAITOU1"].Select("", "VIEWIDX")[0];
-                Assert.Equal("株主　三郎", r["C15"]);
-                var g = Open(f, "GHAITO", "HAITO");
-                Assert.Equal(d["GHAITO_T_2_4_1"].C, Amount(Shown(g, "GHAITO_T_2_4_1")));
+                // 配当等の金額 = 株式の数 × 1株当たりの金額、税額 = その 20.42%（CalculateHAITOU）
+                Assert.Equal(500000m, r["C27"]);
+                Assert.Equal(102100m, r["C28"]);
+                Open(f, "GHAITO", "HAITO");
+                Assert.Equal(500000m, d["GHAITO_T_2_3_1"].C);
+                Assert.Equal("500000", Shown(g, "GHAITO_T_2_3_1"));
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void NonResidentPaymentIsTotalled()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var h = Open(f, "HIKYJU", "HIKYO");
+                Enter(h, "HIKYJU_D_1_C15", "John Smith");
+                Enter(h, "HIKYJU_D_1_C21", "給料賞与等");
+                Enter(h, "HIKYJU_D_1_C25", "1000000");
+                var g = Open(f, "GHKYJU", "HIKYO");
+                string k = Enumerable.Range(1, 12).SelectMany(i => Enumerable.Range(1, 9).Select(j => "GHKYJU_T_2_" + i + "_" + j))
+                    .FirstOrDefault(x => d[x].C == 1000000m);
+                Assert.NotNull(k);
+                Assert.Equal("1000000", Shown(g, k));
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void ImpossibleRetirementDateIsRefusedWithTheProgramsMessage()
+        {
+            Run(f =>
+            {
+                NewData(f);
+                var t = Open(f, "TAISYK", "TYOSYO");
+                Enter(t, "TAISYK_D_1_C68", "R");
+                Enter(t, "TAISYK_D_1_C69", "6");
+                Enter(t, "TAISYK_D_1_C70", "2");
+                Enter(t, "TAISYK_D_1_C71", "30");
+                string shown = null;
+                Fc.MessageManager.AnswerHook = ms => { shown = ms.ID; return "OK"; };
+                // 日付の項目を離れると調べ、誤りなら HOTEI112 を出して元号の項目へ戻す
+                t.MoveFieldNo("TAISYK_D_1_C19");
+                Assert.Equal("HOTEI112", shown);
+                Assert.Equal("TAISYK_D_1_C68", t.GetActiveFldNo());
                 return 0;
             });
         }

@@ -96,7 +96,15 @@ namespace Hotei.Tests.SchemaCheck
                 ed.Text = "東京都千代田区千代田1-1";
                 ((IInputCompo)ed).LeaveCell();
                 Assert.Equal("東京都千代田区千代田1-1", emp["C18"]);
-                k6["C1063"] = "AB12";
+
+                // the second error moves to 受給者番号 on the 個別入力 screen, its tab brought to the front
+                pane.SelectError(1);
+                mdi = (FormMDIBase)f.ActiveMdiChild;
+                Assert.Equal("KOBETU_D_6_C1063", mdi.GetActiveFldNo());
+                ed = (Control)mdi.Row.Editor;
+                ed.Text = "AB12";
+                ((IInputCompo)ed).LeaveCell();
+                Assert.Equal("AB12", k6["C1063"]);
 
                 Assert.Equal(new[] { "M129" }, Check(f));
                 Assert.Empty(pane.Errors);

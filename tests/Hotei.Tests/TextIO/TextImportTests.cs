@@ -149,10 +149,14 @@ namespace Hotei.Tests.TextIO
             Assert.Equal("東京都新宿区1-1", j[0]["C14"].ToString());
 
             // 支払毎入力 needs the payee registered: an unknown name is critical
-            string pay = "支払月日,支払を受ける者(氏名),支払金額,源泉税額\n4月1日,{0},100000,10210\n";
-            Assert.Contains("HOTEI032", Import(d, TextImportManager.InputType.支払毎入力, new[] { Csv("支払毎x.csv", string.Format(pay, "未登録　太郎")) }));
-            Import(d, TextImportManager.InputType.支払毎入力, new[] { Csv("支払毎.csv", string.Format(pay, "田中　税理")) });
+            string pay = "支払月日,支払を受ける者(氏名),区分・上段(該当号),納付書区分コード,支払金額,源泉税額\n4月1日,{0},{1},5,100000,10210\n";
+            Assert.Contains("HOTEI032", Import(d, TextImportManager.InputType.支払毎入力, new[] { Csv("支払毎x.csv", string.Format(pay, "未登録　太郎", 4)) }));
+            // 区分は選択リスト（GOTRAN_D_1_C304）の号、納付書区分コードはその号のリスト（CODE_4GO_LIST）から引く。ない号は警告
+            Assert.Equal(new[] { "HOTEI033" }, Import(d, TextImportManager.InputType.支払毎入力, new[] { Csv("支払毎9.csv", string.Format(pay, "田中　税理", 9)) }, alert: "No"));
+            Assert.Equal(new[] { "HOTEI034" }, Import(d, TextImportManager.InputType.支払毎入力, new[] { Csv("支払毎.csv", string.Format(pay, "田中　税理", 4)) }));
             var g = Rows(d, "GOTRAN1")[0];
+            Assert.Equal("４ 野球選手・外交員等", g["C304"].ToString());
+            Assert.Equal("05 外交員等の報酬・料金", g["C306"].ToString());
             Assert.Equal(new object[] { 4, 1 }, new[] { g["C301"], g["C302"] }.Select(x => (object)Convert.ToInt32(x)));
             Assert.Equal("田中　税理", g["C303"].ToString());
             Assert.Equal(100000m, Convert.ToDecimal(g["C309"]));

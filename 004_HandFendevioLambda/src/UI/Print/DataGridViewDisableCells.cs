@@ -20,44 +20,34 @@ namespace Hand.Fendevio.Lambda.Print
     /// </summary>
     public class DataGridViewDisableCheckBoxCell : DataGridViewCheckBoxCell
     {
-        private bool enabledCell = true;
-        private bool visibleCell = true;
+        private DisableCellState state = new DisableCellState();
 
         /// <summary>使用可能か</summary>
         public bool EnabledCell
         {
-            get { return this.enabledCell; }
-            set { this.enabledCell = value; this.ReadOnly = !(value && this.visibleCell); this.Invalidate(); }
+            get { return this.state.Enabled; }
+            set { this.state.Enabled = value; this.ReadOnly = !this.state.IsNormal; this.state.Invalidate(this); }
         }
 
         /// <summary>表示するか</summary>
         public bool VisibleCell
         {
-            get { return this.visibleCell; }
-            set { this.visibleCell = value; this.ReadOnly = !(value && this.enabledCell); this.Invalidate(); }
+            get { return this.state.Visible; }
+            set { this.state.Visible = value; this.ReadOnly = !this.state.IsNormal; this.state.Invalidate(this); }
         }
 
         public override object Clone()
         {
             DataGridViewDisableCheckBoxCell cell = (DataGridViewDisableCheckBoxCell)base.Clone();
-            cell.enabledCell = this.enabledCell;
-            cell.visibleCell = this.visibleCell;
+            cell.state = this.state.Copy();
             return cell;
-        }
-
-        private void Invalidate()
-        {
-            if (this.DataGridView != null && this.RowIndex >= 0 && this.ColumnIndex >= 0)
-            {
-                this.DataGridView.InvalidateCell(this);
-            }
         }
 
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex,
             DataGridViewElementStates elementState, object value, object formattedValue, string errorText,
             DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
-            if (this.visibleCell && this.enabledCell)
+            if (this.state.IsNormal)
             {
                 base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText,
                     cellStyle, advancedBorderStyle, paintParts);
@@ -66,7 +56,7 @@ namespace Hand.Fendevio.Lambda.Print
             // 背景と枠だけ描く
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText,
                 cellStyle, advancedBorderStyle, paintParts & ~(DataGridViewPaintParts.ContentForeground | DataGridViewPaintParts.ContentBackground));
-            if (this.visibleCell)
+            if (this.state.Visible)
             {
                 Size size = new Size(13, 13);
                 Point p = new Point(cellBounds.X + (cellBounds.Width - size.Width) / 2, cellBounds.Y + (cellBounds.Height - size.Height) / 2);
@@ -93,44 +83,34 @@ namespace Hand.Fendevio.Lambda.Print
     /// </summary>
     public class DataGridViewDisableButtonCell : DataGridViewButtonCell
     {
-        private bool enabledCell = true;
-        private bool visibleCell = true;
+        private DisableCellState state = new DisableCellState();
 
         /// <summary>使用可能か</summary>
         public bool EnabledCell
         {
-            get { return this.enabledCell; }
-            set { this.enabledCell = value; this.Invalidate(); }
+            get { return this.state.Enabled; }
+            set { this.state.Enabled = value; this.state.Invalidate(this); }
         }
 
         /// <summary>表示するか</summary>
         public bool VisibleCell
         {
-            get { return this.visibleCell; }
-            set { this.visibleCell = value; this.Invalidate(); }
+            get { return this.state.Visible; }
+            set { this.state.Visible = value; this.state.Invalidate(this); }
         }
 
         public override object Clone()
         {
             DataGridViewDisableButtonCell cell = (DataGridViewDisableButtonCell)base.Clone();
-            cell.enabledCell = this.enabledCell;
-            cell.visibleCell = this.visibleCell;
+            cell.state = this.state.Copy();
             return cell;
-        }
-
-        private void Invalidate()
-        {
-            if (this.DataGridView != null && this.RowIndex >= 0 && this.ColumnIndex >= 0)
-            {
-                this.DataGridView.InvalidateCell(this);
-            }
         }
 
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex,
             DataGridViewElementStates elementState, object value, object formattedValue, string errorText,
             DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
-            if (this.visibleCell && this.enabledCell)
+            if (this.state.IsNormal)
             {
                 base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText,
                     cellStyle, advancedBorderStyle, paintParts);
@@ -148,12 +128,41 @@ namespace Hand.Fendevio.Lambda.Print
             {
                 this.PaintBorder(graphics, clipBounds, cellBounds, cellStyle, advancedBorderStyle);
             }
-            if (this.visibleCell)
+            if (this.state.Visible)
             {
                 Rectangle button = new Rectangle(cellBounds.X + 2, cellBounds.Y + 2, cellBounds.Width - 4, cellBounds.Height - 4);
                 ButtonRenderer.DrawButton(graphics, button, PushButtonState.Disabled);
                 TextRenderer.DrawText(graphics, formattedValue as string, cellStyle.Font, button, SystemColors.GrayText,
                     TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 非表示・使用不可にできるセル（チェックボックス・ボタン）の共通の状態。
+    /// </summary>
+    internal sealed class DisableCellState
+    {
+        public bool Enabled = true;
+        public bool Visible = true;
+
+        /// <summary>表示されていて使用できる（普通に描く）か</summary>
+        public bool IsNormal
+        {
+            get { return this.Enabled && this.Visible; }
+        }
+
+        public DisableCellState Copy()
+        {
+            return (DisableCellState)this.MemberwiseClone();
+        }
+
+        /// <summary>グリッドにあるセルを描き直させる</summary>
+        public void Invalidate(DataGridViewCell cell_)
+        {
+            if (cell_.DataGridView != null && cell_.RowIndex >= 0 && cell_.ColumnIndex >= 0)
+            {
+                cell_.DataGridView.InvalidateCell(cell_);
             }
         }
     }

@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using Hand.Fendevio.Hotei37;
+using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Controls;
+using Infragistics.Win.UltraWinTabControl;
+using Xunit;
+using Fc = Hand.Fendevio.FendevioCommon2;
+using Win = Hotei.Tests.Main.MainWindowTests;
+
+namespace Hotei.Tests.Entry
+{
+    /// <summary>個別入力・給与賞与の明細・月別の入力画面, opened through the main window as the menu opens them.</summary>
+    public class EntryScreenTests
+    {
+        static DataManager Data(FormMain f) =>
+            (DataManager)typeof(FormMainBase).GetField("_dataManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+
+        /// <summary>新規作成 and one employee (山田), the employee's rows made by the program's calculation.</summary>
+        static FormMain NewCompany()
+        {
+            var f = Win.Window();
+            Win.Tool(f, f.Toolbars.Tools["新規作成"]);
+            var d = Data(f);
+            d["X_NENBUN"].I = 7;
+            DataRow s = d.T.Tables["KSYAIN1"].NewRow();
+            s["VIEWIDX"] = 1; s["C1"] = 1; s["C14"] = "山田　太郎";
+            d.T.Tables["KSYAIN1"].Rows.Add(s);
+            d.InvokeEvent = false;                         // as FormMain.AfterExecuteProcess runs it
+            CalculateMain.AllExecute(d, EventArgs.Empty);
+            d.InvokeEvent = true;
+            return f;
+        }
+
+        static T Open<T>(FormMain f, string id) where T : FormMDIBase
+        {
+            f.MDIFormShow(id, "NENTYO", id);
+            return Assert.IsType<T>(f.ActiveMdiChild);
+        }
+
+        /// <summary>Answers each message as the user would (No to "save the data?"), and notes its ID.</summary>
+        static void Answer(List<string> shown)
+        {
+            Fc.MessageManager.AnswerHook = s => { shown.Add(s.ID); return s.Button.Contains("No") ? "No" : s.Button.Count > 0 ? s.Button[0] : "OK"; };
+        }
+
+        /// <summary>The value the screen shows in a cell.</summary>
+        static decimal Shown(FormMDIBase m, string field)
+        {
+            Assert.True(m.MoveFieldNo(field), field);
+            return decimal.Parse(((Control)m.Row.Editor).Text.Replace(",", ""));
+        }
+
+        static void Enter(FormMDIBase m, string field, string text)
+        {
+            Assert.True(m.MoveFieldNo(field), field);
+            var editor = (Control)m.Row.Editor;
+            editor.Text = text;
+            ((IInputCompo)editor).LeaveCell();
+        }
+
+        [Fact]
+        public void MonthlyDetailEntryAndPreviousMonthCopy()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var m = Open<Table_KMESAI>(f, "KMESAI");
+                var row = Data(f).T.Tables["KMESAI1"].Rows[0];
+                m.toolBarDataSelect41.comboBoxSyoriTuki.SelectedIndex = 0;
+                Enter(m, "KMESAI_D_1_C1301", "350000");
+                Assert.Equal(350000m, (decimal)row["C1301"]);
+                Assert.Equal(350000m, Data(f)["KMESAI_T_1_1_1"].C);      // footer total of January
+
+                m.toolBarDataSelect41.buttonNextMonth.PerformClick();
+                // what 前月複写 does once its dialog (FormCopyLastMonth1) is confirmed with every item checked
+                typeof(Table_KMESAI).GetMethod("Copy", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m, new object[] { new[] { true, true, true, true, true, true, true, true, true, true, true } });
+                Assert.Equal(350000m, (decimal)row["C1401"]);
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>
+        /// A month's pay entered on 月別 (TMESAI) changes the figures the 年末調整 and 源泉徴収票 tabs of 個別入力 show
+        /// (hand figures as in YearEndCalculationTests); a 勤労学生 whose income is now over the limit is refused (HOTEI192).
+        /// Every tab of 個別入力 opens.
+        /// </summary>
+        [Fact]
+        public void MonthlyPayChangesTheYearEndFigures()
+        {
+            var shown = new List<string>();
+            Answer(shown);
+            try
+            {
+                var f = NewCompany();
+                var d = Data(f);
+                var k2 = d.T.Tables["KOBETU2"].Rows[0];
+                k2["C416"] = 1;                                           // 勤労学生
+                var t = Open<Table_TMESAI>(f, "TMESAI");
+                t.toolBarDataSelect41.comboBoxSyoriTuki.SelectedIndex = 0;
+                Enter(t, "KOBETU_D_1_C141", "5000000");
+                Enter(t, "KOBETU_D_1_C161", "700000");
+                Enter(t, "KOBETU_D_1_C231", "130000");
+                Assert.Contains("HOTEI192", shown);
+                Assert.Equal(0, Convert.ToInt32(k2["C416"]));
+
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                foreach (UltraTab tab in k.ultraTabControl1.Tabs)
+                {
+                    tab.Selected = true;
+                    Application.DoEvents();
+                }
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.年末調整.ToString()].Selected = true;
+                Assert.Equal(3560000m, (decimal)d.T.Tables["KOBETU5"].Rows[0]["C1007"]);   // a calculated-only cell
+                Assert.Equal(123000m, Shown(k, "KOBETU_D_5_C1023"));
+                Assert.Equal(7000m, Shown(k, "KOBETU_D_5_C1024"));
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.源泉徴収票_新規.ToString()].Selected = true;
+                Assert.Equal(5000000m, Shown(k, "KOBETU_D_6_C1066"));
+                Assert.Equal(123000m, Shown(k, "KOBETU_D_6_C1070"));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>
+        /// 扶養控除等: the birth date entered on the screen gives the dependant's age (45), and a 特定親族 reason that
+        /// contradicts it is refused with the program's message (HOTEI160). After a refusal the program keeps the focus
+        /// on the refused cell, so one refusal a screen.
+        /// </summary>
+        [Fact]
+        public void DependantReasonContradictingTheBirthDateIsRefused()
+        {
+            var shown = new List<string>();
+            Answer(shown);
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                var k2 = Data(f).T.Tables["KOBETU2"].Rows[0];
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                // 扶養親族 1: 昭和55年6月1日生まれ, 45 歳 (令和7年末)
+                Enter(k, "KOBETU_D_2_C441", "○");
+                Enter(k, "KOBETU_D_2_C1980", "昭");
+                Enter(k, "KOBETU_D_2_C1981", "55");
+                Enter(k, "KOBETU_D_2_C445", "6");
+                Enter(k, "KOBETU_D_2_C446", "1");
+                Assert.Equal(45, Convert.ToInt32(k2["C440"]));
+                Enter(k, "KOBETU_D_2_C1539", "30歳未満又は70歳以上");
+                Assert.Equal("HOTEI160", shown[shown.Count - 1]);
+                Assert.Equal("", k2["C1539"].ToString());
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+    }
+}

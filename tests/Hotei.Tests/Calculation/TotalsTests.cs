@@ -55,5 +55,27 @@ namespace Hotei.Tests.Calculation
             new CalculateGHKYJU().Calculate(d, EventArgs.Empty);
             AssertNonResidentTotals(d);
         }
+
+        /// <summary>不動産の使用料等: 一般分 2 欄 (提出する), 軽減分 1 欄 (提出しない) → GHFUDO 合計欄.</summary>
+        [Fact]
+        public void NewFilingTotalsOfNonResidentRents()
+        {
+            Hotei.Tests.Main.MainWindowTests.Window();   // the program's CalculateMain registers the calculation order
+            var d = NonResidents(0);
+            d.CreateInitDBRows("HIFUDO1", 2);
+            var rows = d.T.Tables["HIFUDO1"].Select("", "VIEWIDX");
+            var a = (HoteiDB.HIFUDO1Row)rows[0];
+            a.C16 = 0; a.C17 = 0; a.C26 = 600000; a.C27 = 122520; a.C36 = 400000; a.C37 = 81680;
+            var b = (HoteiDB.HIFUDO1Row)rows[1];
+            b.C16 = 1; b.C17 = 1; b.C26 = 300000; b.C27 = 30630;
+            CalculateMain.AllExecute(d, EventArgs.Empty);
+            Assert.Equal(1m, d["GHFUDO_T_2_1_1"].C);
+            Assert.Equal(1000000m, d["GHFUDO_T_2_2_1"].C);
+            Assert.Equal(30630m, d["GHFUDO_T_2_3_2"].C);
+            Assert.Equal(2m, d["GHFUDO_T_2_1_4"].C);
+            Assert.Equal(234830m, d["GHFUDO_T_2_3_4"].C);
+            Assert.Equal(1000000m, d["GHFUDO_T_2_5_4"].C);   // うち提出するもの: C16 = 0 only
+            Assert.Equal(0m, d["GHFUDO_T_2_4_2"].C);
+        }
     }
 }

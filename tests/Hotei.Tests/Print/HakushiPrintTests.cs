@@ -150,6 +150,46 @@ namespace Hotei.Tests.Print
             }
         }
 
+        /// <summary>白紙A5印刷: the A5 dialog's 源泉徴収票 row (GENHYO_17_C) loads its print class as the dialog does and prints the chosen employees on A5 pages.</summary>
+        [Fact]
+        public void A5SlipsComeOutOnA5()
+        {
+            var load = typeof(PrintHakushiA5Dialog).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei")
+                .GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            var pc = (PrintClass)load.Invoke(null, new object[] { "GENHYO_17_C", Staff(0), false, false, false });
+            pc.SetSelectedItems(new[] { true, false, true });
+            pc.TargetFlags = 1;
+            var doc = new HandDocument { PrintMode = PrintMode.A5 };
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            var sizes = new System.Collections.Generic.List<string>();
+            doc.PrintPage += (s, e) => sizes.Add(e.PageSettings.PaperSize.Width + "x" + e.PageSettings.PaperSize.Height);
+            Assert.Equal(2, Pages(doc));
+            Assert.All(sizes, z => Assert.Equal("583x827", z));
+        }
+
+        /// <summary>あて名印刷 12面ラベル (ATHENA_0): starting at cell 3, the chosen recipient lands there with the chosen honorific.</summary>
+        [Fact]
+        public void LabelSheetStartsAtChosenCellWithHonorific()
+        {
+            var d = Staff(0);
+            Fees(d, 0, 0);
+            var t = typeof(PrintAtenaDialog).GetNestedType("DrawATENA_Label", BindingFlags.NonPublic);
+            var draw = (DrawClass)Activator.CreateInstance(t, "ATHENA_0", "HoteiPrn37.dll", d);
+            t.GetProperty("StartIndex").SetValue(draw, 3);
+            t.GetProperty("Keisyo").SetValue(draw, " 様");
+            draw.ID = "報酬・料金";
+            t.GetMethod("SetPrintData").Invoke(draw, new object[] { new[] { false, true }, d.T.Tables["KJUKYU1"] });
+            draw.TargetFlags = 1;
+            var names = new System.Collections.Generic.Dictionary<string, string>();
+            draw.onProcessData += (ref OutRecClass o) => { if (o.FieldName.ToString() == "Athena_Name") names[o.Jyoken.個別判定要素] = o.Text[0]; };
+            var doc = new HandDocument { PrintMode = PrintMode.atena };
+            doc.DrawClassList.Add(draw);
+            Assert.Equal(1, Pages(doc));
+            Assert.Equal(12, names.Count);
+            Assert.Equal("税理二郎 様", names["3"]);
+            Assert.All(names.Where(n => n.Key != "3"), n => Assert.Equal("", n.Value));
+        }
+
         static System.Collections.Generic.IEnumerable<Control> Controls(Control c) =>
             c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
 

@@ -123,6 +123,20 @@ namespace Hotei.Tests.Print
         }
 
         [Fact]
+        public void PayStatementShowsAnEmployeesMonthPay()
+        {
+            var d = NewData();
+            d.CreateInitDBRows("KMESAI1", 2);   // 2人目は支給のない月（C1401 = 0）の行になる
+            var r = d.T.Tables["KMESAI1"].Select("", "VIEWIDX");
+            r[0]["C1"] = 1; r[0]["C14"] = "給与　一郎"; r[0]["C1401"] = 300000m; r[0]["C1403"] = 6640m;
+            r[1]["C1"] = 2; r[1]["C14"] = "無給　二郎";
+            var drawn = Preview("KMESAI", d);   // 2月分
+            Assert.Contains("給与　一郎", drawn);
+            Assert.Contains("300,000", drawn);
+            Assert.Contains("6,640", drawn);
+        }
+
+        [Fact]
         public void SummaryReportShowsTheMunicipality()
         {
             var d = NewData();

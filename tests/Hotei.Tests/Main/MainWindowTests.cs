@@ -40,6 +40,8 @@ namespace Hotei.Tests.Main
                 window = new FormMain();
                 window.Show();
             }
+            // 前のテストが変えたデータで「保存しますか」(M1) が出ないよう、共有の画面は未変更として渡す
+            if (Data(window).IsDataAlive) Data(window).Modified = false;
             return window;
         }
         static FormMain window;

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using Hand.Fendevio.Lambda;
 
 namespace Hand.Fendevio.Hotei37
@@ -28,23 +29,47 @@ namespace Hand.Fendevio.Hotei37
 		internal static void SumCalculate(DataManager D)
 		{
 			decimal[,] t = new decimal[7, 4];
-
-			foreach (DB.HIFUDO1Row row in D.T.Tables["HIFUDO1"].Select(string.Empty, "VIEWIDX"))
+			foreach (DataRow row in D.T.Tables["HIFUDO1"].Select(string.Empty, "VIEWIDX"))
 			{
-				// 区分が 3 つ以外の行は列 0 に入り、合計欄には出ない
-				int col = row.C17 <= 2 ? row.C17 + 1 : 0;
-				decimal pay = row.C26 + row.C36 + row.C46 + row.C56 + row.C66;
-				decimal tax = row.C27 + row.C37 + row.C47 + row.C57 + row.C67;
-				bool paid = row.C26 != 0 || row.C36 != 0 || row.C46 != 0 || row.C56 != 0 || row.C66 != 0;
+				Add(t, row, false, 1);
+			}
+			Write(D, "GHFUDO_T_2_", t);
+		}
 
-				for (int line = 1; line <= (row.C16 == 0 ? 4 : 1); line += 3)
-				{
-					t[line, col] += paid ? 1 : 0;
-					t[line + 1, col] += pay;
-					t[line + 2, col] += tax;
-				}
+		/// <summary>前回提出分の区分（C117、ConvertTeisei が C17 から書く）。並びは C17 の 0～2。</summary>
+		private static readonly string[] KUBUN = { "一般分", "軽減分", "非課税又は免税分" };
+
+		/// <summary>
+		/// 1 行の今回分（previous_ = false: 区分 C17、支払金額 C26～C66、税額 C27～C67）または前回提出分
+		/// （true: 区分 C117、C126～C166、C127～C167）を sign_ 倍して t_[行, 列] に足す。
+		/// 区分が 3 つ以外の行は列 0 に入り、合計欄には出ない。
+		/// </summary>
+		internal static void Add(decimal[,] t_, DataRow row_, bool previous_, int sign_)
+		{
+			string p = previous_ ? "C1" : "C";
+			int col = previous_ ? Array.IndexOf(KUBUN, (string)row_["C117"]) + 1 : ((byte)row_["C17"] <= 2 ? (byte)row_["C17"] + 1 : 0);
+			decimal pay = 0;
+			decimal tax = 0;
+			bool paid = false;
+			for (int i = 2; i <= 6; i++)
+			{
+				decimal amount = (decimal)row_[p + i + "6"];
+				pay += amount;
+				tax += (decimal)row_[p + i + "7"];
+				paid |= amount != 0;
 			}
 
+			for (int line = 1; line <= ((byte)row_["C16"] == 0 ? 4 : 1); line += 3)
+			{
+				t_[line, col] += paid ? sign_ : 0;
+				t_[line + 1, col] += pay * sign_;
+				t_[line + 2, col] += tax * sign_;
+			}
+		}
+
+		/// <summary>t_ の行 1～6 を prefix_ + "{行}_{列}" に書き、列 4 に計を書く。</summary>
+		internal static void Write(DataManager D, string prefix_, decimal[,] t_)
+		{
 			for (int line = 1; line <= 6; line++)
 			{
 				// 源泉徴収税額（行 3・6）には免税分（列 3）の欄がない
@@ -52,10 +77,10 @@ namespace Hand.Fendevio.Hotei37
 				decimal sum = 0;
 				for (int col = 1; col <= last; col++)
 				{
-					D[string.Format("GHFUDO_T_2_{0}_{1}", line, col)].C = t[line, col];
-					sum += t[line, col];
+					D[prefix_ + line + "_" + col].C = t_[line, col];
+					sum += t_[line, col];
 				}
-				D[string.Format("GHFUDO_T_2_{0}_4", line)].C = sum;
+				D[prefix_ + line + "_4"].C = sum;
 			}
 		}
 	}

@@ -4,7 +4,8 @@ using Hand.Fendevio.Lambda;
 namespace Hand.Fendevio.Hotei37
 {
 	/// <summary>
-	/// 非居住者等に支払われる不動産の使用料等の支払調書（HIFUDO1）。入力だけの調書で、行に導出する項目はない。
+	/// 非居住者等に支払われる不動産の使用料等の支払調書（HIFUDO1）。HIKYJU1 と同じく書類の出力（C18）から
+	/// 訂正の表示 C19/C20/C119/C120 を求める（CalculateGHFUDO1 の追加・訂正・無効の選択が読む）。
 	/// </summary>
 	public class CalculateHIFUDO : ICalculate
 	{
@@ -12,7 +13,7 @@ namespace Hand.Fendevio.Hotei37
 
 		public void Calculate(DataManager D, EventArgs eventArgs_)
 		{
-			// 計算する項目はない（上記のとおり）。
+			CalculateHIKYJU.TeiseiKubunCalculate(D.T.Tables["HIFUDO1"]);
 		}
 	}
 }

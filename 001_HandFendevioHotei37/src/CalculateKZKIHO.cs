@@ -4,7 +4,8 @@ using Hand.Fendevio.Lambda;
 namespace Hand.Fendevio.Hotei37
 {
 	/// <summary>
-	/// 税理士基本情報（KZKIHO_T_*）。入力だけのフォームで、印刷・画面・他の計算が読む導出項目はない。
+	/// 税理士情報（KZKIHO_KIHON）。項目は X_ZEIRISHI*（合計表・総括表が読む）と KZKIHO_T_1_1_11 で、
+	/// どれも入力だけ（繰越でも Derived にされず、導出する式もない）なので計算する項目はない。
 	/// </summary>
 	public class CalculateKZKIHO : ICalculate
 	{

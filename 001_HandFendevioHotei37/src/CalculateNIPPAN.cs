@@ -11,6 +11,8 @@ namespace Hand.Fendevio.Hotei37
 	/// C44～C46 ← 区分 3, C54～C56 ← 区分 4, C64～C66 ← 区分 5, C70 ← 年末調整の不足税額（各区分の項目 6 の計）,
 	/// C71 ← 超過税額（項目 7 の計）。A_ の入力チェックが通る列だけ写す（手入力・上書きされた列は残す）。
 	/// 本税 C84 = 税額の計 + (C70 - |C71|)、合計 C74 = C84 + C73（延滞税等）は毎回求める。
+	/// PrintNKANRI が納期の特例の期間外の月に読む、超過税額を引く前の本税 C82 = 税額の計 + C70 と
+	/// 符号付きの超過税額 C87 = -|C71|（C84 = C82 + C87。朱書のとき超過税額欄は -C87）も毎回求める。
 	/// </summary>
 	public class CalculateNIPPAN : ICalculate
 	{
@@ -56,7 +58,10 @@ namespace Hand.Fendevio.Hotei37
 					{
 						row.C71 = Sum(D, 7, month);
 					}
-					row.C84 = row.C16 + row.C26 + row.C36 + row.C46 + row.C56 + row.C66 + (row.C70 - Math.Abs(row.C71));
+					decimal honzei = row.C16 + row.C26 + row.C36 + row.C46 + row.C56 + row.C66 + row.C70;
+					row.C82 = (int)honzei;
+					row.C87 = -Math.Abs(row.C71);
+					row.C84 = honzei - Math.Abs(row.C71);
 					row.C74 = row.C84 + row.C73;
 					row.EndEdit();
 				}

@@ -11,6 +11,8 @@ namespace Hand.Fendevio.Hotei37
 	/// C16/C17/C18 ← 区分 1 の人員/支給額/税額, C26～C28 ← 区分 2, C36～C38 ← 区分 20, C46～C48 ← 区分 3,
 	/// C56～C58 ← 区分 4, C66～C68 ← 区分 5, C72 ← 不足税額（項目 6）, C73 ← 超過税額（項目 7）。
 	/// A_ の入力チェックが通る列だけ書く。本税 C88 = 税額の計 + (C72 - |C73|) は毎回求める。
+	/// PrintNKANRI が読む、超過税額を引く前の本税 C86 = 税額の計 + C72 と符号付きの超過税額 C91 = -|C73|
+	/// （C88 = C86 + C91）、PrintNNOTOK が読む合計額 C76 = C88 + C75（延滞税等）も毎回求める。
 	/// </summary>
 	public class CalculateNNOTOK : ICalculate
 	{
@@ -66,7 +68,11 @@ namespace Hand.Fendevio.Hotei37
 					{
 						row[nameof(row.C73)] = choka;
 					}
-					row[nameof(row.C88)] = (decimal)(row.C18 + row.C28 + row.C38 + row.C48 + row.C58 + row.C68) + (row.C72 - Math.Abs(row.C73));
+					decimal honzei = (decimal)(row.C18 + row.C28 + row.C38 + row.C48 + row.C58 + row.C68) + row.C72;
+					row[nameof(row.C86)] = honzei;
+					row[nameof(row.C91)] = -Math.Abs(row.C73);
+					row[nameof(row.C88)] = honzei - Math.Abs(row.C73);
+					row[nameof(row.C76)] = (decimal)row.C88 + row.C75;
 					row.EndEdit();
 				}
 			}

@@ -7,64 +7,91 @@ namespace Hand.Fendevio.Hotei37
 {
 	/// <summary>
 	/// 納付書の月別集計（NSYKEI_T_{区分}_{項目}_{月}）。PrintNKANRI と CalculateNIPPAN/CalculateNNOTOK が
-	/// 区分 1 俸給・給料等, 2 賞与, 3 退職手当等 の 項目 3 人員, 4 支給額, 5 税額 を月（1～12）ごとに読む。
-	/// ここでは明細を持つ区分だけを求める:
+	/// 区分 1 俸給・給料等, 2 賞与（役員賞与を除く）, 20 日雇, 3 退職手当等, 4 税理士等の報酬, 5 役員賞与 の
+	/// 項目 3 人員, 4 支給額, 5 税額, 6 年末調整による不足税額, 7 超過税額 を月（1～12）ごとに読む。
+	/// ここでは明細を持つ区分と項目を求める:
 	///   区分 1: KMESAI1 の給与 n 回目（列 C{12+n}xx）を支給月 KKIHON_T_2_1_n の月へ,
-	///   区分 2: KMESAI1 の賞与 n 回目（列 C{25+n}xx）を支給月 KKIHON_T_2_3_n の月へ
+	///   区分 2/5: KMESAI1 の賞与 n 回目（列 C{25+n}xx）を支給月 KKIHON_T_2_3_n の月へ。法人役員（KSYAIN1.C20 = 1、
+	///           KSYAIN1.C1 = KMESAI1.VIEWIDX、R_KMESAI1 と同じ対応）の賞与は区分 5 へ
 	///           （支給額 = 差引 nn=03、税額 = 所得税 nn=11、人員 = そのどちらかがある社員の数。支給月が 1～12 でない回は集計しない）,
 	///   区分 3: TAISYK1 を C12（支払月）の月へ（CalculateTSYKEI と同じ対象行: C301 が空でなく C310 = X_NENBUN で
-	///           C31/C41/C51 のどれかがある行。支給額 = C31+C41+C51、税額 = C32+C42+C52）。
-	/// 明細がこのデータにない区分（20 日雇, 4/5 報酬等, 6～17 報酬の内訳）と年末調整の過不足（項目 6/7）は
-	/// 入力された値のまま残す。
+	///           C31/C41/C51 のどれかがある行。支給額 = C31+C41+C51、税額 = C32+C42+C52）,
+	///   項目 6/7: 源泉徴収簿 KOBETU1 の支給回ごとの年末調整過不足額（給与 C271～C283、賞与 C285～C289。
+	///           CalculateKOBETU1 が調整する回へ転記し、正 = 不足額、負 = 超過額）をその回の月へ、給与は区分 1、賞与は区分 2/5 に置く。
+	/// 明細がこのデータにない区分（20 日雇, 4 税理士等の報酬, 6～17 報酬の内訳）は入力された値のまま残す。
 	/// </summary>
 	public class CalculateNSYKEI : ICalculate
 	{
 		public string FormName { get { return "NSYKEI"; } }
 
+		/// <summary>明細から求める区分（KUBUN_ITEMS の区分は項目 6/7 も求める）</summary>
+		private static readonly int[] KUBUN = new int[] { 1, 2, 3, 5 };
+		private static readonly int[] KUBUN_ITEMS = new int[] { 1, 2, 5 };
+
 		public void Calculate(DataManager D, EventArgs eventArgs_)
 		{
 			try
 			{
-				int[] count1 = new int[13], count2 = new int[13], count3 = new int[13];
-				decimal[] pay1 = new decimal[13], pay2 = new decimal[13], pay3 = new decimal[13];
-				decimal[] tax1 = new decimal[13], tax2 = new decimal[13], tax3 = new decimal[13];
+				// [区分, 月]
+				int[,] count = new int[6, 13];
+				decimal[,] pay = new decimal[6, 13];
+				decimal[,] tax = new decimal[6, 13];
+				decimal[,] fusoku = new decimal[6, 13];
+				decimal[,] choka = new decimal[6, 13];
 
 				foreach (DataRow row in D.T.Tables["KMESAI1"].Select("", "VIEWIDX"))
 				{
+					int bonusKubun = IsYakuin(D, row["VIEWIDX"]) ? 5 : 2;
 					// 同じ月に複数回支給があっても人員は 1 人と数える
-					bool[] paid1 = new bool[13];
-					bool[] paid2 = new bool[13];
+					bool[,] paid = new bool[6, 13];
 					for (int n = 1; n <= 18; n++)
 					{
-						bool bonus = n > 13;
-						int m = bonus ? D[string.Format("KKIHON_T_2_3_{0}", n - 13)].I : D[string.Format("KKIHON_T_2_1_{0}", n)].I;
+						int m = Month(D, n);
 						if (m < 1 || 12 < m)
 						{
 							continue;
 						}
-						decimal pay = Amount(row, string.Format("C{0}03", 12 + n));
-						decimal tax = Amount(row, string.Format("C{0}11", 12 + n));
-						if (pay == 0 && tax == 0)
+						decimal p = Amount(row, string.Format("C{0}03", 12 + n));
+						decimal t = Amount(row, string.Format("C{0}11", 12 + n));
+						if (p == 0 && t == 0)
 						{
 							continue;
 						}
-						if (bonus)
+						int k = n > 13 ? bonusKubun : 1;
+						pay[k, m] += p;
+						tax[k, m] += t;
+						paid[k, m] = true;
+					}
+					for (int k = 0; k < 6; k++)
+					{
+						for (int m = 1; m <= 12; m++)
 						{
-							pay2[m] += pay;
-							tax2[m] += tax;
-							paid2[m] = true;
+							count[k, m] += paid[k, m] ? 1 : 0;
+						}
+					}
+				}
+
+				// 年末調整の過不足額: 給与 n 回目は C{270+n}、賞与 n 回目は C{284+n}（Table_KMESAI の複写と同じく 13 回目の後を 1 つ空ける）
+				foreach (DataRow row in D.T.Tables["KOBETU1"].Select("", "VIEWIDX"))
+				{
+					int bonusKubun = IsYakuin(D, row["VIEWIDX"]) ? 5 : 2;
+					for (int n = 1; n <= 18; n++)
+					{
+						int m = Month(D, n);
+						if (m < 1 || 12 < m)
+						{
+							continue;
+						}
+						decimal v = Amount(row, string.Format("C{0}", 270 + n + (n > 13 ? 1 : 0)));
+						int k = n > 13 ? bonusKubun : 1;
+						if (v > 0)
+						{
+							fusoku[k, m] += v;
 						}
 						else
 						{
-							pay1[m] += pay;
-							tax1[m] += tax;
-							paid1[m] = true;
+							choka[k, m] -= v;
 						}
-					}
-					for (int m = 1; m <= 12; m++)
-					{
-						count1[m] += paid1[m] ? 1 : 0;
-						count2[m] += paid2[m] ? 1 : 0;
 					}
 				}
 
@@ -76,22 +103,41 @@ namespace Hand.Fendevio.Hotei37
 					{
 						continue;
 					}
-					count3[m] += 1;
-					pay3[m] += (decimal)row.C31 + row.C41 + row.C51;
-					tax3[m] += Amount(row, "C32") + Amount(row, "C42") + Amount(row, "C52");
+					count[3, m] += 1;
+					pay[3, m] += (decimal)row.C31 + row.C41 + row.C51;
+					tax[3, m] += Amount(row, "C32") + Amount(row, "C42") + Amount(row, "C52");
 				}
 
 				for (int m = 1; m <= 12; m++)
 				{
-					Set(D, 1, m, count1[m], pay1[m], tax1[m]);
-					Set(D, 2, m, count2[m], pay2[m], tax2[m]);
-					Set(D, 3, m, count3[m], pay3[m], tax3[m]);
+					foreach (int k in KUBUN)
+					{
+						Set(D, k, m, count[k, m], pay[k, m], tax[k, m]);
+					}
+					foreach (int k in KUBUN_ITEMS)
+					{
+						D[string.Format("NSYKEI_T_{0}_6_{1}", k, m)].C = fusoku[k, m];
+						D[string.Format("NSYKEI_T_{0}_7_{1}", k, m)].C = choka[k, m];
+					}
 				}
 			}
 			catch
 			{
 				throw;
 			}
+		}
+
+		/// <summary>支給回 n（1～13 給与、14～18 賞与 1～5 回目）の支給月</summary>
+		private static int Month(DataManager D, int n_)
+		{
+			return n_ > 13 ? D[string.Format("KKIHON_T_2_3_{0}", n_ - 13)].I : D[string.Format("KKIHON_T_2_1_{0}", n_)].I;
+		}
+
+		/// <summary>社員番号（KSYAIN1.C1）の社員が法人役員（C20 = 1）か</summary>
+		private static bool IsYakuin(DataManager D, object no_)
+		{
+			DataRow[] rows = D.T.Tables["KSYAIN1"].Select(string.Format("C1 = {0}", no_));
+			return rows.Length > 0 && rows[0]["C20"].ToString() == "1";
 		}
 
 		private static void Set(DataManager D, int kubun_, int month_, int count_, decimal pay_, decimal tax_)

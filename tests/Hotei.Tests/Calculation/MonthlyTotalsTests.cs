@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Hand.Fendevio.Hotei37;
 using Hand.Fendevio.Lambda;
 using Xunit;
@@ -12,11 +13,7 @@ namespace Hotei.Tests.Calculation
         /// <summary>Two employees paid in January (給与1回目), one bonus in July (賞与1回目), a retirement payment in March.</summary>
         static DataManager Payroll()
         {
-            DataManager.DataSetType = typeof(HoteiDB);
-            var d = new DataManager();
-            d.New();
-            d.InvokeEvent = false;
-            d["X_NENBUN"].I = 7;
+            var d = NewDataSet.Create();
             d["KKIHON_T_2_1_1"].I = 1;
             d["KKIHON_T_2_3_1"].I = 7;
             d.CreateInitDBRows("KMESAI1", 2);
@@ -81,6 +78,34 @@ namespace Hotei.Tests.Calculation
             new CalculateMSYKEI().Calculate(d, EventArgs.Empty);
             Assert.Equal(110000m, d["MSYKEI_T_2_2_1"].C);
             Assert.Equal(11231m, d["MSYKEI_T_3_2_13"].C);
+        }
+
+        /// <summary>
+        /// The year-end company (Hotei.Tests.YearEnd) with the employee made a corporate officer and the
+        /// 過納 7,000 refunded in the July bonus: CalculateKOBETU1 posts -7,000 to 賞与 1 回目 (KOBETU1.C285).
+        /// July (NIPPAN1): 俸給 tax 9,500; 役員賞与 800,000 / 22,000; 超過税額 7,000 →
+        /// 本税 before the excess (C82) 31,500, signed excess (C87) -7,000, 本税 (C84) 24,500.
+        /// 納期の特例 second half (7～12 月): 俸給 tax 9,500×5 + 3,500 = 51,000, 役員賞与 22,000 →
+        /// C86 73,000, C91 -7,000, 本税 C88 66,000; 延滞税 C75 1,000 → 合計額 C76 67,000.
+        /// </summary>
+        [Fact]
+        public void OfficerBonusAndYearEndRefundReachThePaymentSlips()
+        {
+            var d = Hotei.Tests.YearEnd.YearEndCalculationTests.Company("賞与(1回目)で調整");
+            d.T.Tables["KSYAIN1"].Rows[0]["C20"] = (byte)1;
+            d["KKIHON_T_1_1_10"].I = 1; d["KKIHON_T_1_1_12"].I = 6; d["KKIHON_T_1_1_14"].I = 7; d["KKIHON_T_1_1_16"].I = 12;
+            var half = d.T.Tables["NNOTOK1"].Select("", "VIEWIDX");
+            half[1]["C75"] = 1000;
+            CalculateMain.AllExecute(d, EventArgs.Empty);
+
+            Assert.Equal(new decimal[] { 0, 0, 1, 800000, 22000, 7000, 0 },
+                new[] { "NSYKEI_T_2_3_7", "NSYKEI_T_2_4_7", "NSYKEI_T_5_3_7", "NSYKEI_T_5_4_7", "NSYKEI_T_5_5_7", "NSYKEI_T_5_7_7", "NSYKEI_T_5_6_7" }.Select(k => d[k].C));
+            var jul = d.T.Tables["NIPPAN1"].Select("", "VIEWIDX")[6];
+            Assert.Equal(new decimal[] { 22000, 7000, 31500, -7000, 24500 },
+                new[] { "C66", "C71", "C82", "C87", "C84" }.Select(c => Convert.ToDecimal(jul[c])));
+            Assert.Equal(new decimal[] { 51000, 22000, 7000, 73000, -7000, 66000, 67000 },
+                new[] { "C18", "C68", "C73", "C86", "C91", "C88", "C76" }.Select(c => Convert.ToDecimal(half[1][c])));
+            Assert.Equal("新\u3000規", d["GHKYJU_T_1_1_8"].S);   // 合計表 (非居住者等), new filing: 提出区分 １
         }
     }
 }

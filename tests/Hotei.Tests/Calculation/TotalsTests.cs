@@ -12,11 +12,7 @@ namespace Hotei.Tests.Calculation
         /// <summary>非居住者等: a salary and a fee paid to one person, a salary to another.</summary>
         static DataManager NonResidents(int filingKind)
         {
-            DataManager.DataSetType = typeof(HoteiDB);
-            var d = new DataManager();
-            d.New();
-            d.InvokeEvent = false;
-            d["X_NENBUN"].I = 7;
+            var d = NewDataSet.Create();
             d["KKIHON_T_1_1_7"].I = filingKind;
             d.CreateInitDBRows("HIKYJU1", 2);
             var rows = d.T.Tables["HIKYJU1"].Select("", "VIEWIDX");
@@ -76,6 +72,53 @@ namespace Hotei.Tests.Calculation
             Assert.Equal(234830m, d["GHFUDO_T_2_3_4"].C);
             Assert.Equal(1000000m, d["GHFUDO_T_2_5_4"].C);   // うち提出するもの: C16 = 0 only
             Assert.Equal(0m, d["GHFUDO_T_2_4_2"].C);
+        }
+
+        /// <summary>訂正の提出: 書類の出力 2（追加）の非居住者の調書は合計表の追加の欄に入る。</summary>
+        [Fact]
+        public void AddedNonResidentSlipGoesToTheAddedBlock()
+        {
+            Hotei.Tests.Main.MainWindowTests.Window();
+            var d = NonResidents(1);
+            var a = (HoteiDB.HIKYJU1Row)d.T.Tables["HIKYJU1"].Select("", "VIEWIDX")[0];
+            a.C18 = 2;
+            CalculateMain.AllExecute(d, EventArgs.Empty);
+            Assert.Equal("追　加", a.C20);
+            Assert.Equal(1000000m, d["GHKYJU_T_12_2_1"].C);
+            Assert.Equal(0m, d["GHKYJU_T_22_2_1"].C);
+        }
+
+        /// <summary>
+        /// 訂正の提出: 書類の出力 2（追加）は今回分から前回分を引き、1（訂正）は今回分を訂正の欄に、前回分を無効の欄に、
+        /// 3（合計表のみ）は前回分から今回分を引いて無効の欄に入る。
+        /// </summary>
+        [Fact]
+        public void CorrectionFilingBlocksOfNonResidentRents()
+        {
+            Hotei.Tests.Main.MainWindowTests.Window();
+            var d = NonResidents(1);
+            d.CreateInitDBRows("HIFUDO1", 3);
+            var rows = d.T.Tables["HIFUDO1"].Select("", "VIEWIDX");
+            var a = (HoteiDB.HIFUDO1Row)rows[0];
+            a.C18 = 2; a.C16 = 0; a.C17 = 0; a.C26 = 500000; a.C27 = 102100; a.C117 = "一般分"; a.C126 = 200000; a.C127 = 40840;
+            var b = (HoteiDB.HIFUDO1Row)rows[1];
+            b.C18 = 1; b.C16 = 1; b.C17 = 1; b.C26 = 300000; b.C27 = 30630; b.C117 = "軽減分"; b.C126 = 250000; b.C127 = 25525;
+            var c = (HoteiDB.HIFUDO1Row)rows[2];
+            c.C18 = 3; c.C16 = 0; c.C17 = 2; c.C26 = 100000; c.C117 = "非課税又は免税分"; c.C126 = 150000;
+            CalculateMain.AllExecute(d, EventArgs.Empty);
+            Assert.Equal("追　加", a.C20);
+            Assert.Equal("無　効", b.C120);
+            Assert.Equal(0m, d["GHFUDO_T_12_1_1"].C);
+            Assert.Equal(300000m, d["GHFUDO_T_12_5_1"].C);
+            Assert.Equal(61260m, d["GHFUDO_T_12_6_4"].C);
+            Assert.Equal(1m, d["GHFUDO_T_22_1_2"].C);
+            Assert.Equal(30630m, d["GHFUDO_T_22_3_4"].C);
+            Assert.Equal(0m, d["GHFUDO_T_22_4_4"].C);
+            Assert.Equal(1m, d["GHFUDO_T_32_1_4"].C);
+            Assert.Equal(300000m, d["GHFUDO_T_32_2_4"].C);
+            Assert.Equal(50000m, d["GHFUDO_T_32_5_3"].C);
+            Assert.Equal("無　効", d["GHFUDO_T_31_1_4"].S);
+            Assert.Equal(900000m, d["GHFUDO_T_2_2_4"].C);
         }
     }
 }

@@ -15,11 +15,7 @@ namespace Hotei.Tests.Conversion
         /// <summary>社員２人（C1 = 1, 2）と個別入力・明細の行。</summary>
         static DataManager TwoEmployees()
         {
-            DataManager.DataSetType = typeof(HoteiDB);
-            var d = new DataManager();
-            d.New();
-            d.InvokeEvent = false;
-            d["X_NENBUN"].I = 7;
+            var d = NewDataSet.Create();
             foreach (string t in new[] { "KSYAIN1", "KOBETU1", "KOBETU2", "KOBETU3", "KOBETU4", "KOBETU5", "KOBETU6", "KOBETU7", "KOBETU8", "KMESAI1" })
                 d.CreateInitDBRows(t, 2);
             var s = d.T.Tables["KSYAIN1"].Select("", "VIEWIDX");

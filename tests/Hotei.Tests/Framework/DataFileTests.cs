@@ -9,18 +9,10 @@ namespace Hotei.Tests.Framework
     /// <summary>新規 → 保存 → 開く: the data file keeps the DataSet, the single (_T_) values and the X_ header.</summary>
     public class DataFileTests
     {
-        static DataManager NewData()
-        {
-            DataManager.DataSetType = typeof(HoteiDB);
-            var d = new DataManager();
-            d.New();
-            return d;
-        }
-
-        [Fact]
+                [Fact]
         public void SavedDataSetOpensWithItsValues()
         {
-            var d = NewData();
+            var d = NewDataSet.Create(false);
             var row = ((HoteiDB)d.T).KSYAIN1.NewKSYAIN1Row();
             row.VIEWIDX = 1;
             row["C14"] = "山田　太郎";
@@ -30,7 +22,7 @@ namespace Hotei.Tests.Framework
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dat");
             d.Save(path);
 
-            var e = NewData();
+            var e = NewDataSet.Create(false);
             e.Open(path);
             Assert.IsType<HoteiDB>(e.T);
             Assert.Equal("山田　太郎", e.T.Tables["KSYAIN1"].Rows[0]["C14"]);
@@ -44,7 +36,7 @@ namespace Hotei.Tests.Framework
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dat");
             File.WriteAllText(path, "not a data set");
-            var d = NewData();
+            var d = NewDataSet.Create(false);
             d["X_NENBUN"].I = 7;
             Assert.ThrowsAny<Exception>(() => d.Open(path));
             Assert.Equal(7, d["X_NENBUN"].I);
@@ -53,7 +45,7 @@ namespace Hotei.Tests.Framework
         [Fact]
         public void KeyOfAnUnknownTableOrColumnIsAnError()
         {
-            var d = NewData();
+            var d = NewDataSet.Create(false);
             d.CreateInitDBRows("KSYAIN1", 1);
             d["KSYAIN_D_1_C14"].S = "鈴木";
             Assert.Equal("鈴木", d.T.Tables["KSYAIN1"].Rows[0]["C14"]);

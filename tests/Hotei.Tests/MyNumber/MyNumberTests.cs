@@ -11,7 +11,6 @@ using Hand.Fendevio.Lambda.MyNumberInput;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 using Fc = Hand.Fendevio.FendevioCommon2;
-using HoteiDB = Hand.Fendevio.Hotei37.DB;
 
 namespace Hotei.Tests.MyNumber
 {
@@ -21,9 +20,7 @@ namespace Hotei.Tests.MyNumber
         /// <summary>社員２人の データ（KSYAIN1 と個別入力 KOBETU2、VIEWIDX = C1）。</summary>
         static DataManager TwoEmployees()
         {
-            DataManager.DataSetType = typeof(HoteiDB);
-            var d = new DataManager();
-            d.New();
+            var d = NewDataSet.Create(false);
             d["X_TYOSYUGIMUSYANM"].S = "株式会社テスト";
             string[] names = { "山田　太郎", "佐藤　花子" };
             for (int i = 0; i < 2; i++)

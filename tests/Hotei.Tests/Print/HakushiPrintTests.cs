@@ -9,7 +9,6 @@ using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Print;
 using Xunit;
 using Fc = Hand.Fendevio.FendevioCommon2;
-using HoteiDB = Hand.Fendevio.Hotei37.DB;
 
 namespace Hotei.Tests.Print
 {
@@ -19,11 +18,7 @@ namespace Hotei.Tests.Print
         /// <summary>三人の社員（給与の支払あり）</summary>
         internal static DataManager Staff(int filingKind)
         {
-            DataManager.DataSetType = typeof(HoteiDB);
-            var d = new DataManager();
-            d.New();
-            d.InvokeEvent = false;
-            d["X_NENBUN"].I = 7;
+            var d = NewDataSet.Create();
             d["KKIHON_T_1_1_7"].I = filingKind;
             d["X_TYOSYUGIMUSYANM"].S = "株式会社テスト商事";
             foreach (string t in new[] { "KSYAIN1", "KOBETU2", "KOBETU5", "KOBETU6", "KOBETU7" })

@@ -12,7 +12,6 @@ using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Print;
 using Hotei.Tests.Main;
 using Xunit;
-using HoteiDB = Hand.Fendevio.Hotei37.DB;
 
 namespace Hotei.Tests.Print
 {
@@ -21,11 +20,7 @@ namespace Hotei.Tests.Print
     {
         static DataManager NewData()
         {
-            DataManager.DataSetType = typeof(HoteiDB);
-            var d = new DataManager();
-            d.New();
-            d.InvokeEvent = false;
-            d["X_NENBUN"].I = 7;
+            var d = NewDataSet.Create();
             d["X_TYOSYUGIMUSYANM"].S = "株式会社テスト商事";
             return d;
         }

@@ -11,7 +11,6 @@ using Hand.Fendevio.Lambda;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 using Fc = Hand.Fendevio.FendevioCommon2;
-using HoteiDB = Hand.Fendevio.Hotei37.DB;
 
 namespace Hotei.Tests.TextIO
 {
@@ -30,15 +29,7 @@ namespace Hotei.Tests.TextIO
             ConfigManager.ConfigFilePath = Path.Combine(Dir, "Config.xml");
         }
 
-        static DataManager NewData()
-        {
-            DataManager.DataSetType = typeof(HoteiDB);
-            var d = new DataManager();
-            d.New();
-            return d;
-        }
-
-        static string Csv(string name, string text, Encoding enc = null)
+                static string Csv(string name, string text, Encoding enc = null)
         {
             string p = Path.Combine(Dir, name);
             File.WriteAllText(p, text.Replace("\n", "\r\n"), enc ?? Sjis);
@@ -80,7 +71,7 @@ namespace Hotei.Tests.TextIO
         /// <summary>市町村 and three employees: the rows the screens show.</summary>
         static DataManager Employees()
         {
-            var d = NewData();
+            var d = NewDataSet.Create(false);
             Assert.Contains("HOTEI034", Import(d, TextImportManager.InputType.市町村情報, new[] { Csv("市町村.csv", Sityo) }));
             Assert.Contains("HOTEI034", Import(d, TextImportManager.InputType.社員情報, new[] { Csv("社員.csv", Syain) }));
             return d;
@@ -89,7 +80,7 @@ namespace Hotei.Tests.TextIO
         [Fact]
         public void MunicipalitiesAreImported()
         {
-            var d = NewData();
+            var d = NewDataSet.Create(false);
             Import(d, TextImportManager.InputType.市町村情報, new[] { Csv("市町村.csv", Sityo) });
             var r = Rows(d, "KSITYO1");
             Assert.Equal(new[] { "札幌市", "千代田区" }, r.Select(x => x["C11"].ToString()));
@@ -141,7 +132,7 @@ namespace Hotei.Tests.TextIO
         [Fact]
         public void FeeRecipientsAndPaymentsAreImported()
         {
-            var d = NewData();
+            var d = NewDataSet.Create(false);
             Import(d, TextImportManager.InputType.受給者情報, new[] { Csv("受給者.csv", "氏名,氏名(カナ),住所\n田中　税理,タナカ　ゼイリ,東京都新宿区1-1\n") });
             var j = Rows(d, "KJUKYU1");
             Assert.Equal("田中　税理", j[0]["C15"].ToString());
@@ -166,7 +157,7 @@ namespace Hotei.Tests.TextIO
         [Fact]
         public void RealEstateRecipientsAreImported()
         {
-            var d = NewData();
+            var d = NewDataSet.Create(false);
             Import(d, TextImportManager.InputType.不動産情報, new[] { Csv("不動産.csv", "氏名,住所\n木村　大家,大阪府大阪市2-2\n") });
             var r = Rows(d, "KFUDOU1");
             Assert.Equal("木村　大家", r[0]["C16"].ToString());
@@ -216,7 +207,7 @@ namespace Hotei.Tests.TextIO
         [Fact]
         public void EncodingFollowsTheSetting()
         {
-            var d = NewData();
+            var d = NewDataSet.Create(false);
             var setting = ConfigManager.GetInstance().Setting;
             setting.TextEncoding = 1;
             try
@@ -257,7 +248,7 @@ namespace Hotei.Tests.TextIO
             Assert.StartsWith("社員No.,氏名,氏名(カナ),所属,", lines[0]);
             Assert.Equal(4, lines.Length);
 
-            var d2 = NewData();
+            var d2 = NewDataSet.Create(false);
             Action<FormTextIO3> split = f => { Field<ComboBox>(f, "comboYubin").SelectedIndex = 2; Field<ComboBox>(f, "comboAddress").SelectedIndex = 1; };
             Import(d2, TextImportManager.InputType.市町村情報, new[] { Path.Combine(outDir, "市町村.csv") }, setup: split);
             Import(d2, TextImportManager.InputType.社員情報, new[] { Path.Combine(outDir, "社員.csv") }, setup: split);

@@ -21,11 +21,7 @@ namespace Hotei.Tests.YearEnd
         internal static DataManager Company(string hoho)
         {
             Hotei.Tests.Main.MainWindowTests.Window();   // the program's CalculateMain registers the calculation order
-            DataManager.DataSetType = typeof(HoteiDB);
-            var d = new DataManager();
-            d.New();
-            d.InvokeEvent = false;
-            d["X_NENBUN"].I = 7;
+            var d = NewDataSet.Create();
             d["KKIHON_T_1_1_3"].S = hoho;
             for (int n = 1; n <= 12; n++) d["KKIHON_T_2_1_" + n].I = n;   // 給与 n 回目 = n 月
             d["KKIHON_T_2_3_1"].I = 7;                                    // 賞与 1 回目 = 7 月

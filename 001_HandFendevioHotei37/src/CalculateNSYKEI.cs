@@ -12,7 +12,7 @@ namespace Hand.Fendevio.Hotei37
 	/// ここでは明細を持つ区分と項目を求める:
 	///   区分 1: KMESAI1 の給与 n 回目（列 C{12+n}xx）を支給月 KKIHON_T_2_1_n の月へ,
 	///   区分 2/5: KMESAI1 の賞与 n 回目（列 C{25+n}xx）を支給月 KKIHON_T_2_3_n の月へ。法人役員（KSYAIN1.C20 = 1、
-	///           KSYAIN1.C1 = KMESAI1.VIEWIDX、R_KMESAI1 と同じ対応）の賞与は区分 5 へ
+	///           R_KMESAI1 で KMESAI1.VIEWIDX と結ぶ KSYAIN1 の行）の賞与は区分 5 へ
 	///           （支給額 = 差引 nn=03、税額 = 所得税 nn=11、人員 = そのどちらかがある社員の数。支給月が 1～12 でない回は集計しない）,
 	///   区分 3: TAISYK1 を C12（支払月）の月へ（CalculateTSYKEI と同じ対象行: C301 が空でなく C310 = X_NENBUN で
 	///           C31/C41/C51 のどれかがある行。支給額 = C31+C41+C51、税額 = C32+C42+C52）,
@@ -41,7 +41,7 @@ namespace Hand.Fendevio.Hotei37
 
 				foreach (DataRow row in D.T.Tables["KMESAI1"].Select("", "VIEWIDX"))
 				{
-					int bonusKubun = IsYakuin(D, row["VIEWIDX"]) ? 5 : 2;
+					int bonusKubun = IsYakuin(row, "R_KMESAI1") ? 5 : 2;
 					// 同じ月に複数回支給があっても人員は 1 人と数える
 					bool[,] paid = new bool[6, 13];
 					for (int n = 1; n <= 18; n++)
@@ -74,7 +74,7 @@ namespace Hand.Fendevio.Hotei37
 				// 年末調整の過不足額: 給与 n 回目は C{270+n}、賞与 n 回目は C{284+n}（Table_KMESAI の複写と同じく 13 回目の後を 1 つ空ける）
 				foreach (DataRow row in D.T.Tables["KOBETU1"].Select("", "VIEWIDX"))
 				{
-					int bonusKubun = IsYakuin(D, row["VIEWIDX"]) ? 5 : 2;
+					int bonusKubun = IsYakuin(row, "R_KOBETU1") ? 5 : 2;
 					for (int n = 1; n <= 18; n++)
 					{
 						int m = Month(D, n);
@@ -133,10 +133,13 @@ namespace Hand.Fendevio.Hotei37
 			return n_ > 13 ? D[string.Format("KKIHON_T_2_3_{0}", n_ - 13)].I : D[string.Format("KKIHON_T_2_1_{0}", n_)].I;
 		}
 
-		/// <summary>社員番号（KSYAIN1.C1）の社員が法人役員（C20 = 1）か</summary>
-		private static bool IsYakuin(DataManager D, object no_)
+		/// <summary>
+		/// 明細（KMESAI1）・源泉徴収簿（KOBETU1）の行の社員が法人役員（KSYAIN1.C20 = 1）か。relation_ は
+		/// CalculateMain.CreateRelation が VIEWIDX と KSYAIN1.C1 で結ぶ R_KMESAI1/R_KOBETU1。
+		/// </summary>
+		private static bool IsYakuin(DataRow row_, string relation_)
 		{
-			DataRow[] rows = D.T.Tables["KSYAIN1"].Select(string.Format("C1 = {0}", no_));
+			DataRow[] rows = row_.GetChildRows(relation_);
 			return rows.Length > 0 && rows[0]["C20"].ToString() == "1";
 		}
 

@@ -46,6 +46,22 @@ namespace Hotei.Tests.Main
         }
         static FormMain window;
 
+        /// <summary>Runs <paramref name="job"/> with the program's messages answered by <paramref name="answer"/> instead of shown.</summary>
+        internal static void Answering(Func<Fc.MessageSetting, string> answer, Action job)
+        {
+            Fc.MessageManager.AnswerHook = answer;
+            try { job(); }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>The id of the message <paramref name="job"/> shows (answered OK), or null.</summary>
+        internal static string MessageShownBy(Action job)
+        {
+            string shown = null;
+            Answering(m => { shown = m.ID; return "OK"; }, job);
+            return shown;
+        }
+
         static string TempFile(string ext) => Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ext);
 
         [Fact]

@@ -8,7 +8,6 @@ using Hand.Fendevio.Hotei37;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Print;
 using Xunit;
-using Fc = Hand.Fendevio.FendevioCommon2;
 
 namespace Hotei.Tests.Print
 {
@@ -100,17 +99,8 @@ namespace Hotei.Tests.Print
                 dlg.Choose("GENHYO_16_H", new[] { true, false, true });
                 Assert.Equal(1, dlg.Pages());
                 dlg.Choose("GENHYO_16_H", new[] { false, false, false });
-                string shown = null;
-                Fc.MessageManager.AnswerHook = m => { shown = m.ID; return "OK"; };
-                try
-                {
-                    typeof(HandPrintDialogBase).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty });
-                }
-                finally
-                {
-                    Fc.MessageManager.AnswerHook = null;
-                }
-                Assert.Equal("HOTEI066", shown);
+                Assert.Equal("HOTEI066", Hotei.Tests.Main.MainWindowTests.MessageShownBy(() =>
+                    typeof(HandPrintDialogBase).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty })));
             }
         }
         /// <summary>印字設定 「用紙1枚に印刷する件数」 (PrintOption.Hitokumi) decides how many fee slips share a sheet: 3 recipients → 3/2/1 pages.</summary>

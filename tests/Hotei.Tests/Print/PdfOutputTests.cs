@@ -10,7 +10,6 @@ using Hand.Fendevio.Hotei37;
 using Hand.Fendevio.Hotei37.PDF;
 using Hand.Fendevio.Lambda.Print;
 using Xunit;
-using Fc = Hand.Fendevio.FendevioCommon2;
 
 namespace Hotei.Tests.Print
 {
@@ -47,17 +46,8 @@ namespace Hotei.Tests.Print
                 dlg.Show();
                 ((Label)Field(dlg, "labelExportFolderPath")).Text = dir;
                 var grid = (HandDataGridView)Field(dlg, "handDataGridView");
-                string shown = null;
-                Fc.MessageManager.AnswerHook = m => { shown = m.ID; return "OK"; };
-                try
-                {
-                    typeof(HoteiPdfDialog).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty });
-                }
-                finally
-                {
-                    Fc.MessageManager.AnswerHook = null;
-                }
-                Assert.Equal("HOTEI179", shown);   // no form chosen
+                Assert.Equal("HOTEI179", Hotei.Tests.Main.MainWindowTests.MessageShownBy(() =>   // no form chosen
+                    typeof(HoteiPdfDialog).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty })));
                 foreach (string id in new[] { "GENHYO_15_PDF", "HOUSYU_2" })
                     grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[3].Value == id).Cells[1].Value = true;
                 ((Hashtable)Field(dlg, "RangeItems"))["GENHYO_15_PDF"] = new[] { true, false, true };

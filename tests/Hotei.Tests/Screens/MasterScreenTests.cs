@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Hand.Fendevio.Hotei37;
 using Hand.Fendevio.Lambda;
 using Hotei.Tests.Main;
+using static Hotei.Tests.Main.MainWindowTests;
 using Xunit;
 using Fc = Hand.Fendevio.FendevioCommon2;
 
@@ -46,13 +47,6 @@ namespace Hotei.Tests.Screens
         }
 
         static readonly Func<Fc.MessageSetting, string> First = m => m.Button.Count > 0 ? m.Button[0] : "OK";
-
-        static void Answering(Func<Fc.MessageSetting, string> answer, Action job)
-        {
-            Fc.MessageManager.AnswerHook = answer;
-            try { job(); }
-            finally { Fc.MessageManager.AnswerHook = null; }
-        }
 
         [Fact]
         public void Municipalities()

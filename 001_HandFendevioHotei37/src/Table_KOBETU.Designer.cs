@@ -367,7 +367,7 @@ namespace Hand.Fendevio.Hotei37
             {
                 RowList r = this.rowList4_0;
                 AddFixed(r, 0, 0, 60, "保険料控除申告書（保険会社等・保険等の種類・支払保険料）");
-                AddColumnGrid(r, 1, "4", S, "laTextBox4_0", 801, 804, 805, 814, 815, 824, 825, 834, 835, 844, 845, 874, 875, 884, 885,
+                AddColumnGrid(r, 1, "4", S, "laTextBox4_0", 801, 804, 805, 811, 814, 815, 821, 824, 825, 834, 835, 844, 845, 874, 875, 884, 885,
                     1404, 1405, 1414, 1415, 1424, 1425, 1434, 1435, 1474, 1475, 903, 913, 923, 1915);
                 AddColumnGrid(r, 10, "4", N, "laTextBox4_0", 807, 808, 817, 818, 827, 828, 837, 838, 847, 848, 877, 878, 887, 888,
                     1407, 1408, 1417, 1427, 1437, 1438, 1477, 905, 915, 925, 931, 932);
@@ -578,9 +578,9 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 24, 2, "⑱", 30, 4, "KOBETU_D_2_C721", I, check_ + "2");
             AddItem(r, 40, 2, "本人が特別障害者", 58, 4, "KOBETU_D_2_C726", I, check_ + "3");
             AddItem(r, 0, 3, "同居老親等の有無", 18, 4, "KOBETU_D_2_C1924", I, check_ == "laCheckBox2_0_" ? "laCheckBox2_0_9" : check_ + "4");
-            AddItem(r, 0, 4, "障害者控除額", 18, 13, "KOBETU_D_2_C409", CALC, text_);
-            AddItem(r, 40, 4, "寡婦等控除額", 58, 13, "KOBETU_D_2_C410", CALC, text_);
-            AddItem(r, 0, 5, "扶養控除額", 18, 13, "KOBETU_D_2_C411", CALC, text_);
+            AddItem(r, 0, 4, "障害者控除額", 18, 13, "KOBETU_D_2_C411", CALC, text_);
+            AddItem(r, 40, 4, "寡婦等控除額", 58, 13, "KOBETU_D_2_C729", CALC, text_);
+            AddItem(r, 0, 5, "扶養控除額", 18, 13, "KOBETU_D_2_C638", CALC, text_);
             AddItem(r, 40, 5, "障害者等の控除額", 58, 13, "KOBETU_D_2_C417", CALC, text_);
             AddItem(r, 0, 6, "本人の合計所得金額", 18, 13, "KOBETU_D_2_C724", N, text_);
             AddItem(r, 40, 6, "配偶者控除額", 58, 13, "KOBETU_D_2_C431", CALC, text_);
@@ -604,16 +604,16 @@ namespace Hand.Fendevio.Hotei37
         /// <summary>控除対象扶養親族（10 人、20 列ずつ）</summary>
         private void LayoutKOBETU2Fuyou(RowList r, string text_, string combo_)
         {
-            string[] heads = { "No", "対象", "氏名", "元号", "年", "月", "日", "所得見積額", "区分", "同居特障", "扶養区分", "理由" };
-            int[] xs = { 0, 3, 8, 33, 38, 42, 46, 50, 64, 76, 82, 94 };
+            string[] heads = { "No", "氏名", "続柄", "元号", "年", "月", "日", "所得見積額", "区分", "同居特障", "扶養区分", "対象", "理由" };
+            int[] xs = { 0, 3, 28, 33, 38, 42, 46, 50, 64, 76, 82, 94, 106 };
             for (int k = 0; k < heads.Length; k++) AddFixed(r, xs[k], 0, k + 1 < xs.Length ? xs[k + 1] - xs[k] - 1 : 20, heads[k]);
             for (int n = 0; n < 10; n++)
             {
                 int b = 441 + 20 * n;
                 int y = 1 + n;
                 AddFixed(r, 0, y, 2, (n + 1).ToString());
-                AddCell(r, 3, y, 4, "KOBETU_D_2_C" + b, S, text_);
-                AddCell(r, 8, y, 24, "KOBETU_D_2_C" + (b + 1), S, text_);
+                AddCell(r, 3, y, 24, "KOBETU_D_2_C" + b, S, text_);
+                AddCell(r, 28, y, 4, "KOBETU_D_2_C" + (b + 1), S, text_);
                 // 元号・年の入力は C1980+20n/C1981+20n（西暦も可）。C443/C444 はそこから計算される
                 AddCell(r, 33, y, 4, "KOBETU_D_2_C" + (1980 + 20 * n), S, text_);
                 AddCell(r, 38, y, 3, "KOBETU_D_2_C" + (1981 + 20 * n), I, text_);
@@ -622,8 +622,9 @@ namespace Hand.Fendevio.Hotei37
                 AddCell(r, 50, y, 13, "KOBETU_D_2_C" + (b + 6), N, text_);
                 AddCell(r, 64, y, 11, "KOBETU_D_2_C" + (b + 7), S, combo_);
                 AddCell(r, 76, y, 5, "KOBETU_D_2_C" + (b + 9), S, text_);
-                AddCell(r, 82, y, 11, "KOBETU_D_2_C" + (1537 + 20 * n), S, combo_);
-                AddCell(r, 94, y, 20, "KOBETU_D_2_C" + (1539 + 20 * n), S, combo_);
+                AddCell(r, 82, y, 11, "KOBETU_D_2_C" + (b + 8), S, combo_);
+                AddCell(r, 94, y, 11, "KOBETU_D_2_C" + (1537 + 20 * n), S, combo_);
+                AddCell(r, 106, y, 20, "KOBETU_D_2_C" + (1539 + 20 * n), S, combo_);
             }
             AddFixed(r, 0, 12, 40, "16歳未満の扶養親族");
             for (int i = 0; i < 4; i++)

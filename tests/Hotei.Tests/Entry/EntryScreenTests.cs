@@ -154,5 +154,33 @@ namespace Hotei.Tests.Entry
             }
             finally { Fc.MessageManager.AnswerHook = null; }
         }
+
+        /// <summary>
+        /// 扶養控除等: a dependant born 平成17年5月1日 (20 歳, 特定扶養) shows its 扶養区分 in the grid and 630,000 as
+        /// 扶養控除額 above it; 保険料控除 has a cell for the second policy's company (C811).
+        /// </summary>
+        [Fact]
+        public void DependantsTabShowsCategoryAndDeduction()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_2_C441", "Yamada Jiro");
+                Enter(k, "KOBETU_D_2_C442", "子");
+                Enter(k, "KOBETU_D_2_C1980", "平");
+                Enter(k, "KOBETU_D_2_C1981", "17");
+                Enter(k, "KOBETU_D_2_C445", "5");
+                Enter(k, "KOBETU_D_2_C446", "1");
+                Assert.True(k.MoveFieldNo("KOBETU_D_2_C449"));
+                Assert.Equal("特定扶養", ((Control)k.Row.Editor).Text);
+                Assert.NotNull(k.GetCell("KOBETU_D_2_C638"));                  // 扶養控除額 (calculated only)
+                Assert.Equal(630000m, (decimal)Data(f).T.Tables["KOBETU2"].Rows[0]["C638"]);
+                Assert.NotNull(k.GetCell("KOBETU_D_4_C811"));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
     }
 }

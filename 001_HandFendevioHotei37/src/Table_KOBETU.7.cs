@@ -279,6 +279,32 @@ namespace Hand.Fendevio.Hotei37
             return HoteiUtility.ChangeRowEditStateEx(this);
         }
 
+        /// <summary>行の削除：カーソルの行（扶養親族など）を消し、下の行を詰める</summary>
+        public override bool RowDelete()
+        {
+            int line = HoteiUtility.GetRowIndex(this, this.GetActiveFldNo());
+            if (line == -1) return false;
+            DataRow row = this.GetActiveRow();
+            int count = HoteiUtility.GetRowCount(this);
+            this.D.InvokeEvent = false;
+            for (int i = line; i < count; i++)
+            {
+                string[] to = HoteiUtility.GetRowFieldNo(this, i);
+                string[] from = i + 1 < count ? HoteiUtility.GetRowFieldNo(this, i + 1) : null;
+                for (int j = 0; j < to.Length; j++)
+                {
+                    foreach (string a in new string[] { "", "A_" })
+                    {
+                        string col = a + Rows.GetColumnName(to[j]);
+                        if (row.Table.Columns.Contains(col)) row[col] = from == null ? row.Table.Columns[col].DefaultValue : row[a + Rows.GetColumnName(from[j])];
+                    }
+                }
+            }
+            this.D.InvokeEvent = true;
+            this.D.ForcedInvokeCalculate("KOBETU");
+            return true;
+        }
+
         public void comboBoxKobetu_KeyDown(
             object sender,
             System.Windows.Forms.KeyEventArgs e)

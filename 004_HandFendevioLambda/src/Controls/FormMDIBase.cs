@@ -460,6 +460,12 @@ namespace Hand.Fendevio.Lambda
         {
         }
 
+        /// <summary>行の削除：レコードの中の行（RowEditState.IsLength）を消したら true（製品が上書きする）</summary>
+        public virtual bool RowDelete()
+        {
+            return false;
+        }
+
         /// <summary>入力中の行の編集状態</summary>
         protected virtual RowEditState ChangeRowEditStateEx()
         {

@@ -800,7 +800,7 @@ namespace Hand.Fendevio.Lambda
                     break;
                 case "行の削除":
                     if (this._dataManager.IsReadOnly) return;
-                    this._dataManager.DBRowEdit(row, DBEditType.Delete);
+                    if (!mdi.RowDelete()) this._dataManager.DBRowEdit(row, DBEditType.Delete);
                     mdi.DBReDraw();
                     break;
             }

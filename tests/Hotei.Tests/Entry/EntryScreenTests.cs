@@ -182,5 +182,27 @@ namespace Hotei.Tests.Entry
             }
             finally { Fc.MessageManager.AnswerHook = null; }
         }
+
+        /// <summary>行の削除 with the cursor on the second of three dependants removes that line; the third moves up.</summary>
+        [Fact]
+        public void DeletingADependantLineMovesTheLinesBelowUp()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_2_C441", "A");
+                Enter(k, "KOBETU_D_2_C461", "B");
+                Enter(k, "KOBETU_D_2_C481", "C");
+                Assert.True(k.MoveFieldNo("KOBETU_D_2_C461"));
+                Win.Tool(f, f.Toolbars.Tools["行の削除"]);
+                DataTable t = Data(f).T.Tables["KOBETU2"];
+                Assert.Equal(1, t.Select("").Length);
+                Assert.Equal(new object[] { "A", "C", "" }, new object[] { t.Rows[0]["C441"], t.Rows[0]["C461"], t.Rows[0]["C481"] });
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
     }
 }

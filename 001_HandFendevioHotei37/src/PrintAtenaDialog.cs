@@ -75,8 +75,9 @@ namespace Hand.Fendevio.Hotei37 {
             set {
                 this.dataManager = value;
                 // Must be set before showing the dialog. Load reads tables through DataManager,
-                // and the base class gets its MessageMan from here.
+                // and the base class gets its MessageMan and its DataManager (HOTEI066) from here.
                 base.MessageMan = this.dataManager.MessageMan;
+                base.DataManager = value;
             }
         }
         /// <summary>

@@ -175,6 +175,18 @@ namespace Hotei.Tests.Print
             Assert.All(names.Where(n => n.Key != "3"), n => Assert.Equal("", n.Value));
         }
 
+        /// <summary>あて名印刷 with no municipality chosen answers HOTEI066 (the dialog's DataManager is the base's too).</summary>
+        [Fact]
+        public void AtenaWithNothingChosenSaysSo()
+        {
+            using (var dlg = new PrintAtenaDialog { DataManager = Staff(0) })
+            {
+                dlg.Show();
+                Assert.Equal("HOTEI066", Hotei.Tests.Main.MainWindowTests.MessageShownBy(() =>
+                    typeof(HandPrintDialogBase).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty })));
+            }
+        }
+
         static System.Collections.Generic.IEnumerable<Control> Controls(Control c) =>
             c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
 

@@ -107,6 +107,21 @@ namespace Hotei.Tests.Print
         }
 
         [Fact]
+        public void RetirementListShowsTheNameAndAmountsNotColumnCodes()
+        {
+            var d = NewData();
+            var r = Row(d, "TAISYK1");
+            Table_TAISYK_0.DefaultValueSetProc(d);
+            r["C19"] = "山田　太郎"; r["C31"] = 5000000m;
+            CalculateMain.AllExecute(d, EventArgs.Empty);
+            var drawn = Preview("TAISRN", d);
+            Assert.Contains("山田　太郎", drawn);
+            Assert.Contains("5,000,000", drawn);
+            Assert.Contains(string.Format("{0:#,0}", r["C32"]), drawn);
+            Assert.DoesNotContain("C32", drawn);
+        }
+
+        [Fact]
         public void DividendStatementShowsTheEnteredDividend()
         {
             var d = NewData();

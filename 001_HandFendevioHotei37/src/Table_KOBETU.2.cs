@@ -133,11 +133,11 @@ namespace Hand.Fendevio.Hotei37
 			SetEmployeeComboBox();
 
 			// Rows of the selected employee in the list table; their C1 becomes the VIEWIDX filter
-			// used by every tab below. A read-only data set with no matching row falls back to
-			// VIEWIDX 0 instead.
+			// used by every tab below. With no matching row (no employees yet) VIEWIDX 0 is used
+			// instead, which matches nothing, so the tabs open empty.
 			DataRow[] rowOld = D.T.Tables[TableName].Select(Column1.ColumnName + " = " + Index);
 			string filter;
-			if (D.IsReadOnly && rowOld.Length == 0)
+			if (rowOld.Length == 0)
 				filter = "VIEWIDX = 0";
 			else
 				filter = "VIEWIDX = " + rowOld[0]["C1"];

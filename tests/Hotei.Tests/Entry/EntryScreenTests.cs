@@ -125,6 +125,26 @@ namespace Hotei.Tests.Entry
             finally { Fc.MessageManager.AnswerHook = null; }
         }
 
+        /// <summary>個別入力 on a new data set with no employees opens empty (every tab's records none) and asks nothing.</summary>
+        [Fact]
+        public void WithNoEmployeesTheEntryScreenOpensEmpty()
+        {
+            var shown = new List<string>();
+            Answer(shown);
+            try
+            {
+                var f = Win.Window();
+                Win.Tool(f, f.Toolbars.Tools["新規作成"]);
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                Application.DoEvents();
+                Assert.Contains(k.RowList, r => r.DataRows != null);     // the tabs' records were looked up: none
+                Assert.All(k.RowList, r => Assert.Empty(r.DataRows ?? new DataRow[0]));
+                Assert.Empty(shown);
+                Assert.False(Data(f).Modified);
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
         /// <summary>
         /// 扶養控除等: the birth date entered on the screen gives the dependant's age (45), and a 特定親族 reason that
         /// contradicts it is refused with the program's message (HOTEI160). After a refusal the program keeps the focus

@@ -86,7 +86,7 @@ namespace Hand.Fendevio.FendevioCommon2
         private static readonly Dictionary<string, MessageButton> buttons = new Dictionary<string, MessageButton>();
         private static readonly HashSet<Assembly> scanned = new HashSet<Assembly>();
 
-        /// <summary>詳細メッセージを表示するか</summary>
+        /// <summary>詳細メッセージを表示するか（詳細はいつも表示します。製品のコードが切り替える値で、表示は変わりません）</summary>
         public bool IsDetailMessageDisp { get; set; }
 
         /// <summary>直前のメッセージのチェックボックスの状態</summary>
@@ -98,23 +98,23 @@ namespace Hand.Fendevio.FendevioCommon2
 
         public string MessageShow(string id)
         {
-            return Show(id, null, this.IsDetailMessageDisp, null);
+            return Show(id, null, null);
         }
 
         public string MessageShow(string id, params string[] args)
         {
-            return Show(id, args, this.IsDetailMessageDisp, null);
+            return Show(id, args, null);
         }
 
-        /// <summary>isDetailDisp_ が true なら、このメッセージだけ詳細を表示します</summary>
+        /// <summary>isDetailDisp_ は IsDetailMessageDisp と同じく、表示を変えません</summary>
         public string MessageShow(string id, string[] args, bool isDetailDisp_)
         {
-            return Show(id, args, this.IsDetailMessageDisp || isDetailDisp_, null);
+            return Show(id, args, null);
         }
 
         public string MessageShow(string id, Form owner)
         {
-            return Show(id, null, this.IsDetailMessageDisp, owner);
+            return Show(id, null, owner);
         }
 
         /// <summary>
@@ -174,10 +174,10 @@ namespace Hand.Fendevio.FendevioCommon2
                 AcceptButton = "OK",
             };
             s.Button.Add("OK");
-            return Display(s, true, null);
+            return Display(s, null);
         }
 
-        private string Show(string id, string[] args, bool isDetail, Form owner)
+        private string Show(string id, string[] args, Form owner)
         {
             MessageSetting setting = GetMessageSetting(id);
             if (setting == null)
@@ -193,17 +193,17 @@ namespace Hand.Fendevio.FendevioCommon2
                     AcceptButton = "OK",
                 };
                 err.Button.Add("OK");
-                Display(err, true, owner);
+                Display(err, owner);
                 this.MessageCheck = false;
                 return "";
             }
             MessageSetting s = setting.Format(args);
-            string result = Display(s, isDetail, owner);
+            string result = Display(s, owner);
             this.MessageCheck = s.Checked;
             return result;
         }
 
-        private static string Display(MessageSetting s, bool isDetail, Form owner)
+        private static string Display(MessageSetting s, Form owner)
         {
             Func<MessageSetting, string> hook = AnswerHook;
             if (hook != null) return hook(s);
@@ -212,9 +212,9 @@ namespace Hand.Fendevio.FendevioCommon2
             Form ui = owner ?? (Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null);
             if (ui != null && ui.IsHandleCreated && ui.InvokeRequired)
             {
-                return (string)ui.Invoke(new Func<string>(() => Display(s, isDetail, owner)));
+                return (string)ui.Invoke(new Func<string>(() => Display(s, owner)));
             }
-            using (MessageDialog dialog = new MessageDialog(s, isDetail))
+            using (MessageDialog dialog = new MessageDialog(s))
             {
                 if (owner != null) dialog.ShowDialog(owner); else dialog.ShowDialog();
                 s.Checked = dialog.IsChecked;
@@ -293,7 +293,7 @@ namespace Hand.Fendevio.FendevioCommon2
         public string Result { get; private set; }
         public bool IsChecked { get { return this.checkBox != null && this.checkBox.Checked; } }
 
-        public MessageDialog(MessageSetting s, bool isDetail)
+        public MessageDialog(MessageSetting s)
         {
             this.Text = string.IsNullOrEmpty(s.Title) ? Application.ProductName : s.Title;
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -311,7 +311,7 @@ namespace Hand.Fendevio.FendevioCommon2
             Label main = new Label { Text = s.MessageMain, AutoSize = true, MaximumSize = new Size(520, 0), Margin = new Padding(0, 8, 0, 8) };
             table.Controls.Add(main, 1, 0);
             int row = 1;
-            if (isDetail && !string.IsNullOrEmpty(s.MessageDetail))
+            if (!string.IsNullOrEmpty(s.MessageDetail))
             {
                 TextBox detail = new TextBox
                 {

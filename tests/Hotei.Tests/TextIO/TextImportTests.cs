@@ -175,6 +175,33 @@ namespace Hotei.Tests.TextIO
             Assert.Equal(3, d.T.Tables["KSYAIN1"].Rows.Count);
         }
 
+        /// <summary>The message box itself (no answering hook) shows HOTEI040's detail with the file and the missing column FormTextIO3 hands in.</summary>
+        [Fact]
+        public void TheMessageBoxShowsTheFileAndTheReason()
+        {
+            string file = Csv("氏名なし.csv", "社員No.,所属\n4,総務部\n"), text = "";
+            Func<Control, string> texts = null;
+            texts = c => c.Text + "\n" + string.Join("\n", c.Controls.Cast<Control>().Select(texts));
+            using (var timer = new Timer { Interval = 200, Enabled = true })
+            using (var f = new FormTextIO3(TextImportManager.InputType.社員情報, NewDataSet.Create(false), new Hand.Fendevio.MahoujinCommon2.MessageManager(), null))
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(o => o.GetType().Name == "MessageDialog").ToArray())
+                    {
+                        text += texts(box);
+                        box.Close();
+                    }
+                };
+                f.Show();
+                f.SetFiles(new[] { file }, null);
+                f.Execute();
+            }
+            Assert.Contains("このファイルは取り込めません", text);
+            Assert.Contains("ファイル：氏名なし.csv", text);
+            Assert.Contains("必須項目（氏名）の列が指定されていません。", text);
+        }
+
         /// <summary>警告 (an unregistered 提出市町村): No cancels, Yes loads the row with the field left blank.</summary>
         [Fact]
         public void AlertsAskToGoOn()

@@ -71,11 +71,12 @@ namespace Hand.Fendevio.Hotei37
             string[,] current = dataManager_[(object)"KKIHON_T_1_1_3"].L[null];
             if (current == null || current.Length == 0)
             {
-                string[,] list = new string[NENTYO_HOHO.Length, 2];
+                // 先頭行はレイアウト用（コンボには出ない）
+                string[,] list = new string[NENTYO_HOHO.Length + 1, 2];
                 for (int i = 0; i < NENTYO_HOHO.Length; i++)
                 {
-                    list[i, 0] = NENTYO_HOHO[i];
-                    list[i, 1] = NENTYO_HOHO[i];
+                    list[i + 1, 0] = NENTYO_HOHO[i];
+                    list[i + 1, 1] = NENTYO_HOHO[i];
                 }
                 dataManager_[(object)"KKIHON_T_1_1_3"].L[null] = list;
             }

@@ -262,7 +262,8 @@ namespace Hand.Fendevio.Lambda.Controls
                 {
                     this.BeginUpdate();
                     this.Items.Clear();
-                    for (int i = 0; i < list.GetLength(0); i++)
+                    // 先頭行はレイアウト用で表示しない（次の空行が「選択なし」）
+                    for (int i = 1; i < list.GetLength(0); i++)
                     {
                         this.Items.Add(list[i, 0] ?? "");
                     }

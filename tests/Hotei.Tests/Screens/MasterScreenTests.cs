@@ -76,6 +76,22 @@ namespace Hotei.Tests.Screens
             });
         }
 
+        /// <summary>社員情報の提出市町村は選んだ市町村になる（C2 にその市町村の C1）。</summary>
+        [Fact]
+        public void EmployeeMunicipalityChosen()
+        {
+            Answering(First, () =>
+            {
+                var m = Open<Table_KSITYO_0>("KSITYO");
+                Enter(m, "KSITYO_D_1_C11", "SHINJUKU", "SHIBUYA");
+                ((FormMain)m.MdiParent).MDIFormShow("KSYAIN", "KIHON", "");
+                var f = Assert.IsType<Table_KSYAIN>(m.MdiParent.ActiveMdiChild);
+                Enter(f, "KSYAIN_D_1_C14,KSYAIN_D_1_C19", "A,SHIBUYA", "B,SHINJUKU");
+                Assert.Equal(Enumerable.Reverse(Column(m, "C1")), Column(f, "C2"));
+                Assert.Equal(new[] { "", "SHINJUKU", "SHIBUYA" }, ((ComboBox)f.Row.Editor).Items.Cast<string>());
+            });
+        }
+
         static Table_KSYAIN ThreeEmployees()
         {
             var f = Open<Table_KSYAIN>("KSYAIN");

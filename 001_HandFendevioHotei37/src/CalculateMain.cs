@@ -94,6 +94,8 @@ namespace Hand.Fendevio.Hotei37
       // that an earlier form has already written.
       try
       {
+        // 号に応じた種類・名称／納付書区分など、項目のリストの名前
+        ListManager.ListName = (d, fieldName, row) => { bool isDenshi = false; return GetListName(d, fieldName, row, ref isDenshi); };
         calculateOrder.Add(new CalculateKKIHON());
         calculateOrder.Add(new CalculateKSITYO());
         calculateOrder.Add(new CalculateKSYAIN());

@@ -791,7 +791,8 @@ namespace Hand.Fendevio.Lambda
       {
         string[,] list = _dm.GetList(_name);
         if (list != null) return list;
-        return ListManager.GetMasterList(_name, "");
+        string name = ListManager.ListName == null ? "" : ListManager.ListName(_dm, _name, row);
+        return ListManager.GetList(_dm, string.IsNullOrEmpty(name) ? _name : name, "");
       }
       set { _dm.SetList(_name, value); }
     }

@@ -88,6 +88,9 @@ namespace Hand.Fendevio.Lambda
   {
     private static LISTDB _master;
 
+    /// <summary>項目（キー）と行から使うリストの名前を返すプログラム側の処理。空ならその項目の名前のリスト</summary>
+    public static Func<DataManager, string, DataRow, string> ListName;
+
     /// <summary>リストのマスタ</summary>
     public static LISTDB Master
     {

@@ -181,6 +181,22 @@ namespace Hotei.Tests.Screens
             });
         }
 
+        /// <summary>受給者の号を選ぶと、種類・名称と納付書区分はその号のものを出す。</summary>
+        [Fact]
+        public void RecipientKindFollowsGo()
+        {
+            Answering(First, () =>
+            {
+                var f = Open<Table_KJUKYU>("KJUKYU");
+                Enter(f, "KJUKYU_D_1_C15,KJUKYU_D_1_C16", "TANAKA,４ 野球選手・外交員等");
+                Assert.Equal(new[] { "４ 野球選手・外交員等" }, Column(f, "C16"));
+                f.MoveFieldNo("KJUKYU_D_1_C17");
+                Assert.Contains("外交員報酬", ((ComboBox)f.Row.Editor).Items.Cast<string>());
+                f.MoveFieldNo("KJUKYU_D_1_C18");
+                Assert.Equal(new[] { "", "03 職業野球の選手等の報酬・料金", "04 職業拳闘家の報酬", "05 外交員等の報酬・料金" }, ((ComboBox)f.Row.Editor).Items.Cast<string>());
+            });
+        }
+
         [Fact]
         public void RealEstateRecipients()
         {

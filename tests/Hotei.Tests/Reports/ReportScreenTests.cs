@@ -92,6 +92,25 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>基本情報で支払毎入力を「0：行う」にすると、報酬の支払調書から支払毎入力を開ける。</summary>
+        [Fact]
+        public void PaymentEntryIsSwitchedOnInBasicInformation()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var k = Open(f, "KKIHON", "KIHON");
+                Assert.True(k.MoveFieldNo("KKIHON_T_1_1_5"));
+                ((laRadioGroup)k.Row.Editor).RadioButton[0].Checked = true;
+                ((IInputCompo)k.Row.Editor).LeaveCell();
+                Assert.Equal(0, d["KKIHON_T_1_1_5"].I);
+                Enter(Open(f, "KJUKYU", "KIHON"), "KJUKYU_D_1_C15", "A");
+                var h = Assert.IsType<Table_HOUSYU_0>(Open(f, "HOUSYU", "TYOSYO"));
+                Assert.True(h.ToolBarDataSelect.buttonGOTRAN.Enabled);
+                return 0;
+            });
+        }
+
         [Fact]
         public void RentNeedsARegisteredRecipient()
         {

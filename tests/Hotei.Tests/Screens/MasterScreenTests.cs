@@ -76,6 +76,22 @@ namespace Hotei.Tests.Screens
             });
         }
 
+        /// <summary>社員情報の提出市町村は選んだ市町村になる（C2 にその市町村の C1）。</summary>
+        [Fact]
+        public void EmployeeMunicipalityChosen()
+        {
+            Answering(First, () =>
+            {
+                var m = Open<Table_KSITYO_0>("KSITYO");
+                Enter(m, "KSITYO_D_1_C11", "SHINJUKU", "SHIBUYA");
+                ((FormMain)m.MdiParent).MDIFormShow("KSYAIN", "KIHON", "");
+                var f = Assert.IsType<Table_KSYAIN>(m.MdiParent.ActiveMdiChild);
+                Enter(f, "KSYAIN_D_1_C14,KSYAIN_D_1_C19", "A,SHIBUYA", "B,SHINJUKU");
+                Assert.Equal(Enumerable.Reverse(Column(m, "C1")), Column(f, "C2"));
+                Assert.Equal(new[] { "", "SHINJUKU", "SHIBUYA" }, ((ComboBox)f.Row.Editor).Items.Cast<string>());
+            });
+        }
+
         static Table_KSYAIN ThreeEmployees()
         {
             var f = Open<Table_KSYAIN>("KSYAIN");
@@ -162,6 +178,22 @@ namespace Hotei.Tests.Screens
                 Assert.Equal(new[] { "高橋デザイン", "田中税理士事務所" }, Column(f, "C15"));
                 Click(f, "buttonDelete");
                 Assert.Equal(new[] { "田中税理士事務所" }, Column(f, "C15"));
+            });
+        }
+
+        /// <summary>受給者の号を選ぶと、種類・名称と納付書区分はその号のものを出す。</summary>
+        [Fact]
+        public void RecipientKindFollowsGo()
+        {
+            Answering(First, () =>
+            {
+                var f = Open<Table_KJUKYU>("KJUKYU");
+                Enter(f, "KJUKYU_D_1_C15,KJUKYU_D_1_C16", "TANAKA,４ 野球選手・外交員等");
+                Assert.Equal(new[] { "４ 野球選手・外交員等" }, Column(f, "C16"));
+                f.MoveFieldNo("KJUKYU_D_1_C17");
+                Assert.Contains("外交員報酬", ((ComboBox)f.Row.Editor).Items.Cast<string>());
+                f.MoveFieldNo("KJUKYU_D_1_C18");
+                Assert.Equal(new[] { "", "03 職業野球の選手等の報酬・料金", "04 職業拳闘家の報酬", "05 外交員等の報酬・料金" }, ((ComboBox)f.Row.Editor).Items.Cast<string>());
             });
         }
 

@@ -204,5 +204,20 @@ namespace Hotei.Tests.Entry
             }
             finally { Fc.MessageManager.AnswerHook = null; }
         }
+
+        /// <summary>給与所得: a bonus (賞与1 総支給) entered on 個別入力 reaches the data; its pay-date check reads C114 as int.</summary>
+        [Fact]
+        public void BonusEnteredOnTheIncomeTab()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                Enter(k, "KOBETU_D_1_C155", "300000");
+                Assert.Equal(300000m, (decimal)Data(f).T.Tables["KOBETU1"].Rows[0]["C155"]);
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
     }
 }

@@ -219,11 +219,25 @@ namespace Hotei.Tests.TextIO
             finally { setting.TextEncoding = 0; }
         }
 
-        static void Export(FormTextIO io, string dir, params string[] checks)
+        /// <summary>出力 of the checked lists into a new folder, as the dialog's button runs it; returns the folder.</summary>
+        static string Export(DataManager d, params string[] checks)
         {
-            Field<Control>(io, "lblFileDirectory").Text = dir;
-            foreach (string c in checks) Field<CheckBox>(io, c).Checked = true;
-            Assert.True((bool)typeof(FormTextIO).GetMethod("Execute", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(io, null));
+            string dir = Path.Combine(Dir, "out" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Fc.MessageManager.AnswerHook = m => "OK";
+            try
+            {
+                using (var io = new FormTextIO(null, FormTextIO.TextIO.出力, d, d.MessageManKobetu, null))
+                {
+                    io.Show();
+                    Field<Control>(io, "lblFileDirectory").Text = dir;
+                    foreach (string c in checks) Field<CheckBox>(io, c).Checked = true;
+                    Assert.True((bool)typeof(FormTextIO).GetMethod("Execute", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(io, null));
+                    io.Close();
+                }
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+            return dir;
         }
 
         /// <summary>出力 writes 社員.csv / 市町村.csv with the titles row; importing them into new data gives the same rows.</summary>
@@ -231,19 +245,7 @@ namespace Hotei.Tests.TextIO
         public void ExportedEmployeesImportBackTheSame()
         {
             var d = Employees();
-            string outDir = Path.Combine(Dir, "out" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(outDir);
-            Fc.MessageManager.AnswerHook = m => "OK";
-            try
-            {
-                using (var io = new FormTextIO(null, FormTextIO.TextIO.出力, d, d.MessageManKobetu, null))
-                {
-                    io.Show();
-                    Export(io, outDir, "chkKSYAIN", "chkKSITYO");
-                    io.Close();
-                }
-            }
-            finally { Fc.MessageManager.AnswerHook = null; }
+            string outDir = Export(d, "chkKSYAIN", "chkKSITYO");
             string[] lines = File.ReadAllLines(Path.Combine(outDir, "社員.csv"), Sjis);
             Assert.StartsWith("社員No.,氏名,氏名(カナ),所属,", lines[0]);
             Assert.Equal(4, lines.Length);
@@ -255,6 +257,16 @@ namespace Hotei.Tests.TextIO
             string[] cols = { "C11", "C12", "C13", "C14", "C16", "C17", "C18", "C19", "C51", "C52", "C53", "C54", "C55", "C56" };
             Func<DataManager, string[]> dump = x => Rows(x, "KSYAIN1").Select(r => string.Join("|", cols.Select(c => r[c].ToString()))).ToArray();
             Assert.Equal(dump(d), dump(d2));
+        }
+
+        /// <summary>出力 of 年末調整一覧 (one line an item, a total after the employees) writes the 小規模企業共済 total and every item after it.</summary>
+        [Fact]
+        public void ExportedYearEndListHasEveryTotal()
+        {
+            var d = Hotei.Tests.YearEnd.YearEndCalculationTests.Company("給与(12月)で調整");
+            string[] lines = File.ReadAllLines(Directory.GetFiles(Export(d, "chkNENRN"))[0], Sjis);
+            Assert.Contains("　　小規模企業共済掛金控除,0,0", lines);
+            Assert.Equal("　　源泉徴収税額,0,0", lines[lines.Length - 1]);
         }
     }
 }

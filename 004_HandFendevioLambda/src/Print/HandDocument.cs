@@ -197,7 +197,9 @@ namespace Hand.Fendevio.Lambda.Print
       PageRef page = pages[pageIndex++];
       DrawClass dc = page.Draw;
       dc.CurPageNo = page.PageNo;
-      dc.PrintableRect = PrintableRect.IsEmpty ? e.PageSettings.PrintableArea : PrintableRect;
+      RectangleF printable = PrintableRect.IsEmpty ? e.PageSettings.PrintableArea : PrintableRect;
+      // Mono は印字可能範囲を返さない（空）ので、そのときは用紙全体にする
+      dc.PrintableRect = printable.IsEmpty ? e.PageBounds : printable;
 
       Graphics g = e.Graphics;
       g.PageUnit = GraphicsUnit.Display;

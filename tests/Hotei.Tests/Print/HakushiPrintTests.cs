@@ -175,6 +175,27 @@ namespace Hotei.Tests.Print
             Assert.All(names.Where(n => n.Key != "3"), n => Assert.Equal("", n.Value));
         }
 
+        /// <summary>あて名印刷 封筒 (DrawATENA) centres the address on the page, also where the printer gives no printable area (Mono).</summary>
+        [Fact]
+        public void EnvelopeAddressIsCentredOnThePage()
+        {
+            var d = Staff(0);
+            Fees(d, 0);
+            var t = typeof(PrintAtenaDialog).GetNestedType("DrawATENA", BindingFlags.NonPublic);
+            var draw = (DrawClass)Activator.CreateInstance(t);
+            t.GetProperty("ID", BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly).SetValue(draw, "報酬・料金");
+            t.GetProperty("SelectedViewIdx").SetValue(draw, new[] { true });
+            t.GetProperty("DataTable").SetValue(draw, d.T.Tables["KJUKYU1"]);
+            draw.TargetFlags = 1;
+            var at = System.Drawing.RectangleF.Empty;
+            draw.onProcessData += (ref OutRecClass o) => at = o.Range;
+            var doc = new HandDocument { PrintMode = PrintMode.atena, PrintableRect = new PrinterManager().PrintableRect };
+            doc.DrawClassList.Add(draw);
+            Assert.Equal(1, Pages(doc));
+            Assert.InRange(at.X, 67f, 68f); // (210 - 75) / 2 on A4
+            Assert.InRange(at.Y, 138f, 139f); // (297 - 20) / 2
+        }
+
         /// <summary>あて名印刷 with no municipality chosen answers HOTEI066 (the dialog's DataManager is the base's too).</summary>
         [Fact]
         public void AtenaWithNothingChosenSaysSo()

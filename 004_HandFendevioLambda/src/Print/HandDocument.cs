@@ -202,20 +202,22 @@ namespace Hand.Fendevio.Lambda.Print
       dc.PrintableRect = printable.IsEmpty ? e.PageBounds : printable;
 
       Graphics g = e.Graphics;
-      g.PageUnit = GraphicsUnit.Display;
+      // 印刷はポイントで描く（Mono のプリンタは Display 単位のとき文字だけを 100/72 倍に描き、寄せの計算と合わない）
+      g.PageUnit = isPreview ? GraphicsUnit.Display : GraphicsUnit.Point;
+      float unit = isPreview ? 1f : 0.72f; // 1/100インチ → PageUnit
       System.Drawing.Drawing2D.GraphicsState state = g.Save();
       try
       {
         // 原点を用紙の左上にする（プリンタでは印字できない余白の分ずれている）
         if (!isPreview && !OriginAtMargins)
         {
-          g.TranslateTransform(-e.PageSettings.HardMarginX, -e.PageSettings.HardMarginY);
+          g.TranslateTransform(-e.PageSettings.HardMarginX * unit, -e.PageSettings.HardMarginY * unit);
         }
         if (PrintMode == PrintMode.atena)
         {
           // あて名の位置調整（ミリ）
           PointF location = new PrinterConfig(PrintMode.atena).PageLocation;
-          g.TranslateTransform(location.X / 0.254f, location.Y / 0.254f);
+          g.TranslateTransform(location.X / 0.254f * unit, location.Y / 0.254f * unit);
         }
         dc.DrawPage(g, page.Target);
       }

@@ -20,6 +20,25 @@ namespace Hotei.Tests.Print
             public int PrintOut() => OnPrintOut();
         }
 
+        /// <summary>Printed through CUPS, the payer's name comes out whole on every sheet, as the preview draws it (not cut at its first word).</summary>
+        [Fact]
+        public void PrintedSheetsCarryThePayersWholeName()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            d["X_TYOSYUGIMUSYANM"].S = "PRINT2 SHOJI KK";
+            string text = ReportPrintTests.PrintedText(() =>
+            {
+                using (var dlg = new Ocr { DataManager = d })
+                {
+                    dlg.Show();
+                    for (int i = 0; i < dlg.Forms.Items.Count; i++)
+                        dlg.Forms.SetItemChecked(i, true);
+                    Assert.Equal(0, dlg.PrintOut());
+                }
+            });
+            Assert.Equal(4, text.Split(new[] { "PRINT2SHOJIKK" }, System.StringSplitOptions.None).Length - 1);
+        }
+
         [Fact]
         public void FirstSheetChosenAndNothingPrintedWithoutCopiesOrSheets()
         {

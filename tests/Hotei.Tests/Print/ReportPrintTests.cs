@@ -189,25 +189,37 @@ namespace Hotei.Tests.Print
         public void PrintingFromThePreviewWritesAPdfWithTheValues()
         {
             var d = FeeData();
+            var shown = new List<string>();
+            string text = PrintedText(() =>
+            {
+                Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = m => { shown.Add(m.ID); return m.Button.Count > 0 ? m.Button[0] : "OK"; };
+                try
+                {
+                    using (var dlg = new PrintKobetsuDialog { ID = "HOUSYU", Document = Document("HOUSYU", d), DataManager = d, MessageMan = d.MessageManKobetu, CurrentPageNo = 1, RowIndex = 1 })
+                    {
+                        dlg.Show();
+                        Assert.Equal("PDF", dlg.Printer.PrinterName);
+                        typeof(HandPrintDialogBase).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty });
+                        Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
+                    }
+                }
+                finally
+                {
+                    Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = null;
+                }
+                Assert.Empty(shown);
+            });
+            Assert.Contains("税理", text);
+            Assert.Contains("300,000", text);
+            Assert.Contains("30,630", text);
+        }
+
+        /// <summary>print_ で CUPS の PDF プリンタ（cups-pdf は ~/PDF に書く）に出した PDF の文字（空白を除く）</summary>
+        internal static string PrintedText(Action print_)
+        {
             string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             var before = Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf") : new string[0];
-            var shown = new List<string>();
-            Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = m => { shown.Add(m.ID); return m.Button.Count > 0 ? m.Button[0] : "OK"; };
-            try
-            {
-                using (var dlg = new PrintKobetsuDialog { ID = "HOUSYU", Document = Document("HOUSYU", d), DataManager = d, MessageMan = d.MessageManKobetu, CurrentPageNo = 1, RowIndex = 1 })
-                {
-                    dlg.Show();
-                    Assert.Equal("PDF", dlg.Printer.PrinterName);
-                    typeof(HandPrintDialogBase).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty });
-                    Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
-                }
-            }
-            finally
-            {
-                Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = null;
-            }
-            Assert.Empty(shown);
+            print_();
             string pdf = null;
             for (int i = 0; i < 150 && pdf == null; i++)
             {
@@ -219,9 +231,7 @@ namespace Hotei.Tests.Print
             var p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
             string text = p.StandardOutput.ReadToEnd().Replace(" ", "");
             p.WaitForExit();
-            Assert.Contains("税理", text);
-            Assert.Contains("300,000", text);
-            Assert.Contains("30,630", text);
+            return text;
         }
 
         /// <summary>

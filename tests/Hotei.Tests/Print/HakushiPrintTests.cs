@@ -150,6 +150,9 @@ namespace Hotei.Tests.Print
             doc.PrintPage += (s, e) => sizes.Add(e.PageSettings.PaperSize.Width + "x" + e.PageSettings.PaperSize.Height);
             Assert.Equal(2, Pages(doc));
             Assert.All(sizes, z => Assert.Equal("583x827", z));
+            // 何も A5 の幅 148 mm の右に出ない（切れない）
+            foreach (DrawClass dc in pc.DrawClasses)
+                Assert.All(dc.DrawItems.Select(x => new OutRecClass(x)), o => Assert.True(Math.Max(o.Range.Right, o.Range.X + o.Size.Width) <= 148, o.ToString()));
         }
 
         /// <summary>あて名印刷 12面ラベル (ATHENA_0): starting at cell 3, the chosen recipient lands there with the chosen honorific.</summary>

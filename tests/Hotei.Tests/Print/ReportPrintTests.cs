@@ -83,6 +83,22 @@ namespace Hotei.Tests.Print
             Assert.Contains("30,630", drawn);
         }
 
+        /// <summary>個別入力 ▸ 源泉徴収票の 印刷プレビュー（GENHYO_20）に、社員の名前と源泉徴収票の金額が出る。</summary>
+        [Fact]
+        public void WithholdingSlipShowsTheEmployeesAmounts()
+        {
+            var d = NewData();
+            var e = Row(d, "KSYAIN1");
+            e["C1"] = 1; e["C14"] = "山田　太郎";
+            Row(d, "KOBETU2"); Row(d, "KOBETU5");
+            var r = Row(d, "KOBETU6");
+            r["C1062"] = (byte)1; r["C1066"] = 3600000m; r["C1070"] = 61200m;
+            var drawn = Preview("GENHYO_20", d);
+            Assert.Contains("山田　太郎", drawn);
+            Assert.Contains("3,600,000", drawn);
+            Assert.Contains("61,200", drawn);
+        }
+
         [Fact]
         public void RentStatementShowsTheEnteredRent()
         {

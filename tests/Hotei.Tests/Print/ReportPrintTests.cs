@@ -156,6 +156,31 @@ namespace Hotei.Tests.Print
             var drawn = Preview("SOKATU", d);
             Assert.Contains("千代田区", drawn);
             Assert.Contains("株式会社テスト商事", drawn);
+            // 令和7年分のデータの総括表は翌年（令和8年度）に出すもの: PrintSOKATU は 8 を渡し、見出しは「年分」ではない
+            Assert.Contains("8", drawn);
+            Assert.Contains("年度", drawn);
+            Assert.DoesNotContain("年分", drawn);
+        }
+
+        /// <summary>印字設定 ▸ 総括表 様式2 の 印刷プレビュー（SOKATU_2）に市区町村が出る（レイアウトがなく M64 だった）。</summary>
+        [Fact]
+        public void SummaryReportStyle2Previews()
+        {
+            var d = NewData();
+            var r = Row(d, "KSITYO1");
+            r["C1"] = 1; r["C11"] = "千代田区";
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            option.SokatuPrintStyle = 1;
+            try
+            {
+                var drawn = Preview("SOKATU", d);
+                Assert.Contains("千代田区", drawn);
+                Assert.Contains("株式会社テスト商事", drawn);
+            }
+            finally
+            {
+                option.SokatuPrintStyle = 0;
+            }
         }
 
         /// <summary>

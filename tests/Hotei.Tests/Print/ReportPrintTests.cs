@@ -147,8 +147,8 @@ namespace Hotei.Tests.Print
             Assert.Contains("6,640", drawn);
         }
 
-        [Fact]
-        public void SummaryReportShowsTheMunicipality()
+        /// <summary>市区町村ひとつの総括表（PrintHotei.Load("SOKATU")）を描き、市区町村と支払者が出ることを見る</summary>
+        static List<string> SummaryReport()
         {
             var d = NewData();
             var r = Row(d, "KSITYO1");
@@ -156,6 +156,13 @@ namespace Hotei.Tests.Print
             var drawn = Preview("SOKATU", d);
             Assert.Contains("千代田区", drawn);
             Assert.Contains("株式会社テスト商事", drawn);
+            return drawn;
+        }
+
+        [Fact]
+        public void SummaryReportShowsTheMunicipality()
+        {
+            var drawn = SummaryReport();
             // 令和7年分のデータの総括表は翌年（令和8年度）に出すもの: PrintSOKATU は 8 を渡し、見出しは「年分」ではない
             Assert.Contains("8", drawn);
             Assert.Contains("年度", drawn);
@@ -166,16 +173,11 @@ namespace Hotei.Tests.Print
         [Fact]
         public void SummaryReportStyle2Previews()
         {
-            var d = NewData();
-            var r = Row(d, "KSITYO1");
-            r["C1"] = 1; r["C11"] = "千代田区";
             var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
             option.SokatuPrintStyle = 1;
             try
             {
-                var drawn = Preview("SOKATU", d);
-                Assert.Contains("千代田区", drawn);
-                Assert.Contains("株式会社テスト商事", drawn);
+                SummaryReport();
             }
             finally
             {

@@ -83,6 +83,22 @@ namespace Hotei.Tests.Print
             Assert.Contains("30,630", drawn);
         }
 
+        /// <summary>個別入力 ▸ 源泉徴収票の 印刷プレビュー（GENHYO_20）に、社員の名前と源泉徴収票の金額が出る。</summary>
+        [Fact]
+        public void WithholdingSlipShowsTheEmployeesAmounts()
+        {
+            var d = NewData();
+            var e = Row(d, "KSYAIN1");
+            e["C1"] = 1; e["C14"] = "山田　太郎";
+            Row(d, "KOBETU2"); Row(d, "KOBETU5");
+            var r = Row(d, "KOBETU6");
+            r["C1062"] = (byte)1; r["C1066"] = 3600000m; r["C1070"] = 61200m;
+            var drawn = Preview("GENHYO_20", d);
+            Assert.Contains("山田　太郎", drawn);
+            Assert.Contains("3,600,000", drawn);
+            Assert.Contains("61,200", drawn);
+        }
+
         [Fact]
         public void RentStatementShowsTheEnteredRent()
         {
@@ -146,8 +162,8 @@ namespace Hotei.Tests.Print
             Assert.Contains("6,640", drawn);
         }
 
-        [Fact]
-        public void SummaryReportShowsTheMunicipality()
+        /// <summary>市区町村ひとつの総括表（PrintHotei.Load("SOKATU")）を描き、市区町村と支払者が出ることを見る</summary>
+        static List<string> SummaryReport()
         {
             var d = NewData();
             var r = Row(d, "KSITYO1");
@@ -155,6 +171,33 @@ namespace Hotei.Tests.Print
             var drawn = Preview("SOKATU", d);
             Assert.Contains("千代田区", drawn);
             Assert.Contains("株式会社テスト商事", drawn);
+            return drawn;
+        }
+
+        [Fact]
+        public void SummaryReportShowsTheMunicipality()
+        {
+            var drawn = SummaryReport();
+            // 令和7年分のデータの総括表は翌年（令和8年度）に出すもの: PrintSOKATU は 8 を渡し、見出しは「年分」ではない
+            Assert.Contains("8", drawn);
+            Assert.Contains("年度", drawn);
+            Assert.DoesNotContain("年分", drawn);
+        }
+
+        /// <summary>印字設定 ▸ 総括表 様式2 の 印刷プレビュー（SOKATU_2）に市区町村が出る（レイアウトがなく M64 だった）。</summary>
+        [Fact]
+        public void SummaryReportStyle2Previews()
+        {
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            option.SokatuPrintStyle = 1;
+            try
+            {
+                SummaryReport();
+            }
+            finally
+            {
+                option.SokatuPrintStyle = 0;
+            }
         }
 
         /// <summary>

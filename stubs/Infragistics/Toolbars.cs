@@ -425,6 +425,8 @@ namespace Infragistics.Win.UltraWinToolbars
             strip.Name = Key;
             strip.Text = text;
             strip.Dock = DockedPosition;
+            // メニューのバーは入りきらなければ折り返す（並べる前に決める：Mono は後から Flow にしても隠れた項目を戻さない）
+            if (IsMainMenuBar) strip.LayoutStyle = ToolStripLayoutStyle.Flow;
             strip.Visible = visible;
             strip.ShowItemToolTips = Manager.ToolbarSettings.ShowToolTips != DefaultableBoolean.False;
             foreach (ToolBase t in tools)

@@ -445,13 +445,6 @@ namespace Hand.Fendevio.Lambda
             }
         }
 
-        protected override void OnLoad(EventArgs e)
-        {
-            // 窓が狭くてもメニューが隠れないよう、メニューのバーは折り返す
-            if (this.MainMenuStrip != null) this.MainMenuStrip.LayoutStyle = ToolStripLayoutStyle.Flow;
-            base.OnLoad(e);
-        }
-
         protected override void OnMdiChildActivate(EventArgs e)
         {
             base.OnMdiChildActivate(e);

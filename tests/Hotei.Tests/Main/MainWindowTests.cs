@@ -115,6 +115,18 @@ namespace Hotei.Tests.Main
         }
 
         [Fact]
+        public void TheMenuBarLaysOutAllFourteenMenus()
+        {
+            var f = Window();
+            UltraToolbar menuBar = f.Toolbars.Toolbars["MainMenu"];
+            Assert.Equal(14, menuBar.Tools.Count);
+            foreach (ToolBase menu in menuBar.Tools)
+            {
+                Assert.Equal(ToolStripItemPlacement.Main, f.MainMenuStrip.Items[menu.Key].Placement);
+            }
+        }
+
+        [Fact]
         public void OpeningAFileThatIsNotADataSetIsRefused()
         {
             string path = TempFile(".dat");

@@ -73,7 +73,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         {
             tabGroups = new MdiTabGroupsCollection(this);
             strip.Dock = DockStyle.Top;
-            strip.Height = strip.ItemSize.Height + 4;
             strip.Visible = false;
             strip.TabStop = false;
             strip.SelectedIndexChanged += (s, e) =>
@@ -163,6 +162,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                     strip.TabPages.Add(page);
                     if (t.Form == active) strip.SelectedTab = page;
                 }
+                strip.Height = strip.ItemSize.Height + 4;   // Mono はハンドルを作るまで ItemSize が 0
                 strip.Visible = enabled && Group.Tabs.Count > 0;
             }
             finally { refreshing = false; }

@@ -106,16 +106,6 @@ namespace Hand.Fendevio.Hotei37
             ((StateButtonTool)Toolbars.Tools["氏名一覧"]).Checked = configManager.Setting.HoteiSetting.IsSimeiItiran;
 
             MenuEnableSet();
-
-            // CI の起動確認用：HOTEI_AUTOCLOSE 秒後に閉じる
-            int seconds;
-            if (int.TryParse(Environment.GetEnvironmentVariable("HOTEI_AUTOCLOSE"), out seconds) && seconds > 0)
-            {
-                Timer timer = new Timer(components);
-                timer.Interval = seconds * 1000;
-                timer.Tick += (s, e) => { timer.Stop(); Close(); };
-                timer.Start();
-            }
         }
 
         #region 画面

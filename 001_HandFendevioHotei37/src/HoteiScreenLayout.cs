@@ -47,6 +47,15 @@ namespace Hand.Fendevio.Hotei37
             return Add(row_, new Cell { FieldName = fno_, Location = new Point(x_, y_), Size = new Size(width_, 1), ControlType = type_, Control = control_ });
         }
 
+        /// <summary>見出しとラジオボタンで 0／1 を選ぶセル（右に選択肢の説明）</summary>
+        public static void Flag(Row row_, string caption_, string fno_, int x_, int y_, string text0_, string text1_)
+        {
+            Caption(row_, caption_, 0, y_, x_);
+            row_.Controls.Add(RadioGroup("laRadioGroup" + fno_, text0_, text1_));
+            Choice(row_, fno_, x_, y_, 24, CellControl.RadioGroup, "laRadioGroup" + fno_);
+            Caption(row_, "（0：" + text0_ + "　1：" + text1_ + "）", x_ + 28, y_, 26);
+        }
+
         /// <summary>見るだけのセル（計算や他の画面の値）</summary>
         public static Cell Shown(Row row_, string fno_, int x_, int y_, int width_, bool isNumeric_)
         {

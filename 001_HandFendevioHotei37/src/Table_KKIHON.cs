@@ -159,11 +159,11 @@ namespace Hand.Fendevio.Hotei37
             this.row1.FixedCells.Add(new FixedCell { Location = new Point(46, y++), Size = new Size(26, 1), Text = "（0：利用する　1：利用しない）" });
             AddCell(this.row1, "控除申告書データの取込", "KKIHON_T_1_1_21", y, 24, CellControl.RadioGroup, "laRadioGroupTorikomi");
             this.row1.FixedCells.Add(new FixedCell { Location = new Point(46, y++), Size = new Size(26, 1), Text = "（0：行う　1：行わない）" });
-            AddFlag(ref y, "保険料控除申告書", "KKIHON_T_1_1_4", "使用する", "使用しない");
-            AddFlag(ref y, "配偶者控除等申告書", "KKIHON_T_1_1_19", "使用する", "使用しない");
-            AddFlag(ref y, "支払毎入力", "KKIHON_T_1_1_5", "行う", "行わない");
-            AddFlag(ref y, "納期の特例（1～6月）", "KKIHON_T_1_1_6", "有", "無");
-            AddFlag(ref y, "納期の特例（7～12月）", "KKIHON_T_1_1_18", "有", "無");
+            HoteiScreenLayout.Flag(this.row1, "保険料控除申告書", "KKIHON_T_1_1_4", 18, y++, "使用する", "使用しない");
+            HoteiScreenLayout.Flag(this.row1, "配偶者控除等申告書", "KKIHON_T_1_1_19", 18, y++, "使用する", "使用しない");
+            HoteiScreenLayout.Flag(this.row1, "支払毎入力", "KKIHON_T_1_1_5", 18, y++, "行う", "行わない");
+            HoteiScreenLayout.Flag(this.row1, "納期の特例（1～6月）", "KKIHON_T_1_1_6", 18, y++, "有", "無");
+            HoteiScreenLayout.Flag(this.row1, "納期の特例（7～12月）", "KKIHON_T_1_1_18", 18, y++, "有", "無");
             this.row1.Location = new Point(8, 8);
             this.row1.Size = this.row1.GetContentSize();
             this.row1.Name = "row1";
@@ -223,16 +223,6 @@ namespace Hand.Fendevio.Hotei37
         {
             row_.FixedCells.Add(new FixedCell { Location = new Point(0, y_), Size = new Size(18, 1), Text = caption_ });
             row_.Cells.Add(new Cell { FieldName = fieldName_, Location = new Point(18, y_), Size = new Size(width_, 1), ControlType = type_, Control = control_ });
-        }
-
-        /// <summary>0／1 を選ぶ項目（ラジオボタンと選択肢の説明）</summary>
-        private void AddFlag(ref int y_, string caption_, string fieldName_, string text0_, string text1_)
-        {
-            laRadioGroup group = new laRadioGroup();
-            SetRadioGroup(group, "laRadioGroup" + fieldName_, text0_, text1_);
-            this.row1.Controls.Add(group);
-            AddCell(this.row1, caption_, fieldName_, y_, 24, CellControl.RadioGroup, group.Name);
-            this.row1.FixedCells.Add(new FixedCell { Location = new Point(46, y_++), Size = new Size(26, 1), Text = "（0：" + text0_ + "　1：" + text1_ + "）" });
         }
 
         private static void AddText(Row row_, string caption_, string fieldName_, int y_, int width_, int maxBytes_, int x_ = 18)

@@ -143,6 +143,13 @@ namespace Hand.Fendevio.Hotei37
             L.Date(row_, K + (63 + offset_), K + (64 + offset_), K + (65 + offset_), K + (66 + offset_), c, y++);
             L.Caption(row_, "退職年月日", 0, y, c);
             L.Date(row_, K + (68 + offset_), K + (69 + offset_), K + (70 + offset_), K + (71 + offset_), c, y++);
+            if (offset_ == 0)
+            {
+                // 計算の区分（CalculateTAISYK: 0 が該当）
+                L.Flag(row_, "役員等", K + "24", c, y++, "該当", "非該当");
+                L.Flag(row_, "特定役員退職手当等", K + "82", c, y++, "なし", "あり");
+                L.Flag(row_, "障害者になったため", K + "25", c, y++, "該当", "非該当");
+            }
             if (isNewFormat_ && offset_ == 0)
             {
                 L.Caption(row_, "支払年月日", 0, y, c);

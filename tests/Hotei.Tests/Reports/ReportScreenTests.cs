@@ -111,6 +111,24 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>新しい退職者は役員等・障害者に当たらない：勤続40年・2,500万円なら控除2,200万円、税額 76,575 / 90,000 / 60,000。</summary>
+        [Fact]
+        public void OrdinaryRetireeGetsTheOrdinaryDeduction()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var t = Open(f, "TAISYK", "TYOSYO");
+                Enter(t, "TAISYK_D_1_C19", "A");
+                foreach (var v in new[] { "C63=昭", "C64=60", "C65=4", "C66=1", "C68=令", "C69=7", "C70=3", "C71=31", "C31=25000000" })
+                    Enter(t, "TAISYK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Assert.Equal(new[] { "2200", "76575", "90000", "60000" }, new[] { "C60", "C32", "C33", "C34" }.Select(c => Shown(t, "TAISYK_D_1_" + c)));
+                Assert.DoesNotContain("特定", d.T.Tables["TAISYK1"].Rows[0]["C80"].ToString());
+                Assert.All(new[] { "C24", "C25", "C82" }, c => Assert.IsType<laRadioGroup>(t.MoveFieldNo("TAISYK_D_1_" + c) ? t.Row.Editor : null));
+                return 0;
+            });
+        }
+
         [Fact]
         public void RentNeedsARegisteredRecipient()
         {

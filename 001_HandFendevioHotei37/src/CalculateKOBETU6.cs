@@ -412,13 +412,13 @@ namespace Hand.Fendevio.Hotei37 {
         _row6.C1338 = _row2.C1925 == 0 ? _row5.C1064 : 0;
       }
       // Adds C1011 to C1009, while 様式Ｂ uses C1009 alone. C1088 below also includes C1011.
-      if (Utility.DataFieldInputCheck(_row6.A_C1087)) _row6.C1087 = _row5.C1009 + _row5.C1011;   //課税給与所得
-      if (Utility.DataFieldInputCheck(_row6.A_C1088)) _row6.C1088 = _row5.C1008 + _row5.C1010 + _row5.C1011; //扶養控除額
+      if (Utility.DataFieldInputCheck(_row6.A_C1087)) _row6.C1087 = _row5.C1009 + _row5.C1011;   //うち小規模企業共済等掛金の額
+      if (Utility.DataFieldInputCheck(_row6.A_C1088)) _row6.C1088 = _row5.C1008 + _row5.C1010 + _row5.C1011; //社会保険料等の金額
 
-      if (Utility.DataFieldInputCheck(_row6.A_C1089)) _row6.C1089 = _row5.C1012;                                                                    // 社会保険料等の金額
-      if (Utility.DataFieldInputCheck(_row6.A_C1090)) _row6.C1090 = _row5.C1013;                                                                    // 生命保険料の控除額
+      if (Utility.DataFieldInputCheck(_row6.A_C1089)) _row6.C1089 = _row5.C1012;                                                                    // 生命保険料の控除額
+      if (Utility.DataFieldInputCheck(_row6.A_C1090)) _row6.C1090 = _row5.C1013;                                                                    // 地震保険料の控除額
       // The smaller of the two inputs is used.
-      if (Utility.DataFieldInputCheck(_row6.A_C1091)) _row6.C1091 = Utility.Smallest(_row5.C1022, _row5.C1018);                                     // 地震保険料の控除額
+      if (Utility.DataFieldInputCheck(_row6.A_C1091)) _row6.C1091 = Utility.Smallest(_row5.C1022, _row5.C1018);                                     // 住宅借入金等特別控除の額
       // These are written unconditionally; no A_ flag protects them.
       _row6.C1313 = _row5.C1049;
       _row6.C1314 = _row6.C1313;
@@ -1020,8 +1020,8 @@ namespace Hand.Fendevio.Hotei37 {
       if (Utility.DataFieldInputCheck(_row6.A_C1338)) {
         _row6.C1338 = 0;
       }
-      if (Utility.DataFieldInputCheck(_row6.A_C1087)) _row6.C1087 = _row5.C1009;   //課税給与所得
-      if (Utility.DataFieldInputCheck(_row6.A_C1088)) _row6.C1088 = _row5.C1008;   //扶養控除額
+      if (Utility.DataFieldInputCheck(_row6.A_C1087)) _row6.C1087 = _row5.C1009;   //うち小規模企業共済等掛金の額
+      if (Utility.DataFieldInputCheck(_row6.A_C1088)) _row6.C1088 = _row5.C1008;   //社会保険料等の金額
 
       if (Utility.DataFieldInputCheck(_row6.A_C1089)) _row6.C1089 = 0;
       if (Utility.DataFieldInputCheck(_row6.A_C1090)) _row6.C1090 = 0;

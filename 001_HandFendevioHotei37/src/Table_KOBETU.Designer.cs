@@ -772,11 +772,11 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 0, y + 4, "配偶者（特別）控除の額", 16, 14, "KOBETU_D_6_C1078", N, text_);
             AddItem(r, 41, y + 4, "特定扶養", 52, 4, "KOBETU_D_6_C1081", I, text_);
             AddItem(r, 0, y + 5, "老人扶養", 16, 4, "KOBETU_D_6_C1083", I, text_);
-            AddItem(r, 41, y + 5, "その他扶養", 52, 4, "KOBETU_D_6_C1087", I, text_);
-            AddItem(r, 0, y + 6, "社会保険料等の金額", 16, 14, "KOBETU_D_6_C1095", N, text_);
-            AddItem(r, 41, y + 6, "生命保険料の控除額", 52, 14, "KOBETU_D_6_C1096", N, text_);
-            AddItem(r, 0, y + 7, "地震保険料の控除額", 16, 14, "KOBETU_D_6_C1103", N, text_);
-            AddItem(r, 41, y + 7, "住宅借入金等特別控除の額", 52, 14, "KOBETU_D_6_C1104", N, text_);
+            AddItem(r, 41, y + 5, "うち小規模共済等", 52, 14, "KOBETU_D_6_C1087", N, text_);
+            AddItem(r, 0, y + 6, "社会保険料等の金額", 16, 14, "KOBETU_D_6_C1088", N, text_);
+            AddItem(r, 41, y + 6, "生命保険料の控除額", 52, 14, "KOBETU_D_6_C1089", N, text_);
+            AddItem(r, 0, y + 7, "地震保険料の控除額", 16, 14, "KOBETU_D_6_C1090", N, text_);
+            AddItem(r, 41, y + 7, "住宅借入金等特別控除の額", 52, 14, "KOBETU_D_6_C1091", N, text_);
             AddItem(r, 0, y + 8, "配偶者の合計所得", 16, 14, "KOBETU_D_6_C1105", N, text_);
             AddItem(r, 41, y + 8, "摘要", 52, 40, "KOBETU_D_6_C1118", S, text_).MaxInt = 100;
             AddItem(r, 0, y + 9, "中途就・退職", 16, 20, "KOBETU_D_6_C1177", S, text_);

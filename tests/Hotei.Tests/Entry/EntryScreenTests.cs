@@ -121,6 +121,7 @@ namespace Hotei.Tests.Entry
                 k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.源泉徴収票_新規.ToString()].Selected = true;
                 Assert.Equal(5000000m, Shown(k, "KOBETU_D_6_C1066"));
                 Assert.Equal(123000m, Shown(k, "KOBETU_D_6_C1070"));
+                Assert.Equal(700000m, Shown(k, "KOBETU_D_6_C1088"));                 // 社会保険料等の金額
             }
             finally { Fc.MessageManager.AnswerHook = null; }
         }

@@ -41,6 +41,7 @@ namespace Hotei.Tests.Print
             Directory.CreateDirectory(dir);
             var d = HakushiPrintTests.Staff(0);
             HakushiPrintTests.Fees(d, 0);
+            d.T.Tables["KOBETU6"].Rows[0]["C1088"] = 540000m;                  // 社会保険料等の金額
             using (var dlg = new HoteiPdfDialog(d, null))
             {
                 dlg.Show();
@@ -61,6 +62,7 @@ namespace Hotei.Tests.Print
                 string text = PdfText(Path.Combine(folder, pdfs[0]));
                 Assert.Contains("山田太郎", text);
                 Assert.Contains("3,000,000", text);
+                Assert.Contains("540,000", text);
                 string fee = Directory.GetFiles(Path.Combine(dir, (string)args[0], "報酬等の支払調書"), "*.pdf").Single();
                 Assert.Contains("税理一郎", PdfText(fee));
                 Assert.Contains("300,000", PdfText(fee));

@@ -268,5 +268,23 @@ namespace Hotei.Tests.TextIO
             Assert.Contains("　　小規模企業共済掛金控除,0,0", lines);
             Assert.Equal("　　源泉徴収税額,0,0", lines[lines.Length - 1]);
         }
+
+        /// <summary>支払毎入力: the screen's 細目 / 摘要 captions stand over the columns the import fills from 細目 / 摘要 (C307 / C308).</summary>
+        [Fact]
+        public void PaymentScreenCaptionsStandOverTheImportedColumns()
+        {
+            var d = NewDataSet.Create(false);
+            Import(d, TextImportManager.InputType.受給者情報, new[] { Csv("受給者2.csv", "氏名\n田中　税理\n") });
+            Import(d, TextImportManager.InputType.支払毎入力, new[] { Csv("支払毎2.csv",
+                "支払月日,支払を受ける者(氏名),区分・上段(該当号),納付書区分コード,細目,摘要,支払金額,源泉税額\n4月1日,田中　税理,4,5,S1,T1,100000,10210\n") });
+            var g = Rows(d, "GOTRAN1")[0];
+            using (var f = new Table_GOTRAN_0())
+                foreach (string[] c in new[] { new[] { "細目", "C307", "S1" }, new[] { "摘要", "C308", "T1" } })
+                {
+                    int x = f.rowList1.MeisaiCells.First(m => m.FieldName == "GOTRAN_D_1_" + c[1]).Location.X;
+                    Assert.Equal(c[0], f.rowList1.HeaderFixedCells.First(h => h.Location.X == x).Text);
+                    Assert.Equal(c[2], g[c[1]].ToString());
+                }
+        }
     }
 }

@@ -82,16 +82,9 @@ namespace Hand.Fendevio.Lambda.Print
       return list;
     }
 
-    protected override void OnBeginPrint(PrintEventArgs e)
+    /// <summary>PrinterSettings.PrintRange（AllPages / SomePages / CurrentPage）で選ばれたページ</summary>
+    private List<PageRef> SelectedPages()
     {
-      base.OnBeginPrint(e);
-      IsAbort = false;
-      isPreview = e.PrintAction == PrintAction.PrintToPreview;
-      foreach (DrawClass dc in DrawClassList)
-      {
-        dc.PrintAction = e.PrintAction;
-        dc.IsMyNumberWrite = false;
-      }
       List<PageRef> all = BuildPages();
       int from = 1, to = all.Count;
       switch (PrinterSettings.PrintRange)
@@ -106,7 +99,68 @@ namespace Hand.Fendevio.Lambda.Print
       }
       from = Math.Max(1, from);
       to = Math.Min(all.Count, to);
-      pages = from <= to ? all.GetRange(from - 1, to - from + 1) : new List<PageRef>();
+      return from <= to ? all.GetRange(from - 1, to - from + 1) : new List<PageRef>();
+    }
+
+    /// <summary>このジョブで印刷するページ（用紙ごとにジョブを分けるとき。null なら選ばれたページ全部）</summary>
+    private List<PageRef> jobPages;
+
+    /// <summary>
+    /// 印刷する。Mono はジョブ全体を最初のページの用紙で出し、ページごとの用紙（QueryPageSettings）を使わないので、
+    /// Mono でプリンタへ出すときは用紙（種類・向き）の変わるところでジョブを分ける。
+    /// </summary>
+    public new void Print()
+    {
+      List<List<PageRef>> jobs = new List<List<PageRef>>();
+      if (IsMono && !(PrintController is PreviewPrintController))
+      {
+        foreach (PageRef page in SelectedPages())
+        {
+          DrawClass last = jobs.Count > 0 ? jobs[jobs.Count - 1][0].Draw : null;
+          if (last == null || last.PaperKind != page.Draw.PaperKind || last.IsLandscape != page.Draw.IsLandscape)
+          {
+            jobs.Add(new List<PageRef>());
+          }
+          jobs[jobs.Count - 1].Add(page);
+        }
+      }
+      if (jobs.Count < 2)
+      {
+        base.Print();
+        return;
+      }
+      foreach (List<PageRef> job in jobs)
+      {
+        jobPages = job;
+        try
+        {
+          base.Print();
+        }
+        finally
+        {
+          jobPages = null;
+        }
+        if (IsAbort)
+        {
+          break;
+        }
+      }
+    }
+
+    protected override void OnBeginPrint(PrintEventArgs e)
+    {
+      base.OnBeginPrint(e);
+      IsAbort = false;
+      isPreview = e.PrintAction == PrintAction.PrintToPreview;
+      pages = jobPages ?? SelectedPages();
+      foreach (DrawClass dc in DrawClassList)
+      {
+        dc.PrintAction = e.PrintAction;
+        if (jobPages == null || jobPages.Exists(p => p.Draw == dc))
+        {
+          dc.IsMyNumberWrite = false;
+        }
+      }
       pageIndex = 0;
       if (pages.Count == 0)
       {

@@ -81,6 +81,7 @@ namespace Hotei.Tests.Print
         {
             public void Choose(string id, bool[] records) => HakushiPrintTests.Choose(GetGridViews(), RangeItems, id, records);
             public int Pages() => HakushiPrintTests.Pages(GetPrintOutDocument());
+            public int PrintOut() => OnPrintOut();
         }
 
         class HakushiTeisei : PrintHakushiDialogTeisei
@@ -103,6 +104,21 @@ namespace Hotei.Tests.Print
                     typeof(HandPrintDialogBase).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty })));
             }
         }
+        /// <summary>白紙印刷 of a portrait form and a landscape one through CUPS: each comes out on its own paper (Mono keeps one paper per job).</summary>
+        [Fact]
+        public void PortraitAndLandscapeFormsEachOnTheirOwnPaper()
+        {
+            using (var dlg = new Hakushi { DataManager = Staff(0) })
+            {
+                dlg.Show();
+                dlg.Choose("GENHYO_16_H", new[] { true, false, false });
+                dlg.Choose("HOUSRN", null);
+                var sizes = ReportPrintTests.Printed(() => Assert.Equal(0, dlg.PrintOut()), 2, "pdfinfo {0}")
+                    .Select(info => info.Split('\n').Single(l => l.StartsWith("Pagesize:"))).OrderBy(l => l);
+                Assert.Equal(new[] { "Pagesize:595x841pts(A4)", "Pagesize:841x595pts(A4)" }, sizes);
+            }
+        }
+
         /// <summary>印字設定 「用紙1枚に印刷する件数」 (PrintOption.Hitokumi) decides how many fee slips share a sheet: 3 recipients → 3/2/1 pages.</summary>
         [Fact]
         public void PrintSettingDecidesFeeSlipsPerSheet()

@@ -26,7 +26,7 @@ namespace Hotei.Tests.Print
         {
             var d = HakushiPrintTests.Staff(0);
             d["X_TYOSYUGIMUSYANM"].S = "PRINT2 SHOJI KK";
-            string text = ReportPrintTests.PrintedText(() =>
+            string text = ReportPrintTests.Printed(() =>
             {
                 using (var dlg = new Ocr { DataManager = d })
                 {
@@ -35,7 +35,7 @@ namespace Hotei.Tests.Print
                         dlg.Forms.SetItemChecked(i, true);
                     Assert.Equal(0, dlg.PrintOut());
                 }
-            });
+            })[0];
             Assert.Equal(4, text.Split(new[] { "PRINT2SHOJIKK" }, System.StringSplitOptions.None).Length - 1);
         }
 

@@ -190,7 +190,7 @@ namespace Hotei.Tests.Print
         {
             var d = FeeData();
             var shown = new List<string>();
-            string text = PrintedText(() =>
+            string text = Printed(() =>
             {
                 Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = m => { shown.Add(m.ID); return m.Button.Count > 0 ? m.Button[0] : "OK"; };
                 try
@@ -208,30 +208,35 @@ namespace Hotei.Tests.Print
                     Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = null;
                 }
                 Assert.Empty(shown);
-            });
+            })[0];
             Assert.Contains("税理", text);
             Assert.Contains("300,000", text);
             Assert.Contains("30,630", text);
         }
 
-        /// <summary>print_ で CUPS の PDF プリンタ（cups-pdf は ~/PDF に書く）に出した PDF の文字（空白を除く）</summary>
-        internal static string PrintedText(Action print_)
+        /// <summary>
+        /// print_ で CUPS の PDF プリンタ（cups-pdf は ~/PDF に書く）に出した count_ 個の PDF を、それぞれ tool_（{0} が PDF）で読んだ文字（空白を除く）
+        /// </summary>
+        internal static string[] Printed(Action print_, int count_ = 1, string tool_ = "pdftotext {0} -")
         {
             string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             var before = Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf") : new string[0];
             print_();
-            string pdf = null;
-            for (int i = 0; i < 150 && pdf == null; i++)
+            string[] pdfs = new string[0];
+            for (int i = 0; i < 150 && pdfs.Length < count_; i++)
             {
                 Thread.Sleep(200);
-                pdf = Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf").Except(before).FirstOrDefault() : null;
+                pdfs = Directory.Exists(dir) ? Directory.GetFiles(dir, "*.pdf").Except(before).ToArray() : pdfs;
             }
-            Assert.NotNull(pdf);
+            Assert.Equal(count_, pdfs.Length);
             Thread.Sleep(500);
-            var p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
-            string text = p.StandardOutput.ReadToEnd().Replace(" ", "");
-            p.WaitForExit();
-            return text;
+            return pdfs.Select(pdf =>
+            {
+                var p = Process.Start(new ProcessStartInfo(tool_.Split(' ')[0], string.Format(tool_.Substring(tool_.IndexOf(' ') + 1), "\"" + pdf + "\"")) { RedirectStandardOutput = true, UseShellExecute = false });
+                string text = p.StandardOutput.ReadToEnd().Replace(" ", "");
+                p.WaitForExit();
+                return text;
+            }).ToArray();
         }
 
         /// <summary>

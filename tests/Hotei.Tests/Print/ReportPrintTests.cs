@@ -131,6 +131,21 @@ namespace Hotei.Tests.Print
             Assert.Contains("6,640", drawn);
         }
 
+        /// <summary>訂正の提出の合計表（２）は追加分（GHOTEI_T_1x）を、その欄の名前の下に印字する（合計の欄ではない）。</summary>
+        [Fact]
+        public void AddedTotalsSheetPrintsTheAddedBlock()
+        {
+            var d = NewData();
+            d["KKIHON_T_1_1_7"].I = 1;
+            d["GHOTEI_T_2_1_3"].C = 7100000m;    // 合計の支払金額
+            d["GHOTEI_T_12_1_3"].C = 500000m;    // 追加分の支払金額
+            var drawn = Preview("GHOTEI_2", d);
+            Assert.Contains("500,000", drawn);
+            Assert.DoesNotContain("7,100,000", drawn);
+            Assert.Contains("支払金額", drawn);
+            Assert.DoesNotContain(drawn, t => t.StartsWith("GHOTEI_T_"));
+        }
+
         [Fact]
         public void SummaryReportShowsTheMunicipality()
         {

@@ -718,6 +718,14 @@ namespace Hand.Fendevio.Hotei37
         }
 
         /// <summary>
+        /// 一覧の表の行なら、その行を一覧で選んで表示する（帳票チェックのエラーへ移る時）。
+        /// </summary>
+        public override void SelectRecord(DataRow row_)
+        {
+            if (row_.Table.TableName == this.TableName) this.SelectReDraw(Convert.ToInt32(row_[this.Column1.ColumnName]));
+        }
+
+        /// <summary>
         /// 選択行切り替え時のイベントからの呼び出し。
         /// </summary>
         public virtual void SelectDataReDraw()

@@ -229,6 +229,14 @@ namespace Hand.Fendevio.Hotei37
 			SetCellText();
 		}
 		/// <summary>
+		/// 個別の表（KOBETU1‥8）の行なら、その VIEWIDX を C1 に持つ社員を一覧で選ぶ（SelectDataReDraw の絞込の逆）。
+		/// </summary>
+		public override void SelectRecord(DataRow row_)
+		{
+			DataRow employee = row_.Table.TableName == TableName ? row_ : D.T.Tables[TableName].Select().FirstOrDefault(r => r["C1"].Equals(row_["VIEWIDX"]));
+			if (employee != null) base.SelectRecord(employee);
+		}
+		/// <summary>
 		/// Column1 holds the key matched in SelectDataReDraw and stays hidden. C11 and C14 are
 		/// shown, and the name column takes the shared width.
 		/// </summary>

@@ -460,6 +460,11 @@ namespace Hand.Fendevio.Lambda
         {
         }
 
+        /// <summary>行 row_ のレコードを表示する（一覧のある画面がその選択を移す）。帳票チェックのエラーへ移る時に呼ばれる。</summary>
+        public virtual void SelectRecord(DataRow row_)
+        {
+        }
+
         /// <summary>入力中の行の編集状態</summary>
         protected virtual RowEditState ChangeRowEditStateEx()
         {

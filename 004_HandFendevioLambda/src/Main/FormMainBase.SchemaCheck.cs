@@ -42,7 +42,8 @@ namespace Hand.Fendevio.Lambda
         }
 
         /// <summary>
-        /// 帳票チェックのエラーの項目へ移る：その行を現在行にして画面（MainMenu の ID）を開き、項目のセルへ入る。
+        /// 帳票チェックのエラーの項目へ移る：その行を現在行にして画面（MainMenu の ID）を開き、
+        /// 画面の一覧でその行のレコードを選んで（SelectRecord）、項目のセルへ入る。
         /// 移れたら true。
         /// </summary>
         protected bool SchemaErrorMove(SchemaErrorClass error_)
@@ -72,6 +73,7 @@ namespace Hand.Fendevio.Lambda
             this.MDIFormShow(id, kubun, name);
             FormMDIBase mdi = this.SearchChildForm(id + "_" + kubun) as FormMDIBase;
             if (mdi == null) return false;
+            if (error_.MoveRow != null) mdi.SelectRecord(error_.MoveRow);
             if (opened) mdi.ReDraw();
 
             // 項目のセルがある区画で、その行のレコードへ

@@ -116,6 +116,45 @@ namespace Hotei.Tests.SchemaCheck
             }
         }
 
+        /// <summary>
+        /// Three employees, the second without address and with a wrong 受給者番号: its errors move to the second employee's
+        /// address (社員情報) and 受給者番号 (個別入力), whichever employee the screen showed.
+        /// </summary>
+        [Fact]
+        public void AnErrorMovesToTheEmployeeItNames()
+        {
+            var f = MainWindow.Window();
+            try
+            {
+                var d = NewData(f, out DataRow emp, out DataRow k6);
+                emp["C18"] = "東京都千代田区千代田1-1";
+                k6["C1063"] = "AB12";
+                DataRow sato = Add(d, "KSYAIN1", "VIEWIDX", 2, "C1", 2, "C2", 1, "C11", 2m, "C14", "佐藤　花子", "C18", "");
+                Add(d, "KSYAIN1", "VIEWIDX", 3, "C1", 3, "C2", 1, "C11", 3m, "C14", "鈴木　一郎", "C18", "神奈川県横浜市3-3");
+                var pane = Priv<UserControlSchemaError>(f, typeof(FormMain), "ucSchemaError");
+                Check(f);                                                  // the calculation makes their 個別 rows
+                DataRow satoK6 = d.T.Tables["KOBETU6"].Select("VIEWIDX = 2")[0];
+                satoK6["C1063"] = "AB/12";
+                Check(f);
+                foreach (var (row, field, screen) in new[] { (sato, "KSYAIN_D_1_C18", "KSYAIN_KIHON"), (satoK6, "KOBETU_D_6_C1063", "KOBETU_NENTYO") })
+                {
+                    int i = Array.FindIndex(pane.Errors, e => e.MoveRow == row && e.MoveField == field);
+                    foreach (int shownFirst in new[] { 3, 1 })
+                    {
+                        ((FormMDIBaseHotei)f.SearchChildForm(screen))?.SelectReDraw(shownFirst);
+                        pane.SelectError(i);
+                        var mdi = (FormMDIBase)f.ActiveMdiChild;
+                        Assert.Equal(field, mdi.GetActiveFldNo());
+                        Assert.Same(row, mdi.GetActiveRow());
+                    }
+                }
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
+
         /// <summary>IsEnableJukyuNo (reserved device names, leading dot, forbidden characters) and the 普通徴収 reason rule.</summary>
         [Fact]
         public void RecipientNumberAndOrdinaryCollectionReasonRules()

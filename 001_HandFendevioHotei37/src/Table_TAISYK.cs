@@ -198,10 +198,16 @@ namespace Hand.Fendevio.Hotei37
             ((FormMain)this.MdiParent).MDIFormShow("TNONYU", "TYOSYO", "退職所得に係る納入申告書");
         }
 
-        /// <summary>支払月は 1～12 だけ受け付ける</summary>
+        /// <summary>支払月は 1～12 だけ受け付ける。提出市町村は選んだ市町村の番号（KSITYO1.C1）を C2 に入れる</summary>
         public override void FormMDIBase_BeforeCalculate(CalcEventArgs e)
         {
             base.FormMDIBase_BeforeCalculate(e);
+            if (e.FNo == "TAISYK_D_1_C301" && Row.Editor is ComboBox)
+            {
+                // 選択肢の 0 は空、n は VIEWIDX 順の n 番目の市町村（Table_KSYAIN の提出市町村と同じ）
+                int index = ((ComboBox)Row.Editor).SelectedIndex;
+                GetActiveRow()["C2"] = index > 0 ? D.T.Tables["KSITYO1"].Select("", "VIEWIDX")[index - 1]["C1"] : 0;
+            }
             if (e.FNo == "TAISYK_D_1_C12")
             {
                 int month;

@@ -129,6 +129,26 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>退職所得の画面の「納入申告書」で、その提出市町村の支払月の納入申告書が開く。</summary>
+        [Fact]
+        public void RetirementPaymentReturnOpensFromTheRetirementScreen()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var k = Open(f, "KSITYO", "KIHON");
+                Enter(k, "KSITYO_D_1_C11", "SHINJUKU");
+                var t = (Table_TAISYK_0)Open(f, "TAISYK", "TYOSYO");
+                foreach (var v in new[] { "C301=SHINJUKU", "C19=A", "C12=3", "C31=5000000" })
+                    Enter(t, "TAISYK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                t.buttonTNONYU_Click(t, EventArgs.Empty);
+                var n = Assert.IsType<Table_TNONYU>(f.SearchChildForm("TNONYU_TYOSYO"));
+                Assert.Equal("SHINJUKU", d.T.Tables["TNONYU1"].Rows[0]["C1301"]);
+                Assert.Equal("5000000", Shown(n, "TNONYU_D_1_C1313"));
+                return 0;
+            });
+        }
+
         [Fact]
         public void RentNeedsARegisteredRecipient()
         {

@@ -216,8 +216,9 @@ namespace Hand.Fendevio.Hotei37
                     Caption(row_, r < s.RowCaptions.Length ? s.RowCaptions[r] : "区分" + (r + 1), 2, y, CAPTION);
                     foreach (int c in s.Columns[r])
                     {
-                        string fno = string.Format("{0}_T_{1}_{2}_{3}", form_, s.No + variant_, r + 1, c);
-                        if (s.TextItems != null && Array.IndexOf(s.TextItems, (r + 1) + "_" + c) >= 0)
+                        int line = s.Rows != null ? s.Rows[r] : r + 1;
+                        string fno = string.Format("{0}_T_{1}_{2}_{3}", form_, s.No + variant_, line, c);
+                        if (s.TextItems != null && Array.IndexOf(s.TextItems, line + "_" + c) >= 0)
                         {
                             Text(row_, fno, CAPTION + 2 + (c - 1) * width, y, 3 * width - 1, 60);
                         }
@@ -246,6 +247,8 @@ namespace Hand.Fendevio.Hotei37
         public string[] RowCaptions = new string[0];
         public string[] ColumnCaptions = new string[0];
         public int[][] Columns;
+        /// <summary>Columns の各行の行番号（null なら 1 から順。同じ区分の行を列の見出しの違う区画に分ける時）</summary>
+        public int[] Rows;
         /// <summary>文字のマス（"行_列"）</summary>
         public string[] TextItems;
 

@@ -14,7 +14,8 @@ namespace Hand.Fendevio.Hotei37
         {
             new GokeiSection { No = 1, Title = "提出者・提出区分", Items = GokeiSection.Range(12) },
             new GokeiSection { No = 2, Title = "非居住者等に支払われる不動産の使用料等の支払調書合計表",
-                ColumnCaptions = new string[] { "人員", "支払金額", "源泉徴収税額", "件数" },
+                RowCaptions = new string[] { "人員", "支払金額", "源泉徴収税額", "人員（提出分）", "支払金額（提出分）", "源泉徴収税額（提出分）" },
+                ColumnCaptions = new string[] { "一般分", "軽減分", "非課税又は免税分", "計" },
                 Columns = new int[][] { GokeiSection.Range(4), GokeiSection.Range(4), C124, GokeiSection.Range(4), GokeiSection.Range(4), C124 } },
             new GokeiSection { No = 3, Title = "摘要", ColumnCaptions = new string[] { "件数" }, RowCaptions = new string[] { "提出枚数" },
                 Columns = new int[][] { GokeiSection.Range(1) } },

@@ -8,7 +8,7 @@ namespace Hand.Fendevio.Hotei37
     /// </summary>
     public class Table_GHKYJU_1 : FormMDIBaseGokei
     {
-        /// <summary>列：支払区分ごとの軽減・課税、軽減の計、課税の計（行 4・5 は区分 1～4 と計）</summary>
+        /// <summary>列：支払区分ごとの軽減・課税、軽減の計、課税の計</summary>
         private static readonly string[] COLUMNS = new string[] { "給料賞与等（軽減）", "給料賞与等（課税）", "退職手当等（軽減）", "退職手当等（課税）",
             "役務の報酬（軽減）", "役務の報酬（課税）", "賞金（軽減）", "賞金（課税）", "軽減の計", "課税の計" };
 
@@ -16,10 +16,14 @@ namespace Hand.Fendevio.Hotei37
         {
             new GokeiSection { No = 1, Title = "提出者・提出区分", Items = new int[] { 1, 5, 8, 9, 10, 11, 12, 13 } },
             new GokeiSection { No = 2, Title = "非居住者等に支払われる給与、報酬、年金及び賞金の支払調書合計表",
-                RowCaptions = new string[] { "人員", "支払金額", "源泉徴収税額", "人員（非課税）", "支払金額（非課税）",
-                    "居住者の内訳1", "居住者の内訳2", "居住者の内訳3", "居住者の内訳4", "居住者の内訳5", "居住者の内訳6" }, ColumnCaptions = COLUMNS,
-                Columns = new int[][] { GokeiSection.Range(10), GokeiSection.Range(10), GokeiSection.Range(10), GokeiSection.Range(5), GokeiSection.Range(5),
-                    GokeiSection.Range(2), GokeiSection.Range(2), GokeiSection.Range(2), GokeiSection.Range(1), GokeiSection.Range(1), GokeiSection.Range(1) } },
+                RowCaptions = new string[] { "人員", "支払金額", "源泉徴収税額" }, ColumnCaptions = COLUMNS,
+                Columns = new int[][] { GokeiSection.Range(10), GokeiSection.Range(10), GokeiSection.Range(10) } },
+            new GokeiSection { No = 2, Rows = new int[] { 4, 5 }, Title = "免税分", RowCaptions = new string[] { "人員", "支払金額" },
+                ColumnCaptions = new string[] { "給料賞与等", "退職手当等", "役務の報酬", "賞金", "計" }, Columns = new int[][] { GokeiSection.Range(5), GokeiSection.Range(5) } },
+            new GokeiSection { No = 2, Rows = new int[] { 6, 7, 8, 9, 10, 11 }, Title = "うち支払調書を提出するもの",
+                RowCaptions = new string[] { "人員", "支払金額", "源泉徴収税額", "人員（免税）", "支払金額（免税）", "提出枚数" },
+                ColumnCaptions = new string[] { "軽減", "課税（軽減を含む）" },
+                Columns = new int[][] { GokeiSection.Range(2), GokeiSection.Range(2), GokeiSection.Range(2), GokeiSection.Range(1), GokeiSection.Range(1), GokeiSection.Range(1) } },
         };
 
         public Table_GHKYJU_1() : base("GHKYJU", "非居住者等の給与等の支払調書合計表", SECTIONS)

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -145,6 +146,25 @@ namespace Hotei.Tests.Reports
                 var n = Assert.IsType<Table_TNONYU>(f.SearchChildForm("TNONYU_TYOSYO"));
                 Assert.Equal("SHINJUKU", d.T.Tables["TNONYU1"].Rows[0]["C1301"]);
                 Assert.Equal("5000000", Shown(n, "TNONYU_D_1_C1313"));
+                return 0;
+            });
+        }
+
+        /// <summary>合計表の列の見出しは、計算がその欄に入れる値の名前（給与の支払金額は GHOTEI_T_2_1_3、非居住者の提出分の支払金額は GHKYJU_T_2_7_*）。</summary>
+        [Fact]
+        public void SummaryCaptionsNameTheirFigures()
+        {
+            Run(f =>
+            {
+                NewData(f);
+                Func<FormMDIBase, string, string> header = (m, fno) =>
+                {
+                    Row r = m.RowList.First(x => x.Cells.Any(c => c.FieldName == fno));
+                    Point at = r.Cells.First(c => c.FieldName == fno).Location;
+                    return r.FixedCells.Where(x => x.Location.X == at.X && x.Location.Y < at.Y).OrderBy(x => -x.Location.Y).First().Text;
+                };
+                Assert.Equal("支払金額", header(Open(f, "GHOTEI", "GOKEI"), "GHOTEI_T_2_1_3"));
+                Assert.Equal("課税（軽減を含む）", header(Open(f, "GHKYJU", "HIKYO"), "GHKYJU_T_2_7_2"));
                 return 0;
             });
         }

@@ -18,7 +18,8 @@ namespace Hand.Fendevio.Hotei37
 	///           C31/C41/C51 のどれかがある行。支給額 = C31+C41+C51、税額 = C32+C42+C52）,
 	///   項目 6/7: 源泉徴収簿 KOBETU1 の支給回ごとの年末調整過不足額（給与 C271～C283、賞与 C285～C289。
 	///           CalculateKOBETU1 が調整する回へ転記し、正 = 不足額、負 = 超過額）をその回の月へ、給与は区分 1、賞与は区分 2/5 に置く。
-	/// 明細がこのデータにない区分（20 日雇, 4 税理士等の報酬, 6～17 報酬の内訳）は入力された値のまま残す。
+	/// 明細がこのデータにない区分（20 日雇, 4 税理士等の報酬, 6～17 報酬の内訳）は入力された値のまま残す。ただし
+	/// 支払毎入力を行う時（KKIHON_T_1_1_5 = 0）は区分 4 と 6～17 を支払毎入力の行から求める（Payments）。
 	/// </summary>
 	public class CalculateNSYKEI : ICalculate
 	{
@@ -108,11 +109,22 @@ namespace Hand.Fendevio.Hotei37
 					tax[3, m] += Amount(row, "C32") + Amount(row, "C42") + Amount(row, "C52");
 				}
 
+				// 支払毎入力を行う時（KKIHON_T_1_1_5 = 0）は、その納付書に集計する支払から区分 4 と 6～17 も求める
+				bool payments = D["KKIHON_T_1_1_5"].I == 0;
+				if (payments)
+				{
+					Payments(D, count, pay, tax);
+				}
+
 				for (int m = 1; m <= 12; m++)
 				{
 					foreach (int k in KUBUN)
 					{
 						Set(D, k, m, count[k, m], pay[k, m], tax[k, m]);
+					}
+					if (payments)
+					{
+						Set(D, 4, m, count[4, m], pay[4, m], tax[4, m]);
 					}
 					foreach (int k in KUBUN_ITEMS)
 					{
@@ -124,6 +136,57 @@ namespace Hand.Fendevio.Hotei37
 			catch
 			{
 				throw;
+			}
+		}
+
+		/// <summary>報酬の内訳（区分 6～17）の納付書区分コード（CODE_{n}GO_LIST の頭 2 桁の順）</summary>
+		private static readonly string[] HOSYU_CODE = new string[] { "01", "02", "03", "04", "05", "06", "07", "08", "21", "31", "32", "81" };
+
+		/// <summary>
+		/// 支払毎入力（GOTRAN1）の納付書に集計する行（C313 = 0）を支払月（C301）へ：２号（C304）は区分 4 税理士等の報酬
+		/// （count_/pay_/tax_ の区分 4）、ほかは納付書区分（C306 の頭 2 桁）ごとの区分 6～17 の 項目 1 納付書区分、
+		/// 2 人員（受給者の数）、3 支給額（C309）、4 税額（C310）。CalculateNHOSYU がこれを納付書の明細に写す。
+		/// </summary>
+		private static void Payments(DataManager D, int[,] count_, decimal[,] pay_, decimal[,] tax_)
+		{
+			string[,] name = new string[HOSYU_CODE.Length, 13];
+			int[,] count = new int[HOSYU_CODE.Length, 13];
+			decimal[,] pay = new decimal[HOSYU_CODE.Length, 13];
+			decimal[,] tax = new decimal[HOSYU_CODE.Length, 13];
+			HashSet<string> people = new HashSet<string>();
+			foreach (DB.GOTRAN1Row row in D.T.Tables["GOTRAN1"].Select("", "VIEWIDX"))
+			{
+				int m = row.C301;
+				if (row.C313 != 0 || m < 1 || 12 < m || (row.C309 == 0 && row.C310 == 0))
+				{
+					continue;
+				}
+				if (row.C304 == "２ 弁護士・税理士等")
+				{
+					count_[4, m] += people.Add("4," + m + "," + row.C1) ? 1 : 0;
+					pay_[4, m] += row.C309;
+					tax_[4, m] += row.C310;
+					continue;
+				}
+				int x = Array.IndexOf(HOSYU_CODE, row.C306.Length < 2 ? "" : row.C306.Substring(0, 2));
+				if (x < 0)
+				{
+					continue;
+				}
+				name[x, m] = row.C306;
+				count[x, m] += people.Add((x + 6) + "," + m + "," + row.C1) ? 1 : 0;
+				pay[x, m] += row.C309;
+				tax[x, m] += row.C310;
+			}
+			for (int x = 0; x < HOSYU_CODE.Length; x++)
+			{
+				for (int m = 1; m <= 12; m++)
+				{
+					D[string.Format("NSYKEI_T_{0}_1_{1}", x + 6, m)].S = name[x, m] ?? "";
+					D[string.Format("NSYKEI_T_{0}_2_{1}", x + 6, m)].I = count[x, m];
+					D[string.Format("NSYKEI_T_{0}_3_{1}", x + 6, m)].C = pay[x, m];
+					D[string.Format("NSYKEI_T_{0}_4_{1}", x + 6, m)].C = tax[x, m];
+				}
 			}
 		}
 

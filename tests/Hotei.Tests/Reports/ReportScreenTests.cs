@@ -93,7 +93,7 @@ namespace Hotei.Tests.Reports
             });
         }
 
-        /// <summary>基本情報で支払毎入力を「0：行う」にすると、報酬の支払調書から支払毎入力を開ける。</summary>
+        /// <summary>基本情報で支払毎入力を「0：行う」にすると、報酬の支払調書から支払毎入力を開け、そこに入れた支払が支払調書・合計表・納付書の集計に届く。</summary>
         [Fact]
         public void PaymentEntryIsSwitchedOnInBasicInformation()
         {
@@ -105,9 +105,26 @@ namespace Hotei.Tests.Reports
                 ((laRadioGroup)k.Row.Editor).RadioButton[0].Checked = true;
                 ((IInputCompo)k.Row.Editor).LeaveCell();
                 Assert.Equal(0, d["KKIHON_T_1_1_5"].I);
-                Enter(Open(f, "KJUKYU", "KIHON"), "KJUKYU_D_1_C15", "A");
+                var kj = (FormMDIBaseHotei)Open(f, "KJUKYU", "KIHON");
+                Enter(kj, "KJUKYU_D_1_C15", "A");
+                kj.ToolBarExecuteNew(kj, EventArgs.Empty);
+                Enter(kj, "KJUKYU_D_1_C15", "B");
                 var h = Assert.IsType<Table_HOUSYU_0>(Open(f, "HOUSYU", "TYOSYO"));
                 Assert.True(h.ToolBarDataSelect.buttonGOTRAN.Enabled);
+                h.buttonGOTRAN_Click(h, EventArgs.Empty);
+                var g = (FormMDIBase)f.SearchChildForm("GOTRAN_TYOSYO");
+                for (int i = 0; i < 2; i++)
+                    foreach (var v in new[] { "C301=4", "C303=" + "AB"[i], "C304=１ 原稿料・作曲料等", "C306=01 原稿料、著作権の使用料、放送謝金等", "C309=350000", "C310=35735" })
+                    {
+                        Assert.True(g.MoveFieldNo("GOTRAN_D_1_" + v.Split('=')[0], i));
+                        var cb = g.Row.Editor as laComboBox;
+                        if (cb != null) cb.SelectedIndex = cb.FindStringExact(v.Split('=')[1]); else g.Row.Editor.Text = v.Split('=')[1];
+                        ((IInputCompo)g.Row.Editor).LeaveCell();
+                    }
+                // 支払調書の明細・合計表（１号）・納付書の月別集計（区分 6 = 納付書区分 01 の 4 月）に届く
+                Assert.All(d.T.Tables["HOUSYU1"].Select("", "VIEWIDX"), r => Assert.Equal(new object[] { 350000m, 35735m }, new[] { r["C115"], r["C117"] }));
+                Assert.Equal(700000m, d["GHOTEI_T_4_3_1"].C);
+                Assert.Equal(new[] { 2m, 700000m, 71470m }, new[] { d["NSYKEI_T_6_2_4"].C, d["NSYKEI_T_6_3_4"].C, d["NSYKEI_T_6_4_4"].C });
                 return 0;
             });
         }

@@ -28,7 +28,7 @@ namespace Hand.Fendevio.Hotei37
             for (int i = 1; i <= 4; i++)
             {
                 int b = p + (i + 1) * 10;
-                l.Add(string.Format("（{0}）|C{1},8,S,20|C{2},12,S,40|C{3},10,N|C{4},10,N", i, b + 1, b + 2, b + 5, b + 6));
+                l.Add(string.Format("（{0}）|C{1},8,L|C{2},12,S,40|C{3},10,N|C{4},10,N", i, b + 1, b + 2, b + 5, b + 6));
             }
             return l.ToArray();
         }

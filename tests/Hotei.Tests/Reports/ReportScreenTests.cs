@@ -167,7 +167,7 @@ namespace Hotei.Tests.Reports
             });
         }
 
-        /// <summary>合計表の列の見出しは、計算がその欄に入れる値の名前（給与の支払金額は GHOTEI_T_2_1_3、非居住者の提出分の支払金額は GHKYJU_T_2_7_*）。</summary>
+        /// <summary>合計表の列の見出しは、計算がその欄に入れる値の名前（給与の支払金額は GHOTEI_T_2_1_3、非居住者の提出分の支払金額は GHKYJU_T_2_7_*）。非居住者の区分はその名称のリストから選ぶ。</summary>
         [Fact]
         public void SummaryCaptionsNameTheirFigures()
         {
@@ -181,7 +181,17 @@ namespace Hotei.Tests.Reports
                     return r.FixedCells.Where(x => x.Location.X == at.X && x.Location.Y < at.Y).OrderBy(x => -x.Location.Y).First().Text;
                 };
                 Assert.Equal("支払金額", header(Open(f, "GHOTEI", "GOKEI"), "GHOTEI_T_2_1_3"));
-                Assert.Equal("課税（軽減を含む）", header(Open(f, "GHKYJU", "HIKYO"), "GHKYJU_T_2_7_2"));
+                // 非居住者の区分はリストの最初の名称（給料賞与等）を選ぶ
+                var h = Open(f, "HIKYJU", "HIKYO");
+                Enter(h, "HIKYJU_D_1_C15", "A");
+                Assert.True(h.MoveFieldNo("HIKYJU_D_1_C21"));
+                ((laComboBox)h.Row.Editor).SelectedIndex = 1;
+                ((IInputCompo)h.Row.Editor).LeaveCell();
+                Enter(h, "HIKYJU_D_1_C25", "1000000");
+                var g = Open(f, "GHKYJU", "HIKYO");
+                Assert.Equal("給料賞与等（課税）", header(g, "GHKYJU_T_2_2_2"));
+                Assert.Equal("1000000", Shown(g, "GHKYJU_T_2_2_2"));
+                Assert.Equal("課税（軽減を含む）", header(g, "GHKYJU_T_2_7_2"));
                 return 0;
             });
         }

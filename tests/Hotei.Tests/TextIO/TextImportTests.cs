@@ -286,5 +286,15 @@ namespace Hotei.Tests.TextIO
                     Assert.Equal(c[2], g[c[1]].ToString());
                 }
         }
+
+        /// <summary>出力 of 賞与 (1回目) writes the bonus tax rate with its decimals (6.126).</summary>
+        [Fact]
+        public void ExportedBonusKeepsTheTaxRate()
+        {
+            var d = Hotei.Tests.YearEnd.YearEndCalculationTests.Company("給与(12月)で調整");
+            d.T.Tables["KMESAI1"].Rows[0]["C2610"] = 6.126m;
+            string text = File.ReadAllText(Directory.GetFiles(Export(d, "chkKMESAI14"))[0], Sjis);
+            Assert.Contains("6.126", text);
+        }
     }
 }

@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Hand.Fendevio.Hotei37;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Controls;
 using Infragistics.Win.UltraWinTabControl;
+using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 using Fc = Hand.Fendevio.FendevioCommon2;
 using Win = Hotei.Tests.Main.MainWindowTests;
@@ -19,16 +21,20 @@ namespace Hotei.Tests.Entry
         static DataManager Data(FormMain f) =>
             (DataManager)typeof(FormMainBase).GetField("_dataManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
 
-        /// <summary>新規作成 and one employee (山田), the employee's rows made by the program's calculation.</summary>
-        static FormMain NewCompany()
+        /// <summary>新規作成 and one employee (山田) or the ones named, the employees' rows made by the program's calculation.</summary>
+        static FormMain NewCompany(params string[] names)
         {
             var f = Win.Window();
             Win.Tool(f, f.Toolbars.Tools["新規作成"]);
             var d = Data(f);
             d["X_NENBUN"].I = 7;
-            DataRow s = d.T.Tables["KSYAIN1"].NewRow();
-            s["VIEWIDX"] = 1; s["C1"] = 1; s["C14"] = "山田　太郎";
-            d.T.Tables["KSYAIN1"].Rows.Add(s);
+            if (names.Length == 0) names = new[] { "山田　太郎" };
+            for (int i = 0; i < names.Length; i++)
+            {
+                DataRow s = d.T.Tables["KSYAIN1"].NewRow();
+                s["VIEWIDX"] = i + 1; s["C1"] = i + 1; s["C14"] = names[i];
+                d.T.Tables["KSYAIN1"].Rows.Add(s);
+            }
             d.InvokeEvent = false;                         // as FormMain.AfterExecuteProcess runs it
             CalculateMain.AllExecute(d, EventArgs.Empty);
             d.InvokeEvent = true;
@@ -217,6 +223,35 @@ namespace Hotei.Tests.Entry
                 var k = Open<Table_KOBETU>(f, "KOBETU");
                 Enter(k, "KOBETU_D_1_C155", "300000");
                 Assert.Equal(300000m, (decimal)Data(f).T.Tables["KOBETU1"].Rows[0]["C155"]);
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>
+        /// 給与・賞与の明細 and 月別の源泉徴収簿 open from the menu; January pay typed on 給与・賞与の明細 for two employees
+        /// is 所得税徴収高計算書(一般)'s January line (人員 2, 支給額 650,000, 税額 15,000).
+        /// </summary>
+        [Fact]
+        public void PayStatementsOpenFromTheMenuAndReachThePaymentSlip()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany("山田　太郎", "佐藤　花子");
+                Func<string, ToolBase> menu = id => f.Toolbars.Tools.Cast<ToolBase>().First(t => (t.Tag as string[])?[0] == id);
+                Win.Tool(f, menu("TMESAI"));
+                Assert.IsType<Table_TMESAI>(f.ActiveMdiChild);
+                Win.Tool(f, menu("KMESAI"));
+                var m = Assert.IsType<Table_KMESAI>(f.ActiveMdiChild);
+                m.toolBarDataSelect41.comboBoxSyoriTuki.SelectedIndex = 0;
+                foreach (string[] pay in new[] { new[] { "0", "350000", "9000" }, new[] { "1", "300000", "6000" } })
+                {
+                    Assert.True(m.MoveFieldNo("KMESAI_D_1_C1301", int.Parse(pay[0])));
+                    Enter(m, "KMESAI_D_1_C1301", pay[1]);
+                    Enter(m, "KMESAI_D_1_C1311", pay[2]);
+                }
+                var d = Data(f);
+                Assert.Equal(new decimal[] { 2, 650000, 15000 }, new[] { "NSYKEI_T_1_3_1", "NSYKEI_T_1_4_1", "NSYKEI_T_1_5_1" }.Select(k => d[k].C));
             }
             finally { Fc.MessageManager.AnswerHook = null; }
         }

@@ -282,10 +282,13 @@ namespace Hand.Fendevio.Hotei37
         /// <summary>行の削除：カーソルの行（扶養親族など）を消し、下の行を詰める</summary>
         public override bool RowDelete()
         {
-            int line = HoteiUtility.GetRowIndex(this, this.GetActiveFldNo());
+            string fno = this.GetActiveFldNo();
+            int line = HoteiUtility.GetRowIndex(this, fno);
             if (line == -1) return false;
             DataRow row = this.GetActiveRow();
             int count = HoteiUtility.GetRowCount(this);
+            // 入力中の欄は消した行の値を持つので、閉じてから詰め、詰めた値で入り直す
+            this.Row.ExecuteLeaveCell(true);
             this.D.InvokeEvent = false;
             for (int i = line; i < count; i++)
             {
@@ -302,6 +305,7 @@ namespace Hand.Fendevio.Hotei37
             }
             this.D.InvokeEvent = true;
             this.D.ForcedInvokeCalculate("KOBETU");
+            this.MoveFieldNo(fno);
             return true;
         }
 

@@ -208,6 +208,7 @@ namespace Hotei.Tests.Entry
                 DataTable t = Data(f).T.Tables["KOBETU2"];
                 Assert.Equal(1, t.Select("").Length);
                 Assert.Equal(new object[] { "A", "C", "" }, new object[] { t.Rows[0]["C441"], t.Rows[0]["C461"], t.Rows[0]["C481"] });
+                Assert.Equal("C", ((Control)k.Row.Editor).Text);                    // the cursor's cell shows the moved-up line
             }
             finally { Fc.MessageManager.AnswerHook = null; }
         }

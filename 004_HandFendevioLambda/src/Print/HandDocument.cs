@@ -151,11 +151,12 @@ namespace Hand.Fendevio.Lambda.Print
     {
       base.OnBeginPrint(e);
       IsAbort = false;
-      isPreview = e.PrintAction == PrintAction.PrintToPreview;
+      // Mono はプレビューでも PrintAction を PrintToFile で渡すので、プレビューかは PrintController で見る
+      isPreview = PrintController.IsPreview;
       pages = jobPages ?? SelectedPages();
       foreach (DrawClass dc in DrawClassList)
       {
-        dc.PrintAction = e.PrintAction;
+        dc.PrintAction = isPreview ? PrintAction.PrintToPreview : e.PrintAction;
         if (jobPages == null || jobPages.Exists(p => p.Draw == dc))
         {
           dc.IsMyNumberWrite = false;

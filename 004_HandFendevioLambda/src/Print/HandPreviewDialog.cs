@@ -36,7 +36,9 @@ namespace Hand.Fendevio.Lambda.Print
       this.buttonZoomIn = new ToolStripButton("拡大");
       this.buttonZoomOut = new ToolStripButton("縮小");
       this.buttonClose = new ToolStripButton("閉じる(&C)");
-      this.toolStrip = new ToolStrip(new ToolStripItem[] {
+      // Mono の ToolStrip(ToolStripItem[]) はボタンを並べても描かないので、Items に足す
+      this.toolStrip = new ToolStrip();
+      this.toolStrip.Items.AddRange(new ToolStripItem[] {
         this.ButtonPrintOut, this.ButtonPrintOption1, this.ButtonPrintOption2, new ToolStripSeparator(),
         this.buttonPrev, this.labelPage, this.buttonNext, new ToolStripSeparator(),
         this.buttonZoomIn, this.buttonZoomOut, new ToolStripSeparator(), this.buttonClose });
@@ -73,6 +75,7 @@ namespace Hand.Fendevio.Lambda.Print
         if (value != null)
         {
           value.PrintMode = PrintMode.Preview;
+          value.EndPrint += document_EndPrint;
           this.Text = string.Format("印刷プレビュー[{0}]", value.DocumentName);
         }
         if (this.IsHandleCreated)
@@ -122,6 +125,15 @@ namespace Hand.Fendevio.Lambda.Print
         case Keys.PageUp: MovePage(-1); e.Handled = true; break;
         case Keys.PageDown: MovePage(1); e.Handled = true; break;
         case Keys.Escape: this.Close(); e.Handled = true; break;
+      }
+    }
+
+    /// <summary>ページを作り終えたら、キーがこの画面に来るようにプレビューにフォーカスを戻す（Mono はページを作る間の印刷中の表示にフォーカスを残す）</summary>
+    private void document_EndPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
+    {
+      if (this.IsHandleCreated && !this.IsDisposed)
+      {
+        this.BeginInvoke((MethodInvoker)(() => this.PreviewControl.Focus()));
       }
     }
 

@@ -240,6 +240,26 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
+        /// 印刷プレビュー: ツールバーのボタンはツールバーを持ち主とし（見出しが描かれる）、ページを作り終えるとフォーカスはプレビューにある
+        /// （Mono がページを作る間に出す印刷中の表示に残らない）ので、Escape などのキーがこの画面に届く。
+        /// </summary>
+        [Fact]
+        public void PreviewToolBarHasItsCaptionsAndTheKeys()
+        {
+            using (var dlg = new HandPreviewDialog { Document = Document("HOUSYU", FeeData()) })
+            {
+                bool made = false;
+                dlg.Document.EndPrint += (s, e) => made = true;
+                dlg.Show();
+                for (int i = 0; i < 200 && !made; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(20); }
+                for (int i = 0; i < 10; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(20); }
+                Assert.True(made);
+                Assert.NotNull(dlg.ButtonPrintOut.Owner); // Mono draws an item's caption through its owner tool bar
+                Assert.True(dlg.PreviewControl.Focused);
+            }
+        }
+
+        /// <summary>
         /// 社員のいないデータで源泉徴収票（年調個別の画面の帳票 GENHYO_20）をプレビューすると、プログラムは
         /// M64（印刷中にエラーが発生しました）を出し、プレビューを開かない。
         /// </summary>

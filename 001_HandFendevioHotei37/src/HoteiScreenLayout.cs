@@ -47,6 +47,15 @@ namespace Hand.Fendevio.Hotei37
             return Add(row_, new Cell { FieldName = fno_, Location = new Point(x_, y_), Size = new Size(width_, 1), ControlType = type_, Control = control_ });
         }
 
+        /// <summary>見出しとラジオボタンで 0／1 を選ぶセル（右に選択肢の説明）</summary>
+        public static void Flag(Row row_, string caption_, string fno_, int x_, int y_, string text0_, string text1_)
+        {
+            Caption(row_, caption_, 0, y_, x_);
+            row_.Controls.Add(RadioGroup("laRadioGroup" + fno_, text0_, text1_));
+            Choice(row_, fno_, x_, y_, 24, CellControl.RadioGroup, "laRadioGroup" + fno_);
+            Caption(row_, "（0：" + text0_ + "　1：" + text1_ + "）", x_ + 28, y_, 26);
+        }
+
         /// <summary>見るだけのセル（計算や他の画面の値）</summary>
         public static Cell Shown(Row row_, string fno_, int x_, int y_, int width_, bool isNumeric_)
         {
@@ -207,8 +216,9 @@ namespace Hand.Fendevio.Hotei37
                     Caption(row_, r < s.RowCaptions.Length ? s.RowCaptions[r] : "区分" + (r + 1), 2, y, CAPTION);
                     foreach (int c in s.Columns[r])
                     {
-                        string fno = string.Format("{0}_T_{1}_{2}_{3}", form_, s.No + variant_, r + 1, c);
-                        if (s.TextItems != null && Array.IndexOf(s.TextItems, (r + 1) + "_" + c) >= 0)
+                        int line = s.Rows != null ? s.Rows[r] : r + 1;
+                        string fno = string.Format("{0}_T_{1}_{2}_{3}", form_, s.No + variant_, line, c);
+                        if (s.TextItems != null && Array.IndexOf(s.TextItems, line + "_" + c) >= 0)
                         {
                             Text(row_, fno, CAPTION + 2 + (c - 1) * width, y, 3 * width - 1, 60);
                         }
@@ -237,6 +247,8 @@ namespace Hand.Fendevio.Hotei37
         public string[] RowCaptions = new string[0];
         public string[] ColumnCaptions = new string[0];
         public int[][] Columns;
+        /// <summary>Columns の各行の行番号（null なら 1 から順。同じ区分の行を列の見出しの違う区画に分ける時）</summary>
+        public int[] Rows;
         /// <summary>文字のマス（"行_列"）</summary>
         public string[] TextItems;
 

@@ -71,11 +71,12 @@ namespace Hand.Fendevio.Hotei37
             string[,] current = dataManager_[(object)"KKIHON_T_1_1_3"].L[null];
             if (current == null || current.Length == 0)
             {
-                string[,] list = new string[NENTYO_HOHO.Length, 2];
+                // 先頭行はレイアウト用（コンボには出ない）
+                string[,] list = new string[NENTYO_HOHO.Length + 1, 2];
                 for (int i = 0; i < NENTYO_HOHO.Length; i++)
                 {
-                    list[i, 0] = NENTYO_HOHO[i];
-                    list[i, 1] = NENTYO_HOHO[i];
+                    list[i + 1, 0] = NENTYO_HOHO[i];
+                    list[i + 1, 1] = NENTYO_HOHO[i];
                 }
                 dataManager_[(object)"KKIHON_T_1_1_3"].L[null] = list;
             }
@@ -158,6 +159,11 @@ namespace Hand.Fendevio.Hotei37
             this.row1.FixedCells.Add(new FixedCell { Location = new Point(46, y++), Size = new Size(26, 1), Text = "（0：利用する　1：利用しない）" });
             AddCell(this.row1, "控除申告書データの取込", "KKIHON_T_1_1_21", y, 24, CellControl.RadioGroup, "laRadioGroupTorikomi");
             this.row1.FixedCells.Add(new FixedCell { Location = new Point(46, y++), Size = new Size(26, 1), Text = "（0：行う　1：行わない）" });
+            HoteiScreenLayout.Flag(this.row1, "保険料控除申告書", "KKIHON_T_1_1_4", 18, y++, "使用する", "使用しない");
+            HoteiScreenLayout.Flag(this.row1, "配偶者控除等申告書", "KKIHON_T_1_1_19", 18, y++, "使用する", "使用しない");
+            HoteiScreenLayout.Flag(this.row1, "支払毎入力", "KKIHON_T_1_1_5", 18, y++, "行う", "行わない");
+            HoteiScreenLayout.Flag(this.row1, "納期の特例（1～6月）", "KKIHON_T_1_1_6", 18, y++, "有", "無");
+            HoteiScreenLayout.Flag(this.row1, "納期の特例（7～12月）", "KKIHON_T_1_1_18", 18, y++, "有", "無");
             this.row1.Location = new Point(8, 8);
             this.row1.Size = this.row1.GetContentSize();
             this.row1.Name = "row1";

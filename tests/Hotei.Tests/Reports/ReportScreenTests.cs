@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -88,6 +89,99 @@ namespace Hotei.Tests.Reports
                 Assert.Equal(300000m, d["GHOTEI_T_4_3_2"].C);
                 Assert.Equal("300000", Shown(g, "GHOTEI_T_4_3_2"));
                 Assert.Equal(d["GHOTEI_T_4_4_2"].C, Amount(Shown(g, "GHOTEI_T_4_4_2")));
+                return 0;
+            });
+        }
+
+        /// <summary>基本情報で支払毎入力を「0：行う」にすると、報酬の支払調書から支払毎入力を開け、そこに入れた支払が支払調書・合計表・納付書の集計に届く。</summary>
+        [Fact]
+        public void PaymentEntryIsSwitchedOnInBasicInformation()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var k = Open(f, "KKIHON", "KIHON");
+                Assert.True(k.MoveFieldNo("KKIHON_T_1_1_5"));
+                ((laRadioGroup)k.Row.Editor).RadioButton[0].Checked = true;
+                ((IInputCompo)k.Row.Editor).LeaveCell();
+                Assert.Equal(0, d["KKIHON_T_1_1_5"].I);
+                var kj = (FormMDIBaseHotei)Open(f, "KJUKYU", "KIHON");
+                Enter(kj, "KJUKYU_D_1_C15", "A");
+                kj.ToolBarExecuteNew(kj, EventArgs.Empty);
+                Enter(kj, "KJUKYU_D_1_C15", "B");
+                var h = Assert.IsType<Table_HOUSYU_0>(Open(f, "HOUSYU", "TYOSYO"));
+                Assert.True(h.ToolBarDataSelect.buttonGOTRAN.Enabled);
+                h.buttonGOTRAN_Click(h, EventArgs.Empty);
+                var g = (FormMDIBase)f.SearchChildForm("GOTRAN_TYOSYO");
+                for (int i = 0; i < 2; i++)
+                    foreach (var v in new[] { "C301=4", "C303=" + "AB"[i], "C304=１ 原稿料・作曲料等", "C306=01 原稿料、著作権の使用料、放送謝金等", "C309=350000", "C310=35735" })
+                    {
+                        Assert.True(g.MoveFieldNo("GOTRAN_D_1_" + v.Split('=')[0], i));
+                        var cb = g.Row.Editor as laComboBox;
+                        if (cb != null) cb.SelectedIndex = cb.FindStringExact(v.Split('=')[1]); else g.Row.Editor.Text = v.Split('=')[1];
+                        ((IInputCompo)g.Row.Editor).LeaveCell();
+                    }
+                // 支払調書の明細・合計表（１号）・納付書の月別集計（区分 6 = 納付書区分 01 の 4 月）に届く
+                Assert.All(d.T.Tables["HOUSYU1"].Select("", "VIEWIDX"), r => Assert.Equal(new object[] { 350000m, 35735m }, new[] { r["C115"], r["C117"] }));
+                Assert.Equal(700000m, d["GHOTEI_T_4_3_1"].C);
+                Assert.Equal(new[] { 2m, 700000m, 71470m }, new[] { d["NSYKEI_T_6_2_4"].C, d["NSYKEI_T_6_3_4"].C, d["NSYKEI_T_6_4_4"].C });
+                return 0;
+            });
+        }
+
+        /// <summary>新しい退職者は役員等・障害者に当たらない：勤続40年・2,500万円なら控除2,200万円、税額 76,575 / 90,000 / 60,000。</summary>
+        [Fact]
+        public void OrdinaryRetireeGetsTheOrdinaryDeduction()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var t = Open(f, "TAISYK", "TYOSYO");
+                Enter(t, "TAISYK_D_1_C19", "A");
+                foreach (var v in new[] { "C63=昭", "C64=60", "C65=4", "C66=1", "C68=令", "C69=7", "C70=3", "C71=31", "C31=25000000" })
+                    Enter(t, "TAISYK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Assert.Equal(new[] { "2200", "76575", "90000", "60000" }, new[] { "C60", "C32", "C33", "C34" }.Select(c => Shown(t, "TAISYK_D_1_" + c)));
+                Assert.DoesNotContain("特定", d.T.Tables["TAISYK1"].Rows[0]["C80"].ToString());
+                Assert.All(new[] { "C24", "C25", "C82" }, c => Assert.IsType<laRadioGroup>(t.MoveFieldNo("TAISYK_D_1_" + c) ? t.Row.Editor : null));
+                return 0;
+            });
+        }
+
+        /// <summary>退職所得の画面の「納入申告書」で、その提出市町村の支払月の納入申告書が開く。</summary>
+        [Fact]
+        public void RetirementPaymentReturnOpensFromTheRetirementScreen()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var k = Open(f, "KSITYO", "KIHON");
+                Enter(k, "KSITYO_D_1_C11", "SHINJUKU");
+                var t = (Table_TAISYK_0)Open(f, "TAISYK", "TYOSYO");
+                foreach (var v in new[] { "C301=SHINJUKU", "C19=A", "C12=3", "C31=5000000" })
+                    Enter(t, "TAISYK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                t.buttonTNONYU_Click(t, EventArgs.Empty);
+                var n = Assert.IsType<Table_TNONYU>(f.SearchChildForm("TNONYU_TYOSYO"));
+                Assert.Equal("SHINJUKU", d.T.Tables["TNONYU1"].Rows[0]["C1301"]);
+                Assert.Equal("5000000", Shown(n, "TNONYU_D_1_C1313"));
+                return 0;
+            });
+        }
+
+        /// <summary>合計表の列の見出しは、計算がその欄に入れる値の名前（給与の支払金額は GHOTEI_T_2_1_3、非居住者の提出分の支払金額は GHKYJU_T_2_7_*）。</summary>
+        [Fact]
+        public void SummaryCaptionsNameTheirFigures()
+        {
+            Run(f =>
+            {
+                NewData(f);
+                Func<FormMDIBase, string, string> header = (m, fno) =>
+                {
+                    Row r = m.RowList.First(x => x.Cells.Any(c => c.FieldName == fno));
+                    Point at = r.Cells.First(c => c.FieldName == fno).Location;
+                    return r.FixedCells.Where(x => x.Location.X == at.X && x.Location.Y < at.Y).OrderBy(x => -x.Location.Y).First().Text;
+                };
+                Assert.Equal("支払金額", header(Open(f, "GHOTEI", "GOKEI"), "GHOTEI_T_2_1_3"));
+                Assert.Equal("課税（軽減を含む）", header(Open(f, "GHKYJU", "HIKYO"), "GHKYJU_T_2_7_2"));
                 return 0;
             });
         }

@@ -212,7 +212,25 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>データ元の行（DataRowView など）。</summary>
         public object ListObject { get { return GridRow.DataBoundItem; } }
 
-        public bool Hidden { get { return !GridRow.Visible; } set { GridRow.Visible = !value; } }
+        /// <summary>
+        /// DataGridView はデータの現在位置の行を隠せない（UltraGrid の行は隠せる）ので、その行を隠す時は位置を他の行へ移してから隠す。
+        /// 現在セルが無いと、DataGridView は位置を見えている行（この行）へ戻すので、先にこの行をアクティブにする。
+        /// </summary>
+        public bool Hidden
+        {
+            get { return !GridRow.Visible; }
+            set
+            {
+                if (value == Hidden) return;
+                CurrencyManager cm = Grid.DataSource == null || Grid.BindingContext == null ? null : Grid.BindingContext[Grid.DataSource, Grid.DataMember] as CurrencyManager;
+                if (value && cm != null && cm.Position == Index && cm.Count > 1)
+                {
+                    if (Grid.CurrentCell == null) Activate();
+                    cm.Position = Index == 0 ? 1 : 0;
+                }
+                GridRow.Visible = !value;
+            }
+        }
         public bool Selected { get { return GridRow.Selected; } set { GridRow.Selected = value; } }
         public bool IsActiveRow { get { return Grid.CurrentRow != null && Grid.CurrentRow == GridRow; } }
         public object Tag { get; set; }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -17,13 +18,13 @@ namespace Hotei.Tests.MyNumber
     /// <summary>マイナンバー入力ダイアログ：番号の入力と検査、CSV 出力、保存（体験版は M95）。</summary>
     public class MyNumberTests
     {
-        /// <summary>社員２人の データ（KSYAIN1 と個別入力 KOBETU2、VIEWIDX = C1）。</summary>
-        static DataManager TwoEmployees()
+        /// <summary>社員２人（または３人）の データ（KSYAIN1 と個別入力 KOBETU2、VIEWIDX = C1）。</summary>
+        static DataManager Employees(int count = 2)
         {
             var d = NewDataSet.Create(false);
             d["X_TYOSYUGIMUSYANM"].S = "株式会社テスト";
-            string[] names = { "山田　太郎", "佐藤　花子" };
-            for (int i = 0; i < 2; i++)
+            string[] names = { "山田　太郎", "佐藤　花子", "鈴木　一郎" };
+            for (int i = 0; i < count; i++)
             {
                 DataRow r = d.T.Tables["KSYAIN1"].NewRow();
                 r["VIEWIDX"] = i + 1; r["C1"] = i + 1; r["C11"] = i + 1; r["C14"] = names[i]; r["C34"] = "KSYAIN_" + (i + 1);
@@ -50,10 +51,10 @@ namespace Hotei.Tests.MyNumber
             g.PerformAction(UltraGridAction.ExitEditMode);
         }
 
-        static MyNumberInputDialogHotei2 Open(List<string> shown, Action<DataManager> prepare = null)
+        static MyNumberInputDialogHotei2 Open(List<string> shown, Action<DataManager> prepare = null, int employees = 2)
         {
             Fc.MessageManager.AnswerHook = s => { shown.Add(s.ID); return s.Button.Count > 0 ? s.Button[0] : "OK"; };
-            var d = TwoEmployees();
+            var d = Employees(employees);
             prepare?.Invoke(d);
             var dlg = new MyNumberInputDialogHotei2(d);
             dlg.Show();
@@ -75,6 +76,8 @@ namespace Hotei.Tests.MyNumber
                 Enter(g, 0, "123456789018");
                 Assert.Equal("123456789018", Convert.ToString(g.Rows[0].GetCellValue("Number")));
                 Assert.Equal("", Convert.ToString(g.Rows[0].GetCellValue("Bikou")));
+                var left = Field<DataGridView>(dlg, "dataGridView1");
+                left.CurrentCell = left.Rows[1].Cells[0];                      // 佐藤の行を出す
                 Enter(g, 1, "123456789012");
                 Assert.Equal("番号誤り", Convert.ToString(g.Rows[1].GetCellValue("Bikou")));
                 // 数字以外は確定させない
@@ -84,6 +87,35 @@ namespace Hotei.Tests.MyNumber
 
                 Click(dlg, "buttonSave_Click");
                 Assert.Equal(new[] { "M95" }, shown);
+            }
+            finally { Fc.MessageManager.AnswerHook = null; dlg.Close(); dlg.Dispose(); }
+        }
+
+        /// <summary>
+        /// The right grid shows only the rows of the employee chosen on the left; a number typed there (ended with Enter)
+        /// goes to that employee, and the next employee chosen gets the grid.
+        /// </summary>
+        [Fact]
+        public void TheGridFollowsTheEmployeeChosenOnTheLeft()
+        {
+            var shown = new List<string>();
+            var dlg = Open(shown, employees: 3);
+            try
+            {
+                var left = Field<DataGridView>(dlg, "dataGridView1");
+                var g = Field<MynumberGrid>(dlg, "mynumberGrid1");
+                Func<bool[]> hidden = () => new[] { g.Rows[0].Hidden, g.Rows[1].Hidden, g.Rows[2].Hidden };
+                Assert.Equal(new[] { false, true, true }, hidden());                                  // 山田
+                left.CurrentCell = left.Rows[1].Cells[0];                                              // 佐藤
+                Assert.Equal(new[] { true, false, true }, hidden());
+                Assert.True(g.Rows[1].IsActiveRow);
+                g.PerformAction(UltraGridAction.EnterEditMode);
+                g.EditingControl.Text = "123456789018";
+                typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g.EditingControl, new object[] { Keys.Enter });
+                left.CurrentCell = left.Rows[2].Cells[0];                                              // 鈴木
+                Assert.Equal(new[] { true, true, false }, hidden());
+                Assert.True(g.Rows[2].IsActiveRow);
+                Assert.Equal(new[] { "", "123456789018", "" }, new[] { 0, 1, 2 }.Select(i => Convert.ToString(g.Rows[i].GetCellValue("Number"))));
             }
             finally { Fc.MessageManager.AnswerHook = null; dlg.Close(); dlg.Dispose(); }
         }

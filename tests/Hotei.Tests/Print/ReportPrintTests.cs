@@ -215,6 +215,28 @@ namespace Hotei.Tests.Print
             }
         }
 
+        /// <summary>総括表の報告人員: 提出市町村が SHIBUYA の社員 2 人（特別徴収 1・普通徴収の退職者 1）を数えて印字する。</summary>
+        [Fact]
+        public void SummaryReportCountsTheMunicipalitysEmployees()
+        {
+            MainWindowTests.Window();   // the program's CalculateMain registers the calculation order
+            var d = NewData();
+            string[] cities = { "SHIBUYA", "SHINJUKU" };
+            for (int i = 1; i <= 2; i++)
+            {
+                var r = d.T.Tables["KSITYO1"].NewRow(); r["VIEWIDX"] = r["C1"] = i; r["C11"] = cities[i - 1]; d.T.Tables["KSITYO1"].Rows.Add(r);
+            }
+            int[] city = { 1, 2, 1 }, futsuu = { 0, 0, 1 };   // 社員 1・3 が SHIBUYA、3 は普通徴収で令和7年6月退職
+            for (int i = 1; i <= 3; i++)
+            {
+                var r = d.T.Tables["KSYAIN1"].NewRow(); r["VIEWIDX"] = r["C1"] = i; r["C2"] = city[i - 1]; r["C23"] = (byte)futsuu[i - 1]; d.T.Tables["KSYAIN1"].Rows.Add(r);
+                if (i == 3) { r["C33"] = "令"; r["C28"] = 7; r["C29"] = 6; r["C30"] = 30; }
+            }
+            CalculateMain.AllExecute(d, EventArgs.Empty);
+            var drawn = Preview("SOKATU", d);
+            Assert.Equal(new[] { "2", "1", "1", "0" }, drawn.SkipWhile(t => t != "報告人員（合計）").Where(t => t.Length == 1 && char.IsDigit(t[0])).Take(4));
+        }
+
         /// <summary>
         /// エンジンの規則: 繰り返しブロックはページごとにデータ行を進める、最初頁のみ/最終頁のみ、
         /// 部数（提出用・控用）は選んだものだけ、控用だけの項目は控用のページにだけ出る。

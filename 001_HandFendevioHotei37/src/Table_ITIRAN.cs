@@ -77,6 +77,13 @@ namespace Hand.Fendevio.Hotei37
             }
             this.label1.Text = string.Format("　{0} 件（一覧表は「印刷プレビュー」で表示します）", rows.Length);
         }
+
+        /// <summary>他の画面で行が足され・消され・書き換えられても再描画は来ないので、画面が選ばれる度（Mono は MDI 子画面に Activated を出さず GotFocus を出す）に表の今の行を一覧にする</summary>
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            this.DBReDraw();
+        }
     }
 
     /// <summary>月別一覧表</summary>

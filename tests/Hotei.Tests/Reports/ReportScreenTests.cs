@@ -306,6 +306,26 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>月別一覧表を開いたまま社員情報で社員を消し、一覧表へ戻ると、社員情報に残る社員だけが載る。</summary>
+        [Fact]
+        public void MonthlyListShowsTheEmployeesLeftOnTheEmployeeScreen()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var s = (Table_KSYAIN)Open(f, "KSYAIN", "KIHON");
+                s.CreateNewData();
+                var list = (Table_TUKIRN)Open(f, "TUKIRN", "ITIRAN");
+                Assert.Equal(2, list.dataGridView1.Rows.Count);
+                s.Activate();
+                MainWindowTests.Answering(m => "OK", () => s.ButtonDelete());
+                list.Activate();
+                Assert.Equal(1, d.T.Tables["KSYAIN1"].Select().Length);
+                Assert.Equal(1, list.dataGridView1.Rows.Count);
+                return 0;
+            });
+        }
+
         [Fact]
         public void CorrectionFilingOpensTheCorrectionScreens()
         {

@@ -65,6 +65,9 @@ namespace Hotei.Tests.Print
                 }
         }
 
+        /// <summary>the rows the dialog's tabs list</summary>
+        static DataGridViewRow[] Listed(HandDataGridView[] grids) => grids.SelectMany(g => g.Rows.Cast<DataGridViewRow>()).ToArray();
+
         static int Pages(HandDocument doc)
         {
             using (doc)
@@ -82,6 +85,7 @@ namespace Hotei.Tests.Print
             public void Choose(string id, bool[] records) => HakushiPrintTests.Choose(GetGridViews(), RangeItems, id, records);
             public int Pages() => HakushiPrintTests.Pages(GetPrintOutDocument());
             public int PrintOut() => OnPrintOut();
+            public DataGridViewRow[] Listed() => HakushiPrintTests.Listed(GetGridViews());
         }
 
         class HakushiTeisei : PrintHakushiDialogTeisei
@@ -89,6 +93,34 @@ namespace Hotei.Tests.Print
             public RangeData Range(string id) => (RangeData)RangeItems[id];
             public void Choose(string id) => HakushiPrintTests.Choose(GetGridViews(), RangeItems, id, null);
             public int Pages() => HakushiPrintTests.Pages(GetPrintOutDocument());
+            public DataGridViewRow[] Listed() => HakushiPrintTests.Listed(GetGridViews());
+        }
+
+        /// <summary>白紙印刷, new and correction filing: every form its tabs list is one PrintHotei.Load knows (an unknown id throws FormatException).</summary>
+        [Fact]
+        public void EveryListedFormLoads()
+        {
+            var method = typeof(PrintHakushiDialog).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei")
+                .GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            Action<object, DataManager> load = (id, d_) =>
+            {
+                try { method.Invoke(null, new object[] { id, d_, false, false, false }); }
+                catch (TargetInvocationException e) { Assert.False(e.InnerException is FormatException, (string)id); }
+            };
+            var d = Staff(0);
+            using (var dlg = new Hakushi { DataManager = d })
+            {
+                dlg.Show();
+                foreach (var row in dlg.Listed())
+                    load(row.Cells[8].Value, d);
+            }
+            d = Staff(1);
+            using (var dlg = new HakushiTeisei { DataManager = d })
+            {
+                dlg.Show();
+                foreach (var row in dlg.Listed())
+                    load(row.Cells[8].Value, d);
+            }
         }
 
         [Fact]

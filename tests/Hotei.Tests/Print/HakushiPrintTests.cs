@@ -123,6 +123,29 @@ namespace Hotei.Tests.Print
             }
         }
 
+        /// <summary>白紙印刷 ▸ 源泉徴収票: each 給与支払報告書（総括表） row, ticked alone, prints the two municipalities (not HOTEI066's "nothing to print").</summary>
+        [Fact]
+        public void SummaryReportRowPrintsTheMunicipalities()
+        {
+            var d = Staff(0);
+            d.CreateInitDBRows("KSITYO1", 2);
+            var towns = d.T.Tables["KSITYO1"].Select("", "VIEWIDX");
+            towns[0]["C11"] = "千代田区";
+            towns[1]["C11"] = "港区";
+            using (var dlg = new Hakushi { DataManager = d })
+            {
+                dlg.Show();
+                foreach (var row in dlg.Listed().Where(r => (string)r.Cells[2].Value == "給与支払報告書（総括表）"))
+                {
+                    row.Cells[3].Value = true;
+                    string text = ReportPrintTests.Printed(() => Assert.Equal(0, dlg.PrintOut()))[0];
+                    Assert.Contains("千代田区", text);
+                    Assert.Contains("港区", text);
+                    row.Cells[3].Value = false;
+                }
+            }
+        }
+
         [Fact]
         public void SlipsOfTwoOfThreeEmployees()
         {

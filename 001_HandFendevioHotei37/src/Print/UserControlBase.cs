@@ -54,6 +54,12 @@ namespace Hand.Fendevio.Hotei37.Print
         {
             this.hoteiPrintRangeDialog2 = hoteiPrintRangeDialog2_;
             this.dataManager = hoteiPrintRangeDialog2_.DataManager;
+            // 選択の列（一覧の各コントロールの ShowInitialPanel が表示の列と行を足す）
+            this.dgvTarget.Columns.AddRange(new DataGridViewColumn[] {
+                new DataGridViewDisableCheckBoxColumn { HeaderText = "", Name = "SelectCheck", ReadOnly = true, Resizable = DataGridViewTriState.False, Width = 40 },
+                new DataGridViewCheckBoxColumn { HeaderText = "デフォルト", Name = "DefaultCheck", ReadOnly = true, Visible = false },
+                new DataGridViewCheckBoxColumn { HeaderText = "提出", Name = "IsTeisyutsu", ReadOnly = true, Visible = false },
+                new DataGridViewTextBoxColumn { HeaderText = "VIEWIDX", Name = "VIEWIDX", ReadOnly = true, Visible = false } });
         }
 
         /// <summary>

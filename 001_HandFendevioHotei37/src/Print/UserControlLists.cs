@@ -24,11 +24,6 @@ namespace Hand.Fendevio.Hotei37.Print
             : base(hoteiPrintRangeDialog2_)
         {
             this.Font = new Font("メイリオ", 9.75F);
-            this.dgvTarget.Columns.AddRange(new DataGridViewColumn[] {
-                new DataGridViewDisableCheckBoxColumn { HeaderText = "", Name = "SelectCheck", ReadOnly = true, Resizable = DataGridViewTriState.False, Width = 40 },
-                new DataGridViewCheckBoxColumn { HeaderText = "デフォルト", Name = "DefaultCheck", ReadOnly = true, Visible = false },
-                new DataGridViewCheckBoxColumn { HeaderText = "提出", Name = "IsTeisyutsu", ReadOnly = true, Visible = false },
-                new DataGridViewTextBoxColumn { HeaderText = "VIEWIDX", Name = "VIEWIDX", ReadOnly = true, Visible = false } });
         }
 
         /// <summary>表示の列（Column1～）を足す</summary>

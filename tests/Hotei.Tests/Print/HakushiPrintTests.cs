@@ -86,6 +86,7 @@ namespace Hotei.Tests.Print
             public int Pages() => HakushiPrintTests.Pages(GetPrintOutDocument());
             public int PrintOut() => OnPrintOut();
             public DataGridViewRow[] Listed() => HakushiPrintTests.Listed(GetGridViews());
+            public bool[] Range(string id) => (bool[])RangeItems[id];
         }
 
         class HakushiTeisei : PrintHakushiDialogTeisei
@@ -123,15 +124,22 @@ namespace Hotei.Tests.Print
             }
         }
 
-        /// <summary>白紙印刷 ▸ 源泉徴収票: each 給与支払報告書（総括表） row, ticked alone, prints the two municipalities (not HOTEI066's "nothing to print").</summary>
-        [Fact]
-        public void SummaryReportRowPrintsTheMunicipalities()
+        /// <summary>三人の社員と二つの市区町村（千代田区、港区）</summary>
+        static DataManager Towns()
         {
             var d = Staff(0);
             d.CreateInitDBRows("KSITYO1", 2);
             var towns = d.T.Tables["KSITYO1"].Select("", "VIEWIDX");
             towns[0]["C11"] = "千代田区";
             towns[1]["C11"] = "港区";
+            return d;
+        }
+
+        /// <summary>白紙印刷 ▸ 源泉徴収票: each 給与支払報告書（総括表） row, ticked alone, prints the two municipalities (not HOTEI066's "nothing to print").</summary>
+        [Fact]
+        public void SummaryReportRowPrintsTheMunicipalities()
+        {
+            var d = Towns();
             using (var dlg = new Hakushi { DataManager = d })
             {
                 dlg.Show();
@@ -142,6 +150,26 @@ namespace Hotei.Tests.Print
                     Assert.Contains("千代田区", text);
                     Assert.Contains("港区", text);
                     row.Cells[3].Value = false;
+                }
+            }
+        }
+
+        /// <summary>白紙印刷 ▸ 総括表 ▸ 範囲指定 (HoteiPrintRangeDialog2 as the dialog opens it) lists the municipalities by name, each ticked as the dialog chose.</summary>
+        [Fact]
+        public void SummaryReportRangeListsTheMunicipalities()
+        {
+            var d = Towns();
+            using (var dlg = new Hakushi { DataManager = d })
+            {
+                dlg.Show();
+                var detail = ((System.Collections.Generic.Dictionary<string, Hand.Fendevio.Hotei37.Print.PrintRangeDetailSetting>)typeof(PrintHakushiDialog)
+                    .GetField("dicPrintRangeDetailSetting", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg))["SOKATU_0"];
+                using (var range = new Hand.Fendevio.Hotei37.Print.HoteiPrintRangeDialog2(d, "SOKATU_0", "給与支払報告書（総括表）", PrintAction.PrintToPrinter, detail) { RangeItems = dlg.Range("SOKATU_0") })
+                {
+                    range.Show();
+                    var rows = Controls(range).OfType<Hand.Fendevio.Hotei37.Print.UserControlSOKATU>().Single().dgvTarget.Rows.Cast<DataGridViewRow>().ToArray();
+                    Assert.Equal(new object[] { "千代田区", "港区" }, rows.Select(r => r.Cells["Column1"].Value));
+                    Assert.All(rows, r => Assert.Equal(true, r.Cells["SelectCheck"].Value));
                 }
             }
         }

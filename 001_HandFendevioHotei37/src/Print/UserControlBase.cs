@@ -188,8 +188,13 @@ namespace Hand.Fendevio.Hotei37.Print
         public UserControlFooterDefault()
         {
             this.Controls.Remove(base.dgvTarget);
-            this.Size = new Size(700, 10);
+            this.Size = new Size(700, 34);
             this.Name = "UserControlFooterDefault";
+            // OK（選択を確定する: HoteiPrintRangeDialog2.buttonOK_Click）とキャンセル
+            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Size = new Size(90, 28), Location = new Point(505, 3), Anchor = AnchorStyles.Top | AnchorStyles.Right };
+            ok.Click += (s, e) => ((HoteiPrintRangeDialog2)this.FindForm()).buttonOK_Click(s, e);
+            this.Controls.Add(ok);
+            this.Controls.Add(new Button { Text = "キャンセル", DialogResult = DialogResult.Cancel, Size = new Size(90, 28), Location = new Point(600, 3), Anchor = AnchorStyles.Top | AnchorStyles.Right });
         }
 
         /// <summary>所属順に並べるか</summary>

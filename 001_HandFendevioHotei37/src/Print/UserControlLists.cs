@@ -292,7 +292,7 @@ namespace Hand.Fendevio.Hotei37.Print
         public UserControlFooterCheck(PrintAction printAction_, bool syozoku_, bool sityo_)
         {
             this.printAction = printAction_;
-            FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(4) };
+            FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.LeftToRight, Padding = new Padding(4) };
             if (syozoku_) panel.Controls.Add(this.checkBoxSyozoku);
             if (sityo_) panel.Controls.Add(this.checkBoxSityo);
             this.Controls.Add(panel);

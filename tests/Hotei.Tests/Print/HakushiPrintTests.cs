@@ -154,7 +154,7 @@ namespace Hotei.Tests.Print
             }
         }
 
-        /// <summary>白紙印刷 ▸ 総括表 ▸ 範囲指定 (HoteiPrintRangeDialog2 as the dialog opens it) lists the municipalities by name, each ticked as the dialog chose.</summary>
+        /// <summary>白紙印刷 ▸ 総括表 ▸ 範囲指定 (HoteiPrintRangeDialog2 as the dialog opens it) lists the municipalities by name, each ticked as the dialog chose; OK takes the changed ticks.</summary>
         [Fact]
         public void SummaryReportRangeListsTheMunicipalities()
         {
@@ -170,6 +170,9 @@ namespace Hotei.Tests.Print
                     var rows = Controls(range).OfType<Hand.Fendevio.Hotei37.Print.UserControlSOKATU>().Single().dgvTarget.Rows.Cast<DataGridViewRow>().ToArray();
                     Assert.Equal(new object[] { "千代田区", "港区" }, rows.Select(r => r.Cells["Column1"].Value));
                     Assert.All(rows, r => Assert.Equal(true, r.Cells["SelectCheck"].Value));
+                    rows[1].Cells["SelectCheck"].Value = false;   // 港区 を外して OK
+                    Controls(range).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    Assert.Equal(new[] { true, false }, range.RangeItems);
                 }
             }
         }

@@ -20,7 +20,7 @@ namespace Hotei.Tests.Print
             var d = NewDataSet.Create();
             d["KKIHON_T_1_1_7"].I = filingKind;
             d["X_TYOSYUGIMUSYANM"].S = "株式会社テスト商事";
-            foreach (string t in new[] { "KSYAIN1", "KOBETU2", "KOBETU5", "KOBETU6", "KOBETU7" })
+            foreach (string t in new[] { "KSYAIN1", "KOBETU1", "KOBETU2", "KOBETU5", "KOBETU6", "KOBETU7" })
                 d.CreateInitDBRows(t, 3);
             string[] names = { "山田太郎", "佐藤花子", "鈴木一郎" };
             var staff = d.T.Tables["KSYAIN1"].Select("", "VIEWIDX");

@@ -124,6 +124,18 @@ namespace Hotei.Tests.Print
             }
         }
 
+        /// <summary>白紙印刷 of 令和7 data, new filing, lists the 退職所得の源泉徴収票 forms of its year only (法定調書 tab: TAISYK_2～4), not those for 令和8 on nor the correction forms.</summary>
+        [Fact]
+        public void RetirementSlipsOfTheDataYearOnly()
+        {
+            using (var dlg = new Hakushi { DataManager = Staff(0) })
+            {
+                dlg.Show();
+                Assert.Equal(new[] { "TAISYK_2", "TAISYK_3", "TAISYK_4" },
+                    dlg.Listed().Select(r => (string)r.Cells[8].Value).Where(id => id.StartsWith("TAISYK")).OrderBy(id => id));
+            }
+        }
+
         /// <summary>三人の社員と二つの市区町村（千代田区、港区）</summary>
         static DataManager Towns()
         {

@@ -54,6 +54,12 @@ namespace Hand.Fendevio.Hotei37.Print
         {
             this.hoteiPrintRangeDialog2 = hoteiPrintRangeDialog2_;
             this.dataManager = hoteiPrintRangeDialog2_.DataManager;
+            // 選択の列（一覧の各コントロールの ShowInitialPanel が表示の列と行を足す）
+            this.dgvTarget.Columns.AddRange(new DataGridViewColumn[] {
+                new DataGridViewDisableCheckBoxColumn { HeaderText = "", Name = "SelectCheck", ReadOnly = true, Resizable = DataGridViewTriState.False, Width = 40 },
+                new DataGridViewCheckBoxColumn { HeaderText = "デフォルト", Name = "DefaultCheck", ReadOnly = true, Visible = false },
+                new DataGridViewCheckBoxColumn { HeaderText = "提出", Name = "IsTeisyutsu", ReadOnly = true, Visible = false },
+                new DataGridViewTextBoxColumn { HeaderText = "VIEWIDX", Name = "VIEWIDX", ReadOnly = true, Visible = false } });
         }
 
         /// <summary>
@@ -182,8 +188,13 @@ namespace Hand.Fendevio.Hotei37.Print
         public UserControlFooterDefault()
         {
             this.Controls.Remove(base.dgvTarget);
-            this.Size = new Size(700, 10);
+            this.Size = new Size(700, 34);
             this.Name = "UserControlFooterDefault";
+            // OK（選択を確定する: HoteiPrintRangeDialog2.buttonOK_Click）とキャンセル
+            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Size = new Size(90, 28), Location = new Point(505, 3), Anchor = AnchorStyles.Top | AnchorStyles.Right };
+            ok.Click += (s, e) => ((HoteiPrintRangeDialog2)this.FindForm()).buttonOK_Click(s, e);
+            this.Controls.Add(ok);
+            this.Controls.Add(new Button { Text = "キャンセル", DialogResult = DialogResult.Cancel, Size = new Size(90, 28), Location = new Point(600, 3), Anchor = AnchorStyles.Top | AnchorStyles.Right });
         }
 
         /// <summary>所属順に並べるか</summary>

@@ -20,7 +20,7 @@ namespace Hotei.Tests.Print
             var d = NewDataSet.Create();
             d["KKIHON_T_1_1_7"].I = filingKind;
             d["X_TYOSYUGIMUSYANM"].S = "株式会社テスト商事";
-            foreach (string t in new[] { "KSYAIN1", "KOBETU2", "KOBETU5", "KOBETU6", "KOBETU7" })
+            foreach (string t in new[] { "KSYAIN1", "KOBETU1", "KOBETU2", "KOBETU5", "KOBETU6", "KOBETU7" })
                 d.CreateInitDBRows(t, 3);
             string[] names = { "山田太郎", "佐藤花子", "鈴木一郎" };
             var staff = d.T.Tables["KSYAIN1"].Select("", "VIEWIDX");
@@ -65,6 +65,9 @@ namespace Hotei.Tests.Print
                 }
         }
 
+        /// <summary>the rows the dialog's tabs list</summary>
+        static DataGridViewRow[] Listed(HandDataGridView[] grids) => grids.SelectMany(g => g.Rows.Cast<DataGridViewRow>()).ToArray();
+
         static int Pages(HandDocument doc)
         {
             using (doc)
@@ -82,6 +85,8 @@ namespace Hotei.Tests.Print
             public void Choose(string id, bool[] records) => HakushiPrintTests.Choose(GetGridViews(), RangeItems, id, records);
             public int Pages() => HakushiPrintTests.Pages(GetPrintOutDocument());
             public int PrintOut() => OnPrintOut();
+            public DataGridViewRow[] Listed() => HakushiPrintTests.Listed(GetGridViews());
+            public bool[] Range(string id) => (bool[])RangeItems[id];
         }
 
         class HakushiTeisei : PrintHakushiDialogTeisei
@@ -89,6 +94,99 @@ namespace Hotei.Tests.Print
             public RangeData Range(string id) => (RangeData)RangeItems[id];
             public void Choose(string id) => HakushiPrintTests.Choose(GetGridViews(), RangeItems, id, null);
             public int Pages() => HakushiPrintTests.Pages(GetPrintOutDocument());
+            public DataGridViewRow[] Listed() => HakushiPrintTests.Listed(GetGridViews());
+        }
+
+        /// <summary>白紙印刷, new and correction filing: every form its tabs list is one PrintHotei.Load knows (an unknown id throws FormatException).</summary>
+        [Fact]
+        public void EveryListedFormLoads()
+        {
+            var method = typeof(PrintHakushiDialog).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei")
+                .GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            Action<object, DataManager> load = (id, d_) =>
+            {
+                try { method.Invoke(null, new object[] { id, d_, false, false, false }); }
+                catch (TargetInvocationException e) { Assert.False(e.InnerException is FormatException, (string)id); }
+            };
+            var d = Staff(0);
+            using (var dlg = new Hakushi { DataManager = d })
+            {
+                dlg.Show();
+                foreach (var row in dlg.Listed())
+                    load(row.Cells[8].Value, d);
+            }
+            d = Staff(1);
+            using (var dlg = new HakushiTeisei { DataManager = d })
+            {
+                dlg.Show();
+                foreach (var row in dlg.Listed())
+                    load(row.Cells[8].Value, d);
+            }
+        }
+
+        /// <summary>白紙印刷 of 令和7 data, new filing, lists the 退職所得の源泉徴収票 forms of its year only (法定調書 tab: TAISYK_2～4), not those for 令和8 on nor the correction forms.</summary>
+        [Fact]
+        public void RetirementSlipsOfTheDataYearOnly()
+        {
+            using (var dlg = new Hakushi { DataManager = Staff(0) })
+            {
+                dlg.Show();
+                Assert.Equal(new[] { "TAISYK_2", "TAISYK_3", "TAISYK_4" },
+                    dlg.Listed().Select(r => (string)r.Cells[8].Value).Where(id => id.StartsWith("TAISYK")).OrderBy(id => id));
+            }
+        }
+
+        /// <summary>三人の社員と二つの市区町村（千代田区、港区）</summary>
+        static DataManager Towns()
+        {
+            var d = Staff(0);
+            d.CreateInitDBRows("KSITYO1", 2);
+            var towns = d.T.Tables["KSITYO1"].Select("", "VIEWIDX");
+            towns[0]["C11"] = "千代田区";
+            towns[1]["C11"] = "港区";
+            return d;
+        }
+
+        /// <summary>白紙印刷 ▸ 源泉徴収票: each 給与支払報告書（総括表） row, ticked alone, prints the two municipalities (not HOTEI066's "nothing to print").</summary>
+        [Fact]
+        public void SummaryReportRowPrintsTheMunicipalities()
+        {
+            var d = Towns();
+            using (var dlg = new Hakushi { DataManager = d })
+            {
+                dlg.Show();
+                foreach (var row in dlg.Listed().Where(r => (string)r.Cells[2].Value == "給与支払報告書（総括表）"))
+                {
+                    row.Cells[3].Value = true;
+                    string text = ReportPrintTests.Printed(() => Assert.Equal(0, dlg.PrintOut()))[0];
+                    Assert.Contains("千代田区", text);
+                    Assert.Contains("港区", text);
+                    row.Cells[3].Value = false;
+                }
+            }
+        }
+
+        /// <summary>白紙印刷 ▸ 総括表 ▸ 範囲指定 (HoteiPrintRangeDialog2 as the dialog opens it) lists the municipalities by name, each ticked as the dialog chose; OK takes the changed ticks.</summary>
+        [Fact]
+        public void SummaryReportRangeListsTheMunicipalities()
+        {
+            var d = Towns();
+            using (var dlg = new Hakushi { DataManager = d })
+            {
+                dlg.Show();
+                var detail = ((System.Collections.Generic.Dictionary<string, Hand.Fendevio.Hotei37.Print.PrintRangeDetailSetting>)typeof(PrintHakushiDialog)
+                    .GetField("dicPrintRangeDetailSetting", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg))["SOKATU_0"];
+                using (var range = new Hand.Fendevio.Hotei37.Print.HoteiPrintRangeDialog2(d, "SOKATU_0", "給与支払報告書（総括表）", PrintAction.PrintToPrinter, detail) { RangeItems = dlg.Range("SOKATU_0") })
+                {
+                    range.Show();
+                    var rows = Controls(range).OfType<Hand.Fendevio.Hotei37.Print.UserControlSOKATU>().Single().dgvTarget.Rows.Cast<DataGridViewRow>().ToArray();
+                    Assert.Equal(new object[] { "千代田区", "港区" }, rows.Select(r => r.Cells["Column1"].Value));
+                    Assert.All(rows, r => Assert.Equal(true, r.Cells["SelectCheck"].Value));
+                    rows[1].Cells["SelectCheck"].Value = false;   // 港区 を外して OK
+                    Controls(range).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    Assert.Equal(new[] { true, false }, range.RangeItems);
+                }
+            }
         }
 
         [Fact]

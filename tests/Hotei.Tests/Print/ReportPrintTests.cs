@@ -234,7 +234,7 @@ namespace Hotei.Tests.Print
             }
             CalculateMain.AllExecute(d, EventArgs.Empty);
             var drawn = Preview("SOKATU", d);
-            Assert.Equal(new[] { "2", "1", "1", "0" }, drawn.SkipWhile(t => t != "報告人員（合計）").Where(t => t.Length == 1 && char.IsDigit(t[0])).Take(4));
+            Assert.Equal(new[] { "2", "1", "1", "0" }, drawn.SkipWhile(t => t != "報告人員の合計").Where(t => t.Length == 1 && char.IsDigit(t[0])).Take(4));
         }
 
         /// <summary>

@@ -190,7 +190,7 @@ namespace Hand.Fendevio.Hotei37
             HoteiScreenLayout.Caption(this.row1, "人員", c, y, 8);
             HoteiScreenLayout.Caption(this.row1, "支給額", c + 8, y, 14);
             HoteiScreenLayout.Caption(this.row1, "税額", c + 22, y++, 14);
-            string[] kubun = new string[] { "俸給・給料等", "賞与", "給与等（その他）", "日雇労務者の賃金", "退職手当等", "弁護士・税理士等の報酬" };
+            string[] kubun = new string[] { "俸給・給料等", "賞与（役員賞与を除く）", "日雇労務者の賃金", "退職手当等", "弁護士・税理士等の報酬", "役員賞与" };
             for (int i = 0; i < kubun.Length; i++)
             {
                 HoteiScreenLayout.Caption(this.row1, kubun[i], 0, y, c);

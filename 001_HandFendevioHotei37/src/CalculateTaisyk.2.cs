@@ -39,8 +39,8 @@ namespace Hand.Fendevio.Hotei37
 						{
 							D[string.Format("TNONYU_T_1_{0}_2", mm)].I = D["X_NENBUN"].I;
 							D[string.Format("TNONYU_T_1_{0}_3", mm)].I = mm;
-							D[string.Format("TNONYU_T_1_{0}_4", mm)].S = D["X_OHTOSYASEC3"].S;
-							D[string.Format("TNONYU_T_1_{0}_5", mm)].S = D["X_OHTOSYANM2"].S;
+							D[string.Format("TNONYU_T_1_{0}_4", mm)].S = D["X_TYOSYUGIMUSYAADR"].S;
+							D[string.Format("TNONYU_T_1_{0}_5", mm)].S = D["X_TYOSYUGIMUSYANM"].S;
 							D[string.Format("TNONYU_T_1_{0}_6", mm)].S = D["X_TYOSYUGIMUSYAtel1"].S;
 							D[string.Format("TNONYU_T_1_{0}_7", mm)].S = D["X_TYOSYUGIMUSYAtel2"].S;
 							D[string.Format("TNONYU_T_1_{0}_8", mm)].S = D["X_TYOSYUGIMUSYAtel3"].S;

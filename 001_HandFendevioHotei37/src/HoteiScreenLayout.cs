@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Controls;
@@ -111,7 +112,8 @@ namespace Hand.Fendevio.Hotei37
         /// <summary>
         /// 行の定義から区画の中身を置く。1行 = "見出し|項目,幅,型[,最大]|…"（項目名は stem_ + 項目）。
         /// 型 S:文字列（4番目の数のバイト数まで、無ければ幅×2バイトまで） N:金額 K:番号 R:表示だけの文字列
-        /// RN:表示だけの数 L:リストから選ぶ（laComboBox1）。"=見出し" は区切りの見出し、"|:見出し,幅|…" は列の見出し。
+        /// RN:表示だけの数 L:リストから選ぶ（laComboBox1） G:ラジオボタンで選ぶ（4番目からの選択肢の順に 0, 1, …）。
+        /// "=見出し" は区切りの見出し、"|:見出し,幅|…" は列の見出し。
         /// </summary>
         public static void Lines(Row row_, string stem_, string[] layout_)
         {
@@ -142,6 +144,10 @@ namespace Hand.Fendevio.Hotei37
                         case "R": Shown(row_, fno, x, y, width, false); break;
                         case "RN": Shown(row_, fno, x, y, width, true); break;
                         case "L": Choice(row_, fno, x, y, width, CellControl.ComboBox, "laComboBox1"); break;
+                        case "G":
+                            row_.Controls.Add(RadioGroup("laRadioGroup" + fno, f.Skip(3).ToArray()));
+                            Choice(row_, fno, x, y, width, CellControl.RadioGroup, "laRadioGroup" + fno);
+                            break;
                         default: Text(row_, fno, x, y, width, f.Length > 3 ? int.Parse(f[3], CultureInfo.InvariantCulture) : width * 2); break;
                     }
                     x += width + 1;

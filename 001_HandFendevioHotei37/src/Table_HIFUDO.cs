@@ -23,12 +23,14 @@ namespace Hand.Fendevio.Hotei37
         {
             int p = isPrev_ ? 100 : 0;
             List<string> l = Recipient(isPrev_, "", "K", false, 110);
-            l.Add("|:区分,6|:物件の所在地,20|:支払金額,10");
-            // 1 行の列 Cx1, Cx2, Cx6（x = 2‥6）
+            // 適用区分（CalculateGHFUDO が合計表の一般分・軽減分・非課税又は免税分に分ける。前回提出分は ConvertTeisei が C17 から書く名称）
+            l.Add(isPrev_ ? "適用区分|C117,20,R" : "適用区分|C17,42,G,一般分,軽減分,非課税又は免税分");
+            l.Add("|:区分,6|:物件の所在地,20|:支払金額,10|:源泉徴収税額,10");
+            // 1 行の列 Cx1, Cx2, Cx6, Cx7（x = 2‥6）
             for (int i = 1; i <= 5; i++)
             {
                 int b = p + (i + 1) * 10;
-                l.Add(string.Format("（{0}）|C{1},6,S,20|C{2},20,S,100|C{3},10,N", i, b + 1, b + 2, b + 6));
+                l.Add(string.Format("（{0}）|C{1},6,S,20|C{2},20,S,100|C{3},10,N|C{4},10,N", i, b + 1, b + 2, b + 6, b + 7));
             }
             return l.ToArray();
         }

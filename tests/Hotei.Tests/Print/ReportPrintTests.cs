@@ -116,10 +116,13 @@ namespace Hotei.Tests.Print
             var d = NewData();
             var r = Row(d, "TAISYK1");
             Table_TAISYK_0.DefaultValueSetProc(d);
-            r["C19"] = "山田　太郎"; r["C31"] = 5000000m;
+            r["C19"] = "山田　太郎"; r["C31"] = 5000000m; r["C16"] = "東京都新宿区西新宿２－８－１"; r["C18"] = "部長";
             var drawn = Preview("TAISYK_5", d);
             Assert.Contains("山田　太郎", drawn);
             Assert.Contains("5,000,000", drawn);
+            // 住所は C16/C17（C18 は役職名）
+            Assert.Contains("東京都新宿区西新宿２－８－１", drawn);
+            Assert.DoesNotContain("部長", drawn);
         }
 
         [Fact]
@@ -135,6 +138,39 @@ namespace Hotei.Tests.Print
             Assert.Contains("5,000,000", drawn);
             Assert.Contains(string.Format("{0:#,0}", r["C32"]), drawn);
             Assert.DoesNotContain("C32", drawn);
+        }
+
+        /// <summary>所得税徴収高計算書（一般・納期の特例）は退職手当等の人員・支給額・税額（NIPPAN C44～C46、NNOTOK C46～C48）を「退職手当等」の行に印字する。</summary>
+        [Fact]
+        public void TaxReturnPrintsTheRetirementPaymentOnItsLine()
+        {
+            var d = NewData();
+            var n = Row(d, "NIPPAN1"); n["C44"] = 1; n["C45"] = 30000000m; n["C46"] = 8784684m;
+            var t = Row(d, "NNOTOK1"); t["C46"] = 1; t["C47"] = 30000000m; t["C48"] = 8784684m;
+            foreach (string id in new[] { "NIPPAN", "NNOTOK" })
+            {
+                var drawn = Preview(id, d);
+                int at = drawn.IndexOf("30,000,000");
+                Assert.True(drawn.IndexOf("退職手当等") < at && at < drawn.IndexOf("弁護士・税理士等の報酬"), id);
+            }
+        }
+
+        /// <summary>源泉徴収簿（PrintHotei.Load("KGENBO")）は個別入力の画面の月ごとの総支給金額・社会保険料・算出税額と賞与・計を印字する。</summary>
+        [Fact]
+        public void WithholdingLedgerPrintsEachMonthsPay()
+        {
+            var d = NewData();
+            var e = Row(d, "KSYAIN1");
+            e["C1"] = 1; e["C14"] = "給与　一郎";
+            Row(d, "KOBETU2"); Row(d, "KOBETU5");
+            var k = Row(d, "KOBETU1");
+            k["C142"] = 310000m; k["C162"] = 46500m; k["C232"] = 6850m;       // 2月
+            k["C155"] = 600000m; k["C175"] = 90000m; k["C245"] = 20000m;      // 賞与1
+            k["C154"] = 310000m;                                              // 給料計
+            var drawn = Preview("KGENBO", d);
+            Assert.Equal(new[] { "2月", "310,000", "46,500", "6,850" }, drawn.SkipWhile(x => x != "2月").Take(4));
+            Assert.Equal(new[] { "賞与1", "600,000", "90,000", "20,000" }, drawn.SkipWhile(x => x != "賞与1").Take(4));
+            Assert.Contains("給料計", drawn);
         }
 
         [Fact]

@@ -154,6 +154,9 @@ namespace Hotei.Tests.Reports
             Run(f =>
             {
                 var d = NewData(f);
+                var kk = Open(f, "KKIHON", "KIHON");
+                Enter(kk, "X_TYOSYUGIMUSYANM", "TEST SHOJI");
+                Enter(kk, "X_TYOSYUGIMUSYAADR", "TOKYO CHIYODA 1-1");
                 var k = Open(f, "KSITYO", "KIHON");
                 Enter(k, "KSITYO_D_1_C11", "SHINJUKU");
                 var t = (Table_TAISYK_0)Open(f, "TAISYK", "TYOSYO");
@@ -163,6 +166,8 @@ namespace Hotei.Tests.Reports
                 var n = Assert.IsType<Table_TNONYU>(f.SearchChildForm("TNONYU_TYOSYO"));
                 Assert.Equal("SHINJUKU", d.T.Tables["TNONYU1"].Rows[0]["C1301"]);
                 Assert.Equal("5000000", Shown(n, "TNONYU_D_1_C1313"));
+                // 納入義務者の所在地・名称は基本情報から
+                Assert.Equal(new[] { "TOKYO CHIYODA 1-1", "TEST SHOJI" }, new[] { Shown(n, "TNONYU_T_1_3_4"), Shown(n, "TNONYU_T_1_3_5") });
                 return 0;
             });
         }
@@ -192,6 +197,47 @@ namespace Hotei.Tests.Reports
                 Assert.Equal("給料賞与等（課税）", header(g, "GHKYJU_T_2_2_2"));
                 Assert.Equal("1000000", Shown(g, "GHKYJU_T_2_2_2"));
                 Assert.Equal("課税（軽減を含む）", header(g, "GHKYJU_T_2_7_2"));
+                return 0;
+            });
+        }
+
+        /// <summary>1月に退職手当 30,000,000 を払うと、所得税徴収高計算書（一般）の画面で「退職手当等」の行（C44～C46）に出る。</summary>
+        [Fact]
+        public void RetirementPaymentStandsOnItsLineOfTheTaxReturn()
+        {
+            Run(f =>
+            {
+                NewData(f);
+                Enter(Open(f, "KSITYO", "KIHON"), "KSITYO_D_1_C11", "SHINJUKU");
+                var t = Open(f, "TAISYK", "TYOSYO");
+                foreach (var v in new[] { "C301=SHINJUKU", "C19=A", "C12=1", "C31=30000000" })
+                    Enter(t, "TAISYK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                var n = Open(f, "NIPPAN", "NOFU");
+                Row r = n.RowList.First(x => x.Cells.Any(c => c.FieldName == "NIPPAN_D_1_C45"));
+                int y = r.Cells.First(c => c.FieldName == "NIPPAN_D_1_C45").Location.Y;
+                Assert.Equal("退職手当等", r.FixedCells.First(x => x.Location.X == 0 && x.Location.Y == y).Text);
+                Assert.Equal("30000000", Shown(n, "NIPPAN_D_1_C45"));
+                return 0;
+            });
+        }
+
+        /// <summary>非居住者等の不動産の使用料等: 適用区分「軽減分」と各行の源泉徴収税額を入れると、合計表の軽減分に税額が集まる。</summary>
+        [Fact]
+        public void NonResidentRentTaxAndClassReachTheSummary()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var h = Open(f, "HIFUDO", "HIKYO");
+                Enter(h, "HIFUDO_D_1_C15", "John Smith");
+                Assert.True(h.MoveFieldNo("HIFUDO_D_1_C17"));
+                ((laRadioGroup)h.Row.Editor).RadioButton[1].Checked = true;
+                ((IInputCompo)h.Row.Editor).LeaveCell();
+                foreach (var v in new[] { "C26=1200000", "C27=122520", "C36=240000", "C37=24504" })
+                    Enter(h, "HIFUDO_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                var g = Open(f, "GHFUDO", "HIKYO");
+                Assert.Equal(new[] { "1", "1440000", "147024", "0" },
+                    new[] { "1_2", "2_2", "3_2", "2_1" }.Select(c => Shown(g, "GHFUDO_T_2_" + c)));
                 return 0;
             });
         }

@@ -585,8 +585,8 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 0, 6, "本人の合計所得金額", 18, 13, "KOBETU_D_2_C724", N, text_);
             AddItem(r, 40, 6, "配偶者控除額", 58, 13, "KOBETU_D_2_C431", CALC, text_);
             AddFixed(r, 0, 8, 30, "配偶者");
-            AddItem(r, 0, 9, "控除対象", 18, 4, "KOBETU_D_2_C421", S, text_);
-            AddItem(r, 24, 9, "氏名", 30, 24, "KOBETU_D_2_C422", S, text_);
+            AddItem(r, 0, 9, "氏名", 18, 24, "KOBETU_D_2_C421", S, text_);
+            AddItem(r, 44, 9, "続柄", 50, 6, "KOBETU_D_2_C422", S, text_);
             AddItem(r, 0, 10, "生年月日（元号）", 18, 4, "KOBETU_D_2_C1960", S, text_);
             AddCell(r, 23, 10, 3, "KOBETU_D_2_C1961", I, text_);
             AddCell(r, 27, 10, 3, "KOBETU_D_2_C425", I, text_);
@@ -595,6 +595,7 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 0, 12, "源泉控除対象", 18, 4, "KOBETU_D_2_C731", I, check_ + "5");
             AddItem(r, 24, 12, "配偶者特別", 36, 4, "KOBETU_D_2_C732", I, check_ + "6");
             AddItem(r, 0, 13, "同居特別障害者", 18, 4, "KOBETU_D_2_C430", S, text_);
+            AddItem(r, 24, 13, "控除対象", 36, 12, "KOBETU_D_2_C429", CALCS, text_);
             AddFixed(r, 41, 11, 30, "前年");
             AddItem(r, 41, 12, "前年の配偶者", 56, 20, "KOBETU_D_2_C723", S, text_);
             AddFixed(r, 77, 12, 30, "");

@@ -60,6 +60,14 @@ namespace Hotei.Tests.Entry
             return decimal.Parse(((Control)m.Row.Editor).Text.Replace(",", ""));
         }
 
+        /// <summary>The caption the screen shows just left of a cell, on its line.</summary>
+        static string Caption(FormMDIBase m, string field)
+        {
+            Cell c = m.GetCell(field);
+            Row r = m.RowList.First(x => x.Cells.Contains(c));
+            return r.FixedCells.Single(x => x.Location.Y == c.Location.Y && x.Location.X + x.Size.Width + 1 == c.Location.X).Text;
+        }
+
         static void Enter(FormMDIBase m, string field, string text)
         {
             Assert.True(m.MoveFieldNo(field), field);
@@ -206,6 +214,22 @@ namespace Hotei.Tests.Entry
                 Assert.NotNull(k.GetCell("KOBETU_D_2_C638"));                  // 扶養控除額 (calculated only)
                 Assert.Equal(630000m, (decimal)Data(f).T.Tables["KOBETU2"].Rows[0]["C638"]);
                 Assert.NotNull(k.GetCell("KOBETU_D_4_C811"));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>扶養控除等: the spouse's name (C421, as the calculation and the import use it) stands under 氏名, 控除対象 over C429.</summary>
+        [Fact]
+        public void SpouseNameStandsUnderItsCaption()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var k = Open<Table_KOBETU>(NewCompany(), "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_2_C421", "YAMADA HANAKO");
+                Assert.Equal("氏名", Caption(k, "KOBETU_D_2_C421"));
+                Assert.Equal("控除対象", Caption(k, "KOBETU_D_2_C429"));
             }
             finally { Fc.MessageManager.AnswerHook = null; }
         }

@@ -234,6 +234,34 @@ namespace Hotei.Tests.Entry
             finally { Fc.MessageManager.AnswerHook = null; }
         }
 
+        /// <summary>
+        /// 基礎控除・配偶者控除等: a spouse (typed on 扶養控除等) with その他所得 500,000 typed on the tab gets 区分Ⅰ Ａ, 区分Ⅱ ② and
+        /// 配偶者控除額 380,000, the figure 年末調整 shows.
+        /// </summary>
+        [Fact]
+        public void SpouseDeductionTabShowsTheYearEndFigure()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_2_C421", "YAMADA HANAKO");
+                Enter(k, "KOBETU_D_2_C1960", "昭");
+                Enter(k, "KOBETU_D_2_C1961", "55");
+                Enter(k, "KOBETU_D_2_C425", "6");
+                Enter(k, "KOBETU_D_2_C426", "1");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.基礎控除_配偶者控除等.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_8_C1924", "500000");
+                DataRow k8 = Data(f).T.Tables["KOBETU8"].Rows[0];                 // calculated-only cells
+                Assert.Equal(new object[] { 500000m, "Ａ", "②", 380000 }, new[] { "C1925", "C1911", "C1930", "C1931" }.Select(c => k8[c]));
+                Assert.Equal("配偶者控除額", Caption(k, "KOBETU_D_8_C1931"));
+                Assert.Equal(380000m, (decimal)Data(f).T.Tables["KOBETU5"].Rows[0]["C1014"]);
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
         /// <summary>行の削除 with the cursor on the second of three dependants removes that line; the third moves up.</summary>
         [Fact]
         public void DeletingADependantLineMovesTheLinesBelowUp()

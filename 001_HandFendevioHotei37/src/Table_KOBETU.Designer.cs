@@ -369,11 +369,13 @@ namespace Hand.Fendevio.Hotei37
                 AddFixed(r, 0, 0, 60, "保険料控除申告書（保険会社等・保険等の種類・支払保険料）");
                 AddColumnGrid(r, 1, "4", S, "laTextBox4_0", 801, 804, 805, 811, 814, 815, 821, 824, 825, 834, 835, 844, 845, 874, 875, 884, 885,
                     1404, 1405, 1414, 1415, 1424, 1425, 1434, 1435, 1474, 1475, 903, 913, 923, 1915);
-                AddColumnGrid(r, 10, "4", N, "laTextBox4_0", 807, 808, 817, 818, 827, 828, 837, 838, 847, 848, 877, 878, 887, 888,
+                AddColumnGrid(r, 10, "4", N, "laTextBox4_0", 807, 808, 817, 818, 827, 828, 837, 838, 847, 848, 878, 888,
                     1407, 1408, 1417, 1427, 1437, 1438, 1477, 905, 915, 925, 931, 932);
-                AddItem(r, 0, 18, "旧長期損害保険", 20, 4, "KOBETU_D_4_C906", I, "laCheckBox4_0_1");
-                AddItem(r, 24, 18, "旧長期損害保険", 44, 4, "KOBETU_D_4_C916", I, "laCheckBox4_0_2");
-                AddItem(r, 48, 18, "旧長期損害保険", 68, 4, "KOBETU_D_4_C926", I, "laCheckBox4_0_3");
+                AddItem(r, 0, 18, "国民年金保険料等", 20, 4, "KOBETU_D_4_C906", I, "laCheckBox4_0_1");
+                AddItem(r, 24, 18, "国民年金保険料等", 44, 4, "KOBETU_D_4_C916", I, "laCheckBox4_0_2");
+                AddItem(r, 48, 18, "国民年金保険料等", 68, 4, "KOBETU_D_4_C926", I, "laCheckBox4_0_3");
+                AddItem(r, 0, 19, "旧長期／地震(C877)", 20, 8, "KOBETU_D_4_C877", S, "laTextBox4_0");
+                AddItem(r, 30, 19, "旧長期／地震(C887)", 50, 8, "KOBETU_D_4_C887", S, "laTextBox4_0");
                 AddItem(r, 0, 20, "生命保険料の控除額", 30, 13, "KOBETU_D_4_C980", CALC, "laTextBox4_0");
                 AddItem(r, 0, 21, "地震保険料の控除額", 30, 13, "KOBETU_D_4_C895", CALC, "laTextBox4_0");
                 AddItem(r, 0, 22, "社会保険料控除額", 30, 13, "KOBETU_D_4_C927", CALC, "laTextBox4_0");

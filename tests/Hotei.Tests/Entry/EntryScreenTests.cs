@@ -262,6 +262,27 @@ namespace Hotei.Tests.Entry
             finally { Fc.MessageManager.AnswerHook = null; }
         }
 
+        /// <summary>
+        /// 保険料控除申告書: the C906 check box (the 国民年金 flag the import sets) is captioned so; the 旧長期 choice is typed in C877,
+        /// which makes its 30,000 a 旧長期損害保険料 (地震保険料の控除額 15,000).
+        /// </summary>
+        [Fact]
+        public void InsuranceTabCaptionsThePensionFlagAndTakesTheOldLongTermChoice()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.保険料控除申告書.ToString()].Selected = true;
+                Assert.Equal("国民年金保険料等", Caption(k, "KOBETU_D_4_C906"));
+                Enter(k, "KOBETU_D_4_C877", "旧長期");
+                Enter(k, "KOBETU_D_4_C878", "30000");
+                Assert.Equal(15000m, Convert.ToDecimal(Data(f).T.Tables["KOBETU4"].Rows[0]["C895"]));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
         /// <summary>行の削除 with the cursor on the second of three dependants removes that line; the third moves up.</summary>
         [Fact]
         public void DeletingADependantLineMovesTheLinesBelowUp()

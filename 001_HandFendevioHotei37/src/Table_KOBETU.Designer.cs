@@ -369,11 +369,13 @@ namespace Hand.Fendevio.Hotei37
                 AddFixed(r, 0, 0, 60, "保険料控除申告書（保険会社等・保険等の種類・支払保険料）");
                 AddColumnGrid(r, 1, "4", S, "laTextBox4_0", 801, 804, 805, 811, 814, 815, 821, 824, 825, 834, 835, 844, 845, 874, 875, 884, 885,
                     1404, 1405, 1414, 1415, 1424, 1425, 1434, 1435, 1474, 1475, 903, 913, 923, 1915);
-                AddColumnGrid(r, 10, "4", N, "laTextBox4_0", 807, 808, 817, 818, 827, 828, 837, 838, 847, 848, 877, 878, 887, 888,
+                AddColumnGrid(r, 10, "4", N, "laTextBox4_0", 807, 808, 817, 818, 827, 828, 837, 838, 847, 848, 878, 888,
                     1407, 1408, 1417, 1427, 1437, 1438, 1477, 905, 915, 925, 931, 932);
-                AddItem(r, 0, 18, "旧長期損害保険", 20, 4, "KOBETU_D_4_C906", I, "laCheckBox4_0_1");
-                AddItem(r, 24, 18, "旧長期損害保険", 44, 4, "KOBETU_D_4_C916", I, "laCheckBox4_0_2");
-                AddItem(r, 48, 18, "旧長期損害保険", 68, 4, "KOBETU_D_4_C926", I, "laCheckBox4_0_3");
+                AddItem(r, 0, 18, "国民年金保険料等", 20, 4, "KOBETU_D_4_C906", I, "laCheckBox4_0_1");
+                AddItem(r, 24, 18, "国民年金保険料等", 44, 4, "KOBETU_D_4_C916", I, "laCheckBox4_0_2");
+                AddItem(r, 48, 18, "国民年金保険料等", 68, 4, "KOBETU_D_4_C926", I, "laCheckBox4_0_3");
+                AddItem(r, 0, 19, "旧長期／地震(C877)", 20, 8, "KOBETU_D_4_C877", S, "laTextBox4_0");
+                AddItem(r, 30, 19, "旧長期／地震(C887)", 50, 8, "KOBETU_D_4_C887", S, "laTextBox4_0");
                 AddItem(r, 0, 20, "生命保険料の控除額", 30, 13, "KOBETU_D_4_C980", CALC, "laTextBox4_0");
                 AddItem(r, 0, 21, "地震保険料の控除額", 30, 13, "KOBETU_D_4_C895", CALC, "laTextBox4_0");
                 AddItem(r, 0, 22, "社会保険料控除額", 30, 13, "KOBETU_D_4_C927", CALC, "laTextBox4_0");
@@ -585,8 +587,8 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 0, 6, "本人の合計所得金額", 18, 13, "KOBETU_D_2_C724", N, text_);
             AddItem(r, 40, 6, "配偶者控除額", 58, 13, "KOBETU_D_2_C431", CALC, text_);
             AddFixed(r, 0, 8, 30, "配偶者");
-            AddItem(r, 0, 9, "控除対象", 18, 4, "KOBETU_D_2_C421", S, text_);
-            AddItem(r, 24, 9, "氏名", 30, 24, "KOBETU_D_2_C422", S, text_);
+            AddItem(r, 0, 9, "氏名", 18, 24, "KOBETU_D_2_C421", S, text_);
+            AddItem(r, 44, 9, "続柄", 50, 6, "KOBETU_D_2_C422", S, text_);
             AddItem(r, 0, 10, "生年月日（元号）", 18, 4, "KOBETU_D_2_C1960", S, text_);
             AddCell(r, 23, 10, 3, "KOBETU_D_2_C1961", I, text_);
             AddCell(r, 27, 10, 3, "KOBETU_D_2_C425", I, text_);
@@ -595,6 +597,7 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 0, 12, "源泉控除対象", 18, 4, "KOBETU_D_2_C731", I, check_ + "5");
             AddItem(r, 24, 12, "配偶者特別", 36, 4, "KOBETU_D_2_C732", I, check_ + "6");
             AddItem(r, 0, 13, "同居特別障害者", 18, 4, "KOBETU_D_2_C430", S, text_);
+            AddItem(r, 24, 13, "控除対象", 36, 12, "KOBETU_D_2_C429", CALCS, text_);
             AddFixed(r, 41, 11, 30, "前年");
             AddItem(r, 41, 12, "前年の配偶者", 56, 20, "KOBETU_D_2_C723", S, text_);
             AddFixed(r, 77, 12, 30, "");
@@ -674,12 +677,16 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r0_, 0, 3, "本人のその他所得", 20, 13, "KOBETU_D_8_C1903", N, text_);
             AddItem(r0_, 0, 4, "本人の合計所得", 20, 13, "KOBETU_D_8_C1904", CALC, text_);
             AddItem(r0_, 0, 5, "基礎控除額", 20, 13, "KOBETU_D_8_C1912", CALC, text_);
-            AddItem(r0_, 0, 6, "区分Ⅰ", 20, 20, "KOBETU_D_8_C1915", S, text_);
-            AddItem(r0_, 0, 8, "配偶者の給与収入", 20, 13, "KOBETU_D_8_C1921", N, text_);
-            AddItem(r0_, 0, 9, "配偶者のその他所得", 20, 13, "KOBETU_D_8_C1923", N, text_);
+            AddItem(r0_, 0, 6, "区分Ⅰ", 20, 4, "KOBETU_D_8_C1911", CALCS, text_);
+            AddItem(r0_, 0, 7, "配偶者の住所", 20, 20, "KOBETU_D_8_C1915", S, text_);
+            AddItem(r0_, 0, 8, "配偶者の給与収入", 20, 13, "KOBETU_D_8_C1922", N, text_);
+            AddItem(r0_, 0, 9, "配偶者のその他所得", 20, 13, "KOBETU_D_8_C1924", N, text_);
             AddItem(r0_, 0, 10, "配偶者の合計所得", 20, 13, "KOBETU_D_8_C1925", CALC, text_);
-            AddItem(r0_, 0, 11, "区分Ⅱ", 20, 20, "KOBETU_D_8_C1941", S, text_);
-            AddItem(r0_, 0, 12, "配偶者控除額", 20, 13, "KOBETU_D_8_C1947", CALC, text_);
+            AddItem(r0_, 0, 11, "区分Ⅱ", 20, 4, "KOBETU_D_8_C1930", CALCS, text_);
+            AddItem(r0_, 0, 12, "配偶者控除額", 20, 13, "KOBETU_D_8_C1931", CALC, text_);
+            AddItem(r0_, 0, 13, "配偶者特別控除額", 20, 13, "KOBETU_D_8_C1932", CALC, text_);
+            AddItem(r0_, 0, 15, "扶養親族等の住所", 20, 20, "KOBETU_D_8_C1941", S, text_);
+            AddItem(r0_, 0, 16, "扶養親族等の所得", 20, 13, "KOBETU_D_8_C1947", CALC, text_);
             AddFixed(r0_, 0, textRow_, 80, "");
             AddItem(r1_, 0, 0, "扶養親族等の選択", 20, 30, "KOBETU_D_8_C1950", S, combo_);
             AddItem(r1_, 0, 1, "備考", 20, 40, "KOBETU_D_8_C1951", S, text2_);

@@ -60,6 +60,14 @@ namespace Hotei.Tests.Entry
             return decimal.Parse(((Control)m.Row.Editor).Text.Replace(",", ""));
         }
 
+        /// <summary>The caption the screen shows just left of a cell, on its line.</summary>
+        static string Caption(FormMDIBase m, string field)
+        {
+            Cell c = m.GetCell(field);
+            Row r = m.RowList.First(x => x.Cells.Contains(c));
+            return r.FixedCells.Single(x => x.Location.Y == c.Location.Y && x.Location.X + x.Size.Width + 1 == c.Location.X).Text;
+        }
+
         static void Enter(FormMDIBase m, string field, string text)
         {
             Assert.True(m.MoveFieldNo(field), field);
@@ -206,6 +214,71 @@ namespace Hotei.Tests.Entry
                 Assert.NotNull(k.GetCell("KOBETU_D_2_C638"));                  // 扶養控除額 (calculated only)
                 Assert.Equal(630000m, (decimal)Data(f).T.Tables["KOBETU2"].Rows[0]["C638"]);
                 Assert.NotNull(k.GetCell("KOBETU_D_4_C811"));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>扶養控除等: the spouse's name (C421, as the calculation and the import use it) stands under 氏名, 控除対象 over C429.</summary>
+        [Fact]
+        public void SpouseNameStandsUnderItsCaption()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var k = Open<Table_KOBETU>(NewCompany(), "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_2_C421", "YAMADA HANAKO");
+                Assert.Equal("氏名", Caption(k, "KOBETU_D_2_C421"));
+                Assert.Equal("控除対象", Caption(k, "KOBETU_D_2_C429"));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>
+        /// 基礎控除・配偶者控除等: a spouse (typed on 扶養控除等) with その他所得 500,000 typed on the tab gets 区分Ⅰ Ａ, 区分Ⅱ ② and
+        /// 配偶者控除額 380,000, the figure 年末調整 shows.
+        /// </summary>
+        [Fact]
+        public void SpouseDeductionTabShowsTheYearEndFigure()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_2_C421", "YAMADA HANAKO");
+                Enter(k, "KOBETU_D_2_C1960", "昭");
+                Enter(k, "KOBETU_D_2_C1961", "55");
+                Enter(k, "KOBETU_D_2_C425", "6");
+                Enter(k, "KOBETU_D_2_C426", "1");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.基礎控除_配偶者控除等.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_8_C1924", "500000");
+                DataRow k8 = Data(f).T.Tables["KOBETU8"].Rows[0];                 // calculated-only cells
+                Assert.Equal(new object[] { 500000m, "Ａ", "②", 380000 }, new[] { "C1925", "C1911", "C1930", "C1931" }.Select(c => k8[c]));
+                Assert.Equal("配偶者控除額", Caption(k, "KOBETU_D_8_C1931"));
+                Assert.Equal(380000m, (decimal)Data(f).T.Tables["KOBETU5"].Rows[0]["C1014"]);
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>
+        /// 保険料控除申告書: the C906 check box (the 国民年金 flag the import sets) is captioned so; the 旧長期 choice is typed in C877,
+        /// which makes its 30,000 a 旧長期損害保険料 (地震保険料の控除額 15,000).
+        /// </summary>
+        [Fact]
+        public void InsuranceTabCaptionsThePensionFlagAndTakesTheOldLongTermChoice()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.保険料控除申告書.ToString()].Selected = true;
+                Assert.Equal("国民年金保険料等", Caption(k, "KOBETU_D_4_C906"));
+                Enter(k, "KOBETU_D_4_C877", "旧長期");
+                Enter(k, "KOBETU_D_4_C878", "30000");
+                Assert.Equal(15000m, Convert.ToDecimal(Data(f).T.Tables["KOBETU4"].Rows[0]["C895"]));
             }
             finally { Fc.MessageManager.AnswerHook = null; }
         }

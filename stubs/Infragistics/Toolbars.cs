@@ -164,8 +164,39 @@ namespace Infragistics.Win.UltraWinToolbars
         protected override ToolStripItem CreateItem(bool inMenu)
         {
             ToolStripDropDownItem item = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+            if (inMenu) item.DropDown = new MenuBarDropDown();
             foreach (ToolBase t in tools) item.DropDownItems.Add(t.CreateInstance(true));
             return item;
+        }
+    }
+
+    /// <summary>
+    /// メニューの開いた中身。メニューのバーの項目のものなら、左右の矢印で隣のメニューを開く（WinForms と同じ。
+    /// Mono は隣を選ぶだけで開かず、キーボードも手放すので、選んだメニューを Down・Enter で開けない）。
+    /// </summary>
+    internal class MenuBarDropDown : ToolStripDropDownMenu
+    {
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            ToolStrip bar = OwnerItem?.Owner;
+            if (bar is MenuStrip && (keyData == Keys.Left || keyData == Keys.Right))
+            {
+                ToolStripMenuItem selected = null;
+                foreach (ToolStripItem i in Items) if (i.Selected) selected = i as ToolStripMenuItem;
+                if (keyData == Keys.Right && selected != null && selected.HasDropDownItems) return base.ProcessDialogKey(keyData);
+                int n = bar.Items.Count, at = bar.Items.IndexOf(OwnerItem);
+                for (int k = 1; k < n; k++)
+                {
+                    var next = bar.Items[(at + (keyData == Keys.Right ? k : n - k)) % n] as ToolStripMenuItem;
+                    if (next == null || !next.Available || !next.Enabled || !next.HasDropDownItems) continue;
+                    ((ToolStripMenuItem)OwnerItem).HideDropDown();
+                    next.Select();
+                    next.ShowDropDown();
+                    next.DropDown.Items[0].Select();
+                    return true;
+                }
+            }
+            return base.ProcessDialogKey(keyData);
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Hand.Fendevio.Hotei37;
 using System.Windows.Forms;
@@ -124,6 +125,24 @@ namespace Hotei.Tests.Main
             {
                 Assert.Equal(ToolStripItemPlacement.Main, f.MainMenuStrip.Items[menu.Key].Placement);
             }
+        }
+
+        [Fact]
+        public void RightArrowInTheNinthMenuDropsTheTenth()
+        {
+            var f = Window();
+            try
+            {
+                Hotei.Tests.Reports.ReportScreenTests.NewData(f);
+                var menus = f.MainMenuStrip.Items.OfType<ToolStripMenuItem>();
+                ToolStripMenuItem ninth = menus.Single(m => m.Text?.StartsWith("(&9)") == true), tenth = menus.Single(m => m.Text?.StartsWith("(&10)") == true);
+                ninth.ShowDropDown();
+                typeof(ToolStripDropDown).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ninth.DropDown, new object[] { Keys.Right });
+                Assert.False(ninth.DropDown.Visible);
+                Assert.True(tenth.DropDown.Visible);
+                tenth.HideDropDown();
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 using Infragistics.Win.Printing;
 
@@ -146,6 +147,13 @@ namespace Hand.Fendevio.Lambda.Print
 
     private void Zoom(double factor_)
     {
+      if (this.PreviewControl.AutoZoom && this.document != null)
+      {
+        // 初めの自動の倍率は Zoom に入らない（Mono は既定の 0.3 のまま）ので、見えている倍率から始める。
+        // Mono は用紙の絵（PaperSize の大きさ）を幅いっぱいか高さの半分に収めて見せる
+        PaperSize paper = this.document.DefaultPageSettings.PaperSize;
+        this.PreviewControl.Zoom = Math.Min((double)this.PreviewControl.ClientSize.Width / paper.Width, this.PreviewControl.ClientSize.Height / 2.0 / paper.Height);
+      }
       this.PreviewControl.AutoZoom = false;
       this.PreviewControl.Zoom = Math.Max(0.1, Math.Min(4.0, this.PreviewControl.Zoom * factor_));
     }

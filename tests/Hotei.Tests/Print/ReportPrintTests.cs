@@ -354,6 +354,33 @@ namespace Hotei.Tests.Print
             }
         }
 
+        /// <summary>印刷プレビューの「拡大」: 初めの一押しから用紙が大きく見える（前は Mono の既定の倍率 0.3 から掛けて小さくなった）。</summary>
+        [Fact]
+        public void FirstZoomInEnlargesThePage()
+        {
+            using (var dlg = new HandPreviewDialog { Document = Document("HOUSYU", FeeData()) })
+            {
+                bool made = false;
+                dlg.Document.EndPrint += (s, e) => made = true;
+                dlg.Show();
+                for (int i = 0; i < 200 && !made; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(20); }
+                Func<int> pageHeight = () =>
+                {
+                    var c = dlg.PreviewControl;
+                    using (var b = new System.Drawing.Bitmap(c.Width, c.Height))
+                    {
+                        c.DrawToBitmap(b, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
+                        int white = 0;
+                        for (int y = 0; y < b.Height; y++) if (b.GetPixel(b.Width / 2, y).ToArgb() == System.Drawing.Color.White.ToArgb()) white++;
+                        return white;
+                    }
+                };
+                int before = pageHeight();
+                dlg.Controls.OfType<System.Windows.Forms.ToolStrip>().Single().Items.Cast<System.Windows.Forms.ToolStripItem>().Single(i => i.Text == "拡大").PerformClick();
+                Assert.True(pageHeight() > before, before.ToString());
+            }
+        }
+
         /// <summary>
         /// 社員のいないデータで源泉徴収票（年調個別の画面の帳票 GENHYO_20）をプレビューすると、プログラムは
         /// M64（印刷中にエラーが発生しました）を出し、プレビューを開かない。

@@ -16,6 +16,7 @@ namespace Hand.Fendevio.Hotei37
         private Label label1;
         private readonly string table;
         private readonly string[,] columns;
+        private readonly string filter;
 
         public FormMDIBaseItiran()
         {
@@ -23,9 +24,11 @@ namespace Hand.Fendevio.Hotei37
 
         /// <param name="table_">表</param>
         /// <param name="columns_">{列, 見出し}</param>
-        internal FormMDIBaseItiran(DataManager dataManager_, string title_, string table_, string[,] columns_)
+        /// <param name="filter_">載せる行（空の受給者の行を除くなど）</param>
+        internal FormMDIBaseItiran(DataManager dataManager_, string title_, string table_, string[,] columns_, string filter_ = "")
         {
             this.table = table_;
+            this.filter = filter_;
             this.columns = columns_;
             this.dataGridView1 = new DataGridView();
             this.label1 = new Label();
@@ -63,7 +66,7 @@ namespace Hand.Fendevio.Hotei37
                 return;
             }
             DataTable t = this.D.T.Tables[this.table];
-            DataRow[] rows = t.Select("", "VIEWIDX");
+            DataRow[] rows = t.Select(this.filter, "VIEWIDX");
             this.dataGridView1.Rows.Clear();
             foreach (DataRow r in rows)
             {
@@ -113,7 +116,7 @@ namespace Hand.Fendevio.Hotei37
     /// <summary>報酬、料金等一覧表</summary>
     public class Table_HOUSRN : FormMDIBaseItiran
     {
-        public Table_HOUSRN(DataManager D_) : base(D_, "報酬、料金等一覧表", "HOUSYU1", new string[,] { { "C15", "氏名又は名称" }, { "C14", "住所又は所在地" } }) { }
+        public Table_HOUSRN(DataManager D_) : base(D_, "報酬、料金等一覧表", "HOUSYU1", new string[,] { { "C15", "氏名又は名称" }, { "C14", "住所又は所在地" } }, "C15 <> ''") { }
     }
 
     /// <summary>不動産の使用料等一覧表</summary>

@@ -326,6 +326,24 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>報酬、料金等一覧表: 受給者情報に空の行（新しい受給者の行）があっても、一覧には名前のある受給者だけが載る。</summary>
+        [Fact]
+        public void FeeListLeavesOutTheEmptyRecipientRow()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var kj = (Table_KJUKYU)Open(f, "KJUKYU", "KIHON");
+                Enter(kj, "KJUKYU_D_1_C11", "101");
+                Enter(kj, "KJUKYU_D_1_C15", "AAA");
+                kj.CreateNewData();
+                var list = (FormMDIBaseItiran)Open(f, "HOUSRN", "ITIRAN");
+                Assert.Equal(2, d.T.Tables["HOUSYU1"].Rows.Count);
+                Assert.Equal(1, list.dataGridView1.Rows.Count);
+                return 0;
+            });
+        }
+
         [Fact]
         public void CorrectionFilingOpensTheCorrectionScreens()
         {

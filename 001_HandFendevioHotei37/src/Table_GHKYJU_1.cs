@@ -14,7 +14,8 @@ namespace Hand.Fendevio.Hotei37
 
         internal static readonly GokeiSection[] SECTIONS = new GokeiSection[]
         {
-            new GokeiSection { No = 1, Title = "提出者・提出区分", Items = new int[] { 1, 5, 8, 9, 10, 11, 12, 13 } },
+            new GokeiSection { No = 1, Title = "提出者・提出区分", Items = new int[] { 1, 5, 8, 9, 10, 11, 12, 13 },
+                ItemCaptions = new string[] { "年１", "年２", "提出区分", "提出媒体", "本店一括提出", "元号１（年１の）", "元号", "元号２（年２の）" } },
             new GokeiSection { No = 2, Title = "非居住者等に支払われる給与、報酬、年金及び賞金の支払調書合計表",
                 RowCaptions = new string[] { "人員", "支払金額", "源泉徴収税額" }, ColumnCaptions = COLUMNS,
                 Columns = new int[][] { GokeiSection.Range(10), GokeiSection.Range(10), GokeiSection.Range(10) } },

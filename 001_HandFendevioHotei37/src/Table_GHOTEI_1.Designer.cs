@@ -14,7 +14,8 @@ namespace Hand.Fendevio.Hotei37
         internal static readonly GokeiSection[] SECTIONS = new GokeiSection[]
         {
             new GokeiSection { No = 1, Title = "提出者・提出区分", Items = new int[] { 1, 2, 5, 8, 9, 10, 11, 12, 13, 14, 16, 17, 18, 19 },
-                ItemCaptions = new string[] { "項目1", "項目2", "項目5", "提出区分", "項目9", "項目10", "項目11", "項目12", "項目13", "項目14", "項目16", "項目17", "元号", "項目19" } },
+                ItemCaptions = new string[] { "年１", "月１", "年２", "提出区分", "提出媒体（給与）", "提出媒体（退職）", "提出媒体（報酬）", "提出媒体（使用料）",
+                    "提出媒体（譲受け）", "提出媒体（あっせん）", "本店一括提出", "元号１（年１の）", "元号", "元号２（年２の）" } },
             new GokeiSection { No = 2, Title = "給与所得の源泉徴収票合計表", RowCaptions = new string[] { "俸給・給与・賞与等" },
                 ColumnCaptions = new string[] { "人員", "うち源泉徴収税額のない者", "支払金額", "源泉徴収税額", "支払金額（うち丙欄）", "源泉徴収税額（うち丙欄）",
                     "人員（提出分）", "支払金額（提出分）", "源泉徴収税額（提出分）" },

@@ -344,6 +344,24 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>法定調書合計表・配当の合計表: 提出者・提出区分の項目は印刷と計算の名（提出媒体・本店一括提出…）で見出され、「項目n」のままのものはない。</summary>
+        [Fact]
+        public void SummaryScreensCaptionTheirFilerItems()
+        {
+            Run(f =>
+            {
+                NewData(f);
+                foreach (var id in new[] { new[] { "GHOTEI", "GOKEI" }, new[] { "GHAITO", "HAITO" } })
+                {
+                    var texts = Open(f, id[0], id[1]).Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Control>()).SelectMany(p => p.Controls.OfType<Row>())
+                        .SelectMany(r => r.FixedCells).Select(c => c.Text).ToList();
+                    Assert.Contains("本店一括提出", texts);
+                    Assert.DoesNotContain(texts, t => t.StartsWith("項目"));
+                }
+                return 0;
+            });
+        }
+
         [Fact]
         public void CorrectionFilingOpensTheCorrectionScreens()
         {

@@ -372,6 +372,42 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>報酬、料金等一覧表: 受給者情報に空の行（新しい受給者の行）があっても、一覧には名前のある受給者だけが載る。</summary>
+        [Fact]
+        public void FeeListLeavesOutTheEmptyRecipientRow()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var kj = (Table_KJUKYU)Open(f, "KJUKYU", "KIHON");
+                Enter(kj, "KJUKYU_D_1_C11", "101");
+                Enter(kj, "KJUKYU_D_1_C15", "AAA");
+                kj.CreateNewData();
+                var list = (FormMDIBaseItiran)Open(f, "HOUSRN", "ITIRAN");
+                Assert.Equal(2, d.T.Tables["HOUSYU1"].Rows.Count);
+                Assert.Equal(1, list.dataGridView1.Rows.Count);
+                return 0;
+            });
+        }
+
+        /// <summary>法定調書合計表・配当の合計表: 提出者・提出区分の項目は印刷と計算の名（提出媒体・本店一括提出…）で見出され、「項目n」のままのものはない。</summary>
+        [Fact]
+        public void SummaryScreensCaptionTheirFilerItems()
+        {
+            Run(f =>
+            {
+                NewData(f);
+                foreach (var id in new[] { new[] { "GHOTEI", "GOKEI" }, new[] { "GHAITO", "HAITO" } })
+                {
+                    var texts = Open(f, id[0], id[1]).Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Control>()).SelectMany(p => p.Controls.OfType<Row>())
+                        .SelectMany(r => r.FixedCells).Select(c => c.Text).ToList();
+                    Assert.Contains("本店一括提出", texts);
+                    Assert.DoesNotContain(texts, t => t.StartsWith("項目"));
+                }
+                return 0;
+            });
+        }
+
         [Fact]
         public void CorrectionFilingOpensTheCorrectionScreens()
         {

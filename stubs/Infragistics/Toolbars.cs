@@ -411,7 +411,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private bool IsMine(ToolStripItem item)
         {
             if (OwnerToolbar != null) return item.Owner == OwnerToolbar.Strip;
-            var parent = item.OwnerItem;
+            var parent = item.OwnerItem ?? (item.Owner as ToolStripDropDown)?.OwnerItem;   // Mono は差し替えた DropDown の項目に OwnerItem を置かない
             return parent != null && ownerTool != null && ownerTool.Instances.Contains(parent);
         }
 

@@ -140,6 +140,8 @@ namespace Hotei.Tests.Main
                 typeof(ToolStripDropDown).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ninth.DropDown, new object[] { Keys.Right });
                 Assert.False(ninth.DropDown.Visible);
                 Assert.True(tenth.DropDown.Visible);
+                f.SetMenuList("KIHON", "基本情報");                  // made again, as the 基本情報 screen's changes make it: each item once
+                Assert.Equal(6, menus.Single(m => m.Text?.StartsWith("(&1)") == true).DropDownItems.Count);
                 tenth.HideDropDown();
             }
             finally { Fc.MessageManager.AnswerHook = null; }

@@ -54,6 +54,7 @@ namespace Hand.Fendevio.Hotei37
             // The active field name is captured before the cells are renamed. The position is then
             // looked up by name, so focus can return to the same column under its new month name.
             string fldNo = GetActiveFldNo();
+            int rowIdx = GetActiveRowIndex();
             int fldNoIdx = 0;
 
             try
@@ -62,7 +63,7 @@ namespace Hand.Fendevio.Hotei37
 
                 //編集中であれば入力を確定し編集状態を解く
                 if (this.Row.Editor != null)
-                    (this.Row.Editor as IInputCompo).LeaveCell();
+                    this.Row.ExecuteLeaveCell(true);
 
                 for (int i = 0; i < rowList1.meisai.Cells.Count; i++)
                 {
@@ -131,7 +132,7 @@ namespace Hand.Fendevio.Hotei37
             // ボタンのEnabled制御
             EnabledControl();
             // 選択フィールドの再セット
-            MoveFieldNo(this.rowList1.meisai.Cells[fldNoIdx].FieldName, GetActiveRowIndex());
+            MoveFieldNo(this.rowList1.meisai.Cells[fldNoIdx].FieldName, rowIdx);
             this.ReDraw();
         }
         /// <summary>

@@ -82,7 +82,9 @@ namespace Hotei.Tests.Entry
                 Assert.Equal(350000m, (decimal)row["C1301"]);
                 Assert.Equal(350000m, Data(f)["KMESAI_T_1_1_1"].C);      // footer total of January
 
-                m.toolBarDataSelect41.buttonNextMonth.PerformClick();
+                row["C1401"] = 360000m;                                     // 2月 as read from a file
+                m.toolBarDataSelect41.buttonNextMonth.PerformClick();       // from 1月's open cell
+                Assert.Equal(360000m, (decimal)row["C1401"]);
                 // what 前月複写 does once its dialog (FormCopyLastMonth1) is confirmed with every item checked
                 typeof(Table_KMESAI).GetMethod("Copy", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m, new object[] { new[] { true, true, true, true, true, true, true, true, true, true, true } });
                 Assert.Equal(350000m, (decimal)row["C1401"]);

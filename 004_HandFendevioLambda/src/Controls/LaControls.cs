@@ -257,8 +257,8 @@ namespace Hand.Fendevio.Lambda.Controls
                         list = null;
                     }
                 }
-                // リストが無ければデザイナで設定した項目のまま
-                if (list != null && list.GetLength(0) > 0)
+                // リストを読めなければデザイナで設定した項目のまま（空のリストなら項目なし）
+                if (list != null)
                 {
                     this.BeginUpdate();
                     this.Items.Clear();

@@ -181,7 +181,7 @@ namespace Hotei.Tests.Screens
             });
         }
 
-        /// <summary>受給者の号を選ぶと、種類・名称と納付書区分はその号のものを出す。</summary>
+        /// <summary>受給者の号を選ぶと、種類・名称と納付書区分はその号のものを出す（前の受給者の項目は残さない）。</summary>
         [Fact]
         public void RecipientKindFollowsGo()
         {
@@ -194,6 +194,13 @@ namespace Hotei.Tests.Screens
                 Assert.Contains("外交員報酬", ((ComboBox)f.Row.Editor).Items.Cast<string>());
                 f.MoveFieldNo("KJUKYU_D_1_C18");
                 Assert.Equal(new[] { "", "03 職業野球の選手等の報酬・料金", "04 職業拳闘家の報酬", "05 外交員等の報酬・料金" }, ((ComboBox)f.Row.Editor).Items.Cast<string>());
+                Click(f, "buttonAdd");                                   // ２号 has no codes: CODE(0号用) offers the blank only
+                FieldBindingTests.Type(f, "KJUKYU_D_1_C16", "２ 弁護士・税理士等");
+                f.MoveFieldNo("KJUKYU_D_1_C18");
+                Assert.Equal(new[] { "" }, ((ComboBox)f.Row.Editor).Items.Cast<string>());
+                Click(f, "buttonAdd");                                   // no 号 yet: the 0号 list is empty, so nothing
+                f.MoveFieldNo("KJUKYU_D_1_C17");
+                Assert.Empty(((ComboBox)f.Row.Editor).Items);
             });
         }
 

@@ -582,6 +582,17 @@ namespace Hand.Fendevio.Hotei37
           case "NHAITO_T_3_1_1":
             isDenshi_ = true;
             break;
+          default:
+            // 扶養親族 1～10 の区分（C448+20n、同居）と対象（C1537+20n、控除対象外）は、どの行も 1 人目の列の名前のリスト
+            int no;
+            if (fieldName_.StartsWith("KOBETU_D_2_C") && int.TryParse(fieldName_.Substring(12), out no))
+            {
+              if (448 <= no && no <= 628 && (no - 448) % 20 == 0)
+                listName = "KOBETU_D_2_C448";
+              else if (1537 <= no && no <= 1717 && (no - 1537) % 20 == 0)
+                listName = "KOBETU_D_2_C1537";
+            }
+            break;
         }
       }
       catch

@@ -186,7 +186,8 @@ namespace Hotei.Tests.Entry
 
         /// <summary>
         /// 扶養控除等: a dependant born 平成17年5月1日 (20 歳, 特定扶養) shows its 扶養区分 in the grid and 630,000 as
-        /// 扶養控除額 above it; 保険料控除 has a cell for the second policy's company (C811).
+        /// 扶養控除額 above it; 区分 offers 同居, and 控除対象外 chosen from 対象's list takes the deduction away;
+        /// 保険料控除 has a cell for the second policy's company (C811).
         /// </summary>
         [Fact]
         public void DependantsTabShowsCategoryAndDeduction()
@@ -207,6 +208,13 @@ namespace Hotei.Tests.Entry
                 Assert.Equal("特定扶養", ((Control)k.Row.Editor).Text);
                 Assert.NotNull(k.GetCell("KOBETU_D_2_C638"));                  // 扶養控除額 (calculated only)
                 Assert.Equal(630000m, (decimal)Data(f).T.Tables["KOBETU2"].Rows[0]["C638"]);
+                Assert.True(k.MoveFieldNo("KOBETU_D_2_C448"));
+                Assert.Equal(new[] { "", "同居" }, ((ComboBox)k.Row.Editor).Items.Cast<string>());
+                Assert.True(k.MoveFieldNo("KOBETU_D_2_C1537"));
+                var target = (ComboBox)k.Row.Editor;
+                target.SelectedIndex = target.Items.IndexOf("控除対象外");
+                ((IInputCompo)target).LeaveCell();
+                Assert.Equal(0m, (decimal)Data(f).T.Tables["KOBETU2"].Rows[0]["C638"]);
                 Assert.NotNull(k.GetCell("KOBETU_D_4_C811"));
             }
             finally { Fc.MessageManager.AnswerHook = null; }

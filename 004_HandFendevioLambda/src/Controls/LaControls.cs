@@ -222,6 +222,8 @@ namespace Hand.Fendevio.Lambda.Controls
     public class laComboBox : ComboBox, ILaControl, IInputCompo
     {
         private bool leaving;
+        /// <summary>リストで置き換える前の、デザイナ・画面で設定した項目</summary>
+        private object[] ownItems;
 
         [DefaultValue(null)]
         public Cell Cell { get; set; }
@@ -257,9 +259,19 @@ namespace Hand.Fendevio.Lambda.Controls
                         list = null;
                     }
                 }
-                // リストを読めなければデザイナで設定した項目のまま（空のリストなら項目なし）
-                if (list != null)
+                // リストが無ければデザイナ・画面で設定した項目（前のセルのリストは残さない）
+                if (list != null && list.GetLength(0) == 0 && this.ownItems != null)
                 {
+                    this.Items.Clear();
+                    this.Items.AddRange(this.ownItems);
+                }
+                else if (list != null && list.GetLength(0) > 0)
+                {
+                    if (this.ownItems == null)
+                    {
+                        this.ownItems = new object[this.Items.Count];
+                        this.Items.CopyTo(this.ownItems, 0);
+                    }
                     this.BeginUpdate();
                     this.Items.Clear();
                     // 先頭行はレイアウト用で表示しない（次の空行が「選択なし」）

@@ -776,7 +776,7 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 41, y + 2, "内書", 52, 14, "KOBETU_D_6_C1337", N, text_);
             AddItem(r, 0, y + 3, "控除対象配偶者", 16, 4, "KOBETU_D_6_C1071", S, text_);
             AddItem(r, 41, y + 3, "老人", 52, 4, "KOBETU_D_6_C1073", S, text_);
-            AddItem(r, 0, y + 4, "配偶者（特別）控除の額", 16, 14, "KOBETU_D_6_C1078", N, text_);
+            AddItem(r, 0, y + 4, "配偶者（特別）控除の額", 16, 14, "KOBETU_D_6_C1076", N, text_);
             AddItem(r, 41, y + 4, "特定扶養", 52, 4, "KOBETU_D_6_C1081", I, text_);
             AddItem(r, 0, y + 5, "老人扶養", 16, 4, "KOBETU_D_6_C1083", I, text_);
             AddItem(r, 41, y + 5, "うち小規模共済等", 52, 14, "KOBETU_D_6_C1087", N, text_);
@@ -784,8 +784,8 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 41, y + 6, "生命保険料の控除額", 52, 14, "KOBETU_D_6_C1089", N, text_);
             AddItem(r, 0, y + 7, "地震保険料の控除額", 16, 14, "KOBETU_D_6_C1090", N, text_);
             AddItem(r, 41, y + 7, "住宅借入金等特別控除の額", 52, 14, "KOBETU_D_6_C1091", N, text_);
-            AddItem(r, 0, y + 8, "配偶者の合計所得", 16, 14, "KOBETU_D_6_C1105", N, text_);
-            AddItem(r, 41, y + 8, "摘要", 52, 40, "KOBETU_D_6_C1118", S, text_).MaxInt = 100;
+            AddItem(r, 0, y + 8, "配偶者の合計所得", 16, 14, "KOBETU_D_6_C1092", N, text_);
+            AddItem(r, 41, y + 8, "国民年金保険料等の金額", 52, 14, "KOBETU_D_6_C1118", N, text_);
             AddItem(r, 0, y + 9, "中途就・退職", 16, 20, "KOBETU_D_6_C1177", S, text_);
             AddItem(r, 41, y + 9, "受給者生年月日", 52, 20, "KOBETU_D_6_C1178", S, text_);
             AddItem(r, 0, y + 10, "就職・退職の年月日", 16, 20, "KOBETU_D_6_C1305", S, text_);

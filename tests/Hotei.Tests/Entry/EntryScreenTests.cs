@@ -272,6 +272,38 @@ namespace Hotei.Tests.Entry
             finally { Fc.MessageManager.AnswerHook = null; }
         }
 
+        /// <summary>源泉徴収票: the spouse's deduction (C1076), total income (C1092) and the 国民年金 premium (C1118) stand under their captions.</summary>
+        [Fact]
+        public void WithholdingSlipTabShowsTheSpouseAndPensionFigures()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.給料_手当等.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_1_C141", "3600000");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_2_C421", "YAMADA HANAKO");
+                Enter(k, "KOBETU_D_2_C1960", "昭");
+                Enter(k, "KOBETU_D_2_C1961", "55");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.基礎控除_配偶者控除等.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_8_C1924", "500000");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.保険料控除申告書.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_4_C905", "200000");
+                Assert.True(k.MoveFieldNo("KOBETU_D_4_C906"));
+                ((CheckBox)k.Row.Editor).Checked = true;                            // its 国民年金保険料等 box
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.源泉徴収票_新規.ToString()].Selected = true;
+                Assert.Equal(380000m, Shown(k, "KOBETU_D_6_C1076"));
+                Assert.Equal("配偶者（特別）控除の額", Caption(k, "KOBETU_D_6_C1076"));
+                Assert.Equal(500000m, Shown(k, "KOBETU_D_6_C1092"));
+                Assert.Equal("配偶者の合計所得", Caption(k, "KOBETU_D_6_C1092"));
+                Assert.Equal(200000m, Shown(k, "KOBETU_D_6_C1118"));
+                Assert.Equal("国民年金保険料等の金額", Caption(k, "KOBETU_D_6_C1118"));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
         /// <summary>
         /// 保険料控除申告書: the C906 check box (the 国民年金 flag the import sets) is captioned so; the 旧長期 choice is typed in C877,
         /// which makes its 30,000 a 旧長期損害保険料 (地震保険料の控除額 15,000).

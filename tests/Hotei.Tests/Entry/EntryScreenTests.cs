@@ -228,6 +228,17 @@ namespace Hotei.Tests.Entry
             finally { Fc.MessageManager.AnswerHook = null; }
         }
 
+        /// <summary>A spouse typed on 扶養控除等 (昭和55年生まれ), with その他所得 500,000 typed on 基礎控除・配偶者控除等.</summary>
+        static void TypeSpouse(Table_KOBETU k)
+        {
+            k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+            Enter(k, "KOBETU_D_2_C421", "YAMADA HANAKO");
+            Enter(k, "KOBETU_D_2_C1960", "昭");
+            Enter(k, "KOBETU_D_2_C1961", "55");
+            k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.基礎控除_配偶者控除等.ToString()].Selected = true;
+            Enter(k, "KOBETU_D_8_C1924", "500000");
+        }
+
         /// <summary>扶養控除等: the spouse's name (C421, as the calculation and the import use it) stands under 氏名, 控除対象 over C429.</summary>
         [Fact]
         public void SpouseNameStandsUnderItsCaption()
@@ -256,14 +267,7 @@ namespace Hotei.Tests.Entry
             {
                 var f = NewCompany();
                 var k = Open<Table_KOBETU>(f, "KOBETU");
-                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
-                Enter(k, "KOBETU_D_2_C421", "YAMADA HANAKO");
-                Enter(k, "KOBETU_D_2_C1960", "昭");
-                Enter(k, "KOBETU_D_2_C1961", "55");
-                Enter(k, "KOBETU_D_2_C425", "6");
-                Enter(k, "KOBETU_D_2_C426", "1");
-                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.基礎控除_配偶者控除等.ToString()].Selected = true;
-                Enter(k, "KOBETU_D_8_C1924", "500000");
+                TypeSpouse(k);
                 DataRow k8 = Data(f).T.Tables["KOBETU8"].Rows[0];                 // calculated-only cells
                 Assert.Equal(new object[] { 500000m, "Ａ", "②", 380000 }, new[] { "C1925", "C1911", "C1930", "C1931" }.Select(c => k8[c]));
                 Assert.Equal("配偶者控除額", Caption(k, "KOBETU_D_8_C1931"));
@@ -283,12 +287,7 @@ namespace Hotei.Tests.Entry
                 var k = Open<Table_KOBETU>(f, "KOBETU");
                 k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.給料_手当等.ToString()].Selected = true;
                 Enter(k, "KOBETU_D_1_C141", "3600000");
-                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
-                Enter(k, "KOBETU_D_2_C421", "YAMADA HANAKO");
-                Enter(k, "KOBETU_D_2_C1960", "昭");
-                Enter(k, "KOBETU_D_2_C1961", "55");
-                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.基礎控除_配偶者控除等.ToString()].Selected = true;
-                Enter(k, "KOBETU_D_8_C1924", "500000");
+                TypeSpouse(k);
                 k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.保険料控除申告書.ToString()].Selected = true;
                 Enter(k, "KOBETU_D_4_C905", "200000");
                 Assert.True(k.MoveFieldNo("KOBETU_D_4_C906"));

@@ -153,7 +153,7 @@ namespace Hand.Fendevio.Hotei37
                         if (ActiveValue("C1061") != "0")
                             break;
                         if (key == Keys.Down)
-                            MoveCell(e_, "KOBETU_D_6_C1076");
+                            MoveCell(e_, "KOBETU_D_6_C1078");
                         else if (key == Keys.Right)
                             MoveCell(e_, "KOBETU_D_6_C1069");
                         break;
@@ -165,7 +165,7 @@ namespace Hand.Fendevio.Hotei37
                         else if (key == Keys.Left)
                             MoveCell(e_, "KOBETU_D_6_C1065");
                         break;
-                    case "KOBETU_D_6_C1076":
+                    case "KOBETU_D_6_C1078":
                     case "KOBETU_D_6_C1081":
                     case "KOBETU_D_6_C1083":
                         if (ActiveValue("C1061") != "0")
@@ -185,13 +185,13 @@ namespace Hand.Fendevio.Hotei37
                         break;
                     case "KOBETU_D_6_C1087":
                         if (ActiveValue("C1061") == "0" && key == Keys.Up)
-                            MoveCell(e_, "KOBETU_D_6_C1076");
+                            MoveCell(e_, "KOBETU_D_6_C1078");
                         break;
                     case "KOBETU_D_6_C1103":
                     case "KOBETU_D_6_C1104":
                     case "KOBETU_D_6_C1096":
                     case "KOBETU_D_6_C1095":
-                    case "KOBETU_D_6_C1092":
+                    case "KOBETU_D_6_C1105":
                         if (ActiveValue("C1061") == "0" && key == Keys.Up)
                             MoveCell(e_, "KOBETU_D_6_C1118");
                         break;
@@ -221,7 +221,7 @@ namespace Hand.Fendevio.Hotei37
                         // The cast to byte requires A_C1095 to be boxed as a byte. Any other type
                         // throws, and the outer catch swallows it.
                         if ((byte)GetActiveRow()["A_C1095"] == 1 && key == Keys.Up)
-                            MoveCell(e_, "KOBETU_D_6_C1092");
+                            MoveCell(e_, "KOBETU_D_6_C1105");
                         break;
                     case "KOBETU_D_8_C1925":
                         if (forward)

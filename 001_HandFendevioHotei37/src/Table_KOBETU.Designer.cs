@@ -775,24 +775,59 @@ namespace Hand.Fendevio.Hotei37
             AddCell(r, 33, y + 2, 7, "KOBETU_D_6_C1069", N, text_);
             AddItem(r, 41, y + 2, "内書", 52, 14, "KOBETU_D_6_C1337", N, text_);
             AddItem(r, 0, y + 3, "控除対象配偶者", 16, 4, "KOBETU_D_6_C1071", S, text_);
-            AddItem(r, 41, y + 3, "老人", 52, 4, "KOBETU_D_6_C1073", S, text_);
+            AddItem(r, 21, y + 3, "従有", 26, 4, "KOBETU_D_6_C1073", S, text_);
+            AddItem(r, 31, y + 3, "老人", 36, 4, "KOBETU_D_6_C1075", S, text_);
             AddItem(r, 0, y + 4, "配偶者（特別）控除の額", 16, 14, "KOBETU_D_6_C1076", N, text_);
-            AddItem(r, 41, y + 4, "特定扶養", 52, 4, "KOBETU_D_6_C1081", I, text_);
-            AddItem(r, 0, y + 5, "老人扶養", 16, 4, "KOBETU_D_6_C1083", I, text_);
-            AddItem(r, 41, y + 5, "うち小規模共済等", 52, 14, "KOBETU_D_6_C1087", N, text_);
-            AddItem(r, 0, y + 6, "社会保険料等の金額", 16, 14, "KOBETU_D_6_C1088", N, text_);
-            AddItem(r, 41, y + 6, "生命保険料の控除額", 52, 14, "KOBETU_D_6_C1089", N, text_);
-            AddItem(r, 0, y + 7, "地震保険料の控除額", 16, 14, "KOBETU_D_6_C1090", N, text_);
-            AddItem(r, 41, y + 7, "住宅借入金等特別控除の額", 52, 14, "KOBETU_D_6_C1091", N, text_);
-            AddItem(r, 0, y + 8, "配偶者の合計所得", 16, 14, "KOBETU_D_6_C1092", N, text_);
-            AddItem(r, 41, y + 8, "国民年金保険料等の金額", 52, 14, "KOBETU_D_6_C1118", N, text_);
-            AddItem(r, 0, y + 9, "中途就・退職", 16, 20, "KOBETU_D_6_C1177", S, text_);
-            AddItem(r, 41, y + 9, "受給者生年月日", 52, 20, "KOBETU_D_6_C1178", S, text_);
-            AddItem(r, 0, y + 10, "就職・退職の年月日", 16, 20, "KOBETU_D_6_C1305", S, text_);
-            AddItem(r, 41, y + 10, "区分", 52, 20, "KOBETU_D_6_C1306", S, text_);
-            AddColumnGrid(r, y + 12, "6", S, text_, 1129, 1180, 1181, 1182, 1185, 1187, 1188, 1189, 1192);
-            AddItem(r, 0, y + 15, "提出先の市町村", 16, 30, "KOBETU_D_6_C1183", S, combo_);
-            AddItem(r, 41, y + 15, "提出先の税務署", 52, 30, "KOBETU_D_6_C1190", S, combo_);
+            // 控除対象扶養親族の数（源泉徴収票の 人・従人 の順、C1077～C1083）
+            AddItem(r, 0, y + 5, "特定扶養", 16, 3, "KOBETU_D_6_C1077", I, text_);
+            AddItem(r, 20, y + 5, "従人", 26, 3, "KOBETU_D_6_C1078", I, text_);
+            AddItem(r, 30, y + 5, "うち老親等", 40, 3, "KOBETU_D_6_C1079", I, text_);
+            AddItem(r, 44, y + 5, "老人扶養", 52, 3, "KOBETU_D_6_C1080", I, text_);
+            AddItem(r, 56, y + 5, "従人", 62, 3, "KOBETU_D_6_C1081", I, text_);
+            AddItem(r, 66, y + 5, "その他扶養", 76, 3, "KOBETU_D_6_C1082", I, text_);
+            AddItem(r, 80, y + 5, "従人", 86, 3, "KOBETU_D_6_C1083", I, text_);
+            AddItem(r, 90, y + 5, "特定親族", 98, 3, "KOBETU_D_6_C1336", I, text_);
+            AddItem(r, 0, y + 6, "16歳未満扶養親族", 16, 3, "KOBETU_D_6_C1153", I, text_);
+            AddItem(r, 20, y + 6, "特別障害者", 30, 3, "KOBETU_D_6_C1085", I, text_);
+            AddItem(r, 34, y + 6, "うち同居", 42, 3, "KOBETU_D_6_C1084", I, text_);
+            AddItem(r, 46, y + 6, "その他の障害者", 59, 3, "KOBETU_D_6_C1086", I, text_);
+            AddItem(r, 63, y + 6, "非居住者である親族", 79, 3, "KOBETU_D_6_C1264", I, text_);
+            AddItem(r, 0, y + 7, "本人が特別障害者", 16, 4, "KOBETU_D_6_C1097", S, text_);
+            AddItem(r, 21, y + 7, "本人がその他の障害者", 38, 4, "KOBETU_D_6_C1098", S, text_);
+            AddItem(r, 43, y + 7, "寡婦", 48, 4, "KOBETU_D_6_C1099", S, text_);
+            AddItem(r, 53, y + 7, "ひとり親", 61, 4, "KOBETU_D_6_C1312", S, text_);
+            AddItem(r, 66, y + 7, "勤労学生", 74, 4, "KOBETU_D_6_C1102", S, text_);
+            AddItem(r, 79, y + 7, "中途就職", 87, 4, "KOBETU_D_6_C1106", S, text_);
+            AddItem(r, 92, y + 7, "中途退職", 100, 4, "KOBETU_D_6_C1107", S, text_);
+            AddItem(r, 41, y + 8, "うち小規模共済等", 52, 14, "KOBETU_D_6_C1087", N, text_);
+            AddItem(r, 0, y + 9, "社会保険料等の金額", 16, 14, "KOBETU_D_6_C1088", N, text_);
+            AddItem(r, 41, y + 9, "生命保険料の控除額", 52, 14, "KOBETU_D_6_C1089", N, text_);
+            AddItem(r, 0, y + 10, "地震保険料の控除額", 16, 14, "KOBETU_D_6_C1090", N, text_);
+            AddItem(r, 41, y + 10, "住宅借入金等特別控除の額", 52, 14, "KOBETU_D_6_C1091", N, text_);
+            // 住宅借入金等特別控除（居住開始年月日・区分・年末残高は 1 回目 C1305/C1180～C1185、2 回目 C1306/C1187～C1192）
+            AddItem(r, 0, y + 11, "住宅借入金等特別控除適用数", 22, 3, "KOBETU_D_6_C1177", I, text_);
+            AddItem(r, 41, y + 11, "住宅借入金等特別控除可能額", 62, 14, "KOBETU_D_6_C1178", N, text_);
+            for (int n = 0; n < 2; n++)
+            {
+                int b = 1180 + 7 * n;
+                AddItem(r, 0, y + 12 + n, "居住開始年月日（" + (n + 1) + "回目）", 22, 4, "KOBETU_D_6_C" + (1305 + n), S, text_);
+                AddCell(r, 27, y + 12 + n, 3, "KOBETU_D_6_C" + b, I, text_);
+                AddFixed(r, 31, y + 12 + n, 2, "年");
+                AddCell(r, 34, y + 12 + n, 3, "KOBETU_D_6_C" + (b + 1), I, text_);
+                AddFixed(r, 38, y + 12 + n, 2, "月");
+                AddCell(r, 41, y + 12 + n, 3, "KOBETU_D_6_C" + (b + 2), I, text_);
+                AddFixed(r, 45, y + 12 + n, 2, "日");
+                AddItem(r, 48, y + 12 + n, "区分", 53, 16, "KOBETU_D_6_C" + (1183 + 7 * n), S, combo_);
+                AddItem(r, 71, y + 12 + n, "年末残高", 79, 14, "KOBETU_D_6_C" + (1185 + 7 * n), N, text_);
+            }
+            AddItem(r, 0, y + 14, "配偶者の合計所得", 16, 14, "KOBETU_D_6_C1092", N, text_);
+            AddItem(r, 41, y + 14, "国民年金保険料等の金額", 52, 14, "KOBETU_D_6_C1118", N, text_);
+            AddItem(r, 0, y + 15, "未成年者", 16, 4, "KOBETU_D_6_C1095", S, text_);
+            AddItem(r, 21, y + 15, "外国人", 28, 4, "KOBETU_D_6_C1103", S, text_);
+            AddItem(r, 33, y + 15, "死亡退職", 41, 4, "KOBETU_D_6_C1104", S, text_);
+            AddItem(r, 46, y + 15, "災害者", 53, 4, "KOBETU_D_6_C1105", S, text_);
+            AddItem(r, 58, y + 15, "乙欄", 63, 4, "KOBETU_D_6_C1096", S, text_);
+            AddItem(r, 0, y + 16, "前職の住所", 16, 62, "KOBETU_D_6_C1129", S, text_);
         }
 
         /// <summary>前回提出分（訂正の元になる前回の源泉徴収票）</summary>

@@ -303,6 +303,38 @@ namespace Hotei.Tests.Entry
             finally { Fc.MessageManager.AnswerHook = null; }
         }
 
+        /// <summary>源泉徴収票: a 特定扶養 child and a 同居老親等 father typed on 扶養控除等 are counted under 特定扶養, 老人扶養 and うち老親等.</summary>
+        [Fact]
+        public void WithholdingSlipTabCountsTheDependants()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                foreach (var (b, name, era, year) in new[] { (441, "Yamada Jiro", "平", "17"), (461, "Yamada Ichiro", "昭", "20") })
+                {
+                    Enter(k, "KOBETU_D_2_C" + b, name);
+                    Enter(k, "KOBETU_D_2_C" + (b + 1539), era);
+                    Enter(k, "KOBETU_D_2_C" + (b + 1540), year);
+                }
+                Assert.True(k.MoveFieldNo("KOBETU_D_2_C468"));                    // the father lives with the employee
+                var together = (ComboBox)k.Row.Editor;
+                together.SelectedIndex = together.Items.IndexOf("同居");
+                ((IInputCompo)together).LeaveCell();
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.源泉徴収票_新規.ToString()].Selected = true;
+                Assert.Equal(1m, Shown(k, "KOBETU_D_6_C1077"));
+                Assert.Equal("特定扶養", Caption(k, "KOBETU_D_6_C1077"));
+                Assert.Equal(1m, Shown(k, "KOBETU_D_6_C1080"));
+                Assert.Equal("老人扶養", Caption(k, "KOBETU_D_6_C1080"));
+                Assert.Equal(1m, Shown(k, "KOBETU_D_6_C1079"));
+                Assert.Equal("うち老親等", Caption(k, "KOBETU_D_6_C1079"));
+                Assert.Equal("従人", Caption(k, "KOBETU_D_6_C1078"));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
         /// <summary>
         /// 保険料控除申告書: the C906 check box (the 国民年金 flag the import sets) is captioned so; the 旧長期 choice is typed in C877,
         /// which makes its 30,000 a 旧長期損害保険料 (地震保険料の控除額 15,000).

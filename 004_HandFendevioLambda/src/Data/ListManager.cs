@@ -171,7 +171,7 @@ namespace Hand.Fendevio.Lambda
   }
 
   /// <summary>
-  /// メニューのデータ（表 MainMenu: ID=フォーム, KUBUN=区分, VISIBLE=表示するか）。
+  /// メニューのデータ（表 MainMenu: ID=フォーム, KUBUN=区分, NAME=表示名, VISIBLE=表示するか）。
   /// プログラムの MenuData.xml を ReadXml で読む。
   /// </summary>
   public class MainMenuDataSet : DataSet
@@ -182,6 +182,7 @@ namespace Hand.Fendevio.Lambda
       DataTable t = new DataTable("MainMenu");
       t.Columns.Add("ID", typeof(string)).DefaultValue = "";
       t.Columns.Add("KUBUN", typeof(string)).DefaultValue = "";
+      t.Columns.Add("NAME", typeof(string)).DefaultValue = "";
       t.Columns.Add("VISIBLE", typeof(bool)).DefaultValue = false;
       Tables.Add(t);
     }

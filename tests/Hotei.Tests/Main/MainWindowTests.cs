@@ -168,5 +168,52 @@ namespace Hotei.Tests.Main
                 Fc.MessageManager.AnswerHook = null;
             }
         }
+
+        [Fact]
+        public void TheDebugScreensMenuReloadNamesTheMenus()
+        {
+            var f = Window();
+            try
+            {
+                Hotei.Tests.Reports.ReportScreenTests.NewData(f);
+                using (var debug = new FormDebug(Data(f), f))
+                {
+                    debug.Show();
+                    Button reload = debug.Controls.Find("button8", true).Cast<Button>().Single(b => b.Text == "メニュー再読込");
+                    ((TabControl)reload.Parent.Parent).SelectedTab = (TabPage)reload.Parent;  // その他
+                    reload.PerformClick();
+                }
+                ToolBase menu = f.Toolbars.Tools.Cast<ToolBase>().Single(t => (t.Tag as string[])?[0] == "KSYAIN");
+                Assert.Equal("社員情報", menu.SharedProps.Caption);
+                Tool(f, menu);
+                Assert.Equal("社員情報", f.ActiveMdiChild.Text);
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        [Fact]
+        public void OpeningA2024EditionFileNamesTheMenus()
+        {
+            string path = TempFile(".dat");
+            var old = NewDataSet.Create();
+            old.Edition = "2024";
+            old.New();
+            old.Save(path);
+            FormMainBase.OpenDialogHook = fo => path;
+            Fc.MessageManager.AnswerHook = s => s.Button.Count > 0 ? s.Button[0] : "OK";
+            var f = Window();
+            try
+            {
+                Tool(f, "開く");
+                Assert.Equal("2024", Data(f).FileEdition);
+                ToolBase menu = f.Toolbars.Tools.Cast<ToolBase>().Single(t => (t.Tag as string[])?[0] == "KSYAIN");
+                Assert.Equal("社員情報", menu.SharedProps.Caption);
+            }
+            finally
+            {
+                FormMainBase.OpenDialogHook = null;
+                Fc.MessageManager.AnswerHook = null;
+            }
+        }
     }
 }

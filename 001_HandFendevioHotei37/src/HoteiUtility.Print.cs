@@ -151,8 +151,8 @@ namespace Hand.Fendevio.Hotei37
         /// <summary>印字設定 PrintOption.Seinengappi（生年月日の元号）</summary>
         public enum Enum_PrintOption_Seinengappi
         {
-            Issei = 0,      // 元号を印字しない
-            Isseiyoh = 1,   // 元号を印字する
+            Issei = 0,      // 入力のとおり印字する（西暦で入った日付は元号なし）
+            Isseiyoh = 1,   // 和暦（元号）で印字する
         }
 
         /// <summary>印字設定 PrintOption.Souinai（総所得金額の見積額）</summary>

@@ -71,6 +71,7 @@ namespace Hand.Fendevio.Hotei37
         private static readonly string[] PRINT_OR_NOT = { "印字しない", "印字する" };
         private static readonly string[] PRINT_OR_NOT_0 = { "印字する", "印字しない" };
         private static readonly string[] MASK = { "印字する", "「＊」で印字する", "印字しない" };
+        private static readonly string[] SEINENGAPPI = { "入力のとおり印字する", "和暦（元号）で印字する" };
 
         public InjiSetteiGenhyo injiSetteiGenhyo;
         public InjiSetteiSokatsu injiSetteiSokatsu;
@@ -277,8 +278,8 @@ namespace Hand.Fendevio.Hotei37
 
             // 源泉徴収簿
             AddOption(InjiTabKey.源泉徴収簿, "GensenTokushin", "源泉徴収簿の様式（令和7年分以前）", new[] { "様式１", "様式２" }, p => p.GensenTokushin, (p, v) => p.GensenTokushin = v);
-            AddOption(InjiTabKey.源泉徴収簿, "SeiriNumber", "整理番号の欄", new[] { "社員番号を印字する", "印字しない" }, p => p.SeiriNumber, (p, v) => p.SeiriNumber = v);
-            AddOption(InjiTabKey.源泉徴収簿, "Seinengappi", "生年月日の元号", PRINT_OR_NOT, p => p.Seinengappi, (p, v) => p.Seinengappi = v);
+            AddOption(InjiTabKey.源泉徴収簿, "SeiriNumber", "整理番号の欄", new[] { "社員番号を印字する", "給与支払報告書番号を印字する", "印字しない" }, p => p.SeiriNumber, (p, v) => p.SeiriNumber = v);
+            AddOption(InjiTabKey.源泉徴収簿, "Seinengappi", "生年月日の元号", SEINENGAPPI, p => p.Seinengappi, (p, v) => p.Seinengappi = v);
 
             // 源泉徴収票
             this.injiSetteiGenhyo = new InjiSetteiGenhyo { Name = "injiSetteiGenhyo", Location = new Point(0, 0) };
@@ -301,7 +302,7 @@ namespace Hand.Fendevio.Hotei37
             AddOption(InjiTabKey.扶養控除等, OUIN, "「あなたの氏名」欄の印マーク", PRINT_OR_NOT, p => p.Ouin, (p, v) => p.Ouin = v);
             AddOption(InjiTabKey.扶養控除等, "Souinai", "所得の見積額", PRINT_OR_NOT, p => p.Souinai, (p, v) => p.Souinai = v);
             AddOption(InjiTabKey.扶養控除等, "Idounashi", "「異動なし」", PRINT_OR_NOT, p => p.Idounashi, (p, v) => p.Idounashi = v);
-            AddOption(InjiTabKey.扶養控除等, "Seinengappi", "生年月日の元号", PRINT_OR_NOT, p => p.Seinengappi, (p, v) => p.Seinengappi = v);
+            AddOption(InjiTabKey.扶養控除等, "Seinengappi", "生年月日の元号", SEINENGAPPI, p => p.Seinengappi, (p, v) => p.Seinengappi = v);
 
             // 基礎控除等申告書
             AddOption(InjiTabKey.基礎控除等, "HaigusyaGoukei", "配偶者・所得金額調整控除の欄", PRINT_OR_NOT, p => p.HaigusyaGoukei, (p, v) => p.HaigusyaGoukei = v);
@@ -309,7 +310,7 @@ namespace Hand.Fendevio.Hotei37
             AddOption(InjiTabKey.基礎控除等, ANATANOSHIMEI, "「あなたの氏名」欄への社員名", new[] { "印字しない", "標準の申告書以外は印字しない", "印字する" }, p => p.Anatanoshimei, (p, v) => p.Anatanoshimei = v);
             AddOption(InjiTabKey.基礎控除等, OUIN, "「あなたの氏名」欄の印マーク", PRINT_OR_NOT, p => p.Ouin, (p, v) => p.Ouin = v);
             AddOption(InjiTabKey.基礎控除等, "Souinai", "所得の見積額", PRINT_OR_NOT, p => p.Souinai, (p, v) => p.Souinai = v);
-            AddOption(InjiTabKey.基礎控除等, "Seinengappi", "生年月日の元号", PRINT_OR_NOT, p => p.Seinengappi, (p, v) => p.Seinengappi = v);
+            AddOption(InjiTabKey.基礎控除等, "Seinengappi", "生年月日の元号", SEINENGAPPI, p => p.Seinengappi, (p, v) => p.Seinengappi = v);
 
             // 合計表（提出者欄）
             AddField(InjiTabKey.合計表, "PRINT5", "代表者氏名", PRINT_OR_NOT_0);

@@ -1,9 +1,11 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using Hand.Fendevio.Hotei37;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Controls;
+using Hand.Fendevio.Lambda.Print;
 using Xunit;
 
 namespace Hotei.Tests.Settings
@@ -64,6 +66,68 @@ namespace Hotei.Tests.Settings
             Assert.Equal(42, HoteiHelp.GetHelpPage("KOBETU_NENTYO", (int)Table_KOBETU.KobetuTabKey.源泉徴収票_訂正_eLTax));
             Assert.Equal(-1, HoteiHelp.GetHelpPage("FormUnknown", 0));
             Assert.Equal(-1, HoteiHelp.GetHelpPage("", 0));
+        }
+
+        /// <summary>
+        /// 印字設定 ▸ 源泉徴収簿: each choice of 整理番号の欄 and 生年月日の元号 prints on the 源泉徴収簿 (PrintKGENBO) what its caption
+        /// says. The birth date is kept in the western calendar, as a text file read without 和暦変換 keeps it.
+        /// </summary>
+        [Fact]
+        public void LedgerOptionsPrintWhatTheirCaptionsSay()
+        {
+            string old = ConfigManager.ConfigFilePath;
+            ConfigManager.ConfigFilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "Config.xml");
+            try
+            {
+                ConfigManager.GetInstance().Load();
+                var d = NewDataSet.Create();
+                foreach (string table in new[] { "KSYAIN1", "KOBETU1", "KOBETU2", "KOBETU5", "KOBETU6" }) d.CreateInitDBRows(table, 1);
+                DataRow e = d.T.Tables["KSYAIN1"].Rows[0];
+                e["C1"] = 1; e["C11"] = 101; e["C14"] = "給与　一郎"; e["C55"] = ""; e["C56"] = 1985; e["C53"] = 5; e["C54"] = 1;
+                d.T.Tables["KOBETU6"].Rows[0]["C1063"] = "R7-55";
+                new CalculateMain(d);
+                CalculateMain.AllExecute(d, EventArgs.Empty);
+                var cases = new[]
+                {
+                    new { Choices = new[] { "社員番号を印字する", "入力のとおり印字する" }, Shown = new[] { "101", "1985" }, Hidden = new[] { "R7-55", "昭和" } },
+                    new { Choices = new[] { "給与支払報告書番号を印字する", "和暦（元号）で印字する" }, Shown = new[] { "R7-55", "昭和", "60" }, Hidden = new[] { "101", "1985" } },
+                    new { Choices = new[] { "印字しない", "和暦（元号）で印字する" }, Shown = new[] { "昭和" }, Hidden = new[] { "101", "R7-55" } },
+                };
+                foreach (var c in cases)
+                {
+                    using (var form = new FormPrintSetting(d, "KGENBO"))
+                    {
+                        form.Show();
+                        foreach (string caption in c.Choices)
+                            Choice(form.Controls.Find("源泉徴収簿", true)[0], caption).Checked = true;
+                        Find<Button>(form, "buttonOK").PerformClick();
+                    }
+                    var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei").GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+                    var pc = (PrintClass)load.Invoke(null, new object[] { "KGENBO", d, true, false, false });
+                    pc.SetSelectedItems(1);
+                    var doc = new HandDocument { PrintMode = PrintMode.Preview, DocumentName = pc.DocumentName };
+                    doc.DrawClassList.AddRange(pc.DrawClasses);
+                    var drawn = Print.ReportPrintTests.Render(doc, out int pages);
+                    foreach (string text in c.Shown) Assert.Contains(text, drawn);
+                    foreach (string text in c.Hidden) Assert.DoesNotContain(text, drawn);
+                }
+            }
+            finally
+            {
+                ConfigManager.ConfigFilePath = old;
+                ConfigManager.GetInstance().Load();
+            }
+        }
+
+        static RadioButton Choice(Control parent, string caption)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is RadioButton && c.Text == caption) return (RadioButton)c;
+                RadioButton found = Choice(c, caption);
+                if (found != null) return found;
+            }
+            return null;
         }
     }
 }

@@ -111,6 +111,43 @@ namespace Hand.Fendevio.Hotei37
             }
         }
 
+        /// <summary>保険料控除申告書の明細の列（保険会社等の名称・契約者・受取人等・新旧等・支払保険料）の x と幅</summary>
+        private static readonly int[] HokenX = { 21, 42, 57, 72, 82 };
+        private static readonly int[] HokenW = { 20, 14, 14, 9, 13 };
+
+        /// <summary>保険料控除申告書の明細の列見出し（null の列は見出しなし）</summary>
+        private static void AddHokenHeads(RowList rowList_, int y_, params string[] heads_)
+        {
+            for (int j = 0; j < heads_.Length; j++)
+            {
+                if (heads_[j] != null)
+                {
+                    AddFixed(rowList_, HokenX[j], y_, HokenW[j], heads_[j]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 保険料控除申告書の区分 group_ の明細（1 件 1 行）。lines_[i] は i+1 件目の KOBETU4 の列番号を HokenX の列順に並べたもの
+        /// （0 はその列なし）。支払保険料の列は数値。次の行を返す。
+        /// </summary>
+        private static int AddHokenLines(RowList rowList_, int y_, string group_, params int[][] lines_)
+        {
+            AddFixed(rowList_, 0, y_, 14, group_);
+            for (int i = 0; i < lines_.Length; i++)
+            {
+                AddFixed(rowList_, 15, y_ + i, 5, (i + 1) + "件目");
+                for (int j = 0; j < HokenX.Length; j++)
+                {
+                    if (lines_[i][j] != 0)
+                    {
+                        AddCell(rowList_, HokenX[j], y_ + i, HokenW[j], "KOBETU_D_4_C" + lines_[i][j], j == 4 ? N : S, "laTextBox4_0");
+                    }
+                }
+            }
+            return y_ + lines_.Length;
+        }
+
         private static RowList NewRowList(string name_, Control parent_, Rectangle bounds_)
         {
             RowList r = new RowList();
@@ -344,14 +381,28 @@ namespace Hand.Fendevio.Hotei37
             {
                 RowList r = this.rowList15;
                 AddFixed(r, 0, 0, 60, "保険料控除申告書・配偶者特別控除申告書の金額");
-                AddItem(r, 0, 1, "社会保険料（申告分）", 30, 13, "KOBETU_D_3_C764", N, "laTextBox15");
-                AddItem(r, 0, 2, "小規模企業共済等掛金", 30, 13, "KOBETU_D_3_C765", N, "laTextBox15");
-                AddColumnGrid(r, 4, "3", N, "laTextBox15", 751, 752, 753, 754, 756, 757, 758, 759, 761, 767, 768, 769, 771, 772, 773, 775, 776);
-                AddFixed(r, 0, 10, 30, "控除額（計算）");
-                AddItem(r, 0, 11, "生命保険料の控除額", 30, 13, "KOBETU_D_3_C755", CALC, "laTextBox15");
-                AddItem(r, 0, 12, "地震保険料の控除額", 30, 13, "KOBETU_D_3_C760", CALC, "laTextBox15");
-                AddItem(r, 0, 13, "社会保険料控除額", 30, 13, "KOBETU_D_3_C762", CALC, "laTextBox15");
-                AddItem(r, 0, 14, "小規模企業共済等掛金控除額", 30, 13, "KOBETU_D_3_C763", CALC, "laTextBox15");
+                AddFixed(r, 31, 1, 13, "支払保険料等");
+                AddFixed(r, 45, 1, 13, "控除額");
+                // 支払保険料等と控除額の列（0 は欄なし）。新生命 C764・旧生命 C751 などは KOBETU4 の C1451・C1452 などに当たる（CalculateKOBETU6）。
+                string[] names = { "一般の生命保険料（新）", "一般の生命保険料（旧）", "一般の生命保険料（新旧の計）", "一般の生命保険料の控除額", "介護医療保険料",
+                    "個人年金保険料（新）", "個人年金保険料（旧）", "個人年金保険料（新旧の計）", "個人年金保険料の控除額", "地震保険料", "旧長期損害保険料", "国民年金保険料等の金額" };
+                int[,] columns = { { 764, 765 }, { 751, 752 }, { 0, 775 }, { 0, 767 }, { 772, 773 }, { 768, 769 }, { 753, 754 }, { 0, 776 }, { 0, 771 }, { 756, 757 }, { 758, 759 }, { 761, 0 } };
+                for (int i = 0; i < names.Length; i++)
+                {
+                    AddFixed(r, 0, 2 + i, 30, names[i]);
+                    for (int j = 0; j < 2; j++)
+                    {
+                        if (columns[i, j] != 0)
+                        {
+                            AddCell(r, 31 + 14 * j, 2 + i, 13, "KOBETU_D_3_C" + columns[i, j], N, "laTextBox15");
+                        }
+                    }
+                }
+                AddFixed(r, 0, 15, 30, "控除額（計算）");
+                AddItem(r, 0, 16, "生命保険料の控除額", 30, 13, "KOBETU_D_3_C755", CALC, "laTextBox15");
+                AddItem(r, 0, 17, "地震保険料の控除額", 30, 13, "KOBETU_D_3_C760", CALC, "laTextBox15");
+                AddItem(r, 0, 18, "社会保険料控除額", 30, 13, "KOBETU_D_3_C762", CALC, "laTextBox15");
+                AddItem(r, 0, 19, "小規模企業共済等掛金控除額", 30, 13, "KOBETU_D_3_C763", CALC, "laTextBox15");
             }
             this.rowList16 = NewRowList("rowList16", this.ultraTabPageControl12, new Rectangle(3, 660, 10, 10));
             this.rowList16.Visible = false;
@@ -366,20 +417,27 @@ namespace Hand.Fendevio.Hotei37
             this.rowList4_0 = NewRowList("rowList4_0", this.ultraTabPageControl4, full);
             {
                 RowList r = this.rowList4_0;
-                AddFixed(r, 0, 0, 60, "保険料控除申告書（保険会社等・保険等の種類・支払保険料）");
-                AddColumnGrid(r, 1, "4", S, "laTextBox4_0", 801, 804, 805, 811, 814, 815, 821, 824, 825, 834, 835, 844, 845, 874, 875, 884, 885,
-                    1404, 1405, 1414, 1415, 1424, 1425, 1434, 1435, 1474, 1475, 903, 913, 923, 1915);
-                AddColumnGrid(r, 10, "4", N, "laTextBox4_0", 807, 808, 817, 818, 827, 828, 837, 838, 847, 848, 878, 888,
-                    1407, 1408, 1417, 1427, 1437, 1438, 1477, 905, 915, 925, 931, 932);
-                AddItem(r, 0, 18, "国民年金保険料等", 20, 4, "KOBETU_D_4_C906", I, "laCheckBox4_0_1");
-                AddItem(r, 24, 18, "国民年金保険料等", 44, 4, "KOBETU_D_4_C916", I, "laCheckBox4_0_2");
-                AddItem(r, 48, 18, "国民年金保険料等", 68, 4, "KOBETU_D_4_C926", I, "laCheckBox4_0_3");
-                AddItem(r, 0, 19, "旧長期／地震(C877)", 20, 8, "KOBETU_D_4_C877", S, "laTextBox4_0");
-                AddItem(r, 30, 19, "旧長期／地震(C887)", 50, 8, "KOBETU_D_4_C887", S, "laTextBox4_0");
-                AddItem(r, 0, 20, "生命保険料の控除額", 30, 13, "KOBETU_D_4_C980", CALC, "laTextBox4_0");
-                AddItem(r, 0, 21, "地震保険料の控除額", 30, 13, "KOBETU_D_4_C895", CALC, "laTextBox4_0");
-                AddItem(r, 0, 22, "社会保険料控除額", 30, 13, "KOBETU_D_4_C927", CALC, "laTextBox4_0");
-                AddItem(r, 0, 23, "小規模企業共済等掛金控除額", 30, 13, "KOBETU_D_4_C934", CALC, "laTextBox4_0");
+                AddFixed(r, 0, 0, 60, "保険料控除申告書");
+                AddHokenHeads(r, 1, "保険会社等の名称", "契約者氏名", "受取人氏名", "新・旧", "支払保険料");
+                int y = AddHokenLines(r, 2, "一般の生命保険料", new[] { 801, 804, 805, 808, 807 }, new[] { 811, 814, 815, 818, 817 }, new[] { 821, 824, 825, 828, 827 }, new[] { 0, 1404, 1405, 1408, 1407 });
+                y = AddHokenLines(r, y, "介護医療保険料", new[] { 0, 1414, 1415, 0, 1417 }, new[] { 0, 1424, 1425, 0, 1427 }, new[] { 0, 1474, 1475, 0, 1477 });
+                y = AddHokenLines(r, y, "個人年金保険料", new[] { 0, 834, 835, 838, 837 }, new[] { 0, 844, 845, 848, 847 }, new[] { 0, 1434, 1435, 1438, 1437 });
+                AddHokenHeads(r, y, null, "契約者氏名", "居住者等氏名", "地震・旧長期", "支払保険料");
+                y = AddHokenLines(r, y + 1, "地震保険料", new[] { 0, 874, 875, 877, 878 }, new[] { 0, 884, 885, 887, 888 });
+                AddHokenHeads(r, y, null, null, "負担者氏名", null, "支払保険料");
+                AddHokenLines(r, y + 1, "社会保険料", new[] { 0, 0, 903, 0, 905 }, new[] { 0, 0, 913, 0, 915 }, new[] { 0, 0, 923, 0, 925 });
+                AddItem(r, 96, y + 1, "国民年金保険料等", 110, 4, "KOBETU_D_4_C906", I, "laCheckBox4_0_1");
+                AddItem(r, 96, y + 2, "国民年金保険料等", 110, 4, "KOBETU_D_4_C916", I, "laCheckBox4_0_2");
+                AddItem(r, 96, y + 3, "国民年金保険料等", 110, 4, "KOBETU_D_4_C926", I, "laCheckBox4_0_3");
+                AddFixed(r, 0, 20, 30, "小規模企業共済等掛金");
+                AddItem(r, 0, 21, "中小企業基盤整備機構の共済掛金", 30, 13, "KOBETU_D_4_C931", N, "laTextBox4_0");
+                AddItem(r, 0, 22, "個人型年金加入者掛金", 30, 13, "KOBETU_D_4_C932", N, "laTextBox4_0");
+                AddItem(r, 0, 23, "C1915", 30, 15, "KOBETU_D_4_C1915", S, "laTextBox4_0");
+                AddFixed(r, 0, 24, 30, "控除額（計算）");
+                AddItem(r, 0, 25, "生命保険料の控除額", 30, 13, "KOBETU_D_4_C980", CALC, "laTextBox4_0");
+                AddItem(r, 0, 26, "地震保険料の控除額", 30, 13, "KOBETU_D_4_C895", CALC, "laTextBox4_0");
+                AddItem(r, 0, 27, "社会保険料控除額", 30, 13, "KOBETU_D_4_C927", CALC, "laTextBox4_0");
+                AddItem(r, 0, 28, "小規模企業共済等掛金控除額", 30, 13, "KOBETU_D_4_C934", CALC, "laTextBox4_0");
             }
             #endregion
 
@@ -799,9 +857,30 @@ namespace Hand.Fendevio.Hotei37
         private void LayoutKOBETU7(RowList r, string text_, string combo_)
         {
             AddItem(r, 0, 0, "前回提出分の受給者番号", 20, 20, "KOBETU_D_7_C1203", S, text_);
-            AddColumnGrid(r, 2, "7", S, text_, 1204, 1205, 1206, 1207, 1208, 1209, 1210, 1211, 1213, 1215, 1216, 1217, 1218, 1219, 1220, 1221, 1222, 1223, 1224, 1225);
-            AddItem(r, 0, 8, "提出先の市町村", 20, 30, "KOBETU_D_7_C1333", S, combo_);
-            AddItem(r, 0, 9, "提出先の税務署", 20, 30, "KOBETU_D_7_C1340", S, combo_);
+            // ConvertTeisei が源泉徴収票（KOBETU6）の C1064～C1085 を写す列。見出しは写し元の列の意味（CalculateKOBETU6）。
+            AddItem(r, 0, 2, "種別", 20, 20, "KOBETU_D_7_C1204", S, text_);
+            AddItem(r, 0, 3, "支払金額", 20, 14, "KOBETU_D_7_C1206", N, text_);
+            AddItem(r, 35, 3, "内", 38, 14, "KOBETU_D_7_C1205", N, text_);
+            AddItem(r, 0, 4, "給与所得控除後の金額", 20, 14, "KOBETU_D_7_C1207", N, text_);
+            AddItem(r, 41, 4, "所得控除の額の合計額", 60, 14, "KOBETU_D_7_C1208", N, text_);
+            AddItem(r, 0, 5, "源泉徴収税額", 20, 14, "KOBETU_D_7_C1210", N, text_);
+            AddItem(r, 35, 5, "内", 38, 14, "KOBETU_D_7_C1209", N, text_);
+            AddItem(r, 0, 6, "控除対象配偶者", 20, 4, "KOBETU_D_7_C1211", S, text_);
+            AddItem(r, 41, 6, "控除対象配偶者（乙欄）", 60, 4, "KOBETU_D_7_C1213", S, text_);
+            AddItem(r, 0, 7, "老人控除対象配偶者", 20, 4, "KOBETU_D_7_C1215", S, text_);
+            AddItem(r, 41, 7, "配偶者（特別）控除の額", 60, 14, "KOBETU_D_7_C1216", N, text_);
+            AddFixed(r, 0, 8, 30, "控除対象扶養親族・障害者の数");
+            AddItem(r, 0, 9, "特定扶養親族", 20, 4, "KOBETU_D_7_C1217", S, text_);
+            AddItem(r, 41, 9, "C1218", 60, 4, "KOBETU_D_7_C1218", S, text_);
+            AddItem(r, 0, 10, "老人扶養親族", 20, 4, "KOBETU_D_7_C1220", S, text_);
+            AddItem(r, 26, 10, "うち老親等", 36, 4, "KOBETU_D_7_C1219", S, text_);
+            AddItem(r, 41, 10, "C1221", 60, 4, "KOBETU_D_7_C1221", S, text_);
+            AddItem(r, 0, 11, "その他の扶養親族", 20, 4, "KOBETU_D_7_C1222", S, text_);
+            AddItem(r, 41, 11, "C1223", 60, 4, "KOBETU_D_7_C1223", S, text_);
+            AddItem(r, 0, 12, "特別障害者", 20, 4, "KOBETU_D_7_C1225", S, text_);
+            AddItem(r, 26, 12, "うち同居", 36, 4, "KOBETU_D_7_C1224", S, text_);
+            AddItem(r, 0, 14, "提出先の市町村", 20, 30, "KOBETU_D_7_C1333", S, combo_);
+            AddItem(r, 0, 15, "提出先の税務署", 20, 30, "KOBETU_D_7_C1340", S, combo_);
         }
     }
 }

@@ -324,6 +324,32 @@ namespace Hotei.Tests.Entry
             finally { Fc.MessageManager.AnswerHook = null; }
         }
 
+        /// <summary>
+        /// 保険料控除申告書: the second 一般の生命保険料 policy's premium C817 stands under 支払保険料 on the line 2件目; two 新 policies
+        /// of 30,000 and 40,000 make 生命保険料の控除額 37,500 (70,000 × 1/4 + 20,000).
+        /// </summary>
+        [Fact]
+        public void InsuranceTabCaptionsTheSecondPolicyAndCountsItsPremium()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.保険料控除申告書.ToString()].Selected = true;
+                Cell c = k.GetCell("KOBETU_D_4_C817");
+                var fixedCells = k.RowList.First(x => x.Cells.Contains(c)).FixedCells;
+                Assert.Equal("支払保険料", fixedCells.Where(x => x.Location.X == c.Location.X && x.Location.Y < c.Location.Y).OrderBy(x => x.Location.Y).Last().Text);
+                Assert.Contains(fixedCells, x => x.Location.Y == c.Location.Y && x.Text == "2件目");
+                Enter(k, "KOBETU_D_4_C808", "新");
+                Enter(k, "KOBETU_D_4_C807", "30000");
+                Enter(k, "KOBETU_D_4_C818", "新");
+                Enter(k, "KOBETU_D_4_C817", "40000");
+                Assert.Equal(37500m, Convert.ToDecimal(Data(f).T.Tables["KOBETU4"].Rows[0]["C980"]));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
         /// <summary>行の削除 with the cursor on the second of three dependants removes that line; the third moves up.</summary>
         [Fact]
         public void DeletingADependantLineMovesTheLinesBelowUp()

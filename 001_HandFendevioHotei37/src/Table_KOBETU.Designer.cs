@@ -381,20 +381,20 @@ namespace Hand.Fendevio.Hotei37
             {
                 RowList r = this.rowList15;
                 AddFixed(r, 0, 0, 60, "保険料控除申告書・配偶者特別控除申告書の金額");
-                AddFixed(r, 31, 1, 13, "支払保険料等");
-                AddFixed(r, 45, 1, 13, "控除額");
+                AddFixed(r, 30, 1, 13, "支払保険料等");
+                AddFixed(r, 44, 1, 13, "控除額");
                 // 支払保険料等と控除額の列（0 は欄なし）。新生命 C764・旧生命 C751 などは KOBETU4 の C1451・C1452 などに当たる（CalculateKOBETU6）。
                 string[] names = { "一般の生命保険料（新）", "一般の生命保険料（旧）", "一般の生命保険料（新旧の計）", "一般の生命保険料の控除額", "介護医療保険料",
                     "個人年金保険料（新）", "個人年金保険料（旧）", "個人年金保険料（新旧の計）", "個人年金保険料の控除額", "地震保険料", "旧長期損害保険料", "国民年金保険料等の金額" };
                 int[,] columns = { { 764, 765 }, { 751, 752 }, { 0, 775 }, { 0, 767 }, { 772, 773 }, { 768, 769 }, { 753, 754 }, { 0, 776 }, { 0, 771 }, { 756, 757 }, { 758, 759 }, { 761, 0 } };
                 for (int i = 0; i < names.Length; i++)
                 {
-                    AddFixed(r, 0, 2 + i, 30, names[i]);
+                    AddFixed(r, 0, 2 + i, 29, names[i]);
                     for (int j = 0; j < 2; j++)
                     {
                         if (columns[i, j] != 0)
                         {
-                            AddCell(r, 31 + 14 * j, 2 + i, 13, "KOBETU_D_3_C" + columns[i, j], N, "laTextBox15");
+                            AddCell(r, 30 + 14 * j, 2 + i, 13, "KOBETU_D_3_C" + columns[i, j], N, "laTextBox15");
                         }
                     }
                 }

@@ -398,11 +398,11 @@ namespace Hand.Fendevio.Hotei37
                         }
                     }
                 }
-                AddFixed(r, 0, 15, 30, "控除額（計算）");
+                AddFixed(r, 0, 15, 30, "控除額");
                 AddItem(r, 0, 16, "生命保険料の控除額", 30, 13, "KOBETU_D_3_C755", CALC, "laTextBox15");
                 AddItem(r, 0, 17, "地震保険料の控除額", 30, 13, "KOBETU_D_3_C760", CALC, "laTextBox15");
-                AddItem(r, 0, 18, "社会保険料控除額", 30, 13, "KOBETU_D_3_C762", CALC, "laTextBox15");
-                AddItem(r, 0, 19, "小規模企業共済等掛金控除額", 30, 13, "KOBETU_D_3_C763", CALC, "laTextBox15");
+                AddItem(r, 0, 18, "社会保険料控除額", 30, 13, "KOBETU_D_3_C762", N, "laTextBox15");
+                AddItem(r, 0, 19, "小規模企業共済等掛金控除額", 30, 13, "KOBETU_D_3_C763", N, "laTextBox15");
             }
             this.rowList16 = NewRowList("rowList16", this.ultraTabPageControl12, new Rectangle(3, 660, 10, 10));
             this.rowList16.Visible = false;
@@ -901,21 +901,21 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 0, 5, "源泉徴収税額", 20, 14, "KOBETU_D_7_C1210", N, text_);
             AddItem(r, 35, 5, "内", 38, 14, "KOBETU_D_7_C1209", N, text_);
             AddItem(r, 0, 6, "控除対象配偶者", 20, 4, "KOBETU_D_7_C1211", S, text_);
-            AddItem(r, 41, 6, "控除対象配偶者（乙欄）", 60, 4, "KOBETU_D_7_C1213", S, text_);
+            AddItem(r, 41, 6, "従有", 60, 4, "KOBETU_D_7_C1213", S, text_);
             AddItem(r, 0, 7, "老人控除対象配偶者", 20, 4, "KOBETU_D_7_C1215", S, text_);
             AddItem(r, 41, 7, "配偶者（特別）控除の額", 60, 14, "KOBETU_D_7_C1216", N, text_);
             AddFixed(r, 0, 8, 30, "控除対象扶養親族・障害者の数");
             AddItem(r, 0, 9, "特定扶養親族", 20, 4, "KOBETU_D_7_C1217", S, text_);
-            AddItem(r, 41, 9, "C1218", 60, 4, "KOBETU_D_7_C1218", S, text_);
+            AddItem(r, 41, 9, "従人", 60, 4, "KOBETU_D_7_C1218", S, text_);
             AddItem(r, 0, 10, "老人扶養親族", 20, 4, "KOBETU_D_7_C1220", S, text_);
             AddItem(r, 26, 10, "うち老親等", 36, 4, "KOBETU_D_7_C1219", S, text_);
-            AddItem(r, 41, 10, "C1221", 60, 4, "KOBETU_D_7_C1221", S, text_);
+            AddItem(r, 41, 10, "従人", 60, 4, "KOBETU_D_7_C1221", S, text_);
             AddItem(r, 0, 11, "その他の扶養親族", 20, 4, "KOBETU_D_7_C1222", S, text_);
-            AddItem(r, 41, 11, "C1223", 60, 4, "KOBETU_D_7_C1223", S, text_);
+            AddItem(r, 41, 11, "従人", 60, 4, "KOBETU_D_7_C1223", S, text_);
             AddItem(r, 0, 12, "特別障害者", 20, 4, "KOBETU_D_7_C1225", S, text_);
             AddItem(r, 26, 12, "うち同居", 36, 4, "KOBETU_D_7_C1224", S, text_);
-            AddItem(r, 0, 14, "提出先の市町村", 20, 30, "KOBETU_D_7_C1333", S, combo_);
-            AddItem(r, 0, 15, "提出先の税務署", 20, 30, "KOBETU_D_7_C1340", S, combo_);
+            AddItem(r, 0, 14, "住宅借入金等特別控除区分（1回目）", 20, 30, "KOBETU_D_7_C1333", S, combo_);
+            AddItem(r, 0, 15, "住宅借入金等特別控除区分（2回目）", 20, 30, "KOBETU_D_7_C1340", S, combo_);
         }
     }
 }

@@ -943,7 +943,7 @@ namespace Hand.Fendevio.Hotei37
                                 }
                                 break;
                             case "1142":
-                                if (outrec_.Jyoken.個別判定要素 == "" || outrec_.Jyoken.個別判定要素 == "１行目")
+                                if ((outrec_.Jyoken.個別判定要素 == "" || outrec_.Jyoken.個別判定要素 == "１行目") && base.DataRows[iDataRow].Length > recno_)
                                 {
                                     //年月日のいずれかに0以外の数値が入っていれば出力する
                                     string dateNengappi = "            ";

@@ -439,5 +439,42 @@ namespace Hotei.Tests.Print
             }
             Assert.Equal(new[] { "M64" }, shown);
         }
+
+        /// <summary>
+        /// 個別入力で配偶者と扶養親族（特定扶養・同居老親等）を入れた社員の源泉徴収票（GENHYO_20）は、控除対象配偶者の有無の ○ と
+        /// 扶養親族の数をその見出しの下に印字する。印字設定の 該当有無 を ＊ にすると ○ は ＊ になる。
+        /// </summary>
+        [Fact]
+        public void WithholdingSlipPrintsTheSpouseMarkAndDependantCounts()
+        {
+            var f = MainWindowTests.Window();
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            try
+            {
+                var d = Reports.ReportScreenTests.NewData(f);
+                Reports.ReportScreenTests.Enter(Reports.ReportScreenTests.Open(f, "KSYAIN", "KIHON"), "KSYAIN_D_1_C14", "山田　太郎");
+                var k = (Table_KOBETU)Reports.ReportScreenTests.Open(f, "KOBETU", "NENTYO");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.給料_手当等.ToString()].Selected = true;
+                var typed = new[] { "KOBETU_D_1_C141=3600000", "KOBETU_D_2_C421=YAMADA HANAKO", "KOBETU_D_2_C1960=昭", "KOBETU_D_2_C1961=55",
+                    "KOBETU_D_2_C441=YAMADA JIRO", "KOBETU_D_2_C442=子", "KOBETU_D_2_C1980=平", "KOBETU_D_2_C1981=17", "KOBETU_D_2_C445=5", "KOBETU_D_2_C446=1",
+                    "KOBETU_D_2_C461=YAMADA ICHIRO", "KOBETU_D_2_C462=父", "KOBETU_D_2_C2000=昭", "KOBETU_D_2_C2001=20", "KOBETU_D_2_C465=1", "KOBETU_D_2_C466=1", "KOBETU_D_2_C468=同居" };
+                foreach (var t in typed)
+                {
+                    if (t == typed[1]) k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                    Reports.ReportScreenTests.Enter(k, t.Split('=')[0], t.Split('=')[1]);
+                }
+                Func<string, string> under = caption => Preview("GENHYO_20", d).SkipWhile(t => t != caption).ElementAtOrDefault(1);
+                Assert.Equal("○", under("控除対象配偶者の有無"));
+                Assert.Equal("1", under("特定扶養親族の数"));
+                Assert.Equal("1", under("老人扶養親族の数（内 同居老親等）"));
+                option.GaitouUmu = 1;
+                Assert.Equal("＊", under("控除対象配偶者の有無"));
+            }
+            finally
+            {
+                option.GaitouUmu = 0;
+                Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = null;
+            }
+        }
     }
 }

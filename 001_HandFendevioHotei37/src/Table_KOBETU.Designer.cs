@@ -881,9 +881,9 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 0, y + 14, "配偶者の合計所得", 16, 14, "KOBETU_D_6_C1092", N, text_);
             AddItem(r, 41, y + 14, "国民年金保険料等の金額", 52, 14, "KOBETU_D_6_C1118", N, text_);
             AddItem(r, 0, y + 15, "未成年者", 16, 4, "KOBETU_D_6_C1095", S, text_);
-            AddItem(r, 21, y + 15, "外国人", 28, 4, "KOBETU_D_6_C1103", S, text_);
-            AddItem(r, 33, y + 15, "死亡退職", 41, 4, "KOBETU_D_6_C1104", S, text_);
-            AddItem(r, 46, y + 15, "災害者", 53, 4, "KOBETU_D_6_C1105", S, text_);
+            AddItem(r, 21, y + 15, "死亡退職", 29, 4, "KOBETU_D_6_C1103", S, text_);
+            AddItem(r, 34, y + 15, "災害者", 41, 4, "KOBETU_D_6_C1104", S, text_);
+            AddItem(r, 46, y + 15, "外国人", 53, 4, "KOBETU_D_6_C1105", S, text_);
             AddItem(r, 58, y + 15, "乙欄", 63, 4, "KOBETU_D_6_C1096", S, text_);
             AddItem(r, 0, y + 16, "前職の住所", 16, 62, "KOBETU_D_6_C1129", S, text_);
         }

@@ -914,8 +914,8 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 41, 11, "従人", 60, 4, "KOBETU_D_7_C1223", S, text_);
             AddItem(r, 0, 12, "特別障害者", 20, 4, "KOBETU_D_7_C1225", S, text_);
             AddItem(r, 26, 12, "うち同居", 36, 4, "KOBETU_D_7_C1224", S, text_);
-            AddItem(r, 0, 14, "住宅借入金等特別控除区分（1回目）", 20, 30, "KOBETU_D_7_C1333", S, combo_);
-            AddItem(r, 0, 15, "住宅借入金等特別控除区分（2回目）", 20, 30, "KOBETU_D_7_C1340", S, combo_);
+            AddItem(r, 0, 14, "住宅借入金等特別控除区分（1回目）", 26, 30, "KOBETU_D_7_C1333", S, combo_);
+            AddItem(r, 0, 15, "住宅借入金等特別控除区分（2回目）", 26, 30, "KOBETU_D_7_C1340", S, combo_);
         }
     }
 }

@@ -361,5 +361,59 @@ namespace Hotei.Tests.Print
                 option.Hitokumi = saved;
             }
         }
+
+        /// <summary>
+        /// 白紙A5印刷 of an employee typed on 個別入力 with a spouse, a 特定扶養 (平成17年生まれ) and a 同居老親等 (昭和25年生まれ) dependant:
+        /// the slip (GENHYO_17) carries the 控除対象配偶者 mark ○ under 有, 1 under 特定 and 1 under 扶養親族の 老人 (its 内 同居老親等).
+        /// </summary>
+        [Fact]
+        public void A5SlipCarriesTheSpouseMarkAndDependantCounts()
+        {
+            var entry = typeof(Hotei.Tests.Entry.EntryScreenTests);
+            Func<string, object[], object> call = (name, args) => entry.GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
+            call("Answer", new object[] { new System.Collections.Generic.List<string>() });
+            try
+            {
+                var f = (FormMain)call("NewCompany", new object[] { new string[0] });
+                var k = (Table_KOBETU)entry.GetMethod("Open", BindingFlags.Static | BindingFlags.NonPublic).MakeGenericMethod(typeof(Table_KOBETU)).Invoke(null, new object[] { f, "KOBETU" });
+                Action<string, string> enter = (field, text) => call("Enter", new object[] { k, field, text });
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.給料_手当等.ToString()].Selected = true;
+                enter("KOBETU_D_1_C141", "3600000");
+                call("TypeSpouse", new object[] { k });
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                foreach (var p in new[] { new[] { "441", "YAMADA JIRO", "子", "平", "17", "同居" }, new[] { "461", "YAMADA ICHIRO", "父", "昭", "25", "同居" } })
+                {
+                    int b = int.Parse(p[0]);
+                    enter("KOBETU_D_2_C" + b, p[1]);
+                    enter("KOBETU_D_2_C" + (b + 1), p[2]);
+                    enter("KOBETU_D_2_C" + (1980 + b - 441), p[3]);
+                    enter("KOBETU_D_2_C" + (1981 + b - 441), p[4]);
+                    enter("KOBETU_D_2_C" + (b + 4), "5");
+                    enter("KOBETU_D_2_C" + (b + 5), "1");
+                    enter("KOBETU_D_2_C" + (b + 7), p[5]);
+                }
+                var load = typeof(PrintHakushiA5Dialog).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei")
+                    .GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+                var pc = (PrintClass)load.Invoke(null, new object[] { "GENHYO_17_C", (DataManager)call("Data", new object[] { f }), false, false, false });
+                pc.SetSelectedItems(new[] { true });
+                pc.TargetFlags = 1;
+                var printed = new System.Collections.Generic.List<OutRecClass>();
+                var doc = new HandDocument { PrintMode = PrintMode.A5 };
+                foreach (DrawClass dc in pc.DrawClasses)
+                {
+                    dc.onProcessData += (ref OutRecClass o) => printed.Add(o);
+                    doc.DrawClassList.Add(dc);
+                }
+                Assert.Equal(1, Pages(doc));
+                // what stands in the cell just under each caption of that text
+                Func<string, string[]> under = caption => printed.Where(c => c.FieldName.ToString() == "" && c.Text[0] == caption)
+                    .Select(c => printed.Where(v => v.FieldName.ToString() != "" && Math.Abs(v.Range.Y - c.Range.Bottom) < 0.01f && v.Range.X >= c.Range.X && v.Range.X < c.Range.X + 3)
+                        .Single().Text[0]).ToArray();
+                Assert.Equal(new[] { "○" }, under("有"));
+                Assert.Equal(new[] { "1" }, under("特定"));
+                Assert.Equal(new[] { "", "1" }, under("老人"));     // 控除対象配偶者の老人, 扶養親族の老人（内 老親等）
+            }
+            finally { Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = null; }
+        }
     }
 }

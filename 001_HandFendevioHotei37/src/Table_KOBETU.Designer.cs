@@ -98,19 +98,6 @@ namespace Hand.Fendevio.Hotei37
             return AddCell(rowList_, vx_, y_, w_, field_, kind_, control_);
         }
 
-        /// <summary>
-        /// 列名だけで並べる区画（4 列）。見出しは列名。
-        /// </summary>
-        private static void AddColumnGrid(RowList rowList_, int y0_, string table_, string kind_, string control_, params int[] columns_)
-        {
-            for (int i = 0; i < columns_.Length; i++)
-            {
-                int x = (i % 4) * 24;
-                int y = y0_ + i / 4;
-                AddItem(rowList_, x, y, "C" + columns_[i], x + 7, 15, "KOBETU_D_" + table_ + "_C" + columns_[i], kind_, control_);
-            }
-        }
-
         /// <summary>保険料控除申告書の明細の列（保険会社等の名称・契約者・受取人等・新旧等・支払保険料）の x と幅</summary>
         private static readonly int[] HokenX = { 21, 42, 57, 72, 82 };
         private static readonly int[] HokenW = { 20, 14, 14, 9, 13 };

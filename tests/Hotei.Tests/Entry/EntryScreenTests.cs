@@ -18,11 +18,11 @@ namespace Hotei.Tests.Entry
     /// <summary>個別入力・給与賞与の明細・月別の入力画面, opened through the main window as the menu opens them.</summary>
     public class EntryScreenTests
     {
-        static DataManager Data(FormMain f) =>
+        internal static DataManager Data(FormMain f) =>
             (DataManager)typeof(FormMainBase).GetField("_dataManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
 
         /// <summary>新規作成 and one employee (山田) or the ones named, the employees' rows made by the program's calculation.</summary>
-        static FormMain NewCompany(params string[] names)
+        internal static FormMain NewCompany(params string[] names)
         {
             var f = Win.Window();
             Win.Tool(f, f.Toolbars.Tools["新規作成"]);
@@ -41,14 +41,14 @@ namespace Hotei.Tests.Entry
             return f;
         }
 
-        static T Open<T>(FormMain f, string id) where T : FormMDIBase
+        internal static T Open<T>(FormMain f, string id) where T : FormMDIBase
         {
             f.MDIFormShow(id, "NENTYO", id);
             return Assert.IsType<T>(f.ActiveMdiChild);
         }
 
         /// <summary>Answers each message as the user would (No to "save the data?"), and notes its ID.</summary>
-        static void Answer(List<string> shown)
+        internal static void Answer(List<string> shown)
         {
             Fc.MessageManager.AnswerHook = s => { shown.Add(s.ID); return s.Button.Contains("No") ? "No" : s.Button.Count > 0 ? s.Button[0] : "OK"; };
         }
@@ -68,7 +68,7 @@ namespace Hotei.Tests.Entry
             return r.FixedCells.Single(x => x.Location.Y == c.Location.Y && x.Location.X + x.Size.Width + 1 == c.Location.X).Text;
         }
 
-        static void Enter(FormMDIBase m, string field, string text)
+        internal static void Enter(FormMDIBase m, string field, string text)
         {
             Assert.True(m.MoveFieldNo(field), field);
             var editor = (Control)m.Row.Editor;
@@ -229,7 +229,7 @@ namespace Hotei.Tests.Entry
         }
 
         /// <summary>A spouse typed on 扶養控除等 (昭和55年生まれ), with その他所得 500,000 typed on 基礎控除・配偶者控除等.</summary>
-        static void TypeSpouse(Table_KOBETU k)
+        internal static void TypeSpouse(Table_KOBETU k)
         {
             k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
             Enter(k, "KOBETU_D_2_C421", "YAMADA HANAKO");

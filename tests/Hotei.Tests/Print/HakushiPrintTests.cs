@@ -369,17 +369,15 @@ namespace Hotei.Tests.Print
         [Fact]
         public void A5SlipCarriesTheSpouseMarkAndDependantCounts()
         {
-            var entry = typeof(Hotei.Tests.Entry.EntryScreenTests);
-            Func<string, object[], object> call = (name, args) => entry.GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
-            call("Answer", new object[] { new System.Collections.Generic.List<string>() });
+            Hotei.Tests.Entry.EntryScreenTests.Answer(new System.Collections.Generic.List<string>());
             try
             {
-                var f = (FormMain)call("NewCompany", new object[] { new string[0] });
-                var k = (Table_KOBETU)entry.GetMethod("Open", BindingFlags.Static | BindingFlags.NonPublic).MakeGenericMethod(typeof(Table_KOBETU)).Invoke(null, new object[] { f, "KOBETU" });
-                Action<string, string> enter = (field, text) => call("Enter", new object[] { k, field, text });
+                var f = Hotei.Tests.Entry.EntryScreenTests.NewCompany();
+                var k = Hotei.Tests.Entry.EntryScreenTests.Open<Table_KOBETU>(f, "KOBETU");
+                Action<string, string> enter = (field, text) => Hotei.Tests.Entry.EntryScreenTests.Enter(k, field, text);
                 k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.給料_手当等.ToString()].Selected = true;
                 enter("KOBETU_D_1_C141", "3600000");
-                call("TypeSpouse", new object[] { k });
+                Hotei.Tests.Entry.EntryScreenTests.TypeSpouse(k);
                 k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
                 foreach (var p in new[] { new[] { "441", "YAMADA JIRO", "子", "平", "17", "同居" }, new[] { "461", "YAMADA ICHIRO", "父", "昭", "25", "同居" } })
                 {
@@ -394,7 +392,7 @@ namespace Hotei.Tests.Print
                 }
                 var load = typeof(PrintHakushiA5Dialog).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei")
                     .GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
-                var pc = (PrintClass)load.Invoke(null, new object[] { "GENHYO_17_C", (DataManager)call("Data", new object[] { f }), false, false, false });
+                var pc = (PrintClass)load.Invoke(null, new object[] { "GENHYO_17_C", Hotei.Tests.Entry.EntryScreenTests.Data(f), false, false, false });
                 pc.SetSelectedItems(new[] { true });
                 pc.TargetFlags = 1;
                 var printed = new System.Collections.Generic.List<OutRecClass>();

@@ -75,6 +75,7 @@ namespace Hotei.Tests.Settings
         [Fact]
         public void LedgerOptionsPrintWhatTheirCaptionsSay()
         {
+            Hotei.Tests.Main.MainWindowTests.Window();   // the program's CalculateMain registers the calculation order
             string old = ConfigManager.ConfigFilePath;
             ConfigManager.ConfigFilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "Config.xml");
             try
@@ -85,7 +86,6 @@ namespace Hotei.Tests.Settings
                 DataRow e = d.T.Tables["KSYAIN1"].Rows[0];
                 e["C1"] = 1; e["C11"] = 101; e["C14"] = "給与　一郎"; e["C55"] = ""; e["C56"] = 1985; e["C53"] = 5; e["C54"] = 1;
                 d.T.Tables["KOBETU6"].Rows[0]["C1063"] = "R7-55";
-                new CalculateMain(d);
                 CalculateMain.AllExecute(d, EventArgs.Empty);
                 var cases = new[]
                 {

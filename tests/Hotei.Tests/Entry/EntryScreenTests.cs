@@ -239,34 +239,6 @@ namespace Hotei.Tests.Entry
             Enter(k, "KOBETU_D_8_C1924", "500000");
         }
 
-        /// <summary>Two dependants typed on 扶養控除等: a child born 平成17年 (特定扶養) and a father born 昭和20年 living with the employee (同居老親等).</summary>
-        internal static void TypeDependants(Table_KOBETU k)
-        {
-            k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
-            foreach (var (b, name, era, year) in new[] { (441, "Yamada Jiro", "平", "17"), (461, "Yamada Ichiro", "昭", "20") })
-            {
-                Enter(k, "KOBETU_D_2_C" + b, name);
-                Enter(k, "KOBETU_D_2_C" + (b + 1539), era);
-                Enter(k, "KOBETU_D_2_C" + (b + 1540), year);
-            }
-            Assert.True(k.MoveFieldNo("KOBETU_D_2_C468"));                    // the father lives with the employee
-            var together = (ComboBox)k.Row.Editor;
-            together.SelectedIndex = together.Items.IndexOf("同居");
-            ((IInputCompo)together).LeaveCell();
-        }
-
-        /// <summary>新規作成 and 山田 on 個別入力, paid 3,600,000 in January, with the spouse (TypeSpouse) and the two dependants (TypeDependants).</summary>
-        internal static FormMain CompanyWithSpouseAndDependants()
-        {
-            var f = NewCompany();
-            var k = Open<Table_KOBETU>(f, "KOBETU");
-            k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.給料_手当等.ToString()].Selected = true;
-            Enter(k, "KOBETU_D_1_C141", "3600000");
-            TypeSpouse(k);
-            TypeDependants(k);
-            return f;
-        }
-
         /// <summary>扶養控除等: the spouse's name (C421, as the calculation and the import use it) stands under 氏名, 控除対象 over C429.</summary>
         [Fact]
         public void SpouseNameStandsUnderItsCaption()
@@ -340,7 +312,17 @@ namespace Hotei.Tests.Entry
             {
                 var f = NewCompany();
                 var k = Open<Table_KOBETU>(f, "KOBETU");
-                TypeDependants(k);
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                foreach (var (b, name, era, year) in new[] { (441, "Yamada Jiro", "平", "17"), (461, "Yamada Ichiro", "昭", "20") })
+                {
+                    Enter(k, "KOBETU_D_2_C" + b, name);
+                    Enter(k, "KOBETU_D_2_C" + (b + 1539), era);
+                    Enter(k, "KOBETU_D_2_C" + (b + 1540), year);
+                }
+                Assert.True(k.MoveFieldNo("KOBETU_D_2_C468"));                    // the father lives with the employee
+                var together = (ComboBox)k.Row.Editor;
+                together.SelectedIndex = together.Items.IndexOf("同居");
+                ((IInputCompo)together).LeaveCell();
                 k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.源泉徴収票_新規.ToString()].Selected = true;
                 Assert.Equal(1m, Shown(k, "KOBETU_D_6_C1077"));
                 Assert.Equal("特定扶養", Caption(k, "KOBETU_D_6_C1077"));

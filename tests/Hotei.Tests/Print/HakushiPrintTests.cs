@@ -363,7 +363,7 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
-        /// 白紙A5印刷 of an employee typed on 個別入力 with a spouse, a 特定扶養 (平成17年生まれ) and a 同居老親等 (昭和20年生まれ) dependant:
+        /// 白紙A5印刷 of an employee typed on 個別入力 with a spouse, a 特定扶養 (平成17年生まれ) and a 同居老親等 (昭和25年生まれ) dependant:
         /// the slip (GENHYO_17) carries the 控除対象配偶者 mark ○ under 有, 1 under 特定 and 1 under 扶養親族の 老人 (its 内 同居老親等).
         /// </summary>
         [Fact]
@@ -372,7 +372,24 @@ namespace Hotei.Tests.Print
             Hotei.Tests.Entry.EntryScreenTests.Answer(new System.Collections.Generic.List<string>());
             try
             {
-                var f = Hotei.Tests.Entry.EntryScreenTests.CompanyWithSpouseAndDependants();
+                var f = Hotei.Tests.Entry.EntryScreenTests.NewCompany();
+                var k = Hotei.Tests.Entry.EntryScreenTests.Open<Table_KOBETU>(f, "KOBETU");
+                Action<string, string> enter = (field, text) => Hotei.Tests.Entry.EntryScreenTests.Enter(k, field, text);
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.給料_手当等.ToString()].Selected = true;
+                enter("KOBETU_D_1_C141", "3600000");
+                Hotei.Tests.Entry.EntryScreenTests.TypeSpouse(k);
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                foreach (var p in new[] { new[] { "441", "YAMADA JIRO", "子", "平", "17", "同居" }, new[] { "461", "YAMADA ICHIRO", "父", "昭", "25", "同居" } })
+                {
+                    int b = int.Parse(p[0]);
+                    enter("KOBETU_D_2_C" + b, p[1]);
+                    enter("KOBETU_D_2_C" + (b + 1), p[2]);
+                    enter("KOBETU_D_2_C" + (1980 + b - 441), p[3]);
+                    enter("KOBETU_D_2_C" + (1981 + b - 441), p[4]);
+                    enter("KOBETU_D_2_C" + (b + 4), "5");
+                    enter("KOBETU_D_2_C" + (b + 5), "1");
+                    enter("KOBETU_D_2_C" + (b + 7), p[5]);
+                }
                 var load = typeof(PrintHakushiA5Dialog).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei")
                     .GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
                 var pc = (PrintClass)load.Invoke(null, new object[] { "GENHYO_17_C", Hotei.Tests.Entry.EntryScreenTests.Data(f), false, false, false });

@@ -447,11 +447,22 @@ namespace Hotei.Tests.Print
         [Fact]
         public void WithholdingSlipPrintsTheSpouseMarkAndDependantCounts()
         {
+            var f = MainWindowTests.Window();
             var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
-            Entry.EntryScreenTests.Answer(new List<string>());
             try
             {
-                var d = Entry.EntryScreenTests.Data(Entry.EntryScreenTests.CompanyWithSpouseAndDependants());
+                var d = Reports.ReportScreenTests.NewData(f);
+                Reports.ReportScreenTests.Enter(Reports.ReportScreenTests.Open(f, "KSYAIN", "KIHON"), "KSYAIN_D_1_C14", "山田　太郎");
+                var k = (Table_KOBETU)Reports.ReportScreenTests.Open(f, "KOBETU", "NENTYO");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.給料_手当等.ToString()].Selected = true;
+                var typed = new[] { "KOBETU_D_1_C141=3600000", "KOBETU_D_2_C421=YAMADA HANAKO", "KOBETU_D_2_C1960=昭", "KOBETU_D_2_C1961=55",
+                    "KOBETU_D_2_C441=YAMADA JIRO", "KOBETU_D_2_C442=子", "KOBETU_D_2_C1980=平", "KOBETU_D_2_C1981=17", "KOBETU_D_2_C445=5", "KOBETU_D_2_C446=1",
+                    "KOBETU_D_2_C461=YAMADA ICHIRO", "KOBETU_D_2_C462=父", "KOBETU_D_2_C2000=昭", "KOBETU_D_2_C2001=20", "KOBETU_D_2_C465=1", "KOBETU_D_2_C466=1", "KOBETU_D_2_C468=同居" };
+                foreach (var t in typed)
+                {
+                    if (t == typed[1]) k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                    Reports.ReportScreenTests.Enter(k, t.Split('=')[0], t.Split('=')[1]);
+                }
                 Func<string, string> under = caption => Preview("GENHYO_20", d).SkipWhile(t => t != caption).ElementAtOrDefault(1);
                 Assert.Equal("○", under("控除対象配偶者の有無"));
                 Assert.Equal("1", under("特定扶養親族の数"));

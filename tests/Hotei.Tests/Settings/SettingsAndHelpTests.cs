@@ -102,12 +102,7 @@ namespace Hotei.Tests.Settings
                             Choice(form.Controls.Find("源泉徴収簿", true)[0], caption).Checked = true;
                         Find<Button>(form, "buttonOK").PerformClick();
                     }
-                    var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei").GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
-                    var pc = (PrintClass)load.Invoke(null, new object[] { "KGENBO", d, true, false, false });
-                    pc.SetSelectedItems(1);
-                    var doc = new HandDocument { PrintMode = PrintMode.Preview, DocumentName = pc.DocumentName };
-                    doc.DrawClassList.AddRange(pc.DrawClasses);
-                    var drawn = Print.ReportPrintTests.Render(doc, out int pages);
+                    var drawn = Drawn("KGENBO", d);
                     foreach (string text in c.Shown) Assert.Contains(text, drawn);
                     foreach (string text in c.Hidden) Assert.DoesNotContain(text, drawn);
                 }
@@ -117,6 +112,62 @@ namespace Hotei.Tests.Settings
                 ConfigManager.ConfigFilePath = old;
                 ConfigManager.GetInstance().Load();
             }
+        }
+
+        /// <summary>
+        /// 印字設定 ▸ 扶養控除等 / 基礎控除等: 社員名、印マーク、所得の見積額、「異動なし」 print only when chosen, and the
+        /// 基礎控除等申告書 prints the spouse's amounts formatted under their own captions.
+        /// </summary>
+        [Fact]
+        public void DeclarationOptionsPrintWhatTheirCaptionsSay()
+        {
+            Hotei.Tests.Main.MainWindowTests.Window();
+            string old = ConfigManager.ConfigFilePath;
+            ConfigManager.ConfigFilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "Config.xml");
+            try
+            {
+                ConfigManager.GetInstance().Load();
+                var d = NewDataSet.Create();
+                foreach (string table in new[] { "KSYAIN1", "KOBETU1", "KOBETU2", "KOBETU5", "KOBETU8" }) d.CreateInitDBRows(table, 1);
+                d.T.Tables["KSYAIN1"].Rows[0]["C1"] = 1; d.T.Tables["KSYAIN1"].Rows[0]["C14"] = "給与　一郎";
+                DataRow s = d.T.Tables["KOBETU2"].Rows[0];
+                s["C421"] = "給与　花子"; s["C1960"] = "昭"; s["C1961"] = 60; s["C425"] = 4; s["C426"] = 1;
+                d.T.Tables["KOBETU8"].Rows[0]["C1922"] = 1000000m;
+                CalculateMain.AllExecute(d, EventArgs.Empty);
+                foreach (bool on in new[] { false, true })
+                {
+                    using (var form = new FormPrintSetting(d, "SKISOH"))
+                    {
+                        form.Show();
+                        foreach (string name in new[] { "HaigusyaGoukei_2", on ? "Anatanoshimei_3" : "Anatanoshimei_1", on ? "Ouin_2" : "Ouin_1", on ? "Souinai_2" : "Souinai_1", on ? "Idounashi_2" : "Idounashi_1" })
+                            ((RadioButton)form.Controls.Find("radioButton" + name, true)[0]).Checked = true;
+                        Find<Button>(form, "buttonOK").PerformClick();
+                    }
+                    var kiso = Drawn("SKISOH", d);
+                    var fuyo = Drawn("SHUYOU", d);
+                    Assert.Equal(on, kiso.Contains("給与　一郎"));
+                    foreach (string text in new[] { "㊞", "相違ありません" }) { Assert.Equal(on, kiso.Contains(text)); Assert.Equal(on, fuyo.Contains(text)); }
+                    Assert.Equal(on ? 2 : 1, fuyo.FindAll(t => t == "異動なし").Count);   // the caption and the mark
+                    Assert.Equal("1,000,000", kiso[kiso.IndexOf("配偶者の給与収入") + 1]);
+                    Assert.Equal("350,000", kiso[kiso.IndexOf("配偶者の給与所得") + 1]);
+                    Assert.Equal("380,000", kiso[kiso.IndexOf("配偶者控除額") + 1]);
+                }
+            }
+            finally
+            {
+                ConfigManager.ConfigFilePath = old;
+                ConfigManager.GetInstance().Load();
+            }
+        }
+
+        static System.Collections.Generic.List<string> Drawn(string id, DataManager d)
+        {
+            var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei").GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            var pc = (PrintClass)load.Invoke(null, new object[] { id, d, true, false, false });
+            pc.SetSelectedItems(1);
+            var doc = new HandDocument { PrintMode = PrintMode.Preview, DocumentName = pc.DocumentName };
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            return Print.ReportPrintTests.Render(doc, out int pages);
         }
 
         static RadioButton Choice(Control parent, string caption)

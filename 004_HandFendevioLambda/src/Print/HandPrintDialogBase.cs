@@ -206,6 +206,7 @@ namespace Hand.Fendevio.Lambda.Print
       {
         PrinterSettings settings = this.printer.PrinterSettings;
         settings.DefaultPageSettings.PaperSize = GetPrinterPaperSize(settings.DefaultPageSettings.PaperSize, this.printer);
+        SaveInjiSettei();
         result = OnPrintOut();
       }
       finally
@@ -220,7 +221,6 @@ namespace Hand.Fendevio.Lambda.Print
       }
       if (result == 0)
       {
-        SaveInjiSettei();
         SavePrintSettings();
         this.DialogResult = DialogResult.OK;
       }

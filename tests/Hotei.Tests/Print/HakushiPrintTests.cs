@@ -202,6 +202,34 @@ namespace Hotei.Tests.Print
                     typeof(HandPrintDialogBase).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty })));
             }
         }
+
+        /// <summary>白紙印刷 ▸ 印字設定: 整理番号の欄 changed to 給与支払報告書番号 and 印刷 at once prints that number on the 源泉徴収簿 of this print.</summary>
+        [Fact]
+        public void PrintSettingChangedBeforePrintingAppliesToThatPrint()
+        {
+            var d = Staff(0);
+            d.T.Tables["KOBETU6"].Select("", "VIEWIDX")[0]["C1063"] = "JK0101";
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            int saved = option.SeiriNumber;
+            try
+            {
+                option.SeiriNumber = 0;
+                using (var dlg = new Hakushi { DataManager = d })
+                {
+                    dlg.Show();
+                    dlg.Choose("KGENBO", new[] { true, false, false });
+                    Controls(dlg).OfType<RadioButton>().Single(r => r.Text == "給与支払報告書番号を印字する").Checked = true;
+                    string text = ReportPrintTests.Printed(() =>
+                        typeof(HandPrintDialogBase).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty }))[0];
+                    Assert.Contains("JK0101", text);
+                }
+            }
+            finally
+            {
+                option.SeiriNumber = saved;
+            }
+        }
+
         /// <summary>白紙印刷 of a portrait form and a landscape one through CUPS: each comes out on its own paper (Mono keeps one paper per job).</summary>
         [Fact]
         public void PortraitAndLandscapeFormsEachOnTheirOwnPaper()

@@ -173,7 +173,7 @@ namespace Hotei.Tests.Print
             Assert.Contains("給料計", drawn);
         }
 
-        /// <summary>源泉徴収簿の年末調整の欄: PrintKGENBO が計算する配偶者の合計所得・生命保険料・旧長期損害保険料・国民年金保険料等と
+        /// <summary>源泉徴収簿の年末調整の欄: PrintKGENBO が計算する配偶者の合計所得・個人年金保険料（新・旧）・旧長期損害保険料・国民年金保険料等と
         /// 特定親族特別控除額を見出しの下に、前職分を三行（名前、支払金額・徴収税額・社会保険料等）で印字する（CUPS の PDF）。</summary>
         [Fact]
         public void WithholdingLedgerPrintsTheYearEndBoxesAndThePreviousEmployer()
@@ -189,7 +189,7 @@ namespace Hotei.Tests.Print
             doc.PrintMode = PrintMode.プリンタ;
             foreach (DrawClass dc in doc.DrawClassList) dc.TargetFlags = (int)Targets.提出用;
             string text = Printed(() => doc.Print())[0];
-            foreach (string s in new[] { "配偶者の合計所得", "350,000", "一般の生命保険料（新・旧の計）", "150,000", "旧長期損害保険料の金額", "15,000",
+            foreach (string s in new[] { "配偶者の合計所得", "350,000", "個人年金保険料の金額", "150,000", "旧長期損害保険料の金額", "15,000",
                 "国民年金保険料等の金額", "200,000", "特定親族特別控除額", "〔410,000円〕", "支払金額600,000円徴収税額90,000円社会保険料等12,000円" })
                 Assert.Contains(s, text);
         }

@@ -285,6 +285,8 @@ namespace Hand.Fendevio.Hotei37
             this.laCheckBox2_0_7 = NewEditor<laCheckBox>("laCheckBox2_0_7", this.ultraTabPageControl3);
             this.laCheckBox2_0_8 = NewEditor<laCheckBox>("laCheckBox2_0_8", this.ultraTabPageControl3);
             this.laCheckBox2_0_9 = NewEditor<laCheckBox>("laCheckBox2_0_9", this.ultraTabPageControl3);
+            this.laCheckBox2_0_10 = NewEditor<laCheckBox>("laCheckBox2_0_10", this.ultraTabPageControl3);
+            this.laCheckBox2_0_11 = NewEditor<laCheckBox>("laCheckBox2_0_11", this.ultraTabPageControl3);
             this.laRadioButton2_0_1_1 = NewRadio("laRadioButton2_0_1_1", "甲欄");
             this.laRadioButton2_0_1_2 = NewRadio("laRadioButton2_0_1_2", "甲欄(年調なし)");
             this.laRadioButton2_0_1_3 = NewRadio("laRadioButton2_0_1_3", "乙欄");
@@ -321,6 +323,8 @@ namespace Hand.Fendevio.Hotei37
             this.laCheckBox2_3_6 = NewEditor<laCheckBox>("laCheckBox2_3_6", this.ultraTabPageControl2);
             this.laCheckBox2_3_7 = NewEditor<laCheckBox>("laCheckBox2_3_7", this.ultraTabPageControl2);
             this.laCheckBox2_3_8 = NewEditor<laCheckBox>("laCheckBox2_3_8", this.ultraTabPageControl2);
+            this.laCheckBox2_3_10 = NewEditor<laCheckBox>("laCheckBox2_3_10", this.ultraTabPageControl2);
+            this.laCheckBox2_3_11 = NewEditor<laCheckBox>("laCheckBox2_3_11", this.ultraTabPageControl2);
             this.laRadioButton1 = NewRadio("laRadioButton1", "甲欄");
             this.laRadioButton2 = NewRadio("laRadioButton2", "甲欄(年調なし)");
             this.laRadioButton5 = NewRadio("laRadioButton5", "乙欄");
@@ -619,18 +623,27 @@ namespace Hand.Fendevio.Hotei37
         private void LayoutKOBETU2Top(RowList r, string text_, string combo_, string radio_, string check_)
         {
             AddItem(r, 0, 0, "年末調整の区分", 18, 50, "KOBETU_D_2_C401", I, radio_);
-            AddItem(r, 0, 1, "本人：障害者", 18, 20, "KOBETU_D_2_C407", S, combo_);
-            AddItem(r, 40, 1, "寡婦・ひとり親", 58, 20, "KOBETU_D_2_C408", S, combo_);
-            AddItem(r, 0, 2, "勤労学生", 18, 4, "KOBETU_D_2_C720", I, check_ + "1");
-            AddItem(r, 24, 2, "⑱", 30, 4, "KOBETU_D_2_C721", I, check_ + "2");
-            AddItem(r, 40, 2, "本人が特別障害者", 58, 4, "KOBETU_D_2_C726", I, check_ + "3");
-            AddItem(r, 0, 3, "同居老親等の有無", 18, 4, "KOBETU_D_2_C1924", I, check_ == "laCheckBox2_0_" ? "laCheckBox2_0_9" : check_ + "4");
+            AddItem(r, 0, 1, "世帯主氏名", 18, 20, "KOBETU_D_2_C407", S, text_);
+            AddItem(r, 40, 1, "世帯主続柄", 58, 20, "KOBETU_D_2_C408", S, text_);
+            // 配偶者の有無は C720（有）と C721（無）の対（Global.asax.cs が片方を消す）
+            AddFixed(r, 0, 2, 13, "配偶者の有無");
+            AddItem(r, 14, 2, "有", 18, 4, "KOBETU_D_2_C720", I, check_ + "1");
+            AddItem(r, 24, 2, "無", 28, 4, "KOBETU_D_2_C721", I, check_ + "2");
+            AddItem(r, 40, 2, "本人が特別障害者", 58, 4, "KOBETU_D_2_C726", CALCS, text_);
+            // 本人の障害者 C409・特別障害者 C410、寡婦 C727・ひとり親 C728 はそれぞれ対（Global.asax.cs）
+            AddItem(r, 0, 3, "本人：障害者", 18, 4, "KOBETU_D_2_C409", I, check_ + "3");
+            AddItem(r, 24, 3, "特別障害者", 36, 4, "KOBETU_D_2_C410", I, check_ + "7");
+            AddItem(r, 40, 3, "寡婦", 58, 4, "KOBETU_D_2_C727", I, check_ + "8");
+            AddItem(r, 64, 3, "ひとり親", 76, 4, "KOBETU_D_2_C728", I, check_ + "10");
             AddItem(r, 0, 4, "障害者控除額", 18, 13, "KOBETU_D_2_C411", CALC, text_);
             AddItem(r, 40, 4, "寡婦等控除額", 58, 13, "KOBETU_D_2_C729", CALC, text_);
             AddItem(r, 0, 5, "扶養控除額", 18, 13, "KOBETU_D_2_C638", CALC, text_);
-            AddItem(r, 40, 5, "障害者等の控除額", 58, 13, "KOBETU_D_2_C417", CALC, text_);
+            AddItem(r, 40, 5, "同居老親等の有無", 58, 4, "KOBETU_D_2_C1924", I, check_ == "laCheckBox2_0_" ? "laCheckBox2_0_9" : check_ + "4");
             AddItem(r, 0, 6, "本人の合計所得金額", 18, 13, "KOBETU_D_2_C724", N, text_);
             AddItem(r, 40, 6, "配偶者控除額", 58, 13, "KOBETU_D_2_C431", CALC, text_);
+            // 勤労学生 C416 と控除額 C417 は配偶者の氏名 C421 の上（TABLE_KOBETU.3.cs の移動先）
+            AddItem(r, 0, 7, "勤労学生", 18, 4, "KOBETU_D_2_C416", I, check_ + "11");
+            AddItem(r, 40, 7, "勤労学生控除額", 58, 13, "KOBETU_D_2_C417", CALC, text_);
             AddFixed(r, 0, 8, 30, "配偶者");
             AddItem(r, 0, 9, "氏名", 18, 24, "KOBETU_D_2_C421", S, text_);
             AddItem(r, 44, 9, "続柄", 50, 6, "KOBETU_D_2_C422", S, text_);

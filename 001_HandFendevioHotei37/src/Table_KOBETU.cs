@@ -210,6 +210,10 @@ namespace Hand.Fendevio.Hotei37
         private laTextBox laTextBox5_1;
         private RowList rowList5_1;
         private laCheckBox laCheckBox2_0_9;
+        private laCheckBox laCheckBox2_0_10;
+        private laCheckBox laCheckBox2_0_11;
+        private laCheckBox laCheckBox2_3_10;
+        private laCheckBox laCheckBox2_3_11;
 
         /// <summary>
         /// This exposes the toolbar so other code can reach the employee selector, while the field

@@ -336,6 +336,37 @@ namespace Hotei.Tests.Entry
         }
 
         /// <summary>
+        /// 扶養控除等: the employee's own marks are ticked under their captions; 障害者 clears 特別障害者 (the pair Global.asax makes),
+        /// and 障害者 270,000 + ひとり親 350,000 + 勤労学生 270,000 reach 年末調整, their ○ the 源泉徴収票 tab.
+        /// </summary>
+        [Fact]
+        public void OwnMarksGiveTheirDeductionsAndSlipMarks()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                foreach (var (c, caption) in new[] { ("C410", "特別障害者"), ("C409", "本人：障害者"), ("C728", "ひとり親"), ("C416", "勤労学生") })
+                {
+                    Assert.Equal(caption, Caption(k, "KOBETU_D_2_" + c));
+                    Assert.True(k.MoveFieldNo("KOBETU_D_2_" + c));
+                    ((CheckBox)k.Row.Editor).Checked = true;
+                }
+                Assert.Equal("世帯主氏名", Caption(k, "KOBETU_D_2_C407"));
+                Assert.Equal("無", Caption(k, "KOBETU_D_2_C721"));
+                Assert.Equal(0, Convert.ToInt32(Data(f).T.Tables["KOBETU2"].Rows[0]["C410"]));
+                Assert.Equal("扶養控除額及び障害者等の控除額", Caption(k, "KOBETU_D_5_C1015"));
+                Assert.Equal(890000m, (decimal)Data(f).T.Tables["KOBETU5"].Rows[0]["C1015"]);
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.源泉徴収票_新規.ToString()].Selected = true;
+                Assert.Equal(new[] { "", "○", "", "○", "○" }, new[] { "C1097", "C1098", "C1099", "C1312", "C1102" }.Select(c =>
+                    k.MoveFieldNo("KOBETU_D_6_" + c) ? ((Control)k.Row.Editor).Text : null));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>
         /// 保険料控除申告書: the C906 check box (the 国民年金 flag the import sets) is captioned so; the 旧長期 choice is typed in C877,
         /// which makes its 30,000 a 旧長期損害保険料 (地震保険料の控除額 15,000).
         /// </summary>

@@ -583,14 +583,15 @@ namespace Hand.Fendevio.Hotei37
             isDenshi_ = true;
             break;
           default:
-            // 扶養親族 1～10 の区分（C448+20n、同居）と対象（C1537+20n、控除対象外）は、どの行も 1 人目の列の名前のリスト
+            // 扶養親族 1～10 の区分（C448+20n、同居）、非居住者（C1520+20n、○）、対象（C1537+20n、控除対象外）、翌年分の印刷（C1538+20n）、
+            // 理由（C1539+20n）は、どの行も 1 人目の列の名前のリスト。D 欄の同居（C1744/C1752+30n）は区分と同じリスト
             int no;
             if (fieldName_.StartsWith("KOBETU_D_2_C") && int.TryParse(fieldName_.Substring(12), out no))
             {
-              if (448 <= no && no <= 628 && (no - 448) % 20 == 0)
+              if (448 <= no && no <= 628 && (no - 448) % 20 == 0 || 1744 <= no && no <= 1842 && ((no - 1744) % 30 == 0 || (no - 1752) % 30 == 0))
                 listName = "KOBETU_D_2_C448";
-              else if (1537 <= no && no <= 1717 && (no - 1537) % 20 == 0)
-                listName = "KOBETU_D_2_C1537";
+              else if (1520 <= no && no <= 1719 && Array.IndexOf(new[] { 0, 17, 18, 19 }, (no - 1520) % 20) >= 0)
+                listName = "KOBETU_D_2_C" + (1520 + (no - 1520) % 20);
             }
             break;
         }

@@ -656,6 +656,7 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 24, 12, "配偶者特別", 36, 4, "KOBETU_D_2_C732", I, check_ + "6");
             AddItem(r, 0, 13, "同居特別障害者", 18, 4, "KOBETU_D_2_C430", S, text_);
             AddItem(r, 24, 13, "控除対象", 36, 12, "KOBETU_D_2_C429", CALCS, text_);
+            AddItem(r, 0, 14, "住所又は居所", 18, 40, "KOBETU_D_2_C433", S, text_).MaxInt = 80;
             AddFixed(r, 41, 11, 30, "前年");
             AddItem(r, 41, 12, "前年の配偶者", 56, 20, "KOBETU_D_2_C723", S, text_);
             AddFixed(r, 77, 12, 30, "");
@@ -665,8 +666,9 @@ namespace Hand.Fendevio.Hotei37
         /// <summary>控除対象扶養親族（10 人、20 列ずつ）</summary>
         private void LayoutKOBETU2Fuyou(RowList r, string text_, string combo_)
         {
-            string[] heads = { "No", "氏名", "続柄", "元号", "年", "月", "日", "所得見積額", "区分", "同居特障", "扶養区分", "対象", "理由" };
-            int[] xs = { 0, 3, 28, 33, 38, 42, 46, 50, 64, 76, 82, 94, 106 };
+            string[] heads = { "No", "氏名", "続柄", "元号", "年", "月", "日", "所得見積額", "区分", "同居特障", "扶養区分", "対象", "理由",
+                "非居住者", "フリガナ", "住所又は居所", "生計を一にする事実", "異動月日及び事由", "翌年分の印刷", "扶養控除額", "区分コード", "元号・年（計算）" };
+            int[] xs = { 0, 3, 28, 33, 38, 42, 46, 50, 64, 76, 82, 94, 106, 127, 133, 154, 185, 206, 227, 244, 258, 263 };
             for (int k = 0; k < heads.Length; k++) AddFixed(r, xs[k], 0, k + 1 < xs.Length ? xs[k + 1] - xs[k] - 1 : 20, heads[k]);
             for (int n = 0; n < 10; n++)
             {
@@ -686,18 +688,54 @@ namespace Hand.Fendevio.Hotei37
                 AddCell(r, 82, y, 11, "KOBETU_D_2_C" + (b + 8), S, combo_);
                 AddCell(r, 94, y, 11, "KOBETU_D_2_C" + (1537 + 20 * n), S, combo_);
                 AddCell(r, 106, y, 20, "KOBETU_D_2_C" + (1539 + 20 * n), S, combo_);
+                // HoteiUtility.GetRowFieldNoKOBETU2 の残りの列（個人番号ID C1522/C1524 などはマイナンバーの画面）。C451・C1982・C443/C444 は計算が書く
+                AddCell(r, 127, y, 5, "KOBETU_D_2_C" + (1520 + 20 * n), S, combo_);
+                AddCell(r, 133, y, 20, "KOBETU_D_2_C" + (1523 + 20 * n), S, text_);
+                AddCell(r, 154, y, 30, "KOBETU_D_2_C" + (b + 12), S, text_).MaxInt = 80;
+                AddCell(r, 185, y, 20, "KOBETU_D_2_C" + (1521 + 20 * n), S, text_);
+                AddCell(r, 206, y, 20, "KOBETU_D_2_C" + (b + 13), S, text_);
+                AddCell(r, 227, y, 16, "KOBETU_D_2_C" + (1538 + 20 * n), S, combo_);
+                AddCell(r, 244, y, 13, "KOBETU_D_2_C" + (b + 10), CALC, text_);
+                AddCell(r, 258, y, 4, "KOBETU_D_2_C" + (1982 + 20 * n), CALCS, text_);
+                AddCell(r, 263, y, 4, "KOBETU_D_2_C" + (b + 2), CALCS, text_);
+                AddCell(r, 268, y, 3, "KOBETU_D_2_C" + (b + 3), CALC, text_);
             }
-            AddFixed(r, 0, 12, 40, "16歳未満の扶養親族");
+            // 他の所得者が控除を受ける扶養親族等（D欄、30 列ずつ。HoteiUtility.GetRowFieldNoKOBETU2D、取込の名前）。C1745/C1746 は計算が書く
+            AddFixed(r, 0, 12, 40, "他の所得者が控除を受ける扶養親族等");
+            string[] headsD = { "No", "氏名", "フリガナ", "続柄", "元号", "年", "月", "日", "同居", "住所又は居所", "合計所得金額", "特別障害者", "配偶者", "対象", "対象外",
+                "他の所得者の氏名", "続柄", "同居", "他の所得者の住所又は居所", "異動月日及び事由", "元号・年（計算）" };
+            int[] xsD = { 0, 3, 28, 49, 54, 59, 63, 67, 71, 80, 111, 125, 132, 137, 143, 148, 169, 174, 183, 214, 235 };
+            for (int k = 0; k < headsD.Length; k++) AddFixed(r, xsD[k], 13, k + 1 < xsD.Length ? xsD[k + 1] - xsD[k] - 1 : 20, headsD[k]);
             for (int i = 0; i < 4; i++)
             {
                 int b = 1741 + 30 * i;
-                AddFixed(r, 0, 13 + i, 2, (i + 1).ToString());
-                AddCell(r, 3, 13 + i, 4, "KOBETU_D_2_C" + b, S, text_);
-                AddCell(r, 8, 13 + i, 24, "KOBETU_D_2_C" + (b + 1), S, text_);
+                int y = 14 + i;
+                AddFixed(r, 0, y, 2, (i + 1).ToString());
+                AddCell(r, 3, y, 24, "KOBETU_D_2_C" + (b + 1), S, text_);
+                AddCell(r, 28, y, 20, "KOBETU_D_2_C" + b, S, text_);
+                AddCell(r, 49, y, 4, "KOBETU_D_2_C" + (b + 2), S, text_);
+                AddCell(r, 54, y, 4, "KOBETU_D_2_C" + (2171 + 30 * i), S, text_);
+                AddCell(r, 59, y, 3, "KOBETU_D_2_C" + (2172 + 30 * i), I, text_);
+                AddCell(r, 63, y, 3, "KOBETU_D_2_C" + (b + 6), I, text_);
+                AddCell(r, 67, y, 3, "KOBETU_D_2_C" + (b + 7), I, text_);
+                AddCell(r, 71, y, 8, "KOBETU_D_2_C" + (b + 3), S, combo_);
+                AddCell(r, 80, y, 30, "KOBETU_D_2_C" + (b + 8), S, text_).MaxInt = 80;
+                AddCell(r, 111, y, 13, "KOBETU_D_2_C" + (b + 16), N, text_);
+                AddCell(r, 125, y, 6, "KOBETU_D_2_C" + (b + 15), S, text_);
+                AddCell(r, 132, y, 4, "KOBETU_D_2_C" + (b + 14), S, text_);
+                AddCell(r, 137, y, 5, "KOBETU_D_2_C" + (b + 24), S, text_);
+                AddCell(r, 143, y, 4, "KOBETU_D_2_C" + (b + 22), S, text_);
+                AddCell(r, 148, y, 20, "KOBETU_D_2_C" + (b + 9), S, text_);
+                AddCell(r, 169, y, 4, "KOBETU_D_2_C" + (b + 10), S, text_);
+                AddCell(r, 174, y, 8, "KOBETU_D_2_C" + (b + 11), S, combo_);
+                AddCell(r, 183, y, 30, "KOBETU_D_2_C" + (b + 12), S, text_).MaxInt = 80;
+                AddCell(r, 214, y, 20, "KOBETU_D_2_C" + (b + 13), S, text_);
+                AddCell(r, 235, y, 4, "KOBETU_D_2_C" + (b + 4), CALCS, text_);
+                AddCell(r, 240, y, 3, "KOBETU_D_2_C" + (b + 5), CALC, text_);
             }
         }
 
-        /// <summary>扶養親族の所得等（Y≧27 は D 欄）</summary>
+        /// <summary>扶養親族の所得等</summary>
         private void LayoutKOBETU2Syotoku(RowList r, string text_, string combo_, string radio_, string check_)
         {
             AddItem(r, 0, 0, "入力方法", 18, 30, "KOBETU_D_2_C1900", I, radio_);
@@ -716,13 +754,6 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 0, 13, "基礎控除", 18, 20, "KOBETU_D_2_C1517", S, text_);
             AddItem(r, 0, 14, "同居", 18, 4, "KOBETU_D_2_C2271", I, check_ + "2");
             AddItem(r, 0, 15, "別居", 18, 4, "KOBETU_D_2_C2272", I, check_ + "3");
-            AddFixed(r, 0, 27, 40, "D欄（16歳未満）");
-            for (int i = 0; i < 4; i++)
-            {
-                int b = 1741 + 30 * i;
-                AddItem(r, 0, 28 + i, "扶養親族" + (i + 1), 18, 30, "KOBETU_D_2_C" + (b + 8), S, text_);
-                AddCell(r, 50, 28 + i, 13, "KOBETU_D_2_C" + (b + 12), N, text_);
-            }
         }
 
         /// <summary>基礎控除・配偶者控除等（所得者・配偶者の所得、扶養親族等の数）</summary>

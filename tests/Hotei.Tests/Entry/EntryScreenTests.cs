@@ -367,6 +367,44 @@ namespace Hotei.Tests.Entry
         }
 
         /// <summary>
+        /// 扶養控除等: every column of a dependant's row (HoteiUtility.GetRowFieldNoKOBETU2/2D) but the My Number IDs has a cell; a
+        /// dependant living apart gets the address typed, the spouse too, and 非居住者 ○ chosen counts on the 源泉徴収票 tab.
+        /// </summary>
+        [Fact]
+        public void DependantRowColumnsHaveCellsAndTheNonResidentMarkCounts()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                var myNumber = new[] { "C1522", "C1524", "C1525", "C1526", "C1528", "C1762" };
+                Assert.All(HoteiUtility.GetRowFieldNoKOBETU2(0).Concat(HoteiUtility.GetRowFieldNoKOBETU2D(0)).Where(c => !myNumber.Any(c.EndsWith)),
+                    c => Assert.NotNull(k.GetCell(c)));
+                Enter(k, "KOBETU_D_2_C421", "YAMADA HANAKO");
+                Enter(k, "KOBETU_D_2_C433", "Osaka");
+                Enter(k, "KOBETU_D_2_C441", "Yamada Jiro");
+                Enter(k, "KOBETU_D_2_C1980", "平");
+                Enter(k, "KOBETU_D_2_C1981", "17");
+                Assert.True(k.MoveFieldNo("KOBETU_D_2_C448"));                    // 同居 (the default) cleared: the address is typed
+                var together = (ComboBox)k.Row.Editor;
+                together.SelectedIndex = together.Items.IndexOf("");
+                ((IInputCompo)together).LeaveCell();
+                Enter(k, "KOBETU_D_2_C453", "London");
+                Assert.True(k.MoveFieldNo("KOBETU_D_2_C1520"));
+                var mark = (ComboBox)k.Row.Editor;
+                mark.SelectedIndex = mark.Items.IndexOf("○");
+                ((IInputCompo)mark).LeaveCell();
+                DataRow k2 = Data(f).T.Tables["KOBETU2"].Rows[0];
+                Assert.Equal(new object[] { "Osaka", "London" }, new[] { k2["C433"], k2["C453"] });
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.源泉徴収票_新規.ToString()].Selected = true;
+                Assert.Equal(1m, Shown(k, "KOBETU_D_6_C1264"));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>
         /// 保険料控除申告書: the C906 check box (the 国民年金 flag the import sets) is captioned so; the 旧長期 choice is typed in C877,
         /// which makes its 30,000 a 旧長期損害保険料 (地震保険料の控除額 15,000).
         /// </summary>

@@ -196,6 +196,25 @@ namespace Hotei.Tests.Print
             Assert.Contains("給与　一郎", drawn);
             Assert.Contains("300,000", drawn);
             Assert.Contains("6,640", drawn);
+            // 列の見出しは明細の画面の名前（総支給金額 …）で、列の番号（C1301 …）ではない
+            Assert.Contains("総支給金額", drawn);
+            Assert.DoesNotContain(drawn, t => t.StartsWith("C13"));
+        }
+
+        /// <summary>あっせん手数料の支払調書は各項目を入力画面と計算の名前の下に、退職所得の納入申告書は参考の２月分・３月分の欄を表や列の名前でなく印字する。</summary>
+        [Fact]
+        public void BrokerageSlipAndPaymentReturnCaptionTheirItems()
+        {
+            var d = NewData();
+            var a = Row(d, "ASSENN1");
+            a["C15"] = "仲介　四郎"; a["C21"] = "売買"; a["C26"] = 150000m;
+            var drawn = Preview("ASSENN", d);
+            Func<string, string> under = caption => drawn.SkipWhile(t => t != caption).ElementAtOrDefault(1);
+            Assert.Equal("仲介　四郎", under("氏名又は名称"));
+            Assert.Equal("売買", under("区分"));
+            drawn.AddRange(Preview("TNONYU", d));
+            Assert.Contains("（参考）この納入先市町村の２月分・３月分の納入申告", drawn);
+            Assert.DoesNotContain(drawn, t => System.Text.RegularExpressions.Regex.IsMatch(t, @"^C\d|TNONYU1"));
         }
 
         /// <summary>訂正の提出の合計表（２）は追加分（GHOTEI_T_1x）を、その欄の名前の下に印字する（合計の欄ではない）。</summary>

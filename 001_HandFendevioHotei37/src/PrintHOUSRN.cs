@@ -275,7 +275,7 @@ namespace Hand.Fendevio.Hotei37
 						break;
 
 					case "HOUSYU_D_1_C103":
-						//個人／法人の別
+						//支払調書の提出
 						if (DataRows[0].Length <= recno_)
 						{
 							outrec_.IsPrint = false;

@@ -30,6 +30,11 @@ namespace Hand.Fendevio.Hotei37
                 l.Add(string.Format("（{0}）|C{1},20,L|C{2},12,S,40|C{3},10,S,40|C{4},10,N|C{5},10,N", j, b + 1, b + 2, b + 3, b + 5, b + 7));
             }
             l.Add(isPrev_ ? "摘要|C271,40,S,100" : "摘要|C171,40,S,100");
+            if (!isPrev_)
+            {
+                // 支払調書の提出（C103：0 提出する。合計表の「うち支払調書を提出するもの」と一覧表の ○ が読む）
+                l.Add("支払調書の提出|C103,24,G,提出する,提出しない");
+            }
             return l.ToArray();
         }
     }

@@ -80,6 +80,10 @@ namespace Hotei.Tests.Reports
                 Enter(h, "HOUSYU_D_1_C112", "税理士報酬");
                 Enter(h, "HOUSYU_D_1_C115", "300000");
                 Enter(h, "HOUSYU_D_1_C117", "30630");
+                // 支払調書の提出（C103）を「0：提出する」に：合計表の「うち支払調書を提出するもの」（列 10）に入る
+                Assert.True(h.MoveFieldNo("HOUSYU_D_1_C103"));
+                ((laRadioGroup)h.Row.Editor).RadioButton[0].Checked = true;
+                ((IInputCompo)h.Row.Editor).LeaveCell();
                 DataRow r = d.T.Tables["HOUSYU1"].Select("", "VIEWIDX")[0];
                 Assert.Equal("税理士報酬", r["C112"]);
                 Assert.Equal(300000m, r["C115"]);
@@ -89,6 +93,7 @@ namespace Hotei.Tests.Reports
                 Assert.Equal(300000m, d["GHOTEI_T_4_3_2"].C);
                 Assert.Equal("300000", Shown(g, "GHOTEI_T_4_3_2"));
                 Assert.Equal(d["GHOTEI_T_4_4_2"].C, Amount(Shown(g, "GHOTEI_T_4_4_2")));
+                Assert.Equal(new[] { 1m, 300000m }, new[] { d["GHOTEI_T_4_1_10"].C, d["GHOTEI_T_4_3_10"].C });
                 return 0;
             });
         }

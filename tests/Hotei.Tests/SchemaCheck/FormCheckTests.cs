@@ -155,6 +155,22 @@ namespace Hotei.Tests.SchemaCheck
             }
         }
 
+        /// <summary>An impossible 生年月日 (平2年13月5日) is listed under the name 社員情報 gives the item.</summary>
+        [Fact]
+        public void AnImpossibleBirthDateIsNamedAsOnTheEmployeeScreen()
+        {
+            var f = MainWindow.Window();
+            try
+            {
+                NewData(f, out DataRow emp, out DataRow k6);
+                foreach (var (column, value) in new (string, object)[] { ("C55", "平"), ("C56", 2), ("C53", 13), ("C54", 5) }) emp[column] = value;
+                Check(f);
+                var pane = Priv<UserControlSchemaError>(f, typeof(FormMain), "ucSchemaError");
+                Assert.Equal("生年月日", pane.Errors.Single(e => e.Fields.StartsWith("KSYAIN_D_1_C55")).Mei);
+            }
+            finally { Close(f); }
+        }
+
         /// <summary>IsEnableJukyuNo (reserved device names, leading dot, forbidden characters) and the 普通徴収 reason rule.</summary>
         [Fact]
         public void RecipientNumberAndOrdinaryCollectionReasonRules()

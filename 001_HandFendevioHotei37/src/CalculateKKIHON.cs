@@ -26,6 +26,9 @@ namespace Hand.Fendevio.Hotei37
 				SetMonth(D, "KKIHON_T_1_1_12", 6);
 				SetMonth(D, "KKIHON_T_1_1_14", 7);
 				SetMonth(D, "KKIHON_T_1_1_16", 12);
+
+				// 申告の種類（0 新規 1 訂正）をデータのヘッダの提出区分へ（データの一覧・状態表示が読む）
+				D[HoteiUtility.SOSINKUBUN].I = D["KKIHON_T_1_1_7"].I;
 			}
 			catch
 			{

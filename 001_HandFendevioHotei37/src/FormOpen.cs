@@ -13,8 +13,7 @@ namespace Hand.Fendevio.Hotei37
             this.Text = "データを開く";
             this.IsOldWorkDirectory = false;
             this.userControlDataList1.MultiSelect = false;
-            this.userControlDataList1.Check.IsUse = false;
-            this.userControlDataList1.IsUseButtonPanel = false;
+            HoteiUtility.SetHoteiDataList(this.userControlDataList1, false);
         }
     }
 }

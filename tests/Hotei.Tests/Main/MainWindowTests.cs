@@ -169,6 +169,43 @@ namespace Hotei.Tests.Main
             }
         }
 
+        /// <summary>データを開くの一覧は、ファイルごとの申告の種類（基本情報の 0 新規 1 訂正）を新規分・訂正分と見せる。</summary>
+        [Fact]
+        public void TheOpenListShowsEachFilesKind()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var f = Window();
+            Fc.MessageManager.AnswerHook = s => s.Button.Count > 0 ? s.Button[0] : "OK";
+            try
+            {
+                foreach (int kind in new[] { 0, 1 })
+                {
+                    Tool(f, "新規作成");
+                    Data(f)["KKIHON_T_1_1_7"].I = kind;
+                    FormMainBase.SaveFileNameHook = () => Path.Combine(dir, kind + ".dat");
+                    Tool(f, "上書き");
+                }
+                object[] shown = null;
+                FormMainBase.OpenDialogHook = fo =>
+                {
+                    var list = (UserControlDataList)typeof(FormOpenBase).GetField("userControlDataList1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fo);
+                    list.DataDirectory = dir;
+                    shown = ((System.Data.DataTable)list.ultraGridDataList.DataSource).Select("", "FilePath").Select(r => r["SinkokuKind"]).ToArray();
+                    return null;
+                };
+                f.FormOpenShowProc(new FormOpen(), "データを開く", "02", new DialogPropertyEdit());
+                Assert.Equal(new object[] { "新規分", "訂正分" }, shown);
+            }
+            finally
+            {
+                FormMainBase.SaveFileNameHook = null;
+                FormMainBase.OpenDialogHook = null;
+                Fc.MessageManager.AnswerHook = null;
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void TheDebugScreensMenuReloadNamesTheMenus()
         {

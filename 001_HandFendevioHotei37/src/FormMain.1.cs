@@ -65,11 +65,11 @@ namespace Hand.Fendevio.Hotei37
         public Point KFUDOUSearchLocation;
         private readonly Dictionary<string, string[]> _kfudouSearchItem = new Dictionary<string, string[]>();
 
-        /// <summary>画面 formName_ の不動産の検索の項目（[0] 項目の番号、[1] 条件）</summary>
+        /// <summary>画面 formName_ の不動産の検索の項目（[0] 項目の番号、[1] 条件。まだ検索していない画面は最初の項目）</summary>
         public string[] GetKFUDOUSearchItem(string formName_)
         {
             string[] item;
-            return _kfudouSearchItem.TryGetValue(formName_, out item) ? item : new string[] { "", "" };
+            return _kfudouSearchItem.TryGetValue(formName_, out item) ? item : new string[] { "0", "" };
         }
 
         /// <summary>画面 formName_ の不動産の検索の項目を覚える</summary>

@@ -218,6 +218,27 @@ namespace Hotei.Tests.Screens
             });
         }
 
+        /// <summary>受給者（不動産）の検索は、社員・受給者の検索と同じく最初の項目（受給者No.）で開き、最初の検索で見つける。</summary>
+        [Fact]
+        public void RealEstateRecipientSearchedByNumber()
+        {
+            Answering(First, () =>
+            {
+                var f = Open<Table_KFUDOU>("KFUDOU");
+                Enter(f, "KFUDOU_D_1_C11,KFUDOU_D_1_C16", "11,伊藤不動産", "12,渡辺商事");
+                f.ToolBarDataSelect.buttonFirst.PerformClick();
+                Click(f, "buttonSearch");
+                var search = Field<FormKFUDOUSearch>(f, "_formKFUDOUSearch");
+                try
+                {
+                    Field<Control>(search, "dialogTextBox1").Text = "12";
+                    Click(search, "buttonOK");
+                    Assert.Equal("渡辺商事", f.D["KFUDOU_D_1_C16"].S);
+                }
+                finally { search.Close(); }
+            });
+        }
+
         /// <summary>取込用ID（設定 KKIHON_T_1_1_21 = 0 の時だけ画面にある）：重複・英数字以外・短いパスワードを拒む。</summary>
         [Fact]
         public void EmployeeImportIdAndPasswordAreChecked()

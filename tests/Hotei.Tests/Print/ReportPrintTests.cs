@@ -476,5 +476,37 @@ namespace Hotei.Tests.Print
                 Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = null;
             }
         }
+
+        /// <summary>
+        /// 中途退職（令和7年9月30日）・普通徴収・平成15年4月1日生まれの社員の源泉徴収票は、どのレイアウト（2名分・1名分・PDF出力・A5）にも
+        /// 摘要、非居住者である親族の数、就職・退職の年月日、受給者生年月日の年・月・日、基礎控除の額を一人ごとに印字する。
+        /// </summary>
+        [Fact]
+        public void EveryWithholdingSlipLayoutCarriesTheRetireesItems()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            foreach (DataRow r in d.T.Tables["KOBETU6"].Rows)
+            {
+                r["C1119"] = "普通徴収"; r["C1264"] = 1; r["C1307"] = "令"; r["C1109"] = 7; r["C1110"] = 9; r["C1111"] = 30;
+                r["C1113"] = "平"; r["C1114"] = 15; r["C1115"] = 4; r["C1116"] = 1; r["C1314"] = 950000m;
+            }
+            var load = PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            foreach (var id in new[] { "GENHYO_14", "GENHYO_14_H", "GENHYO_15", "GENHYO_15_H", "GENHYO_15_PDF", "GENHYO_16", "GENHYO_16_H", "GENHYO_17_C", "GENHYO_18", "GENHYO_19" })
+            {
+                var pc = (PrintClass)load.Invoke(null, new object[] { id, d, false, false, false });
+                int slips = id.EndsWith("_H") || id.EndsWith("_PDF") ? 1 : 2;          // 1名分のレイアウトは一人を選んだとき
+                if (id.EndsWith("_PDF")) pc.SetSelectedItems(1); else pc.SetSelectedItems(new[] { true, slips == 2, false });   // 法定調書のPDF出力 は1人ずつ
+                pc.TargetFlags = 1;
+                var printed = new List<string>();
+                foreach (DrawClass dc in pc.DrawClasses)
+                    dc.onInjiColor += (ref OutRecClass o) => { if (o.FieldName.要素３ != null && o.Text != null) printed.Add(o.FieldName.要素３ + "=" + string.Join("/", o.Text)); };
+                var doc = new HandDocument { PrintMode = PrintMode.Preview };
+                doc.DrawClassList.AddRange(pc.DrawClasses);
+                int pages;
+                Render(doc, out pages);
+                foreach (var item in new[] { "1119=普通徴収", "1264=1", "1307=令", "1109=7", "1110=9", "1111=30", "1114=15", "1115=4", "1116=1", "1314=950,000" })
+                    Assert.True(printed.Count(p => p == item) == slips, id + " " + item);
+            }
+        }
     }
 }

@@ -277,7 +277,22 @@ namespace Hotei.Tests.Print
             }
         }
 
-        /// <summary>白紙A5印刷: the A5 dialog's 源泉徴収票 row (GENHYO_17_C) loads its print class as the dialog does and prints the chosen employees on A5 pages.</summary>
+        /// <summary>白紙A5印刷 titles its rows as the code treats the forms: GENHYO_17_C (年分 + 1, the 給与支払報告書 colour, logged so) the 個人別明細書,
+        /// GENHYO_18 (its range the employees 税務署提出) the 源泉徴収票; it listed them the other way round.</summary>
+        [Fact]
+        public void A5DialogTitlesFollowTheForms()
+        {
+            using (var dlg = new PrintHakushiA5Dialog { DataManager = Staff(0) })
+            {
+                dlg.Show();
+                var grid = (HandDataGridView)typeof(PrintHakushiA5Dialog).GetField("handDataGridView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg);
+                var titles = grid.Rows.Cast<DataGridViewRow>().ToDictionary(r => (string)r.Cells[4].Value, r => (string)r.Cells[1].Value);
+                Assert.Equal("給与支払報告書（個人別明細書・A5）", titles["GENHYO_17_C"]);
+                Assert.Equal("給与所得の源泉徴収票（A5）", titles["GENHYO_18"]);
+            }
+        }
+
+        /// <summary>白紙A5印刷: the A5 dialog's 個人別明細書 row (GENHYO_17_C) loads its print class as the dialog does and prints the chosen employees on A5 pages.</summary>
         [Fact]
         public void A5SlipsComeOutOnA5()
         {

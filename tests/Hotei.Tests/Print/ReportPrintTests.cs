@@ -181,7 +181,7 @@ namespace Hotei.Tests.Print
             var d = NewData();
             var e = Row(d, "KSYAIN1");
             e["C1"] = 1; e["C14"] = "給与　一郎";
-            Row(d, "KOBETU2")["C427"] = 350000m;
+            var f = Row(d, "KOBETU2"); f["C427"] = 350000m; f["C645"] = 1; f["C1880"] = "1"; f["C693"] = "配"; f["A_C693"] = (byte)1;
             var y = Row(d, "KOBETU5"); y["C1051"] = (byte)1; y["C1064"] = 410000m;
             var h = Row(d, "KOBETU4"); h["C1455"] = 90000m; h["C1456"] = 60000m; h["C892"] = 15000m; h["C905"] = 200000m; h["C906"] = 1;
             var k = Row(d, "KOBETU1"); k["C321"] = "前職商事"; k["C326"] = 600000m; k["C327"] = 90000m; k["C328"] = 12000m;
@@ -190,7 +190,8 @@ namespace Hotei.Tests.Print
             foreach (DrawClass dc in doc.DrawClassList) dc.TargetFlags = (int)Targets.提出用;
             string text = Printed(() => doc.Print())[0];
             foreach (string s in new[] { "配偶者の合計所得", "350,000", "個人年金保険料の金額", "150,000", "旧長期損害保険料の金額", "15,000",
-                "国民年金保険料等の金額", "200,000", "特定親族特別控除額", "〔410,000円〕", "支払金額600,000円徴収税額90,000円社会保険料等12,000円" })
+                "国民年金保険料等の金額", "200,000", "特定親族特別控除額", "〔410,000円〕", "支払金額600,000円徴収税額90,000円社会保険料等12,000円",
+                "特定扶養親族の数", "一般の障害者（配偶者）" })
                 Assert.Contains(s, text);
         }
 

@@ -15,14 +15,28 @@ namespace Hotei.Tests.Settings
     {
         static T Find<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
 
-        [Fact]
-        public void OptionsAreSavedAndKeptAfterReload()
+        /// <summary>Runs test_ on a Config.xml of its own (loaded first), then puts the program's settings back.</summary>
+        static void WithOwnConfig(Action test_)
         {
             string old = ConfigManager.ConfigFilePath;
             ConfigManager.ConfigFilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "Config.xml");
             try
             {
                 ConfigManager.GetInstance().Load();
+                test_();
+            }
+            finally
+            {
+                ConfigManager.ConfigFilePath = old;
+                ConfigManager.GetInstance().Load();
+            }
+        }
+
+        [Fact]
+        public void OptionsAreSavedAndKeptAfterReload()
+        {
+            WithOwnConfig(() =>
+            {
                 using (var form = new FormOptionSetting())
                 {
                     form.Show();
@@ -47,12 +61,7 @@ namespace Hotei.Tests.Settings
                 Assert.Equal("/tmp/pdf", s.HoteiSetting.PdfExportDirectory);
                 using (var form = new FormOptionSetting())
                     Assert.True(Find<RadioButton>(form, "radioButtonUTF8").Checked);
-            }
-            finally
-            {
-                ConfigManager.ConfigFilePath = old;
-                ConfigManager.GetInstance().Load();
-            }
+            });
         }
 
         [Fact]
@@ -76,11 +85,8 @@ namespace Hotei.Tests.Settings
         public void LedgerOptionsPrintWhatTheirCaptionsSay()
         {
             Hotei.Tests.Main.MainWindowTests.Window();   // the program's CalculateMain registers the calculation order
-            string old = ConfigManager.ConfigFilePath;
-            ConfigManager.ConfigFilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "Config.xml");
-            try
+            WithOwnConfig(() =>
             {
-                ConfigManager.GetInstance().Load();
                 var d = NewDataSet.Create();
                 foreach (string table in new[] { "KSYAIN1", "KOBETU1", "KOBETU2", "KOBETU5", "KOBETU6" }) d.CreateInitDBRows(table, 1);
                 DataRow e = d.T.Tables["KSYAIN1"].Rows[0];
@@ -106,12 +112,7 @@ namespace Hotei.Tests.Settings
                     foreach (string text in c.Shown) Assert.Contains(text, drawn);
                     foreach (string text in c.Hidden) Assert.DoesNotContain(text, drawn);
                 }
-            }
-            finally
-            {
-                ConfigManager.ConfigFilePath = old;
-                ConfigManager.GetInstance().Load();
-            }
+            });
         }
 
         /// <summary>
@@ -122,11 +123,8 @@ namespace Hotei.Tests.Settings
         public void DeclarationOptionsPrintWhatTheirCaptionsSay()
         {
             Hotei.Tests.Main.MainWindowTests.Window();
-            string old = ConfigManager.ConfigFilePath;
-            ConfigManager.ConfigFilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "Config.xml");
-            try
+            WithOwnConfig(() =>
             {
-                ConfigManager.GetInstance().Load();
                 var d = NewDataSet.Create();
                 foreach (string table in new[] { "KSYAIN1", "KOBETU1", "KOBETU2", "KOBETU5", "KOBETU8" }) d.CreateInitDBRows(table, 1);
                 d.T.Tables["KSYAIN1"].Rows[0]["C1"] = 1; d.T.Tables["KSYAIN1"].Rows[0]["C14"] = "給与　一郎";
@@ -152,12 +150,7 @@ namespace Hotei.Tests.Settings
                     Assert.Equal("350,000", kiso[kiso.IndexOf("配偶者の給与所得") + 1]);
                     Assert.Equal("380,000", kiso[kiso.IndexOf("配偶者控除額") + 1]);
                 }
-            }
-            finally
-            {
-                ConfigManager.ConfigFilePath = old;
-                ConfigManager.GetInstance().Load();
-            }
+            });
         }
 
         static System.Collections.Generic.List<string> Drawn(string id, DataManager d)

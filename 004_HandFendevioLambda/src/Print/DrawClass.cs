@@ -282,6 +282,8 @@ namespace Hand.Fendevio.Lambda.Print
         if (d == 0 && !outrec_.Jyoken.ゼロ印刷 && !(this.onJyokenZero != null && this.onJyokenZero(outrec_.FieldName, this.DataManager, recno_)))
         {
           text = "";
+          // 記号だけの書式（{0} のない fmt。例 fmt=ν）の項目は、0 では印字しない項目になる（印字クラスの判定にも回らない）
+          outrec_.IsPrint = outrec_.IsPrint && (string.IsNullOrEmpty(outrec_.OutFormat.FormatString) || outrec_.OutFormat.FormatString.IndexOf('{') >= 0);
         }
         else
         {

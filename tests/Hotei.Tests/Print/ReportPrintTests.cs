@@ -549,5 +549,31 @@ namespace Hotei.Tests.Print
                     Assert.True(printed.Count(p => p == item) == slips, id + " " + item);
             }
         }
+
+        /// <summary>
+        /// 扶養控除等申告書を三人まとめて提出用・控用で印刷すると、個別入力 扶養控除等 の 本人：障害者 を付けた人にだけ 障害者（一般） と
+        /// 障害者等の該当 の ν、ひとり親 を付けた人にだけ ひとり親 の ν、配偶者が特別障害者の人には 障害者等の該当 の ν が出て、0 は出ない。
+        /// </summary>
+        [Fact]
+        public void DependantsDeclarationMarksOnlyThoseWhoHaveThem()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            d.CreateInitDBRows("KOBETU8", 3);
+            var self = d.T.Tables["KOBETU2"].Select("", "VIEWIDX");
+            self[0]["C409"] = 1; self[1]["C728"] = 1; self[2]["C430"] = "特別";
+            var pc = (PrintClass)PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) })
+                .Invoke(null, new object[] { "SHUYOU", d, false, false, false });
+            pc.SetSelectedItems(new[] { true, true, true });
+            pc.TargetFlags = 5;
+            var marks = new List<string>();
+            foreach (DrawClass dc in pc.DrawClasses)
+                dc.onInjiColor += (ref OutRecClass o) => { if (new[] { "C409", "C410", "C728", "SYOGAI" }.Any(o.FieldName.ToString().EndsWith)) marks.Add(o.FieldName + "=" + o.Text[0]); };
+            var doc = new HandDocument { PrintMode = PrintMode.Preview };
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            int pages;
+            Render(doc, out pages);
+            string a = "KOBETU_D_2_C409=ν,PRINT_SYOGAI=ν,", b = "KOBETU_D_2_C728=ν,", c = "PRINT_SYOGAI=ν,";
+            Assert.Equal(a + a + b + b + c + c, string.Join(",", marks) + ",");
+        }
     }
 }

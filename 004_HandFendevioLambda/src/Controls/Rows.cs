@@ -494,7 +494,7 @@ namespace Hand.Fendevio.Lambda.Controls
 
         /// <summary>
         /// 数値を表示書式にする（3 桁区切り、小数は MaxDec 桁）。StringNum なら区切りなし。
-        /// 数値にならない文字列と文字列セルはそのまま返す。
+        /// 文字列セルはそのまま返し、数値セルで数値にならない文字列は空にする（読込はそれを 0 とする）。
         /// </summary>
         public static string GetDisplayValue(Cell cell_, string value_)
         {
@@ -506,7 +506,7 @@ namespace Hand.Fendevio.Lambda.Controls
             decimal d;
             if (!decimal.TryParse(value_.Replace(",", "").Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out d))
             {
-                return value_;
+                return "";
             }
             int dec = cell_.ValueType == ValueType.Integer ? 0 : Math.Max(0, cell_.MaxDec);
             string fmt = (cell_.StringNum ? "0" : "#,0") + (dec > 0 ? "." + new string('0', dec) : "");

@@ -119,6 +119,17 @@ namespace Hotei.Tests.TextIO
             Assert.Equal(0m, Convert.ToDecimal(r[1]["C1401"]));
         }
 
+        /// <summary>データ型変換エラー (a letter in 所得税): Yes reads that figure as 0 and the rest of the row.</summary>
+        [Fact]
+        public void AFigureWithALetterIsReadAsZero()
+        {
+            var d = Employees();
+            Assert.Equal(new[] { "HOTEI033", "HOTEI034" }, Import(d, TextImportManager.InputType.給与データ,
+                new[] { Csv("給与O.csv", "社員No.,氏名,総支給金額,所得税,住民税,扶養者数\n1,山田　太郎,300000,3O00,8000,2\n") }, new[] { 0 }));
+            var r = Rows(d, "KMESAI1")[0];
+            Assert.Equal(new[] { 300000m, 0m, 8000m, 2m }, new[] { "C1301", "C1311", "C1312", "C1316" }.Select(c => Convert.ToDecimal(r[c])));
+        }
+
         [Fact]
         public void BonusIsImported()
         {

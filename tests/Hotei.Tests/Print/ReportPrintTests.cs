@@ -212,12 +212,14 @@ namespace Hotei.Tests.Print
             var d = NewData();
             d.CreateInitDBRows("KMESAI1", 2);   // 2人目は支給のない月（C1401 = 0）の行になる
             var r = d.T.Tables["KMESAI1"].Select("", "VIEWIDX");
-            r[0]["C1"] = 1; r[0]["C14"] = "給与　一郎"; r[0]["C1401"] = 300000m; r[0]["C1403"] = 6640m;
+            r[0]["C1"] = 1; r[0]["C11"] = 101m; r[0]["C14"] = "給与　一郎"; r[0]["C1401"] = 300000m; r[0]["C1403"] = 6640m;
             r[1]["C1"] = 2; r[1]["C14"] = "無給　二郎";
             var drawn = Preview("KMESAI", d);   // 2月分
             Assert.Contains("給与　一郎", drawn);
             Assert.Contains("300,000", drawn);
             Assert.Contains("6,640", drawn);
+            Assert.Contains("101", drawn);
+            Assert.NotEqual("0", drawn[drawn.IndexOf("　　　　合　　計　　") - 1]);   // 合計の行に社員No.（0）はない
             // 列の見出しは明細の画面の名前（総支給金額 …）で、列の番号（C1301 …）ではない
             Assert.Contains("総支給金額", drawn);
             Assert.DoesNotContain(drawn, t => t.StartsWith("C13"));
@@ -548,6 +550,80 @@ namespace Hotei.Tests.Print
                 foreach (var item in new[] { "1119=普通徴収", "1264=1", "1307=令", "1109=7", "1110=9", "1111=30", "1114=15", "1115=4", "1116=1", "1314=950,000" })
                     Assert.True(printed.Count(p => p == item) == slips, id + " " + item);
             }
+        }
+
+        /// <summary>
+        /// 白紙A5印刷の源泉徴収票・個人別明細書（GENHYO_17/18/19）は A4 のもの（GENHYO_15/20）の項目だけを印字し、所得金額調整控除額と
+        /// 控除対象扶養親族・16歳未満の扶養親族の氏名を欠かない（社員情報の取込用ID・パスワード・予備、個別入力の 計算区分・種別 などは印字しない）。
+        /// 訂正の前回提出分（GENHYO_18_Teisei、KOBETU7）も同じ：所得金額調整控除額（C1461）を印字し、訂正区分（表示）・受給者番号・種別・内（未払・未徴収）は印字しない。
+        /// </summary>
+        [Fact]
+        public void A5SlipsPrintTheA4SlipsItems()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            foreach (DataRow r in d.T.Tables["KOBETU6"].Rows) { r["C1315"] = 150000m; r["C1198"] = "山田　次郎"; r["C1214"] = "山田　三郎"; }
+            foreach (DataRow r in d.T.Tables["KOBETU7"].Rows) r["C1461"] = 150000m;
+            Func<string, string[]> fields = id => new DrawClass(id, "HoteiPrn37.dll", d).DrawItems.Select(x => new OutRecClass(x).FieldName.ToString())
+                .Where(n => n != "").Select(n => n.Replace("_D_3_", "_D_1_").Replace("_D_4_", "_D_2_")).ToArray();
+            var a4 = fields("GENHYO_15").Union(fields("GENHYO_20")).ToArray();
+            var load = PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            foreach (var id in new[] { "GENHYO_17_C", "GENHYO_18", "GENHYO_19", "GENHYO_18_Teisei" })
+            {
+                var draws = new List<DrawClass>();
+                if (id.EndsWith("_Teisei"))
+                {
+                    Assert.Empty(fields(id).Where(n => n.StartsWith("KSYAIN") || new[] { "C1201", "C1203", "C1204", "C1205", "C1209" }.Any(n.EndsWith)));
+                    draws.Add(new Hand.Fendevio.Hotei37.PrintGENHYO_A5.DrawGENHYO_A5_Teisei(id, "HoteiPrn37.dll", d) { ViewIndex = (int)d.T.Tables["KSYAIN1"].Select("", "VIEWIDX")[0]["C1"], TargetFlags = 1 });
+                }
+                else
+                {
+                    Assert.Empty(fields(id.Replace("_C", "")).Except(a4));
+                    var pc = (PrintClass)load.Invoke(null, new object[] { id, d, false, false, false });
+                    pc.SetSelectedItems(new[] { true, false, false });
+                    pc.TargetFlags = 1;
+                    draws.AddRange(pc.DrawClasses.Cast<DrawClass>());
+                }
+                var printed = new List<string>();
+                foreach (var dc in draws)
+                    dc.onInjiColor += (ref OutRecClass o) => { if (o.FieldName.要素３ != null && o.Text != null) printed.Add(o.FieldName.要素３ + "=" + string.Join("/", o.Text)); };
+                var doc = new HandDocument { PrintMode = PrintMode.Preview };
+                doc.DrawClassList.AddRange(draws);
+                int pages;
+                Render(doc, out pages);
+                var items = id.EndsWith("_Teisei") ? new[] { "1461=150,000" } : new[] { "1315=150,000", "1198=山田　次郎", "1214=山田　三郎" };
+                Assert.True(items.All(printed.Contains), id + ": " + string.Join(" ", printed));
+            }
+        }
+
+        /// <summary>摘要（C1119 に印刷クラスが摘要の行をつなげて入れる）は、どのレイアウトでも二行（普通徴収・年調未済）の入る高さの欄に印字する
+        /// （GENHYO_15 の欄は一行の高さで、二行目が欄の下の線に重なった）。</summary>
+        [Fact]
+        public void RemarksBoxesHoldTwoLines()
+        {
+            foreach (var id in new[] { "GENHYO_14", "GENHYO_15", "GENHYO_15_PDF", "GENHYO_16", "GENHYO_16_H", "GENHYO_17", "GENHYO_18", "GENHYO_19" })
+                foreach (var o in new DrawClass(id, "HoteiPrn37.dll", NewData()).DrawItems.Select(x => new OutRecClass(x)).Where(o => o.FieldName.要素３ == "1119"))
+                    Assert.True(o.Range.Height >= 2 * 1.2f * o.Font.Size, id + " " + o);     // 行の高さは文字の大きさのおよそ 1.2 倍
+        }
+
+        /// <summary>
+        /// 見出しはその欄の値の意味：C1076 は配偶者控除も持つ 配偶者（特別）控除の額、配当（訂正）の C43～C45 は CalculateHAITOU が書く支払確定日・基準日・交付日の
+        /// 元号の番号、あっせん（訂正）の C62～C65 は CalculateASSENN が写す支払を受ける者（KFUDOU1 C17/C18）と支払者（KKIHON_T_3_1_1/2）の番号の登録ID。
+        /// </summary>
+        [Fact]
+        public void LayoutCaptionsNameTheirItems()
+        {
+            Func<string, string, string> caption = (id, field) =>
+            {
+                var items = new DrawClass(id, "HoteiPrn37.dll", NewData()).DrawItems.Select(x => new OutRecClass(x)).ToList();
+                var f = items.First(o => o.FieldName.ToString() == field);
+                return items.Where(o => o.IsTextCode && o.FieldName.ToString() == "" && Math.Abs(o.Range.Y - f.Range.Y) < 0.01f && o.Range.Right <= f.Range.X + 1)
+                    .OrderBy(o => f.Range.X - o.Range.Right).First().Text[0];
+            };
+            foreach (var id in new[] { "GENHYO_14", "GENHYO_15_PDF", "GENHYO_16", "GENHYO_16_H" })
+                Assert.Equal("配偶者（特別）控除の額", caption(id, "KOBETU_D_2_C1076"));
+            Assert.Equal(new[] { "支払確定日の元号の番号", "基準日の元号の番号", "交付日の元号の番号" }, new[] { "C43", "C44", "C45" }.Select(c => caption("HAITOU_1", "HAITOU_D_1_" + c)));
+            Assert.Equal(new[] { "支払を受ける者の番号の登録ID（ローカル）", "支払を受ける者の番号の登録ID（クラウド）", "支払者の番号の登録ID（ローカル）", "支払者の番号の登録ID（クラウド）" },
+                new[] { "C62", "C63", "C64", "C65" }.Select(c => caption("ASSENN_1", "ASSENN_D_1_" + c)));
         }
     }
 }

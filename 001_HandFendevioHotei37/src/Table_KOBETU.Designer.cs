@@ -635,7 +635,7 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 24, 3, "特別障害者", 36, 4, "KOBETU_D_2_C410", I, check_ + "7");
             AddItem(r, 40, 3, "寡婦", 58, 4, "KOBETU_D_2_C727", I, check_ + "8");
             AddItem(r, 64, 3, "ひとり親", 76, 4, "KOBETU_D_2_C728", I, check_ + "10");
-            AddItem(r, 0, 4, "障害者控除額", 18, 13, "KOBETU_D_2_C411", CALC, text_);
+            AddItem(r, 0, 4, "障害者控除額", 18, 13, "KOBETU_D_2_C411", N, text_);
             AddItem(r, 40, 4, "寡婦等控除額", 58, 13, "KOBETU_D_2_C729", CALC, text_);
             AddItem(r, 0, 5, "扶養控除額", 18, 13, "KOBETU_D_2_C638", CALC, text_);
             AddItem(r, 40, 5, "同居老親等の有無", 58, 4, "KOBETU_D_2_C1924", I, check_ == "laCheckBox2_0_" ? "laCheckBox2_0_9" : check_ + "4");
@@ -643,7 +643,7 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 40, 6, "配偶者控除額", 58, 13, "KOBETU_D_2_C431", CALC, text_);
             // 勤労学生 C416 と控除額 C417 は配偶者の氏名 C421 の上（TABLE_KOBETU.3.cs の移動先）
             AddItem(r, 0, 7, "勤労学生", 18, 4, "KOBETU_D_2_C416", I, check_ + "11");
-            AddItem(r, 40, 7, "勤労学生控除額", 58, 13, "KOBETU_D_2_C417", CALC, text_);
+            AddItem(r, 40, 7, "勤労学生控除額", 58, 13, "KOBETU_D_2_C417", N, text_);
             AddFixed(r, 0, 8, 30, "配偶者");
             AddItem(r, 0, 9, "氏名", 18, 24, "KOBETU_D_2_C421", S, text_);
             AddItem(r, 44, 9, "続柄", 50, 6, "KOBETU_D_2_C422", S, text_);
@@ -770,7 +770,7 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r0_, 0, 7, "配偶者の住所", 20, 20, "KOBETU_D_8_C1915", S, text_);
             AddItem(r0_, 0, 8, "配偶者の給与収入", 20, 13, "KOBETU_D_8_C1922", N, text_);
             AddItem(r0_, 0, 9, "配偶者のその他所得", 20, 13, "KOBETU_D_8_C1924", N, text_);
-            AddItem(r0_, 0, 10, "配偶者の合計所得", 20, 13, "KOBETU_D_8_C1925", CALC, text_);
+            AddItem(r0_, 0, 10, "配偶者の合計所得", 20, 13, "KOBETU_D_8_C1925", N, text_);
             AddItem(r0_, 0, 11, "区分Ⅱ", 20, 4, "KOBETU_D_8_C1930", CALCS, text_);
             AddItem(r0_, 0, 12, "配偶者控除額", 20, 13, "KOBETU_D_8_C1931", CALC, text_);
             AddItem(r0_, 0, 13, "配偶者特別控除額", 20, 13, "KOBETU_D_8_C1932", CALC, text_);

@@ -347,6 +347,7 @@ namespace Hand.Fendevio.Lambda.Controls
         /// 入力値をデータへ書き込む。値が変わらなければ何もしない。画面の BeforeCalculate で
         /// Handled にされた時と読取専用の時は書き込まない。書き込んだら true。
         /// 書き込みは DataManager を通すので、計算（CalcManager）はそこから走る。
+        /// 計算+上書き可（属性 4）の項目は、その前に上書き（3）にして、計算が入力値を書き換えないようにする。
         /// </summary>
         public bool SetData(Cell cell_, int recordNum_, string value_)
         {
@@ -395,6 +396,10 @@ namespace Hand.Fendevio.Lambda.Controls
             if (row != null)
             {
                 d.SetCurrentRow(row);
+            }
+            if (d[cell_.FieldName].A == FieldAttribute.Derived)
+            {
+                d[cell_.FieldName].A = FieldAttribute.s;
             }
             d[cell_.FieldName].SS = e.Value;
             d.Modified = true;

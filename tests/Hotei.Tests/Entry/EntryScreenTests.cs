@@ -367,6 +367,34 @@ namespace Hotei.Tests.Entry
         }
 
         /// <summary>
+        /// 扶養控除等: 障害者控除額 (calculated, attribute 4), reached by Down from 本人の合計所得金額, typed over as 100,000 with 障害者
+        /// ticked stays (attribute 3, 上書き) and is 年末調整's 扶養控除額及び障害者等の控除額; 勤労学生控除額 and 配偶者の合計所得 take input too.
+        /// </summary>
+        [Fact]
+        public void TypedOverCalculatedDisabilityDeductionStaysAndCounts()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等.ToString()].Selected = true;
+                Assert.True(k.MoveFieldNo("KOBETU_D_2_C409"));
+                ((CheckBox)k.Row.Editor).Checked = true;
+                Assert.True(k.MoveFieldNo("KOBETU_D_2_C724"));
+                k.Row.ProcessMoveKey(new KeyEventArgs(Keys.Down));
+                Assert.Equal("KOBETU_D_2_C411", k.Row.ActiveCell.FieldName);
+                ((Control)k.Row.Editor).Text = "100000";
+                ((IInputCompo)k.Row.Editor).LeaveCell();
+                DataRow k2 = Data(f).T.Tables["KOBETU2"].Rows[0];
+                Assert.Equal(new object[] { 100000, (byte)3 }, new[] { k2["C411"], k2["A_C411"] });
+                Assert.Equal(100000m, (decimal)Data(f).T.Tables["KOBETU5"].Rows[0]["C1015"]);
+                Assert.All(new[] { "KOBETU_D_2_C417", "KOBETU_D_8_C1925" }, c => Assert.True(k.GetCell(c).IsInputCell, c));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>
         /// 扶養控除等: every column of a dependant's row (HoteiUtility.GetRowFieldNoKOBETU2/2D) but the My Number IDs has a cell; a
         /// dependant living apart gets the address typed, the spouse too, and 非居住者 ○ chosen counts on the 源泉徴収票 tab.
         /// </summary>

@@ -475,8 +475,8 @@ namespace Hand.Fendevio.Hotei37
             this.laRadioButton9 = NewRadio("laRadioButton9", "計算あり");
             this.laRadioButton10 = NewRadio("laRadioButton10", "控除なし給与");
             this.laRadioGroup6_0_1 = NewRadioGroup("laRadioGroup6_0_1", this.ultraTabPageControl9, this.laRadioButton9, this.laRadioButton10);
-            this.laRadioButton3 = NewRadio("laRadioButton3", "無");
-            this.laRadioButton4 = NewRadio("laRadioButton4", "有");
+            this.laRadioButton3 = NewRadio("laRadioButton3", "提出する");
+            this.laRadioButton4 = NewRadio("laRadioButton4", "提出しない");
             this.laRadioGroup6_0_2 = NewRadioGroup("laRadioGroup6_0_2", this.ultraTabPageControl9, this.laRadioButton3, this.laRadioButton4);
             this.rowList6_0_1 = NewRowList("rowList6_0_1", this.ultraTabPageControl9, new Rectangle(3, 40, 1200, 600));
             this.LayoutKOBETU6(this.rowList6_0_1, this.laButton6_0, "laButton6_0", this.ultraTabPageControl9, 3, "laTextBox6_0_1", "laComboBox6_0_1", "laRadioGroup6_0_1", "laRadioGroup6_0_2", null, null);
@@ -486,8 +486,8 @@ namespace Hand.Fendevio.Hotei37
             this.laRadioButton13 = NewRadio("laRadioButton13", "計算あり");
             this.laRadioButton14 = NewRadio("laRadioButton14", "控除なし給与");
             this.laRadioGroup6_1_1 = NewRadioGroup("laRadioGroup6_1_1", this.ultraTabPageControl10, this.laRadioButton13, this.laRadioButton14);
-            this.laRadioButton11 = NewRadio("laRadioButton11", "無");
-            this.laRadioButton12 = NewRadio("laRadioButton12", "有");
+            this.laRadioButton11 = NewRadio("laRadioButton11", "提出する");
+            this.laRadioButton12 = NewRadio("laRadioButton12", "提出しない");
             this.laRadioGroup6_1_2 = NewRadioGroup("laRadioGroup6_1_2", this.ultraTabPageControl10, this.laRadioButton11, this.laRadioButton12);
             this.rowList6_1_1 = NewRowList("rowList6_1_1", this.ultraTabPageControl10, new Rectangle(3, 40, 1200, 600));
             this.LayoutKOBETU6(this.rowList6_1_1, this.laButton6_1, "laButton6_1", this.ultraTabPageControl10, 3, "laTextBox6_1_1", "laComboBox6_1_1", "laRadioGroup6_1_1", "laRadioGroup6_1_2", null, null);
@@ -499,8 +499,8 @@ namespace Hand.Fendevio.Hotei37
             this.laRadioButton17 = NewRadio("laRadioButton17", "");
             this.laRadioButton18 = NewRadio("laRadioButton18", "");
             this.laRadioGroup6_2_1 = NewRadioGroup("laRadioGroup6_2_1", this.ultraTabPageControl14, this.laRadioButton15, this.laRadioButton16);
-            this.laRadioButton45 = NewRadio("laRadioButton45", "無");
-            this.laRadioButton46 = NewRadio("laRadioButton46", "有");
+            this.laRadioButton45 = NewRadio("laRadioButton45", "提出する");
+            this.laRadioButton46 = NewRadio("laRadioButton46", "提出しない");
             this.laRadioGroup6_2_2 = NewRadioGroup("laRadioGroup6_2_2", this.ultraTabPageControl14, this.laRadioButton45, this.laRadioButton46);
             this.laRadioButton47 = NewRadio("laRadioButton47", "新規");
             this.laRadioButton48 = NewRadio("laRadioButton48", "訂正");
@@ -518,8 +518,8 @@ namespace Hand.Fendevio.Hotei37
             this.laRadioButton53 = NewRadio("laRadioButton53", "");
             this.laRadioButton54 = NewRadio("laRadioButton54", "");
             this.laRadioGroup6_3_1 = NewRadioGroup("laRadioGroup6_3_1", this.ultraTabPageControl15, this.laRadioButton51, this.laRadioButton52);
-            this.laRadioButton55 = NewRadio("laRadioButton55", "無");
-            this.laRadioButton56 = NewRadio("laRadioButton56", "有");
+            this.laRadioButton55 = NewRadio("laRadioButton55", "提出する");
+            this.laRadioButton56 = NewRadio("laRadioButton56", "提出しない");
             this.laRadioGroup6_3_2 = NewRadioGroup("laRadioGroup6_3_2", this.ultraTabPageControl15, this.laRadioButton55, this.laRadioButton56);
             this.laRadioButton57 = NewRadio("laRadioButton57", "新規");
             this.laRadioButton58 = NewRadio("laRadioButton58", "訂正");
@@ -845,7 +845,7 @@ namespace Hand.Fendevio.Hotei37
                 y0 = 5;
             }
             AddItem(r, 0, y0, "計算区分", 16, 30, "KOBETU_D_6_C1061", I, radio1_);
-            AddItem(r, 0, y0 + 1, "生計を一にする妻", 16, 30, "KOBETU_D_6_C1062", I, radio2_);
+            AddItem(r, 0, y0 + 1, "税務署提出", 16, 30, "KOBETU_D_6_C1062", I, radio2_);
             AddItem(r, 0, y_, "受給者番号", 16, 20, "KOBETU_D_6_C1063", S, text_);
             AddFixed(r, 41, y_, 10, "市町村番号");
             AddCell(r, 52, y_, 6, "KOBETU_D_6_C1316", S, text_);

@@ -394,6 +394,28 @@ namespace Hotei.Tests.Entry
             finally { Fc.MessageManager.AnswerHook = null; }
         }
 
+        /// <summary>源泉徴収票: C1062 is 税務署提出, 提出する (0) counting the employee in the 合計表's 源泉徴収票 提出分.</summary>
+        [Fact]
+        public void WithholdingSlipTabOffersTheTaxOfficeSubmission()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                Enter(k, "KOBETU_D_1_C141", "3600000");
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.源泉徴収票_新規.ToString()].Selected = true;
+                Assert.Equal("税務署提出", Caption(k, "KOBETU_D_6_C1062"));
+                Assert.True(k.MoveFieldNo("KOBETU_D_6_C1062"));
+                var submit = (laRadioGroup)k.Row.Editor;
+                Assert.Equal(new[] { "提出する", "提出しない" }, new[] { submit.RadioButton[0].Text, submit.RadioButton[1].Text });
+                submit.RadioButton[0].Checked = true;
+                ((IInputCompo)submit).LeaveCell();
+                Assert.Equal(1m, Data(f)["GHOTEI_T_2_1_7"].C);
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
         /// <summary>
         /// 扶養控除等: every column of a dependant's row (HoteiUtility.GetRowFieldNoKOBETU2/2D) but the My Number IDs has a cell; a
         /// dependant living apart gets the address typed, the spouse too, and 非居住者 ○ chosen counts on the 源泉徴収票 tab.

@@ -475,8 +475,8 @@ namespace Hand.Fendevio.Hotei37
             this.laRadioButton9 = NewRadio("laRadioButton9", "計算あり");
             this.laRadioButton10 = NewRadio("laRadioButton10", "控除なし給与");
             this.laRadioGroup6_0_1 = NewRadioGroup("laRadioGroup6_0_1", this.ultraTabPageControl9, this.laRadioButton9, this.laRadioButton10);
-            this.laRadioButton3 = NewRadio("laRadioButton3", "無");
-            this.laRadioButton4 = NewRadio("laRadioButton4", "有");
+            this.laRadioButton3 = NewRadio("laRadioButton3", "提出する");
+            this.laRadioButton4 = NewRadio("laRadioButton4", "提出しない");
             this.laRadioGroup6_0_2 = NewRadioGroup("laRadioGroup6_0_2", this.ultraTabPageControl9, this.laRadioButton3, this.laRadioButton4);
             this.rowList6_0_1 = NewRowList("rowList6_0_1", this.ultraTabPageControl9, new Rectangle(3, 40, 1200, 600));
             this.LayoutKOBETU6(this.rowList6_0_1, this.laButton6_0, "laButton6_0", this.ultraTabPageControl9, 3, "laTextBox6_0_1", "laComboBox6_0_1", "laRadioGroup6_0_1", "laRadioGroup6_0_2", null, null);
@@ -486,8 +486,8 @@ namespace Hand.Fendevio.Hotei37
             this.laRadioButton13 = NewRadio("laRadioButton13", "計算あり");
             this.laRadioButton14 = NewRadio("laRadioButton14", "控除なし給与");
             this.laRadioGroup6_1_1 = NewRadioGroup("laRadioGroup6_1_1", this.ultraTabPageControl10, this.laRadioButton13, this.laRadioButton14);
-            this.laRadioButton11 = NewRadio("laRadioButton11", "無");
-            this.laRadioButton12 = NewRadio("laRadioButton12", "有");
+            this.laRadioButton11 = NewRadio("laRadioButton11", "提出する");
+            this.laRadioButton12 = NewRadio("laRadioButton12", "提出しない");
             this.laRadioGroup6_1_2 = NewRadioGroup("laRadioGroup6_1_2", this.ultraTabPageControl10, this.laRadioButton11, this.laRadioButton12);
             this.rowList6_1_1 = NewRowList("rowList6_1_1", this.ultraTabPageControl10, new Rectangle(3, 40, 1200, 600));
             this.LayoutKOBETU6(this.rowList6_1_1, this.laButton6_1, "laButton6_1", this.ultraTabPageControl10, 3, "laTextBox6_1_1", "laComboBox6_1_1", "laRadioGroup6_1_1", "laRadioGroup6_1_2", null, null);
@@ -499,8 +499,8 @@ namespace Hand.Fendevio.Hotei37
             this.laRadioButton17 = NewRadio("laRadioButton17", "");
             this.laRadioButton18 = NewRadio("laRadioButton18", "");
             this.laRadioGroup6_2_1 = NewRadioGroup("laRadioGroup6_2_1", this.ultraTabPageControl14, this.laRadioButton15, this.laRadioButton16);
-            this.laRadioButton45 = NewRadio("laRadioButton45", "無");
-            this.laRadioButton46 = NewRadio("laRadioButton46", "有");
+            this.laRadioButton45 = NewRadio("laRadioButton45", "提出する");
+            this.laRadioButton46 = NewRadio("laRadioButton46", "提出しない");
             this.laRadioGroup6_2_2 = NewRadioGroup("laRadioGroup6_2_2", this.ultraTabPageControl14, this.laRadioButton45, this.laRadioButton46);
             this.laRadioButton47 = NewRadio("laRadioButton47", "新規");
             this.laRadioButton48 = NewRadio("laRadioButton48", "訂正");
@@ -518,8 +518,8 @@ namespace Hand.Fendevio.Hotei37
             this.laRadioButton53 = NewRadio("laRadioButton53", "");
             this.laRadioButton54 = NewRadio("laRadioButton54", "");
             this.laRadioGroup6_3_1 = NewRadioGroup("laRadioGroup6_3_1", this.ultraTabPageControl15, this.laRadioButton51, this.laRadioButton52);
-            this.laRadioButton55 = NewRadio("laRadioButton55", "無");
-            this.laRadioButton56 = NewRadio("laRadioButton56", "有");
+            this.laRadioButton55 = NewRadio("laRadioButton55", "提出する");
+            this.laRadioButton56 = NewRadio("laRadioButton56", "提出しない");
             this.laRadioGroup6_3_2 = NewRadioGroup("laRadioGroup6_3_2", this.ultraTabPageControl15, this.laRadioButton55, this.laRadioButton56);
             this.laRadioButton57 = NewRadio("laRadioButton57", "新規");
             this.laRadioButton58 = NewRadio("laRadioButton58", "訂正");
@@ -635,7 +635,7 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 24, 3, "特別障害者", 36, 4, "KOBETU_D_2_C410", I, check_ + "7");
             AddItem(r, 40, 3, "寡婦", 58, 4, "KOBETU_D_2_C727", I, check_ + "8");
             AddItem(r, 64, 3, "ひとり親", 76, 4, "KOBETU_D_2_C728", I, check_ + "10");
-            AddItem(r, 0, 4, "障害者控除額", 18, 13, "KOBETU_D_2_C411", CALC, text_);
+            AddItem(r, 0, 4, "障害者控除額", 18, 13, "KOBETU_D_2_C411", N, text_);
             AddItem(r, 40, 4, "寡婦等控除額", 58, 13, "KOBETU_D_2_C729", CALC, text_);
             AddItem(r, 0, 5, "扶養控除額", 18, 13, "KOBETU_D_2_C638", CALC, text_);
             AddItem(r, 40, 5, "同居老親等の有無", 58, 4, "KOBETU_D_2_C1924", I, check_ == "laCheckBox2_0_" ? "laCheckBox2_0_9" : check_ + "4");
@@ -643,7 +643,7 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 40, 6, "配偶者控除額", 58, 13, "KOBETU_D_2_C431", CALC, text_);
             // 勤労学生 C416 と控除額 C417 は配偶者の氏名 C421 の上（TABLE_KOBETU.3.cs の移動先）
             AddItem(r, 0, 7, "勤労学生", 18, 4, "KOBETU_D_2_C416", I, check_ + "11");
-            AddItem(r, 40, 7, "勤労学生控除額", 58, 13, "KOBETU_D_2_C417", CALC, text_);
+            AddItem(r, 40, 7, "勤労学生控除額", 58, 13, "KOBETU_D_2_C417", N, text_);
             AddFixed(r, 0, 8, 30, "配偶者");
             AddItem(r, 0, 9, "氏名", 18, 24, "KOBETU_D_2_C421", S, text_);
             AddItem(r, 44, 9, "続柄", 50, 6, "KOBETU_D_2_C422", S, text_);
@@ -770,7 +770,7 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r0_, 0, 7, "配偶者の住所", 20, 20, "KOBETU_D_8_C1915", S, text_);
             AddItem(r0_, 0, 8, "配偶者の給与収入", 20, 13, "KOBETU_D_8_C1922", N, text_);
             AddItem(r0_, 0, 9, "配偶者のその他所得", 20, 13, "KOBETU_D_8_C1924", N, text_);
-            AddItem(r0_, 0, 10, "配偶者の合計所得", 20, 13, "KOBETU_D_8_C1925", CALC, text_);
+            AddItem(r0_, 0, 10, "配偶者の合計所得", 20, 13, "KOBETU_D_8_C1925", N, text_);
             AddItem(r0_, 0, 11, "区分Ⅱ", 20, 4, "KOBETU_D_8_C1930", CALCS, text_);
             AddItem(r0_, 0, 12, "配偶者控除額", 20, 13, "KOBETU_D_8_C1931", CALC, text_);
             AddItem(r0_, 0, 13, "配偶者特別控除額", 20, 13, "KOBETU_D_8_C1932", CALC, text_);
@@ -845,7 +845,7 @@ namespace Hand.Fendevio.Hotei37
                 y0 = 5;
             }
             AddItem(r, 0, y0, "計算区分", 16, 30, "KOBETU_D_6_C1061", I, radio1_);
-            AddItem(r, 0, y0 + 1, "生計を一にする妻", 16, 30, "KOBETU_D_6_C1062", I, radio2_);
+            AddItem(r, 0, y0 + 1, "税務署提出", 16, 30, "KOBETU_D_6_C1062", I, radio2_);
             AddItem(r, 0, y_, "受給者番号", 16, 20, "KOBETU_D_6_C1063", S, text_);
             AddFixed(r, 41, y_, 10, "市町村番号");
             AddCell(r, 52, y_, 6, "KOBETU_D_6_C1316", S, text_);

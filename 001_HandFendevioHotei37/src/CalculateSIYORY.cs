@@ -34,8 +34,8 @@ namespace Hand.Fendevio.Hotei37
 					Copy(D, row, row.C1, "C11 C12 C13 C14 C89 C90", "C11 C12 C13 C14 C17 C18");
 					// 支払を受ける者（前回提出分）の番号
 					Copy(D, row, row.C3, "C188 C189", "C19 C20");
-					// あっせんをした者：住所と番号。名称 C82 は Table_KFUDOU が写す。
-					Copy(D, row, row.C2, "C81 C91 C92", "C14 C17 C18");
+					// あっせんをした者：受給者No.・住所と番号。名称 C82 は画面と Table_KFUDOU が写す。
+					Copy(D, row, row.C2, "C80 C81 C91 C92", "C11 C14 C17 C18");
 					// あっせんをした者（前回提出分）の番号
 					Copy(D, row, row.C4, "C190 C191", "C19 C20");
 

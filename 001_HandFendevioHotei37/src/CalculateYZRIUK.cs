@@ -67,12 +67,14 @@ namespace Hand.Fendevio.Hotei37
 					sel = D.T.Tables["KFUDOU1"].Select("C1 = " + row.C2.ToString(), "VIEWIDX");
 					if (sel.Length > 0)
 					{
+						row.C90 = (decimal)sel[0]["C11"];
 						row.C91 = (string)sel[0]["C14"];
 						row.C101 = (string)sel[0]["C17"];
 						row.C102 = (string)sel[0]["C18"];
 					}
 					else
 					{
+						row.C90 = decimal.Zero;
 						row.C91 = "";
 						row.C101 = "";
 						row.C102 = "";

@@ -83,10 +83,11 @@ namespace Hand.Fendevio.Hotei37
         }
 
         /// <summary>
-        /// 受給者No.（C11）の入力で、受給者（不動産）情報（KFUDOU1）の受給者を調書に結び付け、
-        /// 住所・氏名を写す。登録されていない受給者No.は HOTEI211 で受け付けない。0 は結び付けを外す。
+        /// 受給者No. の入力で、受給者（不動産）情報（KFUDOU1）の受給者を調書に結び付け（to_ の最初の列に KFUDOU1.C1）、
+        /// 郵便番号・住所・氏名を to_ の残りの列に写す（既定は支払を受ける者：C1、C12～C15）。
+        /// 登録されていない受給者No.は HOTEI211 で受け付けない。0 は結び付けを外す。
         /// </summary>
-        protected void RelationKFUDOU(CalcEventArgs e)
+        protected void RelationKFUDOU(CalcEventArgs e, string to_ = "C1 C12 C13 C14 C15", string from_ = "C1 C12 C13 C14 C16")
         {
             DataRow row = this.GetActiveRow();
             if (row == null)
@@ -113,12 +114,12 @@ namespace Hand.Fendevio.Hotei37
             this.D.InvokeEvent = false;
             try
             {
-                row["C1"] = fudou == null ? 0 : (int)fudou["C1"];
-                row["C12"] = fudou == null ? "" : fudou["C12"];
-                row["C13"] = fudou == null ? "" : fudou["C13"];
-                row["C14"] = fudou == null ? "" : fudou["C14"];
                 // KFUDOU1 の氏名は C16（C15 はフリガナ）
-                row["C15"] = fudou == null ? "" : fudou["C16"];
+                string[] to = to_.Split(' '), from = from_.Split(' ');
+                for (int i = 0; i < to.Length; i++)
+                {
+                    row[to[i]] = fudou == null ? row.Table.Columns[to[i]].DefaultValue : fudou[from[i]];
+                }
             }
             finally
             {

@@ -273,6 +273,33 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>使用料・譲受けの支払調書: あっせんをした者は支払を受ける者と同じく受給者No.で選び（未登録は HOTEI211）、住所・氏名が計算の後も残る。</summary>
+        [Fact]
+        public void BrokerIsChosenByItsRecipientNumber()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var kf = Open(f, "KFUDOU", "KIHON");
+                Enter(kf, "KFUDOU_D_1_C11", "7");
+                Enter(kf, "KFUDOU_D_1_C14", "大阪市北区2-2");
+                Enter(kf, "KFUDOU_D_1_C16", "仲介　商事");
+                foreach (var c in new[] { "SIYORY_C80_C81_C82", "YZRIUK_C90_C91_C92" }.Select(x => x.Split('_')))
+                {
+                    var s = Open(f, c[0], "TYOSYO");
+                    string shown = null;
+                    Fc.MessageManager.AnswerHook = ms => { shown = ms.ID; return "OK"; };
+                    Enter(s, c[0] + "_D_1_" + c[1], "8");
+                    Assert.Equal("HOTEI211", shown);
+                    Enter(s, c[0] + "_D_1_" + c[1], "7");
+                    Enter(s, c[0] + "_D_1_C21", "A");
+                    DataRow r = d.T.Tables[c[0] + "1"].Select("", "VIEWIDX")[0];
+                    Assert.Equal(new object[] { 7m, "大阪市北区2-2", "仲介　商事" }, new[] { r[c[1]], r[c[2]], r[c[3]] });
+                }
+                return 0;
+            });
+        }
+
         [Fact]
         public void RetirementAllowanceIsEnteredAndTotalled()
         {

@@ -379,9 +379,7 @@ namespace Hand.Fendevio.Hotei37
                             {
                                 c311Idx = 3;
                             }
-                            // The cast to byte assumes the column is stored as a byte; a different
-                            // stored type would throw here.
-                            if (DataRows[c311Idx].Length > recno_ && (byte)DataRows[c311Idx][recno_][c311] == 1)
+                            if (DataRows[c311Idx].Length > recno_ && Convert.ToInt32(DataRows[c311Idx][recno_][c311]) == 1)
                             {
                                 outrec_.Text[0] = (dm_["X_NENBUN"].I - 1).ToString();
                             }
@@ -562,6 +560,7 @@ namespace Hand.Fendevio.Hotei37
                         outrec_.Text[0] = Utility.GengoFromShort(outrec_.Text[0]);
                         break;
                     case "80":
+                    case "313":
                         // A four-part text is printed in the smaller 2.25 font.
                         if (outrec_.Text.Length == 4)
                         {

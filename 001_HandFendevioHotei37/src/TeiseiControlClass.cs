@@ -947,12 +947,13 @@ namespace Hand.Fendevio.Hotei37
             {
                 if (SelectItems_.Count > 0)
                 {
-                    // TAISYK_2 prints one record per page across all four slots; the IDs in the
-                    // second group pack four records per page. With a non-empty list, an ID in
-                    // neither group adds no page.
+                    // TAISYK_2 (TAISYK_6 from year 8) prints one record per page across all four
+                    // slots; the IDs in the second group pack four records per page. With a
+                    // non-empty list, an ID in neither group adds no page.
                     switch (ID_)
                     {
                         case "TAISYK_2":
+                        case "TAISYK_6":
                             for (int i = 0; i < SelectItems_.Count; i++)
                             {
                                 ViewIdx = new int[] { -1, -1, -1, -1 };
@@ -991,6 +992,7 @@ namespace Hand.Fendevio.Hotei37
                         case "TAISYK_4":
                         case "TAISYK_5":
                         case "TAISYK_7":
+                        case "TAISYK_8":
                         case "TAISYK_9":
                             for (int i = 0; i < SelectItems_.Count; i++)
                             {
@@ -1987,6 +1989,8 @@ namespace Hand.Fendevio.Hotei37
                 row6.C70 = TargetRow_.C170;
                 row6.C71 = TargetRow_.C171;
                 row6.C80 = TargetRow_.C180;
+                // From year 8 the forms print 摘要 from C313; the previous filing holds it in C180 only.
+                row6.C313 = TargetRow_.C180;
                 // Past C80 the target jumps: C102 to C105 take C181 to C184.
                 row6.C102 = TargetRow_.C181;
                 row6.C103 = TargetRow_.C182;

@@ -239,6 +239,64 @@ namespace Hotei.Tests.Print
             Assert.DoesNotContain(drawn, t => System.Text.RegularExpressions.Regex.IsMatch(t, @"^C\d|TNONYU1"));
         }
 
+        /// <summary>帳票 id の1人目のページ（teisei なら前回提出分の写し：無効の提出）で、文字の並び each が続けて印字される。</summary>
+        static void PrintsInTurn(string id, DataManager d, bool teisei, params string[][] each)
+        {
+            var load = PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            var pc = (PrintClass)load.Invoke(null, new object[] { id, d, true, false, false });
+            if (teisei) pc.SetSelectedItems(new List<bool> { true }, new List<int> { 1 }, new List<string> { "無\u3000効" }); else pc.SetSelectedItems(1);
+            var doc = new HandDocument { PrintMode = PrintMode.Preview };
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            int pages;
+            string drawn = "|" + string.Join("|", Render(doc, out pages)) + "|";
+            foreach (var e in each)
+                Assert.True(drawn.Contains("|" + string.Join("|", e) + "|"), id + (teisei ? " 前回提出分: " : ": ") + string.Join(" ", e));
+        }
+
+        /// <summary>
+        /// 報酬・使用料・配当・あっせんの支払調書は、新規の様式（id）、法定調書のPDF出力（id_2）と前回提出分の写しに、
+        /// 入力画面の細目・内容・計算の基礎・摘要・あっせんをした者・株式の数・出資の口数・1株（1口）当たりの金額・区分（2）・支払金額（2）・物件を、画面の見出しの下に印字する。
+        /// </summary>
+        [Fact]
+        public void PaymentSlipsPrintEveryItemTheScreenTakes()
+        {
+            var d = NewData();
+            var h = Row(d, "HOUSYU1");
+            h["C112"] = "顧問料"; h["C113"] = "税務相談"; h["C171"] = "報酬の摘要"; h["C211"] = "前回の細目";
+            var s = Row(d, "SIYORY1");
+            s["C23"] = "駐車場"; s["C24"] = "月額1万円"; s["C70"] = "使用料の摘要"; s["C81"] = "大阪市北区2-2"; s["C82"] = "仲介　商事"; s["C182"] = "前回の仲介";
+            var a = Row(d, "HAITOU1");
+            a["C23"] = 100m; a["C25"] = 3m; a["C40"] = 12.5m; a["C41"] = 0.3m; a["C123"] = 200m;
+            var n = Row(d, "ASSENN1");
+            n["C21"] = "売買"; n["C26"] = 150000m; n["C31"] = "貸付け"; n["C36"] = 50000m; n["C41"] = "土地"; n["C42"] = "港区3-3"; n["C51"] = "建物"; n["C52"] = "港区4-4"; n["C60"] = "あっせんの摘要";
+            n["C121"] = "前回売買"; n["C131"] = "前回貸付";
+            foreach (var id in new[] { "HOUSYU", "HOUSYU_2" })
+                PrintsInTurn(id, d, false, new[] { "細目（1）", "顧問料" }, new[] { "内容（1）", "税務相談" }, new[] { "摘要", "報酬の摘要" });
+            foreach (var id in new[] { "SIYORY", "SIYORY_2" })
+                PrintsInTurn(id, d, false, new[] { "細目（1）", "駐車場" }, new[] { "計算の基礎（1）", "月額1万円" }, new[] { "摘要", "使用料の摘要", "あっせんをした者", "住所（居所）又は所在地", "大阪市北区2-2", "氏名又は名称", "仲介　商事" });
+            foreach (var id in new[] { "HAITOU", "HAITOU_2" })
+                PrintsInTurn(id, d, false, new[] { "株式の数", "100", "出資の口数", "3", "1株当たりの金額", "12.5", "1口当たりの金額", "0.3" });
+            PrintsInTurn("ASSENN", d, false, new[] { "区分", "売買", "貸付け", "支払金額", "150,000", "50,000" }, new[] { "物件の種類", "土地", "建物", "物件の所在地", "港区3-3", "港区4-4" }, new[] { "摘要", "あっせんの摘要" });
+            PrintsInTurn("ASSENN_2", d, false, new[] { "支払金額（２）", "50,000", "区分（２）", "貸付け" }, new[] { "物件の種類（１）", "土地" }, new[] { "物件の所在地（２）", "港区4-4" }, new[] { "摘要", "あっせんの摘要" });
+            PrintsInTurn("HOUSYU", d, true, new[] { "細目（1）", "前回の細目" });
+            PrintsInTurn("SIYORY", d, true, new[] { "氏名又は名称", "前回の仲介" });
+            PrintsInTurn("HAITOU", d, true, new[] { "株式の数", "200" });
+            PrintsInTurn("ASSENN", d, true, new[] { "区分", "前回売買", "前回貸付" });
+        }
+
+        /// <summary>年分 8 以降の退職所得の源泉徴収票（TAISYK_6/7/8、PDF出力の TAISYK_9）は、画面の支払年月日と摘要（印刷／e-Tax用、C313）を印字し、前回提出分の写しは前回の摘要を印字する。</summary>
+        [Fact]
+        public void NewRetirementSlipsPrintThePaymentDateAndTheRemarks()
+        {
+            var d = NewData();
+            d["X_NENBUN"].I = 8;
+            var r = Row(d, "TAISYK1");
+            r["C19"] = "山田　太郎"; r["C305"] = "令"; r["C306"] = "8"; r["C307"] = "3"; r["C308"] = "31"; r["C313"] = "入力した摘要"; r["C180"] = "前回の摘要";
+            foreach (var id in new[] { "TAISYK_6", "TAISYK_7", "TAISYK_8", "TAISYK_9" })
+                PrintsInTurn(id, d, false, new[] { "支払年月日", "令", "8", "年", "3", "月", "31", "日" }, new[] { "摘要", "入力した摘要" });
+            PrintsInTurn("TAISYK_6", d, true, new[] { "摘要", "前回の摘要" });
+        }
+
         /// <summary>訂正の提出の合計表（２）は追加分（GHOTEI_T_1x）を、その欄の名前の下に印字する（合計の欄ではない）。</summary>
         [Fact]
         public void AddedTotalsSheetPrintsTheAddedBlock()

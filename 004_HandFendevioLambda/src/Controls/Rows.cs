@@ -245,13 +245,9 @@ namespace Hand.Fendevio.Lambda.Controls
             }
             else if (la != null)
             {
-                // 入力中のレコードが別の行に替わった時だけ、入力コントロールを新しい行の値にする
-                DataRow row = this.GetDataRow(la.Cell.FieldName, la.CurrentRecordNum);
-                if (row != la.DataItem)
-                {
-                    la.DataItem = row;
-                    ((IInputCompo)this.editor).RefreshCell();
-                }
+                // 入力コントロールを読み直したデータの値にする（レコードが別の行に替わっていれば新しい行の値）
+                la.DataItem = this.GetDataRow(la.Cell.FieldName, la.CurrentRecordNum);
+                ((IInputCompo)this.editor).RefreshCell();
             }
             if (this.pageStart >= this.RowsCount)
             {

@@ -41,13 +41,13 @@ namespace Hotei.Tests.TextIO
 
         /// <summary>FormTextIO3 as the 読込 button runs it; returns the message ids shown. alert answers HOTEI033.</summary>
         static List<string> Import(DataManager d, TextImportManager.InputType type, string[] files, int[] months = null,
-            Action<FormTextIO3> setup = null, string alert = "Yes")
+            Action<FormTextIO3> setup = null, string alert = "Yes", FormMain main = null)
         {
             var shown = new List<string>();
             Fc.MessageManager.AnswerHook = m => { shown.Add(m.ID); return m.ID == "HOTEI033" ? alert : (m.Button.Count > 0 ? m.Button[0] : "OK"); };
             try
             {
-                using (var f = new FormTextIO3(type, d, d.MessageManKobetu, null))
+                using (var f = new FormTextIO3(type, d, d.MessageManKobetu, main))
                 {
                     f.Show();
                     setup?.Invoke(f);
@@ -128,6 +128,22 @@ namespace Hotei.Tests.TextIO
                 new[] { Csv("給与O.csv", "社員No.,氏名,総支給金額,所得税,住民税,扶養者数\n1,山田　太郎,300000,3O00,8000,2\n") }, new[] { 0 }));
             var r = Rows(d, "KMESAI1")[0];
             Assert.Equal(new[] { 300000m, 0m, 8000m, 2m }, new[] { "C1301", "C1311", "C1312", "C1316" }.Select(c => Convert.ToDecimal(r[c])));
+        }
+
+        /// <summary>給与・賞与の明細 open on the cell the file changes: the cell shows the figure read, and leaving it keeps that figure.</summary>
+        [Fact]
+        public void TheOpenCellOfThePayStatementShowsTheFigureRead()
+        {
+            Entry.EntryScreenTests.Answer(new List<string>());
+            var f = Entry.EntryScreenTests.NewCompany();
+            var m = Entry.EntryScreenTests.Open<Table_KMESAI>(f, "KMESAI");
+            m.toolBarDataSelect41.comboBoxSyoriTuki.SelectedIndex = 0;
+            Assert.True(m.MoveFieldNo("KMESAI_D_1_C1316"));
+            var d = Entry.EntryScreenTests.Data(f);
+            Import(d, TextImportManager.InputType.給与データ, new[] { Csv("扶養.csv", "氏名,扶養者数\n山田　太郎,2\n") }, new[] { 0 },
+                t => Field<RadioButton>(t, "rdoSameName").Checked = true, main: f);
+            ((Hand.Fendevio.Lambda.Controls.IInputCompo)m.Row.Editor).LeaveCell();
+            Assert.Equal(2m, Convert.ToDecimal(Rows(d, "KMESAI1")[0]["C1316"]));
         }
 
         [Fact]

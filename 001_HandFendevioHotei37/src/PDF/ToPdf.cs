@@ -508,7 +508,7 @@ namespace Hand.Fendevio.Hotei37.PDF {
                             for (int j = ch.Length - 1; j >= 0; j--) {
                                 string str = ch.Substring(moveSize, ch.Length - j - moveSize);
                                 SizeF textSize = g.MeasureString(str, measureFont, range.Size, f);
-                                if (Math.Floor(textSize.Width) > frameSize) {
+                                if (Math.Floor(textSize.Width) > frameSize && ch.Length - j - 1 > moveSize) {
                                     builder.Append(ch.Substring(moveSize, ch.Length - j - 1 - moveSize) + '\n');
                                     moveSize = ch.Length - j - 1;
                                     j++;
@@ -565,7 +565,7 @@ namespace Hand.Fendevio.Hotei37.PDF {
                                     for (int j = ch.Length - 1; j >= 0; j--) {
                                         string str = ch.Substring(moveSize, ch.Length - j - moveSize);
                                         textSize = g.MeasureString(str, measureFont, range.Size);
-                                        if (Math.Floor(textSize.Height) > frameSize) {
+                                        if (Math.Floor(textSize.Height) > frameSize && ch.Length - j - 1 > moveSize) {
                                             builder.Append(ch.Substring(moveSize, ch.Length - j - 1 - moveSize) + '\n');
                                             moveSize = ch.Length - j - 1;
                                             j++;
@@ -586,7 +586,7 @@ namespace Hand.Fendevio.Hotei37.PDF {
                                     for (int j = ch.Length - 1; j >= 0; j--) {
                                         string str = ch.Substring(moveSize, ch.Length - j - moveSize);
                                         textSize = g.MeasureString(str, measureFont, range.Size);
-                                        if (Math.Floor(textSize.Height) > frameSize) {
+                                        if (Math.Floor(textSize.Height) > frameSize && ch.Length - j - 1 > moveSize) {
                                             builder.Append(ch.Substring(moveSize, ch.Length - j - 1 - moveSize) + '\n');
                                             moveSize = ch.Length - j - 1;
                                             j++;

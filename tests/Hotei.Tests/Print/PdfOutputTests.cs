@@ -81,5 +81,18 @@ namespace Hotei.Tests.Print
             Assert.Equal(new[] { "縦", "書", "き", "見本" }, lines);
             File.Delete(path);
         }
+
+        [Fact]
+        public void CaptionWithAGlyphTallerThanTheLineEnds()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+            var dc = new DrawClass { TargetFlags = 1 };
+            dc.DrawItems.Add("TEXT 60,96.5,38,5 text=物件の所在地 nodata font=2.2 align=C valign=M");   // 所 measures a line taller than a space
+            var output = new System.Threading.Thread(() => new ToPdf(new List<DrawClass> { dc }).Output(path, PdfDocumentSecurityLevel.None)) { IsBackground = true };
+            output.Start();
+            Assert.True(output.Join(20000));
+            Assert.StartsWith("物件の所在地", PdfText(path, false).Replace("\n", ""));
+            File.Delete(path);
+        }
     }
 }

@@ -112,7 +112,7 @@ namespace Hand.Fendevio.Hotei37
         /// <summary>
         /// 行の定義から区画の中身を置く。1行 = "見出し|項目,幅,型[,最大]|…"（項目名は stem_ + 項目）。
         /// 型 S:文字列（4番目の数のバイト数まで、無ければ幅×2バイトまで） N:金額 K:番号 R:表示だけの文字列
-        /// RN:表示だけの数 L:リストから選ぶ（laComboBox1） G:ラジオボタンで選ぶ（4番目からの選択肢の順に 0, 1, …）。
+        /// RN:表示だけの数（4番目の数は小数部の桁数） L:リストから選ぶ（laComboBox1） G:ラジオボタンで選ぶ（4番目からの選択肢の順に 0, 1, …）。
         /// "=見出し" は区切りの見出し、"|:見出し,幅|…" は列の見出し。
         /// </summary>
         public static void Lines(Row row_, string stem_, string[] layout_)
@@ -142,7 +142,7 @@ namespace Hand.Fendevio.Hotei37
                         case "N": Amount(row_, fno, x, y, width); break;
                         case "K": Number(row_, fno, x, y, width, 10); break;
                         case "R": Shown(row_, fno, x, y, width, false); break;
-                        case "RN": Shown(row_, fno, x, y, width, true); break;
+                        case "RN": Shown(row_, fno, x, y, width, true).MaxDec = f.Length > 3 ? int.Parse(f[3], CultureInfo.InvariantCulture) : 0; break;
                         case "L": Choice(row_, fno, x, y, width, CellControl.ComboBox, "laComboBox1"); break;
                         case "G":
                             row_.Controls.Add(RadioGroup("laRadioGroup" + fno, f.Skip(3).ToArray()));
@@ -230,7 +230,7 @@ namespace Hand.Fendevio.Hotei37
                         }
                         else
                         {
-                            Amount(row_, fno, CAPTION + 2 + (c - 1) * width, y, width - 1);
+                            Amount(row_, fno, CAPTION + 2 + (c - 1) * width, y, width - 1).MaxDec = s.MaxDec;
                         }
                     }
                     y++;
@@ -257,6 +257,8 @@ namespace Hand.Fendevio.Hotei37
         public int[] Rows;
         /// <summary>文字のマス（"行_列"）</summary>
         public string[] TextItems;
+        /// <summary>金額のマスの小数部の桁数</summary>
+        public int MaxDec;
 
         /// <summary>1 から n までの列</summary>
         public static int[] Range(int n_)

@@ -25,7 +25,7 @@ namespace Hand.Fendevio.Hotei37
                 Columns = new int[][] { GokeiSection.Range(5), GokeiSection.Range(5) } },
             new GokeiSection { No = 2, Title = "株式の数・出資の口数", Rows = new int[] { 2, 6 }, RowCaptions = new string[] { "計", "提出分" },
                 ColumnCaptions = new string[] { "株式の数", "出資の口数" }, Columns = new int[][] { GokeiSection.Range(2), GokeiSection.Range(2) } },
-            new GokeiSection { No = 3, Title = "1株（1口）当たりの金額（配当等の金額 = 株式の数・出資の口数 × この金額）", RowCaptions = new string[] { "1株（1口）当たり" }, ColumnCaptions = new string[] { "株式", "出資" },
+            new GokeiSection { No = 3, Title = "1株（1口）当たりの金額（配当等の金額 = 株式の数・出資の口数 × この金額）", RowCaptions = new string[] { "1株（1口）当たり" }, ColumnCaptions = new string[] { "株式", "出資" }, MaxDec = 2,
                 Columns = new int[][] { GokeiSection.Range(2) } },
         };
 

@@ -25,8 +25,8 @@ namespace Hand.Fendevio.Hotei37
             List<string> l = Recipient(isPrev_, "", "K", false, 110);
             l.Add(string.Format("株式の数|C{0},10,N", p + 23));
             l.Add(string.Format("出資の口数|C{0},10,N", p + 25));
-            l.Add(string.Format("1株当たりの金額|C{0},10,RN|:（合計表から）,14", p + 40));
-            l.Add(string.Format("1口当たりの金額|C{0},10,RN|:（合計表から）,14", p + 41));
+            l.Add(string.Format("1株当たりの金額|C{0},10,RN,2|:（合計表から）,14", p + 40));
+            l.Add(string.Format("1口当たりの金額|C{0},10,RN,2|:（合計表から）,14", p + 41));
             l.Add(string.Format("配当等の金額|C{0},10,RN", p + 27));
             l.Add(string.Format("源泉徴収税額|C{0},10,RN", p + 28));
             return l.ToArray();

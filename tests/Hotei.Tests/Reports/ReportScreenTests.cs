@@ -152,6 +152,23 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>年分 8 からの退職所得の画面は、支払年月日（年月日は数、DateGroup が調べる）を受け付け、打った摘要（印刷／e-Tax用）は計算の後も残る。</summary>
+        [Fact]
+        public void NewRetirementScreenKeepsThePaymentDateAndTheTypedRemarks()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                d["X_NENBUN"].I = 8;
+                var t = Open(f, "TAISYK", "TYOSYO");
+                foreach (var v in new[] { "C305=令", "C306=8", "C307=3", "C308=31", "C313=入力した摘要", "C31=5000000" })
+                    Enter(t, "TAISYK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                DataRow r = d.T.Tables["TAISYK1"].Rows[0];
+                Assert.Equal(new object[] { 8, 3, 31, "入力した摘要" }, new[] { r["C306"], r["C307"], r["C308"], r["C313"] });
+                return 0;
+            });
+        }
+
         /// <summary>退職所得の画面の「納入申告書」で、その提出市町村の支払月の納入申告書が開く。</summary>
         [Fact]
         public void RetirementPaymentReturnOpensFromTheRetirementScreen()
@@ -329,17 +346,18 @@ namespace Hotei.Tests.Reports
             {
                 var d = NewData(f);
                 var g = Open(f, "GHAITO", "HAITO");
-                Enter(g, "GHAITO_T_3_1_1", "50");
+                Enter(g, "GHAITO_T_3_1_1", "12.5");
                 var h = Open(f, "HAITOU", "HAITO");
                 Enter(h, "HAITOU_D_1_C15", "株主　三郎");
                 Enter(h, "HAITOU_D_1_C23", "10000");
                 DataRow r = d.T.Tables["HAITOU1"].Select("", "VIEWIDX")[0];
-                // 配当等の金額 = 株式の数 × 1株当たりの金額、税額 = その 20.42%（CalculateHAITOU）
-                Assert.Equal(500000m, r["C27"]);
-                Assert.Equal(102100m, r["C28"]);
+                // 配当等の金額 = 株式の数 × 1株当たりの金額（小数 2 桁まで）、税額 = その 20.42%（CalculateHAITOU）
+                Assert.Equal(125000m, r["C27"]);
+                Assert.Equal(25525m, r["C28"]);
+                Assert.Equal("12.50", Rows.GetDisplayValue(h.RowList.SelectMany(x => x.Cells).First(c => c.FieldName == "HAITOU_D_1_C40"), r["C40"].ToString()));
                 Open(f, "GHAITO", "HAITO");
-                Assert.Equal(500000m, d["GHAITO_T_2_3_1"].C);
-                Assert.Equal("500000", Shown(g, "GHAITO_T_2_3_1"));
+                Assert.Equal(125000m, d["GHAITO_T_2_3_1"].C);
+                Assert.Equal("125000", Shown(g, "GHAITO_T_2_3_1"));
                 return 0;
             });
         }

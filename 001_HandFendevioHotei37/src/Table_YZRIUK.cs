@@ -32,11 +32,7 @@ namespace Hand.Fendevio.Hotei37
                 l.Add(string.Format("（{0}）|C{1},6,S,20|C{2},16,S,100|C{3},6,S,20|C{4},6,S,20|C{5},10,N", i, b + 1, b + 2, b + 3, b + 4, b + 10));
             }
             l.Add(string.Format("摘要|C{0},40,S,100", p + 80));
-            // 今回分は支払を受ける者と同じく受給者No.で選び、住所・氏名は受給者（不動産）情報から（C2 が結び付け）
-            l.Add("=あっせんをした者" + (isPrev_ ? "" : "（受給者(不動産)情報の受給者No.で選ぶ）"));
-            if (!isPrev_) l.Add("受給者No.|C90,10,K");
-            l.Add(string.Format("住所（居所）又は所在地|C{0},40,{1}", p + 91, isPrev_ ? "S,100" : "R"));
-            l.Add(string.Format("氏名又は名称|C{0},24,{1}", p + 92, isPrev_ ? "S,60" : "R"));
+            l.AddRange(Broker(isPrev_, 90));
             return l.ToArray();
         }
 

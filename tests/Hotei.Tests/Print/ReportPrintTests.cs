@@ -18,14 +18,14 @@ namespace Hotei.Tests.Print
     /// <summary>印刷プレビュー: 帳票の印刷クラス（PrintHotei.Load）とエンジンでページを描き、描いた文字を見る。</summary>
     public class ReportPrintTests
     {
-        static DataManager NewData()
+        internal static DataManager NewData()
         {
             var d = NewDataSet.Create();
             d["X_TYOSYUGIMUSYANM"].S = "株式会社テスト商事";
             return d;
         }
 
-        static DataRow Row(DataManager d, string table)
+        internal static DataRow Row(DataManager d, string table)
         {
             d.CreateInitDBRows(table, 1);
             return d.T.Tables[table].Select("", "VIEWIDX")[0];
@@ -46,7 +46,7 @@ namespace Hotei.Tests.Print
         static readonly Type PrintHotei = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei");
 
         /// <summary>PrintHotei.Load(id) の印刷クラスで1人目のページを持つプレビュー用の文書</summary>
-        static HandDocument Document(string id, DataManager d)
+        internal static HandDocument Document(string id, DataManager d)
         {
             var load = PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
             var pc = (PrintClass)load.Invoke(null, new object[] { id, d, true, false, false });
@@ -57,7 +57,7 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>PrintHotei.Load(id) の印刷クラスで1人目のページを描く</summary>
-        static List<string> Preview(string id, DataManager d)
+        internal static List<string> Preview(string id, DataManager d)
         {
             var doc = Document(id, d);
             int pages;

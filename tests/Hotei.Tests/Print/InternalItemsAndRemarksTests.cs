@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Hand.Fendevio.Hotei37;
+using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Print;
+using Xunit;
+
+namespace Hotei.Tests.Print
+{
+    /// <summary>帳票に内部の番号・つながり（社員・市町村・受給者の内部番号）や生の 0/1 を印字しない。年分 7 以前の退職所得の源泉徴収票の PDF 出力は摘要を印字する。</summary>
+    public class InternalItemsAndRemarksTests
+    {
+        /// <summary>
+        /// どの帳票のレイアウトにも、判定（cond）を経ずに印字する内部の番号・つながり（KSYAIN1 C1/C2、支払調書・退職所得・納入書の C1～C4・C2、市町村・受給者の C1）と
+        /// 社員の 住民税の徴収・法人役員該当 の生の 0/1 がない。源泉徴収票（GENHYO_15・GENHYO_20・A5 の GENHYO_17_C）と譲受けの支払調書（YZRIUK）を描いても出ない。
+        /// </summary>
+        [Fact]
+        public void NoFormPrintsAnInternalNumberOrARawFlag()
+        {
+            var internalItem = new Regex(@"^(KSYAIN_D_\d_C(1|2|20|23|41)|(YZRIUK|SIYORY|ASSENN)_D_\d_C[1-4]|(TAISYK|TNONYU|TSYKEI)_D_\d_C2|(KSITYO|KFUDOU|KJUKYU|GOTRAN)_D_\d_C1)$");
+            var d = HakushiPrintTests.Staff(0);
+            var dll = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(FormMain).Assembly.Location), "HoteiPrn37.dll"));
+            var ids = dll.GetManifestResourceNames().Where(n => n.EndsWith(".LAYOUT")).Select(n => n.Substring(0, n.Length - 7)).ToList();
+            Assert.True(ids.Count > 100);
+            foreach (var id in ids)
+            {
+                var bad = new DrawClass(id, "HoteiPrn37.dll", d).DrawItems.Select(x => new OutRecClass(x))
+                    .Where(o => !o.Jyoken.条件あり && internalItem.IsMatch(o.FieldName.ToString())).Select(o => o.FieldName.ToString());
+                Assert.True(!bad.Any(), id + ": " + string.Join(" ", bad));
+            }
+            var y = ReportPrintTests.Row(d, "YZRIUK1");
+            y["C1"] = 4711; y["C2"] = 4712; y["C15"] = "譲渡　一郎";
+            var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei").GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            foreach (var id in new[] { "GENHYO_15", "GENHYO_20", "GENHYO_17_C", "YZRIUK" })
+            {
+                var pc = (PrintClass)load.Invoke(null, new object[] { id, d, false, false, false });
+                if (id == "YZRIUK") pc.SetSelectedItems(1); else pc.SetSelectedItems(new[] { true, id == "GENHYO_15", false });
+                pc.TargetFlags = 1;
+                var printed = new List<string>();
+                foreach (DrawClass dc in pc.DrawClasses)
+                    dc.onInjiColor += (ref OutRecClass o) => { if (o.Text != null) printed.Add(o.FieldName + "=" + string.Join("/", o.Text)); };
+                var doc = new HandDocument { PrintMode = PrintMode.Preview };
+                doc.DrawClassList.AddRange(pc.DrawClasses);
+                int pages;
+                ReportPrintTests.Render(doc, out pages);
+                Assert.Contains(printed, p => p.EndsWith(id == "YZRIUK" ? "=譲渡　一郎" : "=山田太郎"));
+                Assert.DoesNotContain(printed, p => internalItem.IsMatch(p.Split('=')[0]) || Regex.IsMatch(p, "内部|=(社員番号|提出市町村番号|住民税の徴収|法人役員該当)$"));
+            }
+        }
+    }
+}

@@ -52,5 +52,18 @@ namespace Hotei.Tests.Print
                 Assert.DoesNotContain(printed, p => internalItem.IsMatch(p.Split('=')[0]) || Regex.IsMatch(p, "内部|=(社員番号|提出市町村番号|住民税の徴収|法人役員該当)$"));
             }
         }
+
+        /// <summary>法定調書のPDF出力の退職所得の源泉徴収票（年分 7 以前、TAISYK_5）は、紙の TAISYK_2 と同じく画面の摘要（C80）を「摘要」の欄に、支払者の上に印字する。</summary>
+        [Fact]
+        public void Year7RetirementPdfPrintsTheRemarks()
+        {
+            var d = ReportPrintTests.NewData();
+            d["X_NENBUN"].I = 7;
+            var r = ReportPrintTests.Row(d, "TAISYK1");
+            Table_TAISYK_0.DefaultValueSetProc(d);
+            r["C19"] = "山田　太郎"; r["C80"] = "TEKIYO TAISYK 2";
+            var drawn = string.Join("|", ReportPrintTests.Preview("TAISYK_5", d));
+            Assert.Contains("|摘要|TEKIYO TAISYK 2|支払者|", drawn);
+        }
     }
 }

@@ -77,13 +77,13 @@ namespace Hand.Fendevio.Hotei37
 
         private void InitializeComponent()
         {
-            this.SuspendLayout();
             this.Name = "FormTextIO3";
             this.Text = "テキストファイルの読込";
             this.titleLabel.Text = this.Text;
             this.ClientSize = new Size(880, 700);
             this.MinimumSize = new Size(700, 560);
             this.FormBorderStyle = FormBorderStyle.Sizable;
+            this.SuspendLayout();
             this.buttonOK.Text = "読込(&O)";
             this.buttonOK.DialogResult = DialogResult.None;
             this.buttonOK.Click += new EventHandler(this.buttonOK_Click);

@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using Hand.Fendevio.Hotei37;
+using Hand.Fendevio.Hotei37.PDF;
+using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Print;
+using Xunit;
+
+namespace Hotei.Tests.Print
+{
+    /// <summary>源泉徴収票の各レイアウト（2名分・1名分・PDF出力）: 印刷クラス（PrintGENHYO）の判定が届く項目を、一人ごとに印字する。</summary>
+    public class WithholdingSlipLayoutTests
+    {
+        static PrintClass Load(string id, DataManager d)
+        {
+            var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei")
+                .GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            return (PrintClass)load.Invoke(null, new object[] { id, d, false, false, false });
+        }
+
+        /// <summary>白紙印刷のように社員を選んで描き、描いた項目（要素３=文字）と描いた時の項目を返す</summary>
+        static List<OutRecClass> Printed(string id, DataManager d, params bool[] chosen)
+        {
+            var pc = Load(id, d);
+            if (chosen.Length == 0) pc.SetSelectedItems(1); else pc.SetSelectedItems(chosen);
+            pc.TargetFlags = 1;
+            var printed = new List<OutRecClass>();
+            foreach (DrawClass dc in pc.DrawClasses)
+                dc.onInjiColor += (ref OutRecClass o) => { if (o.IsTextCode && o.Text != null && o.Text.Any(t => t != "")) printed.Add(o); };
+            var doc = new HandDocument { PrintMode = PrintMode.Preview };
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            int pages;
+            ReportPrintTests.Render(doc, out pages);
+            return printed;
+        }
+
+        static string Text(OutRecClass o) => string.Join("/", o.Text);
+
+        /// <summary>
+        /// 所得金額調整控除額 110,000 と配偶者・扶養親族の氏名を入れた二人を 2名分（GENHYO_14・GENHYO_16・GENHYO_16_H）で印刷すると、
+        /// どちらの人の欄にもその人の控除額と氏名が出る。法定調書のPDF出力（GENHYO_15_PDF）も同じ。
+        /// </summary>
+        [Fact]
+        public void PairAndPdfSlipsPrintEachPersonsNamesAndIncomeAdjustment()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            var pay = d.T.Tables["KOBETU6"].Select("", "VIEWIDX");
+            string[] cols = { "C1194", "C1198", "C1202", "C1206", "C1210", "C1214", "C1218", "C1222", "C1226" };
+            for (int i = 0; i < pay.Length; i++)
+            {
+                pay[i]["C1315"] = 110000m * (i + 1);
+                foreach (var c in cols) pay[i][c] = "NAME" + c + "P" + i;
+            }
+            Func<int, string[]> expected = i => cols.Select(c => c.Substring(1) + "=NAME" + c + "P" + i).Concat(new[] { "1315=" + (110000m * (i + 1)).ToString("#,0") }).ToArray();
+            foreach (var id in new[] { "GENHYO_14", "GENHYO_16", "GENHYO_16_H", "GENHYO_15_PDF" })
+            {
+                bool pdf = id.EndsWith("_PDF");
+                var printed = (pdf ? Printed(id, d) : Printed(id, d, true, true, false)).Select(o => o.FieldName.要素３ + "=" + Text(o)).ToList();
+                foreach (var item in expected(0).Concat(pdf ? new string[0] : expected(1)))
+                    Assert.True(printed.Contains(item), id + " " + item);
+            }
+        }
+
+        /// <summary>
+        /// 一人だけで印刷する源泉徴収票（GENHYO_14_H・GENHYO_15_H・GENHYO_20、摘要の続きの GENHYO_21）の摘要は、2名分と同じく印刷クラスが
+        /// 摘要1～4・5人目以降の扶養親族・退職の行をつないだもの。2名分の摘要欄は、つないだ摘要1～4の四行を欄の中に収める。
+        /// </summary>
+        [Fact]
+        public void SingleSlipsJoinTheRemarksAndThePairsBoxHoldsThem()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            string[] lines = { "KATO MICHIKO(同配)", "普通徴収", "(1)KATO GO", "(2)KATO ROKU", "(5)KATO SHICHI", "(6)KATO HACHI", "(退)前職 1,200,000円", "(退)KATO KYU", "(退)KATO JU" };
+            string[] cols = { "C1119", "C1120", "C1121", "C1122", "C1175", "C1176", "C1317", "C1318", "C1319" };
+            foreach (DataRow r in d.T.Tables["KOBETU6"].Rows)
+            {
+                for (int i = 0; i < cols.Length; i++) r[cols[i]] = lines[i];
+                r["C1062"] = 0;    // 税務署提出なし: プレビューに GENHYO_21（摘要の続き）も出る
+            }
+            string joined = string.Join(Environment.NewLine, lines);
+            foreach (var id in new[] { "GENHYO_14_H", "GENHYO_15_H", "GENHYO_20" })
+                Assert.Equal(new[] { joined }, Printed(id, d, true, false, false).Where(o => o.FieldName.要素３ == "1119").Select(Text).ToArray());
+            var preview = ReportPrintTests.Document("GENHYO_20", d);
+            Assert.Equal(new[] { "GENHYO_20", "GENHYO_21" }, preview.DrawClassList.Cast<DrawClass>().Select(c => c.ID).ToArray());
+            var drawn = new List<string>();
+            foreach (DrawClass dc in preview.DrawClassList)
+                dc.onInjiColor += (ref OutRecClass o) => { if (o.FieldName.要素３ == "1119") drawn.Add(Text(o)); };
+            int pages;
+            ReportPrintTests.Render(preview, out pages);
+            Assert.Equal(new[] { joined, joined }, drawn);
+
+            // 2名分（GENHYO_14・GENHYO_15・GENHYO_16・GENHYO_16_H）: 印刷クラスの文字の大きさ（四行まで 2.9）で、エンジンと同じく描くと（ミリの World 単位の文字、
+            // 行の高さは整数ミリに丸まる）、欄の幅に折り返しても三行・四行が欄の高さに収まる
+            foreach (int count in new[] { 3, 4 })
+            foreach (var id in new[] { "GENHYO_14", "GENHYO_15", "GENHYO_16", "GENHYO_16_H" })
+            {
+                foreach (DataRow r in d.T.Tables["KOBETU6"].Rows)
+                    for (int i = 0; i < cols.Length; i++) r[cols[i]] = i < count ? lines[i] : "";
+                var boxes = Printed(id, d, true, true, false).Where(o => o.FieldName.要素３ == "1119").ToList();
+                Assert.Equal(2, boxes.Count);
+                using (var bmp = new Bitmap(10, 10))
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    g.ScaleTransform(600 / 25.4f, 600 / 25.4f);
+                    foreach (var o in boxes)
+                        using (var font = new Font(o.Font.FontFamily, o.Font.Size, o.Font.Style, GraphicsUnit.World))
+                        {
+                            var size = g.MeasureString(Text(o), font, new SizeF(o.Range.Width / (o.Stretch > 0 ? o.Stretch : 1f), 1000));
+                            Assert.True(size.Height <= o.Range.Height, id + " " + count + " lines: " + size.Height + " mm in a box of " + o.Range);
+                        }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 欄外: 法定調書のPDF出力 の 欄外 の文字（PRINT_T_0_PDFRANGAI_STRING、欄外印刷 PRINT_T_0_PDFRANGAI = 0）は源泉徴収票の PDF（GENHYO_15_PDF）に出る。
+        /// 改正前の欄外の文字（印字設定、年分 7 以前で配偶者の改正前の該当がある人）は、2名分（GENHYO_14・GENHYO_15・GENHYO_16・GENHYO_16_H）の二人ともに出る。
+        /// </summary>
+        [Fact]
+        public void PdfAndEachPersonOfAPairCarryTheMarginText()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            d[HoteiUtility.PRINT35].I = 0;
+            d[HoteiUtility.PRINT34].S = "RANGAI TEST V7";
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+            var pc = Load("GENHYO_15_PDF", d);
+            pc.SetSelectedItems(1);
+            pc.TargetFlags = 1;
+            foreach (DrawClass dc in pc.DrawClasses) dc.IsColor = false;
+            new ToPdf(pc.DrawClasses.Cast<DrawClass>().ToList()).Output(path, PdfDocumentSecurityLevel.None, "");
+            var p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + path + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            File.Delete(path);
+            Assert.Contains("RANGAI TEST V7", text);
+
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            string saved = option.KaiseimaeString;
+            int savedKaiseimae = option.Kaiseimae;
+            try
+            {
+                option.Kaiseimae = 0;
+                option.KaiseimaeString = "KAISEIMAE NOTE";
+                foreach (DataRow r in d.T.Tables["KOBETU5"].Rows) r["C1051"] = 1;
+                foreach (DataRow r in d.T.Tables["KOBETU2"].Rows) r["C1925"] = 1;
+                foreach (var id in new[] { "GENHYO_14", "GENHYO_15", "GENHYO_16", "GENHYO_16_H" })
+                    Assert.True(Printed(id, d, true, true, false).Count(o => o.FieldName.ToString() == "PRINT_RANGAI" && Text(o) == "KAISEIMAE NOTE") == 2, id);
+            }
+            finally
+            {
+                option.KaiseimaeString = saved;
+                option.Kaiseimae = savedKaiseimae;
+            }
+        }
+    }
+}

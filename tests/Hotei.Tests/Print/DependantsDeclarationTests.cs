@@ -68,7 +68,7 @@ namespace Hotei.Tests.Print
                 foreach (DrawClass dc in pc.DrawClasses)
                 {
                     var draw = dc; string name = "AB"[who++].ToString();
-                    draw.onInjiColor += (ref OutRecClass o) => { if (o.FieldName.要素３ != null && o.Text != null) printed.Add(name + ":" + draw.CurPageNo + ":" + "C" + o.FieldName.要素３ + "=" + string.Join("/", o.Text)); };
+                    draw.onInjiColor += (ref OutRecClass o) => { if (o.Text != null) printed.Add(name + ":" + draw.CurPageNo + ":" + (string.IsNullOrEmpty(o.FieldName.要素３) ? o.FieldName.ToString() : "C" + o.FieldName.要素３) + "=" + string.Join("/", o.Text)); };
                 }
                 id_ = ((DrawClass)pc.DrawClasses[0]).ID;
                 var doc = new HandDocument { PrintMode = PrintMode.Preview };
@@ -112,13 +112,19 @@ namespace Hotei.Tests.Print
             }
         }
 
-        /// <summary>退職手当等の欄（C19xx）は 申告書の年分 = データの年分 で印字し、データの翌年分 では印字しない。</summary>
+        /// <summary>
+        /// 申告書の年分: データの年分 では 年分 8 と退職手当等の欄（C19xx）を印字し、データの翌年分 では 年分 9 を印字して退職手当等の欄は印字しない。
+        /// </summary>
         [Fact]
-        public void RetirementBlockFollowsTheNextYearOption()
+        public void RetirementBlockAndYearFollowTheNextYearOption()
         {
             string id;
-            Assert.Contains("A:1:C1902=佐藤　退職", Printed(Family(8), 0, out id));
-            Assert.DoesNotContain(Printed(Family(8), 1, out id), x => x.Contains(":C1902="));
+            var p = Printed(Family(8), 0, out id);
+            Assert.Contains("A:1:C1902=佐藤　退職", p);
+            Assert.Contains("A:1:X_NENBUN=8", p);
+            p = Printed(Family(8), 1, out id);
+            Assert.DoesNotContain(p, x => x.Contains(":C1902="));
+            Assert.Contains("A:1:X_NENBUN=9", p);
         }
     }
 }

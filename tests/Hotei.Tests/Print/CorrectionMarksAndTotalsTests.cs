@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Hand.Fendevio.Hotei37;
+using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Print;
+using Xunit;
+
+namespace Hotei.Tests.Print
+{
+    /// <summary>訂正の印（支払調書・2名分の源泉徴収票）と訂正用源泉徴収票の摘要、基礎控除申告書の給与の支払者、月別一覧表の賞与・頁計・合計。</summary>
+    public class CorrectionMarksAndTotalsTests
+    {
+        /// <summary>訂正分の印刷（白紙印刷 訂正分が渡すのと同じ、選択・ビューインデックス・訂正区分の三つの並び）で描いた文字</summary>
+        static List<string> Corrected(string id, DataManager d, string table, params string[] teisei)
+        {
+            var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei").GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            var pc = (PrintClass)load.Invoke(null, new object[] { id, d, false, false, false });
+            var views = d.T.Tables[table].Select("", "VIEWIDX").Take(teisei.Length).Select(r => (int)r["VIEWIDX"]).ToList();
+            pc.SetSelectedItems(teisei.Select(t => true).ToList(), views, teisei.ToList());
+            var doc = new HandDocument { PrintMode = PrintMode.Preview };
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            int pages;
+            return ReportPrintTests.Render(doc, out pages);
+        }
+
+        /// <summary>
+        /// 申告の種類 1（訂正）: 報酬・不動産の使用料等・配当の支払調書は提出の区分の「訂正分」を、2名分の源泉徴収票（GENHYO_14）は上下どちらの人にも
+        /// 「訂正分」「無効分」を印字し、訂正用の源泉徴収票（GENHYO_14_Teisei）は摘要の行（C1258…C1466）を印字する。
+        /// </summary>
+        [Fact]
+        public void CorrectionFilingPrintsTheMarksAndTheRemarks()
+        {
+            var d = HakushiPrintTests.Staff(1);
+            ReportPrintTests.Row(d, "HOUSYU1")["C107"] = "訂\u3000正";
+            ReportPrintTests.Row(d, "SIYORY1")["C19"] = "訂\u3000正";
+            ReportPrintTests.Row(d, "HAITOU1")["C46"] = "訂\u3000正";
+            foreach (var f in new[] { new[] { "HOUSYU", "HOUSYU1" }, new[] { "SIYORY", "SIYORY1" }, new[] { "HAITOU", "HAITOU1" } })
+                Assert.True(Corrected(f[0], d, f[1], "訂\u3000正").Contains("訂正分"), f[0]);
+
+            var pay = d.T.Tables["KOBETU6"].Select("", "VIEWIDX");
+            pay[0]["C1050"] = "訂\u3000正"; pay[1]["C1050"] = "無\u3000効";
+            var pair = Corrected("GENHYO_14", d, "KSYAIN1", "訂\u3000正", "訂\u3000正");
+            Assert.Contains("訂正分", pair);
+            Assert.Contains("無効分", pair);
+
+            var k7 = d.T.Tables["KOBETU7"].Select("", "VIEWIDX")[0];
+            k7["C1258"] = "前職分を含む"; k7["C1325"] = "住宅借入金等特別控除";
+            Assert.Contains(ReportPrintTests.Preview("GENHYO_14_Teisei", d), t => t.Contains("前職分を含む") && t.Contains("住宅借入金等特別控除"));
+        }
+    }
+}

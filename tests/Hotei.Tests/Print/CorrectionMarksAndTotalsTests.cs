@@ -48,5 +48,27 @@ namespace Hotei.Tests.Print
             k7["C1258"] = "前職分を含む"; k7["C1325"] = "住宅借入金等特別控除";
             Assert.Contains(ReportPrintTests.Preview("GENHYO_14_Teisei", d), t => t.Contains("前職分を含む") && t.Contains("住宅借入金等特別控除"));
         }
+
+        /// <summary>基礎控除申告書 兼 配偶者控除等申告書 兼 所得金額調整控除申告書（SKISOH_1、SKISOH_2）は給与の支払者の名称と所在地を印字する。</summary>
+        [Fact]
+        public void DeclarationPrintsThePayer()
+        {
+            var d = ReportPrintTests.NewData();
+            d["X_TYOSYUGIMUSYAADR"].S = "東京都千代田区丸の内１－１";
+            var e = ReportPrintTests.Row(d, "KSYAIN1");
+            e["C1"] = 1; e["C14"] = "佐藤　太郎";
+            foreach (string t in new[] { "KOBETU1", "KOBETU5", "KOBETU8" }) ReportPrintTests.Row(d, t);
+            var k2 = ReportPrintTests.Row(d, "KOBETU2");
+            foreach (byte form in new byte[] { 1, 0 })
+            {
+                k2["C1925"] = form;
+                var doc = ReportPrintTests.Document("SKISOH", d);
+                Assert.Equal(form == 1 ? "SKISOH_1" : "SKISOH_2", ((DrawClass)doc.DrawClassList[0]).ID);
+                int pages;
+                var drawn = ReportPrintTests.Render(doc, out pages);
+                Assert.Contains("株式会社テスト商事", drawn);
+                Assert.Contains("東京都千代田区丸の内１－１", drawn);
+            }
+        }
     }
 }

@@ -70,5 +70,39 @@ namespace Hotei.Tests.Print
                 Assert.Contains("東京都千代田区丸の内１－１", drawn);
             }
         }
+
+        /// <summary>
+        /// 月別一覧表（TUKIRN）: 賞与1～5 の総支給・社会保険料・算出税額を月の列の後に、年計に数えたとおり印字し、頁計をどの頁にも、合計を最終頁にだけ印字する
+        /// （9人で2頁: 1頁目の頁計は8人分、2頁目の頁計は1人分、合計は9人分）。
+        /// </summary>
+        [Fact]
+        public void MonthlyListPrintsBonusesPageTotalsAndTheGrandTotal()
+        {
+            var d = ReportPrintTests.NewData();
+            d.CreateInitDBRows("KOBETU1", 9);
+            foreach (var k in d.T.Tables["KOBETU1"].Select("", "VIEWIDX"))
+            {
+                k["C1"] = k["VIEWIDX"];
+                k["C141"] = 300000m; k["C161"] = 45000m; k["C231"] = 6000m;
+                k["C155"] = 500000m; k["C175"] = 75000m; k["C245"] = 20000m;
+            }
+            var doc = ReportPrintTests.Document("TUKIRN", d);
+            var pages = new[] { new List<string>(), new List<string>(), new List<string>() };
+            var dc = (DrawClass)doc.DrawClassList[0];
+            dc.onInjiColor += (ref OutRecClass o) => { if (o.IsTextCode && o.Text != null) pages[dc.CurPageNo - 1].AddRange(o.Text.Where(t => !string.IsNullOrEmpty(t))); };
+            int count;
+            ReportPrintTests.Render(doc, out count);
+            Assert.Equal(2, count);
+            // 1頁目: 8人の賞与と年計（800,000 = 300,000 + 500,000）、頁計は賞与1の列 8×500,000、年計 8×800,000
+            foreach (string s in new[] { "500,000", "75,000", "20,000", "800,000", "120,000", "26,000" })
+                Assert.Equal(8, pages[0].Count(t => t == s));
+            foreach (string s in new[] { "頁計", "4,000,000", "600,000", "160,000", "6,400,000", "960,000", "208,000" })
+                Assert.Contains(s, pages[0]);
+            Assert.DoesNotContain("合計", pages[0]);
+            // 2頁目: 1人と、その頁計（同じ額）と、9人の合計
+            Assert.Equal(2, pages[1].Count(t => t == "500,000"));
+            foreach (string s in new[] { "合計", "4,500,000", "675,000", "180,000", "7,200,000", "1,080,000", "234,000" })
+                Assert.Contains(s, pages[1]);
+        }
     }
 }

@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Hand.Fendevio.Hotei37;
+using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Print;
+using Xunit;
+
+namespace Hotei.Tests.Print
+{
+    /// <summary>訂正の印（支払調書・2名分の源泉徴収票）と訂正用源泉徴収票の摘要、基礎控除申告書の給与の支払者、月別一覧表の賞与・頁計・合計。</summary>
+    public class CorrectionMarksAndTotalsTests
+    {
+        /// <summary>訂正分の印刷（白紙印刷 訂正分が渡すのと同じ、選択・ビューインデックス・訂正区分の三つの並び）で描いた文字</summary>
+        static List<string> Corrected(string id, DataManager d, string table, params string[] teisei)
+        {
+            var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei").GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            var pc = (PrintClass)load.Invoke(null, new object[] { id, d, false, false, false });
+            var views = d.T.Tables[table].Select("", "VIEWIDX").Take(teisei.Length).Select(r => (int)r["VIEWIDX"]).ToList();
+            pc.SetSelectedItems(teisei.Select(t => true).ToList(), views, teisei.ToList());
+            var doc = new HandDocument { PrintMode = PrintMode.Preview };
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            int pages;
+            return ReportPrintTests.Render(doc, out pages);
+        }
+
+        /// <summary>
+        /// 申告の種類 1（訂正）: 報酬・不動産の使用料等・配当の支払調書は提出の区分の「訂正分」を、2名分の源泉徴収票（GENHYO_14）は上下どちらの人にも
+        /// 「訂正分」「無効分」を印字し、訂正用の源泉徴収票（GENHYO_14_Teisei）は摘要の行（C1258…C1466）を印字する。
+        /// </summary>
+        [Fact]
+        public void CorrectionFilingPrintsTheMarksAndTheRemarks()
+        {
+            var d = HakushiPrintTests.Staff(1);
+            ReportPrintTests.Row(d, "HOUSYU1")["C107"] = "訂\u3000正";
+            ReportPrintTests.Row(d, "SIYORY1")["C19"] = "訂\u3000正";
+            ReportPrintTests.Row(d, "HAITOU1")["C46"] = "訂\u3000正";
+            foreach (var f in new[] { new[] { "HOUSYU", "HOUSYU1" }, new[] { "SIYORY", "SIYORY1" }, new[] { "HAITOU", "HAITOU1" } })
+                Assert.True(Corrected(f[0], d, f[1], "訂\u3000正").Contains("訂正分"), f[0]);
+
+            var pay = d.T.Tables["KOBETU6"].Select("", "VIEWIDX");
+            pay[0]["C1050"] = "訂\u3000正"; pay[1]["C1050"] = "無\u3000効";
+            var pair = Corrected("GENHYO_14", d, "KSYAIN1", "訂\u3000正", "訂\u3000正");
+            Assert.Contains("訂正分", pair);
+            Assert.Contains("無効分", pair);
+
+            var k7 = d.T.Tables["KOBETU7"].Select("", "VIEWIDX")[0];
+            k7["C1258"] = "前職分を含む"; k7["C1325"] = "住宅借入金等特別控除";
+            Assert.Contains(ReportPrintTests.Preview("GENHYO_14_Teisei", d), t => t.Contains("前職分を含む") && t.Contains("住宅借入金等特別控除"));
+        }
+
+        /// <summary>基礎控除申告書 兼 配偶者控除等申告書 兼 所得金額調整控除申告書（SKISOH_1、SKISOH_2）は給与の支払者の名称と所在地を印字する。</summary>
+        [Fact]
+        public void DeclarationPrintsThePayer()
+        {
+            var d = ReportPrintTests.NewData();
+            d["X_TYOSYUGIMUSYAADR"].S = "東京都千代田区丸の内１－１";
+            var e = ReportPrintTests.Row(d, "KSYAIN1");
+            e["C1"] = 1; e["C14"] = "佐藤　太郎";
+            foreach (string t in new[] { "KOBETU1", "KOBETU5", "KOBETU8" }) ReportPrintTests.Row(d, t);
+            var k2 = ReportPrintTests.Row(d, "KOBETU2");
+            foreach (byte form in new byte[] { 1, 0 })
+            {
+                k2["C1925"] = form;
+                var doc = ReportPrintTests.Document("SKISOH", d);
+                Assert.Equal(form == 1 ? "SKISOH_1" : "SKISOH_2", ((DrawClass)doc.DrawClassList[0]).ID);
+                int pages;
+                var drawn = ReportPrintTests.Render(doc, out pages);
+                Assert.Contains("株式会社テスト商事", drawn);
+                Assert.Contains("東京都千代田区丸の内１－１", drawn);
+            }
+        }
+
+        /// <summary>
+        /// 月別一覧表（TUKIRN）: 賞与1～5 の総支給・社会保険料・算出税額を月の列の後に、年計に数えたとおり印字し、頁計をどの頁にも、合計を最終頁にだけ印字する
+        /// （9人で2頁: 1頁目の頁計は8人分、2頁目の頁計は1人分、合計は9人分）。
+        /// </summary>
+        [Fact]
+        public void MonthlyListPrintsBonusesPageTotalsAndTheGrandTotal()
+        {
+            var d = ReportPrintTests.NewData();
+            d.CreateInitDBRows("KOBETU1", 9);
+            foreach (var k in d.T.Tables["KOBETU1"].Select("", "VIEWIDX"))
+            {
+                k["C1"] = k["VIEWIDX"];
+                k["C141"] = 300000m; k["C161"] = 45000m; k["C231"] = 6000m;
+                k["C155"] = 500000m; k["C175"] = 75000m; k["C245"] = 20000m;
+            }
+            var doc = ReportPrintTests.Document("TUKIRN", d);
+            var pages = new[] { new List<string>(), new List<string>(), new List<string>() };
+            var dc = (DrawClass)doc.DrawClassList[0];
+            dc.onInjiColor += (ref OutRecClass o) => { if (o.IsTextCode && o.Text != null) pages[dc.CurPageNo - 1].AddRange(o.Text.Where(t => !string.IsNullOrEmpty(t))); };
+            int count;
+            ReportPrintTests.Render(doc, out count);
+            Assert.Equal(2, count);
+            // 1頁目: 8人の賞与と年計（800,000 = 300,000 + 500,000）、頁計は賞与1の列 8×500,000、年計 8×800,000
+            foreach (string s in new[] { "500,000", "75,000", "20,000", "800,000", "120,000", "26,000" })
+                Assert.Equal(8, pages[0].Count(t => t == s));
+            foreach (string s in new[] { "頁計", "4,000,000", "600,000", "160,000", "6,400,000", "960,000", "208,000" })
+                Assert.Contains(s, pages[0]);
+            Assert.DoesNotContain("合計", pages[0]);
+            // 2頁目: 1人と、その頁計（同じ額）と、9人の合計
+            Assert.Equal(2, pages[1].Count(t => t == "500,000"));
+            foreach (string s in new[] { "合計", "4,500,000", "675,000", "180,000", "7,200,000", "1,080,000", "234,000" })
+                Assert.Contains(s, pages[1]);
+        }
+    }
+}

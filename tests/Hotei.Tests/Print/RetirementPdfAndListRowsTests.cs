@@ -1,6 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Hand.Fendevio.Hotei37.PDF;
 using Hand.Fendevio.Hotei37;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Print;
@@ -21,6 +26,56 @@ namespace Hotei.Tests.Print
             int pages;
             ReportPrintTests.Render(doc, out pages);
             return items;
+        }
+
+        static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (f != null) return f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>
+        /// 法定調書のPDF出力の退職所得の源泉徴収票（年分 7 まで TAISYK_5、8 から TAISYK_9）は、用紙の様式（TAISYK_6）と同じく
+        /// 区分ごとの道府県民税・内書・摘要、退職所得控除額、勤続年数、就職・退職年月日（元号と元号の番号）を印字する。
+        /// </summary>
+        [Fact]
+        public void RetirementPdfPrintsThePaperFormsItems()
+        {
+            foreach (int year in new[] { 7, 8 })
+            {
+                string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                var d = ReportPrintTests.NewData();
+                d["X_NENBUN"].I = year;
+                var r = ReportPrintTests.Row(d, "TAISYK1");
+                r["C19"] = "山田　太郎"; r["C31"] = 5000000m; r["C32"] = 101000m; r["C33"] = 12300m; r["C34"] = 8200m; r["C30"] = 700000; r["C35"] = "一の摘要";
+                r["C51"] = 900000m; r["C54"] = 3300m; r["C55"] = "三の摘要";
+                r["C60"] = 800m; r["C61"] = 20;
+                r["C63"] = "平"; r["C64"] = 18; r["C65"] = 4; r["C66"] = 1; r["C62"] = 4;
+                r["C68"] = "令"; r["C69"] = year; r["C70"] = 3; r["C71"] = 31; r["C67"] = 5;
+                using (var dlg = new HoteiPdfDialog(d, null))
+                {
+                    dlg.Show();
+                    ((Label)Field(dlg, "labelExportFolderPath")).Text = dir;
+                    string id = year == 7 ? "TAISYK_5" : "TAISYK_9";
+                    var grid = (HandDataGridView)Field(dlg, "handDataGridView");
+                    grid.Rows.Cast<DataGridViewRow>().First(g => (string)g.Cells[3].Value == id).Cells[1].Value = true;
+                    ((Hashtable)Field(dlg, "RangeItems"))[id] = new[] { true };
+                    var args = new object[] { null };
+                    Assert.Equal(0, (int)typeof(HoteiPdfDialog).GetMethod("OnPrintOut", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, args));
+                    string pdf = Directory.GetFiles(Path.Combine(dir, (string)args[0], "退職所得の源泉徴収票"), "*.pdf").Single();
+                    var lines = PdfOutputTests.PdfText(pdf).Split('\n').Select(l => string.Join(" ", l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))).ToList();
+                    foreach (var row in new[] { "支払金額（１） 5,000,000 内書（１） (700,000)", "源泉徴収税額（１） 101,000 摘要（１） 一の摘要",
+                        "特別徴収税額・市町村民税（１） 12,300 道府県民税（１） 8,200", "源泉徴収税額（３） 0 摘要（３） 三の摘要", "特別徴収税額・市町村民税（３） 0 道府県民税（３） 3,300",
+                        "退職所得控除額 800 万円 勤続年数 20 年", "就職年月日 平成 18年 4月 1日 （元号の番号） 4", "退職年月日 令和 " + year + "年 3月 31日 （元号の番号） 5", "支払金額（２） 内書（２）" })
+                        Assert.True(lines.Contains(row), id + ": " + row + "\n" + string.Join("\n", lines));
+                }
+                Directory.Delete(dir, true);
+            }
         }
 
         /// <summary>1枚の支払調書（新規の様式と PDF 出力）は、全角31字の支払を受ける者の住所を印字クラスの縮小で枠の幅に収める。</summary>

@@ -78,6 +78,32 @@ namespace Hotei.Tests.Print
             }
         }
 
+        /// <summary>総括表（様式１・２の A4 SOKATU_0/SOKATU_2 と A5 SOKATU_1/SOKATU_3）は、合計表と同じく関与税理士の電話番号を他の税理士の項目と並べて印字する。</summary>
+        [Fact]
+        public void SummaryReportPrintsTheTaxAccountantsTelephone()
+        {
+            var d = ReportPrintTests.NewData();
+            var r = ReportPrintTests.Row(d, "KSITYO1");
+            r["C1"] = 1; r["C11"] = "千代田区";
+            d["X_ZEIRISHINM"].S = "税理　士郎"; d["X_ZEIRISHITELtel1"].S = "03"; d["X_ZEIRISHITELtel2"].S = "1234"; d["X_ZEIRISHITELtel3"].S = "5678";
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            try
+            {
+                foreach (int style in new[] { 0, 1 })           // 様式１: SOKATU_0 / SOKATU_1、様式２: SOKATU_2 / SOKATU_3
+                    foreach (var id in new[] { "SOKATU", "SOKATU_3" })
+                    {
+                        option.SokatuPrintStyle = style;
+                        string drawn = "|" + string.Join("|", ReportPrintTests.Preview(id, d)) + "|";
+                        Assert.Contains("税理　士郎", drawn);
+                        Assert.True(drawn.Contains("電話番号|03|-|1234|-|5678|"), id + " " + style + ": " + drawn);
+                    }
+            }
+            finally
+            {
+                option.SokatuPrintStyle = 0;
+            }
+        }
+
         /// <summary>1枚の支払調書（新規の様式と PDF 出力）は、全角31字の支払を受ける者の住所を印字クラスの縮小で枠の幅に収める。</summary>
         [Fact]
         public void LongPayeeAddressStaysInsideItsFrame()

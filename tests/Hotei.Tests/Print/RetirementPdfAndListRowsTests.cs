@@ -78,6 +78,38 @@ namespace Hotei.Tests.Print
             }
         }
 
+        /// <summary>
+        /// 非居住者等の給与・報酬…の一覧表（HKYJRN）は頁ごとの頁計と最終頁の合計・うち提出分を、不動産の使用料等の一覧表（HKSIRN）は合計のうち提出分を
+        /// 区分・課税区分ごとに印字する（提出 C16 が 0 の者だけ）。
+        /// </summary>
+        [Fact]
+        public void NonResidentListsPrintPageAndSubmittedRows()
+        {
+            var d = ReportPrintTests.NewData();
+            d.CreateInitDBRows("HIKYJU1", 11);                 // 10 行で 1 頁: 2 頁
+            var pay = d.T.Tables["HIKYJU1"].Select("", "VIEWIDX");
+            for (int i = 0; i < pay.Length; i++)
+            {
+                pay[i]["C15"] = "受給者" + (i + 1); pay[i]["C21"] = "給料賞与等"; pay[i]["C25"] = 100000m; pay[i]["C26"] = 20420m;
+                pay[i]["C16"] = (byte)(i == 0 || i == 10 ? 1 : 0);   // 1 人目と 11 人目は提出しない
+            }
+            d.CreateInitDBRows("HIFUDO1", 3);
+            var rent = d.T.Tables["HIFUDO1"].Select("", "VIEWIDX");
+            for (int i = 0; i < rent.Length; i++)
+            {
+                rent[i]["C15"] = "貸主" + (i + 1); rent[i]["C26"] = 500000m; rent[i]["C27"] = 102100m; rent[i]["C16"] = (byte)(i == 1 ? 1 : 0);
+            }
+            int pages;
+            string list = "|" + string.Join("|", ReportPrintTests.Render(ReportPrintTests.Document("HKYJRN", d), out pages)) + "|";
+            Assert.Equal(2, pages);
+            foreach (var row in new[] { "|頁計|給料賞与等|10|1,000,000|204,200|退職手当等|", "|頁計|給料賞与等|1|100,000|20,420|退職手当等|",
+                "|合計|給料賞与等|11|1,100,000|224,620|退職手当等|", "|うち提出分|給料賞与等|9|900,000|183,780|退職手当等|" })
+                Assert.True(list.Contains(row), "HKYJRN: " + row + "\n" + list);
+            string rents = "|" + string.Join("|", ReportPrintTests.Preview("HKSIRN", d)) + "|";
+            Assert.True(rents.Contains("|一般分|3|1,500,000|306,300|3|1,500,000|306,300|"), rents);
+            Assert.True(rents.Contains("|うち提出分　一般分|2|1,000,000|204,200|うち提出分　軽減分|"), rents);
+        }
+
         /// <summary>総括表（様式１・２の A4 SOKATU_0/SOKATU_2 と A5 SOKATU_1/SOKATU_3）は、合計表と同じく関与税理士の電話番号を他の税理士の項目と並べて印字する。</summary>
         [Fact]
         public void SummaryReportPrintsTheTaxAccountantsTelephone()

@@ -1,0 +1,156 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Hand.Fendevio.Hotei37.PDF;
+using Hand.Fendevio.Hotei37;
+using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Print;
+using Xunit;
+
+namespace Hotei.Tests.Print
+{
+    /// <summary>退職所得の源泉徴収票の PDF、非居住者の一覧表と総括表の行、1枚の支払調書の支払を受ける者の住所。</summary>
+    public class RetirementPdfAndListRowsTests
+    {
+        /// <summary>PrintHotei.Load(id) の1人目のページを描き、描いた項目（判定の後）を返す</summary>
+        static List<OutRecClass> Drawn(string id, DataManager d)
+        {
+            var doc = ReportPrintTests.Document(id, d);
+            var items = new List<OutRecClass>();
+            foreach (DrawClass dc in doc.DrawClassList)
+                dc.onInjiColor += (ref OutRecClass o) => { if (o.IsTextCode && o.Text != null) items.Add(o); };
+            int pages;
+            ReportPrintTests.Render(doc, out pages);
+            return items;
+        }
+
+        static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (f != null) return f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>
+        /// 法定調書のPDF出力の退職所得の源泉徴収票（年分 7 まで TAISYK_5、8 から TAISYK_9）は、用紙の様式（TAISYK_6）と同じく
+        /// 区分ごとの道府県民税・内書・摘要、退職所得控除額、勤続年数、就職・退職年月日（元号と元号の番号）を印字する。
+        /// </summary>
+        [Fact]
+        public void RetirementPdfPrintsThePaperFormsItems()
+        {
+            foreach (int year in new[] { 7, 8 })
+            {
+                string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                var d = ReportPrintTests.NewData();
+                d["X_NENBUN"].I = year;
+                var r = ReportPrintTests.Row(d, "TAISYK1");
+                r["C19"] = "山田　太郎"; r["C31"] = 5000000m; r["C32"] = 101000m; r["C33"] = 12300m; r["C34"] = 8200m; r["C30"] = 700000; r["C35"] = "一の摘要";
+                r["C51"] = 900000m; r["C54"] = 3300m; r["C55"] = "三の摘要";
+                r["C60"] = 800m; r["C61"] = 20;
+                r["C63"] = "平"; r["C64"] = 18; r["C65"] = 4; r["C66"] = 1; r["C62"] = 4;
+                r["C68"] = "令"; r["C69"] = year; r["C70"] = 3; r["C71"] = 31; r["C67"] = 5;
+                using (var dlg = new HoteiPdfDialog(d, null))
+                {
+                    dlg.Show();
+                    ((Label)Field(dlg, "labelExportFolderPath")).Text = dir;
+                    string id = year == 7 ? "TAISYK_5" : "TAISYK_9";
+                    var grid = (HandDataGridView)Field(dlg, "handDataGridView");
+                    grid.Rows.Cast<DataGridViewRow>().First(g => (string)g.Cells[3].Value == id).Cells[1].Value = true;
+                    ((Hashtable)Field(dlg, "RangeItems"))[id] = new[] { true };
+                    var args = new object[] { null };
+                    Assert.Equal(0, (int)typeof(HoteiPdfDialog).GetMethod("OnPrintOut", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, args));
+                    string pdf = Directory.GetFiles(Path.Combine(dir, (string)args[0], "退職所得の源泉徴収票"), "*.pdf").Single();
+                    var lines = PdfOutputTests.PdfText(pdf).Split('\n').Select(l => string.Join(" ", l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))).ToList();
+                    foreach (var row in new[] { "支払金額（１） 5,000,000 内書（１） (700,000)", "源泉徴収税額（１） 101,000 摘要（１） 一の摘要",
+                        "特別徴収税額・市町村民税（１） 12,300 道府県民税（１） 8,200", "源泉徴収税額（３） 0 摘要（３） 三の摘要", "特別徴収税額・市町村民税（３） 0 道府県民税（３） 3,300",
+                        "退職所得控除額 800 万円 勤続年数 20 年", "就職年月日 平成 18年 4月 1日 （元号の番号） 4", "退職年月日 令和 " + year + "年 3月 31日 （元号の番号） 5", "支払金額（２） 内書（２）" })
+                        Assert.True(lines.Contains(row), id + ": " + row + "\n" + string.Join("\n", lines));
+                }
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// 非居住者等の給与・報酬…の一覧表（HKYJRN）は頁ごとの頁計と最終頁の合計・うち提出分を、不動産の使用料等の一覧表（HKSIRN）は合計のうち提出分を
+        /// 区分・課税区分ごとに印字する（提出 C16 が 0 の者だけ）。
+        /// </summary>
+        [Fact]
+        public void NonResidentListsPrintPageAndSubmittedRows()
+        {
+            var d = ReportPrintTests.NewData();
+            d.CreateInitDBRows("HIKYJU1", 11);                 // 10 行で 1 頁: 2 頁
+            var pay = d.T.Tables["HIKYJU1"].Select("", "VIEWIDX");
+            for (int i = 0; i < pay.Length; i++)
+            {
+                pay[i]["C15"] = "受給者" + (i + 1); pay[i]["C21"] = "給料賞与等"; pay[i]["C25"] = 100000m; pay[i]["C26"] = 20420m;
+                pay[i]["C16"] = (byte)(i == 0 || i == 10 ? 1 : 0);   // 1 人目と 11 人目は提出しない
+            }
+            d.CreateInitDBRows("HIFUDO1", 3);
+            var rent = d.T.Tables["HIFUDO1"].Select("", "VIEWIDX");
+            for (int i = 0; i < rent.Length; i++)
+            {
+                rent[i]["C15"] = "貸主" + (i + 1); rent[i]["C26"] = 500000m; rent[i]["C27"] = 102100m; rent[i]["C16"] = (byte)(i == 1 ? 1 : 0);
+            }
+            int pages;
+            string list = "|" + string.Join("|", ReportPrintTests.Render(ReportPrintTests.Document("HKYJRN", d), out pages)) + "|";
+            Assert.Equal(2, pages);
+            foreach (var row in new[] { "|頁計|給料賞与等|10|1,000,000|204,200|退職手当等|", "|頁計|給料賞与等|1|100,000|20,420|退職手当等|",
+                "|合計|給料賞与等|11|1,100,000|224,620|退職手当等|", "|うち提出分|給料賞与等|9|900,000|183,780|退職手当等|" })
+                Assert.True(list.Contains(row), "HKYJRN: " + row + "\n" + list);
+            string rents = "|" + string.Join("|", ReportPrintTests.Preview("HKSIRN", d)) + "|";
+            Assert.True(rents.Contains("|一般分|3|1,500,000|306,300|3|1,500,000|306,300|"), rents);
+            Assert.True(rents.Contains("|うち提出分　一般分|2|1,000,000|204,200|うち提出分　軽減分|"), rents);
+        }
+
+        /// <summary>総括表（様式１・２の A4 SOKATU_0/SOKATU_2 と A5 SOKATU_1/SOKATU_3）は、合計表と同じく関与税理士の電話番号を他の税理士の項目と並べて印字する。</summary>
+        [Fact]
+        public void SummaryReportPrintsTheTaxAccountantsTelephone()
+        {
+            var d = ReportPrintTests.NewData();
+            var r = ReportPrintTests.Row(d, "KSITYO1");
+            r["C1"] = 1; r["C11"] = "千代田区";
+            d["X_ZEIRISHINM"].S = "税理　士郎"; d["X_ZEIRISHITELtel1"].S = "03"; d["X_ZEIRISHITELtel2"].S = "1234"; d["X_ZEIRISHITELtel3"].S = "5678";
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            try
+            {
+                foreach (int style in new[] { 0, 1 })           // 様式１: SOKATU_0 / SOKATU_1、様式２: SOKATU_2 / SOKATU_3
+                    foreach (var id in new[] { "SOKATU", "SOKATU_3" })
+                    {
+                        option.SokatuPrintStyle = style;
+                        string drawn = "|" + string.Join("|", ReportPrintTests.Preview(id, d)) + "|";
+                        Assert.Contains("税理　士郎", drawn);
+                        Assert.True(drawn.Contains("電話番号|03|-|1234|-|5678|"), id + " " + style + ": " + drawn);
+                    }
+            }
+            finally
+            {
+                option.SokatuPrintStyle = 0;
+            }
+        }
+
+        /// <summary>1枚の支払調書（新規の様式と PDF 出力）は、全角31字の支払を受ける者の住所を印字クラスの縮小で枠の幅に収める。</summary>
+        [Fact]
+        public void LongPayeeAddressStaysInsideItsFrame()
+        {
+            string address = "東京都千代田区霞が関一丁目一番一号中央合同庁舎第五号館別館三階";
+            Assert.Equal(31, address.Length);
+            foreach (var form in new[] { "HOUSYU", "HOUSYU_2", "SIYORY", "SIYORY_2", "HAITOU", "HAITOU_2", "ASSENN_2", "YZRIUK_2", "HIFUDO_2", "HIKYJU_2" })
+            {
+                var d = ReportPrintTests.NewData();
+                string table = form.Split('_')[0] + "1";
+                ReportPrintTests.Row(d, table)["C14"] = address;
+                var item = Drawn(form, d).Single(o => o.FieldName.ToString() == form.Split('_')[0] + "_D_1_C14");
+                Assert.Equal(address, string.Join("", item.Text));
+                Assert.True(item.Font.Size * item.Stretch * address.Length <= item.Range.Width, form + ": " + item.Font.Size + " x " + item.Stretch);
+            }
+        }
+    }
+}

@@ -168,6 +168,7 @@ namespace Hand.Fendevio.Hotei37
                         else
                             outrec_.IsPrint = false;
                         break;
+                    case "TNONYU_D_1_C1104":
                     case "TNONYU_D_1_C1105":
                     case "TNONYU_D_1_C1106":
                     case "TNONYU_D_1_C1107":

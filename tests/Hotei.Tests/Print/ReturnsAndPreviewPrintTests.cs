@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing.Printing;
+using System.Linq;
+using System.Reflection;
+using Hand.Fendevio.Hotei37;
+using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Print;
+using Xunit;
+using static Hotei.Tests.Print.ReportPrintTests;
+
+namespace Hotei.Tests.Print
+{
+    /// <summary>退職所得の納入申告書・一覧表、合計表の印字設定、複数ページのプレビューからの印刷</summary>
+    public class ReturnsAndPreviewPrintTests
+    {
+        static readonly Type PrintHotei = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei");
+
+        /// <summary>3月に納入のある2つの市町村（千代田区・港区）の退職所得の納入申告書。提出年月日は千代田区だけ。</summary>
+        static DataManager TwoReturns()
+        {
+            var d = NewData();
+            d.CreateInitDBRows("TNONYU1", 2);
+            var r = d.T.Tables["TNONYU1"].Select("", "VIEWIDX");
+            r[0]["C1301"] = "CHIYODA-KU"; r[0]["C1317"] = 1; r[0]["C1313"] = 30000000m; r[0]["C1314"] = 450000m; r[0]["C1315"] = 300000m;
+            r[0]["C1304"] = 5; r[0]["C1305"] = 7; r[0]["C1306"] = 4; r[0]["C1307"] = 10;
+            r[1]["C1301"] = "MINATO-KU"; r[1]["C1317"] = 1; r[1]["C1313"] = 12000000m; r[1]["C1314"] = 180000m; r[1]["C1315"] = 120000m;
+            return d;
+        }
+
+        /// <summary>プレビュー（PrintHotei.Preview と同じく Load("TNONYU") と SetSelectedItems(月)）の文書</summary>
+        static HandDocument MarchReturns(DataManager d)
+        {
+            var load = PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
+            var pc = (PrintClass)load.Invoke(null, new object[] { "TNONYU", d, true, false, false });
+            pc.SetSelectedItems(3);
+            var doc = new HandDocument { PrintMode = PrintMode.Preview, DocumentName = pc.DocumentName };
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            return doc;
+        }
+
+        /// <summary>
+        /// 3月の納入申告書は市町村ごとに1ページで、2ページ目は港区の金額を、提出年月日の元号の欄はその月の元号（5）を、
+        /// 提出年月日のない港区では空欄を印字する。
+        /// </summary>
+        [Fact]
+        public void MarchReturnPrintsEachMunicipalityOnItsPageWithTheEra()
+        {
+            var doc = MarchReturns(TwoReturns());
+            var drawn = new List<Tuple<int, float, float, string>>();
+            foreach (DrawClass dc in doc.DrawClassList)
+            {
+                DrawClass c = dc;
+                c.onInjiColor += (ref OutRecClass o) => { if (o.IsTextCode) foreach (var t in o.Text.Where(t => !string.IsNullOrEmpty(t))) drawn.Add(Tuple.Create(c.CurPageNo, o.Range.X, o.Range.Y, t)); };
+            }
+            int pages;
+            Render(doc, out pages);
+            Assert.Equal(2, pages);
+            Func<int, float, float, string> at = (p, x, y) => drawn.Where(t => t.Item1 == p && t.Item2 == x && t.Item3 == y).Select(t => t.Item4).FirstOrDefault();
+            Assert.Equal("CHIYODA-KU", at(1, 55, 56));
+            Assert.Equal("30,000,000", at(1, 55, 108));
+            Assert.Equal("5", at(1, 77, 152));
+            Assert.Equal("7", at(1, 88, 152));
+            Assert.Equal("MINATO-KU", at(2, 55, 56));
+            Assert.Equal("12,000,000", at(2, 55, 108));
+            Assert.Equal("180,000", at(2, 55, 116));
+            Assert.Null(at(2, 77, 152));
+        }
+
+        /// <summary>
+        /// 退職所得の源泉徴収票一覧表は、年分 8 からの様式でも 7 までの様式でも、頁計・うち提出分の頁計・合計・うち提出分の合計（人数）を印字する。
+        /// </summary>
+        [Fact]
+        public void RetirementListPrintsPageTotalsAndSubmittedRows()
+        {
+            foreach (int year in new[] { 8, 7 })
+            {
+                var d = NewData();
+                d["X_NENBUN"].I = year;
+                d.CreateInitDBRows("TAISYK1", 2);
+                var r = d.T.Tables["TAISYK1"].Select("", "VIEWIDX");
+                r[0]["C31"] = 1000000m; r[0]["C81"] = 1000000m; r[0]["C32"] = 100000m; r[0]["C33"] = 60000m; r[0]["C20"] = (byte)0;
+                r[1]["C31"] = 2000000m; r[1]["C81"] = 2000000m; r[1]["C32"] = 200000m; r[1]["C33"] = 90000m; r[1]["C20"] = (byte)1;
+                var drawn = Preview(year == 8 ? "TAISRN_1" : "TAISRN", d);
+                Assert.Equal(2, drawn.Count(t => t == "300,000"));       // 源泉徴収税額の頁計・合計
+                Assert.Equal(3, drawn.Count(t => t == "100,000"));       // 1人目と、うち提出分の頁計・合計
+                Assert.Equal(2, drawn.Count(t => t == "3,000,000"));     // 支払金額の頁計・合計
+                Assert.Equal(3, drawn.Count(t => t == "1,000,000"));     // 1人目と、うち提出分の支払金額の頁計・合計
+                Assert.Equal(2, drawn.Count(t => t == "150,000"));       // 市町村民税の頁計・合計
+            }
+        }
+
+        /// <summary>合計表のプレビューで 印字設定 の 代表者氏名 を 印字しない にすると、そのプレビュー（同じ文書の描き直し）から代表者氏名が消える。</summary>
+        [Fact]
+        public void SummaryPreviewFollowsThePrintSettingChangedInIt()
+        {
+            foreach (string id in new[] { "GHOTEI", "GHAITO_90", "GHFUDO", "GHKYJU" })
+            {
+                var d = NewData();
+                d["X_DAIHYONM"].S = "YAMADA TARO";
+                var doc = Document(id, d);
+                int pages;
+                Assert.Contains("YAMADA TARO", Render(doc, out pages));
+                d[HoteiUtility.PRINT5].I = 1;   // 印字設定(Q) → 代表者氏名 印字しない → OK
+                Assert.DoesNotContain("YAMADA TARO", Render(doc, out pages));
+            }
+        }
+
+        /// <summary>
+        /// 2ページのプレビューからの 印刷: 印刷範囲を選べ、現在のページ（2ページ目）では港区のページだけを、すべてのページでは両方を
+        /// PDF プリンタに出し、画面は閉じずに OK で戻る。
+        /// </summary>
+        [Fact]
+        public void PrintingFromATwoPagePreviewPrintsTheChosenPages()
+        {
+            var d = TwoReturns();
+            var shown = new List<string>();
+            Func<bool, string> print = all => Printed(() =>
+            {
+                Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = m => { shown.Add(m.ID); return m.Button.Count > 0 ? m.Button[0] : "OK"; };
+                try
+                {
+                    using (var dlg = new PrintKobetsuDialog { ID = "TNONYU", Document = MarchReturns(d), DataManager = d, MessageMan = d.MessageManKobetu, CurrentPageNo = 2, RowIndex = 3 })
+                    {
+                        dlg.Show();
+                        var field = (Func<string, object>)(n => typeof(PrintKobetsuDialog).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg));
+                        Assert.True(((System.Windows.Forms.Control)field("groupBoxRange")).Enabled);
+                        Assert.True(((System.Windows.Forms.RadioButton)field("radioButtonPage")).Checked);
+                        if (all) ((System.Windows.Forms.RadioButton)field("radioButtonAll")).Checked = true;
+                        typeof(HandPrintDialogBase).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty });
+                        Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
+                    }
+                }
+                finally
+                {
+                    Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = null;
+                }
+            })[0];
+            string current = print(false);
+            Assert.Contains("MINATO-KU", current);
+            Assert.DoesNotContain("CHIYODA-KU", current);
+            string both = print(true);
+            Assert.Contains("MINATO-KU", both);
+            Assert.Contains("CHIYODA-KU", both);
+            Assert.Empty(shown);
+        }
+    }
+}

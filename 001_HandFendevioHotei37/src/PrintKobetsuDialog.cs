@@ -276,8 +276,9 @@ namespace Hand.Fendevio.Hotei37
                                 }
                                 else
                                 {   // 提出用のみ/控用のみ
-                                    this.Document.DefaultPageSettings.PrinterSettings.PrintRange = System.Drawing.Printing.PrintRange.CurrentPage;
+                                    this.Document.DefaultPageSettings.PrinterSettings.PrintRange = System.Drawing.Printing.PrintRange.SomePages;
                                     this.Document.PrinterSettings.FromPage = this.CurrentPageNo;
+                                    this.Document.PrinterSettings.ToPage = this.CurrentPageNo;
                                 }
                             }
                             else if (this.radioButtonRange.Checked)
@@ -347,8 +348,9 @@ namespace Hand.Fendevio.Hotei37
                         {
                             if (this.radioButtonPage.Checked)
                             {   // 現在のページ
-                                this.Document.DefaultPageSettings.PrinterSettings.PrintRange = System.Drawing.Printing.PrintRange.CurrentPage;
+                                this.Document.DefaultPageSettings.PrinterSettings.PrintRange = System.Drawing.Printing.PrintRange.SomePages;
                                 this.Document.PrinterSettings.FromPage = this.CurrentPageNo;
+                                this.Document.PrinterSettings.ToPage = this.CurrentPageNo;
                             }
                             else if (this.radioButtonRange.Checked)
                             {   // ページ指定

@@ -43,26 +43,40 @@ namespace Hand.Fendevio.Lambda.Print
     /// <summary>用紙の範囲（1/100インチ）</summary>
     public RectangleF PaperRect { get; set; }
 
+    /// <summary>
+    /// プリンタの設定。Mono の PrintDocument は PrinterSettings を替えても DefaultPageSettings.PrinterSettings を
+    /// 元のままにするので、印刷範囲（DefaultPageSettings.PrinterSettings.PrintRange）がどちらに入っても同じ設定になるよう揃える。
+    /// </summary>
+    public new PrinterSettings PrinterSettings
+    {
+      get { return base.PrinterSettings; }
+      set
+      {
+        base.PrinterSettings = value;
+        DefaultPageSettings.PrinterSettings = base.PrinterSettings;
+      }
+    }
+
     /// <summary>印刷を中止したか</summary>
     public bool IsAbort { get; set; }
 
     /// <summary>印刷中の表示（プリンタへの印刷の間だけある）</summary>
     public Form PrintingDlg { get; set; }
 
-    /// <summary>全ページ数（印字クラス×部数×ページ）</summary>
+    /// <summary>全ページ数（印字クラス×部数×ページ）。部数を選ぶ前（印刷の画面を開いたとき）はプレビューと同じページ数</summary>
     public int MaxPageNo
     {
-      get { return BuildPages().Count; }
+      get { return BuildPages(true).Count; }
     }
 
-    private List<PageRef> BuildPages()
+    private List<PageRef> BuildPages(bool unchosen_ = false)
     {
       List<PageRef> list = new List<PageRef>();
       foreach (DrawClass dc in DrawClassList)
       {
         int layoutTarget = dc.Target.Target;
         int flags = dc.TargetFlags;
-        if (flags == 0 && PrintMode == PrintMode.Preview)
+        if (flags == 0 && (PrintMode == PrintMode.Preview || unchosen_))
         {
           // 部数を選ぶ前のプレビューは提出用（レイアウトに提出用がなければ控用）を見せる
           flags = (layoutTarget & (int)Targets.提出用) != 0 ? (int)Targets.提出用 : layoutTarget;

@@ -167,7 +167,8 @@ namespace Hand.Fendevio.Lambda.Print
       IsAbort = false;
       // Mono はプレビューでも PrintAction を PrintToFile で渡すので、プレビューかは PrintController で見る
       isPreview = PrintController.IsPreview;
-      pages = jobPages ?? SelectedPages();
+      // プレビューは印刷範囲によらず全ページ（プレビューから印刷した後、その範囲を持ったプリンタの設定で描き直される）
+      pages = jobPages ?? (isPreview ? BuildPages() : SelectedPages());
       foreach (DrawClass dc in DrawClassList)
       {
         dc.PrintAction = isPreview ? PrintAction.PrintToPreview : e.PrintAction;

@@ -115,13 +115,14 @@ namespace Hotei.Tests.Print
         public void PrintingFromATwoPagePreviewPrintsTheChosenPages()
         {
             var d = TwoReturns();
+            var preview = MarchReturns(d);
             var shown = new List<string>();
             Func<bool, string> print = all => Printed(() =>
             {
                 Hand.Fendevio.FendevioCommon2.MessageManager.AnswerHook = m => { shown.Add(m.ID); return m.Button.Count > 0 ? m.Button[0] : "OK"; };
                 try
                 {
-                    using (var dlg = new PrintKobetsuDialog { ID = "TNONYU", Document = MarchReturns(d), DataManager = d, MessageMan = d.MessageManKobetu, CurrentPageNo = 2, RowIndex = 3 })
+                    using (var dlg = new PrintKobetsuDialog { ID = "TNONYU", Document = preview, DataManager = d, MessageMan = d.MessageManKobetu, CurrentPageNo = 2, RowIndex = 3 })
                     {
                         dlg.Show();
                         var field = (Func<string, object>)(n => typeof(PrintKobetsuDialog).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg));
@@ -130,6 +131,7 @@ namespace Hotei.Tests.Print
                         if (all) ((System.Windows.Forms.RadioButton)field("radioButtonAll")).Checked = true;
                         typeof(HandPrintDialogBase).GetMethod("buttonPrintOut_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, EventArgs.Empty });
                         Assert.Equal(System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
+                        ((PrintDocument)preview).PrinterSettings = dlg.Printer.PrinterSettings;   // PrintPreviewDialog after OK, then the preview is drawn again
                     }
                 }
                 finally
@@ -140,6 +142,9 @@ namespace Hotei.Tests.Print
             string current = print(false);
             Assert.Contains("MINATO-KU", current);
             Assert.DoesNotContain("CHIYODA-KU", current);
+            int pages;
+            Assert.Contains("CHIYODA-KU", Render(preview, out pages));   // the preview still shows both pages
+            Assert.Equal(2, pages);
             string both = print(true);
             Assert.Contains("MINATO-KU", both);
             Assert.Contains("CHIYODA-KU", both);

@@ -174,6 +174,7 @@ namespace Hand.Fendevio.Hotei37
                     case "TNONYU_D_1_C1107":
                     case "TNONYU_D_1_C1110":
                     case "TNONYU_D_1_C1111":
+                    case "TNONYU_D_1_C1117":
                         if (nRow != null)
                         {
                             outrec_.Text[0] = nRow[string.Format("C{0}{1}", Month + 10, outrec_.FieldName.要素３.Substring(outrec_.FieldName.要素３.Length - 2))].ToString();

@@ -25,7 +25,7 @@ namespace Hotei.Tests.Print
             var r = d.T.Tables["TNONYU1"].Select("", "VIEWIDX");
             r[0]["C1301"] = "CHIYODA-KU"; r[0]["C1317"] = 1; r[0]["C1313"] = 30000000m; r[0]["C1314"] = 450000m; r[0]["C1315"] = 300000m;
             r[0]["C1304"] = 5; r[0]["C1305"] = 7; r[0]["C1306"] = 4; r[0]["C1307"] = 10;
-            r[1]["C1301"] = "MINATO-KU"; r[1]["C1317"] = 1; r[1]["C1313"] = 12000000m; r[1]["C1314"] = 180000m; r[1]["C1315"] = 120000m;
+            r[1]["C1301"] = "MINATO-KU"; r[1]["C1317"] = 2; r[1]["C1313"] = 12000000m; r[1]["C1314"] = 180000m; r[1]["C1315"] = 120000m;
             return d;
         }
 
@@ -65,6 +65,7 @@ namespace Hotei.Tests.Print
             Assert.Equal("MINATO-KU", at(2, 55, 56));
             Assert.Equal("12,000,000", at(2, 55, 108));
             Assert.Equal("180,000", at(2, 55, 116));
+            Assert.Equal("2", at(2, 160, 100));      // 対象人数: the month's C..17
             Assert.Null(at(2, 77, 152));
         }
 

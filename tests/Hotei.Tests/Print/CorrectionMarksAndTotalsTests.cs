@@ -14,8 +14,7 @@ namespace Hotei.Tests.Print
         /// <summary>訂正分の印刷（白紙印刷 訂正分が渡すのと同じ、選択・ビューインデックス・訂正区分の三つの並び）で描いた文字</summary>
         static List<string> Corrected(string id, DataManager d, string table, params string[] teisei)
         {
-            var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei").GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
-            var pc = (PrintClass)load.Invoke(null, new object[] { id, d, false, false, false });
+            var pc = ReportPrintTests.Load(id, d);
             var views = d.T.Tables[table].Select("", "VIEWIDX").Take(teisei.Length).Select(r => (int)r["VIEWIDX"]).ToList();
             pc.SetSelectedItems(teisei.Select(t => true).ToList(), views, teisei.ToList());
             var doc = new HandDocument { PrintMode = PrintMode.Preview };

@@ -58,9 +58,7 @@ namespace Hotei.Tests.Print
             try
             {
                 option.Nenbun = nenbunOption_;
-                var pc = (PrintClass)typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei")
-                    .GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) })
-                    .Invoke(null, new object[] { "SHUYOU", d, false, false, false });
+                var pc = ReportPrintTests.Load("SHUYOU", d);
                 pc.SetSelectedItems(new[] { true, true, false });
                 pc.TargetFlags = 1;
                 var printed = new List<string>();

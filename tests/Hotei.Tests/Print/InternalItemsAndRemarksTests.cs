@@ -35,10 +35,9 @@ namespace Hotei.Tests.Print
             }
             var y = ReportPrintTests.Row(d, "YZRIUK1");
             y["C1"] = 4711; y["C2"] = 4712; y["C15"] = "譲渡　一郎";
-            var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei").GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
             foreach (var id in new[] { "GENHYO_15", "GENHYO_20", "GENHYO_17_C", "YZRIUK" })
             {
-                var pc = (PrintClass)load.Invoke(null, new object[] { id, d, false, false, false });
+                var pc = ReportPrintTests.Load(id, d);
                 if (id == "YZRIUK") pc.SetSelectedItems(1); else pc.SetSelectedItems(new[] { true, id == "GENHYO_15", false });
                 pc.TargetFlags = 1;
                 var printed = new List<string>();

@@ -45,12 +45,15 @@ namespace Hotei.Tests.Print
 
         static readonly Type PrintHotei = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei");
 
-        /// <summary>PrintHotei.Load(id) の印刷クラスで1人目のページを持つプレビュー用の文書</summary>
-        internal static HandDocument Document(string id, DataManager d)
+        /// <summary>PrintHotei.Load(id, d, preview) の印刷クラス（並べ替えなし）</summary>
+        internal static PrintClass Load(string id, DataManager d, bool preview = false)
+            => (PrintClass)PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) }).Invoke(null, new object[] { id, d, preview, false, false });
+
+        /// <summary>PrintHotei.Load(id) の印刷クラスで item 番目（既定は1人目）のページを持つプレビュー用の文書</summary>
+        internal static HandDocument Document(string id, DataManager d, int item = 1)
         {
-            var load = PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
-            var pc = (PrintClass)load.Invoke(null, new object[] { id, d, true, false, false });
-            pc.SetSelectedItems(1);
+            var pc = Load(id, d, true);
+            pc.SetSelectedItems(item);
             var doc = new HandDocument { PrintMode = PrintMode.Preview, DocumentName = pc.DocumentName };
             doc.DrawClassList.AddRange(pc.DrawClasses);
             return doc;

@@ -15,8 +15,6 @@ namespace Hotei.Tests.Print
     /// <summary>退職所得の納入申告書・一覧表、合計表の印字設定、複数ページのプレビューからの印刷</summary>
     public class ReturnsAndPreviewPrintTests
     {
-        static readonly Type PrintHotei = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei");
-
         /// <summary>3月に納入のある2つの市町村（千代田区・港区）の退職所得の納入申告書。提出年月日は千代田区だけ。</summary>
         static DataManager TwoReturns()
         {
@@ -30,15 +28,7 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>プレビュー（PrintHotei.Preview と同じく Load("TNONYU") と SetSelectedItems(月)）の文書</summary>
-        static HandDocument MarchReturns(DataManager d)
-        {
-            var load = PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
-            var pc = (PrintClass)load.Invoke(null, new object[] { "TNONYU", d, true, false, false });
-            pc.SetSelectedItems(3);
-            var doc = new HandDocument { PrintMode = PrintMode.Preview, DocumentName = pc.DocumentName };
-            doc.DrawClassList.AddRange(pc.DrawClasses);
-            return doc;
-        }
+        static HandDocument MarchReturns(DataManager d) => Document("TNONYU", d, 3);
 
         /// <summary>
         /// 3月の納入申告書は市町村ごとに1ページで、2ページ目は港区の金額を、提出年月日の元号の欄はその月の元号（5）を、

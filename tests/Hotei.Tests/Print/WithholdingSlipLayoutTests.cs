@@ -16,17 +16,10 @@ namespace Hotei.Tests.Print
     /// <summary>源泉徴収票の各レイアウト（2名分・1名分・PDF出力）: 印刷クラス（PrintGENHYO）の判定が届く項目を、一人ごとに印字する。</summary>
     public class WithholdingSlipLayoutTests
     {
-        static PrintClass Load(string id, DataManager d)
-        {
-            var load = typeof(FormMain).Assembly.GetType("Hand.Fendevio.Hotei37.PrintHotei")
-                .GetMethod("Load", new[] { typeof(string), typeof(DataManager), typeof(bool), typeof(bool), typeof(bool) });
-            return (PrintClass)load.Invoke(null, new object[] { id, d, false, false, false });
-        }
-
         /// <summary>白紙印刷のように社員を選んで描き、描いた項目（要素３=文字）と描いた時の項目を返す</summary>
         static List<OutRecClass> Printed(string id, DataManager d, params bool[] chosen)
         {
-            var pc = Load(id, d);
+            var pc = ReportPrintTests.Load(id, d);
             if (chosen.Length == 0) pc.SetSelectedItems(1); else pc.SetSelectedItems(chosen);
             pc.TargetFlags = 1;
             var printed = new List<OutRecClass>();
@@ -127,7 +120,7 @@ namespace Hotei.Tests.Print
             d[HoteiUtility.PRINT35].I = 0;
             d[HoteiUtility.PRINT34].S = "RANGAI TEST V7";
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
-            var pc = Load("GENHYO_15_PDF", d);
+            var pc = ReportPrintTests.Load("GENHYO_15_PDF", d);
             pc.SetSelectedItems(1);
             pc.TargetFlags = 1;
             foreach (DrawClass dc in pc.DrawClasses) dc.IsColor = false;

@@ -12,7 +12,7 @@ namespace Hand.Fendevio.Hotei37
     /// <summary>
     /// 支払調書の画面（報酬・使用料・譲受け・あっせん・非居住者・配当）の共通部分。
     /// 左のリストで調書（1件1枚）を選び、右の入力区画（row1、1レコード）でその調書の項目を入力する。
-    /// 訂正の画面（Table_X_1）は tabControl1 の2ページ：0 今回提出分（row1）、1 前回提出分（row2）。
+    /// 訂正の画面（Table_X_1）は tabControl1 の2ページ：0 今回提出分（row1。最後の行は書類の出力（訂正の区分））、1 前回提出分（row2）。
     /// 区画の中身は画面ごとの行の定義（HoteiScreenLayout.Lines）から作る。
     /// </summary>
     public class FormMDIBaseTyosyo : FormMDIBaseHoteiEntry
@@ -31,9 +31,11 @@ namespace Hand.Fendevio.Hotei37
             this.SuspendLayout();
             InitializeEntry(toolBar_, isTeisei_);
             string stem = detailTable_.Substring(0, 6) + "_D_1_";
-            HoteiScreenLayout.Lines(this.row1, stem, layout_(false));
+            string[] lines = layout_(false);
+            HoteiScreenLayout.Lines(this.row1, stem, lines);
             if (isTeisei_)
             {
+                HoteiScreenLayout.Teisei(this.row1, stem + TeiseiColumn(detailTable_), lines.Length);
                 HoteiScreenLayout.Lines(this.row2, stem, layout_(true));
             }
             PlaceRows("今回提出分", "前回提出分");
@@ -48,6 +50,19 @@ namespace Hand.Fendevio.Hotei37
                     this.DefaultFieldNo = c.FieldName;
                     break;
                 }
+            }
+        }
+
+        /// <summary>書類の出力（訂正の区分）の列（PrintHakushiDialogTeisei の target1、調書ごとの計算が読む列）</summary>
+        private static string TeiseiColumn(string detailTable_)
+        {
+            switch (detailTable_)
+            {
+                case "HOUSYU1": return "C101";
+                case "HIKYJU1":
+                case "HIFUDO1": return "C18";
+                case "HAITOU1": return "C19";
+                default: return "C17";      // SIYORY1・YZRIUK1・ASSENN1
             }
         }
 

@@ -57,6 +57,17 @@ namespace Hand.Fendevio.Hotei37
             Caption(row_, "（0：" + text0_ + "　1：" + text1_ + "）", x_ + 28, y_, 26);
         }
 
+        /// <summary>
+        /// 訂正の画面の今回提出分の「書類の出力（訂正の区分）」（0 出力しない・1 訂正・2 追加・3 無効）。計算がこれから
+        /// 訂正・追加・無効の表示を作り（HoteiUtility.GetTeiseiKubunText / GetTeiseikubunName）、白紙印刷（訂正）が印刷する調書を選ぶ。
+        /// </summary>
+        public static void Teisei(Row row_, string fno_, int y_)
+        {
+            Caption(row_, "書類の出力（訂正の区分）", 1, y_, CAPTION - 1);
+            row_.Controls.Add(RadioGroup("laRadioGroup" + fno_, "出力しない", "訂正", "追加", "無効"));
+            Choice(row_, fno_, CAPTION, y_, 50, CellControl.RadioGroup, "laRadioGroup" + fno_);
+        }
+
         /// <summary>見るだけのセル（計算や他の画面の値）</summary>
         public static Cell Shown(Row row_, string fno_, int x_, int y_, int width_, bool isNumeric_)
         {

@@ -64,10 +64,10 @@ namespace Hand.Fendevio.Hotei37
             this.toolBarDataSelect71.buttonTNONYU.Click += new EventHandler(this.buttonTNONYU_Click);
             this.SuspendLayout();
             InitializeEntry(this.toolBarDataSelect71, isTeisei_);
-            LayoutRow(this.row1, 0, isNewFormat_);
+            LayoutRow(this.row1, 0, isNewFormat_, isTeisei_);
             if (isTeisei_)
             {
-                LayoutRow(this.row2, 100, isNewFormat_);
+                LayoutRow(this.row2, 100, isNewFormat_, false);
             }
             PlaceRows("今回提出分", "前回提出分");
             this.DefaultFieldNo = "TAISYK_D_1_C301";
@@ -78,8 +78,9 @@ namespace Hand.Fendevio.Hotei37
 
         /// <summary>
         /// 1人分の項目。offset_ が 100 なら前回提出分（C1xx。提出市町村と支払年月はその人の今回分を見せる）。
+        /// isTeisei_ なら訂正の画面の今回提出分で、書類の出力（訂正の区分 C21）を置く。
         /// </summary>
-        private static void LayoutRow(Row row_, int offset_, bool isNewFormat_)
+        private static void LayoutRow(Row row_, int offset_, bool isNewFormat_, bool isTeisei_)
         {
             const string K = "TAISYK_D_1_C";
             int c = L.CAPTION;
@@ -164,6 +165,10 @@ namespace Hand.Fendevio.Hotei37
             {
                 L.Caption(row_, "摘要", 0, y, c);
                 L.Text(row_, K + (80 + offset_), c, y++, 60, 100);
+            }
+            if (isTeisei_)
+            {
+                L.Teisei(row_, K + "21", y++);
             }
             L.Caption(row_, "※ 元号は 昭・平・令 の1文字。税額は支払金額などから計算します（入力すると入力の値）", 0, y, 90);
         }

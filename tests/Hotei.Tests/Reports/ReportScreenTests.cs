@@ -473,5 +473,27 @@ namespace Hotei.Tests.Reports
                 return 0;
             });
         }
+
+        /// <summary>訂正の報酬の支払調書で書類の出力（訂正の区分）を「1：訂正」にすると、訂正分・無効分の表示が付き、合計表の訂正分に入る。</summary>
+        [Fact]
+        public void CorrectionScreenSetsTheSlipsCorrectionKind()
+        {
+            Run(f =>
+            {
+                var d = NewData(f, teisei: true);
+                Enter(Open(f, "KJUKYU", "KIHON"), "KJUKYU_D_1_C15", "税理　一郎");
+                var h = Open(f, "HOUSYU", "TYOSYO");
+                Enter(h, "HOUSYU_D_1_C111", "２ 弁護士・税理士等");
+                Enter(h, "HOUSYU_D_1_C115", "300000");
+                Assert.True(h.MoveFieldNo("HOUSYU_D_1_C101"));
+                ((laRadioGroup)h.Row.Editor).RadioButton[1].Checked = true;
+                ((IInputCompo)h.Row.Editor).LeaveCell();
+                DataRow r = d.T.Tables["HOUSYU1"].Rows[0];
+                Assert.Equal(new object[] { "訂\u3000正", "無\u3000効" }, new[] { r["C107"], r["C207"] });
+                Open(f, "GHOTEI", "GOKEI");
+                Assert.Equal(300000m, d["GHOTEI_T_24_3_2"].C);
+                return 0;
+            });
+        }
     }
 }

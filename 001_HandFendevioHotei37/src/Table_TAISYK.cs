@@ -149,7 +149,27 @@ namespace Hand.Fendevio.Hotei37
                 // 計算の区分（CalculateTAISYK: 0 が該当）
                 L.Flag(row_, "役員等", K + "24", c, y++, "該当", "非該当");
                 L.Flag(row_, "特定役員退職手当等", K + "82", c, y++, "なし", "あり");
+                // 特定役員退職手当等が あり の時の支払金額・勤続期間と、重複勤続が あり の時の重複期間
+                //（CalculateTAISYK が税額と摘要を求める。なしの時は 0 に戻す）
+                L.Caption(row_, "　特定役員等の支払金額", 0, y, c);
+                L.Amount(row_, K + "83", c, y++, 13);
+                L.Caption(row_, "　特定役員等勤続期間", 0, y, c);
+                L.Date(row_, K + "106", K + "84", K + "85", K + "86", c, y);
+                L.Caption(row_, "～", c + 19, y, 2);
+                L.Date(row_, K + "107", K + "87", K + "88", K + "89", c + 21, y++);
+                L.Flag(row_, "　重複勤続", K + "91", c, y++, "なし", "あり");
+                L.Caption(row_, "　重複期間", 0, y, c);
+                L.Date(row_, K + "108", K + "92", K + "93", K + "94", c, y);
+                L.Caption(row_, "～", c + 19, y, 2);
+                L.Date(row_, K + "109", K + "95", K + "96", K + "97", c + 21, y++);
                 L.Flag(row_, "障害者になったため", K + "25", c, y++, "該当", "非該当");
+                if (!isNewFormat_)
+                {
+                    // 年分 8 からは計算が決める（CalculateTAISYK）
+                    L.Flag(row_, "提出", K + "20", c, y++, "提出する", "提出しない");
+                }
+                // 1 なら合計表・一覧表の集計に入れず、一覧表に ※、源泉徴収票に前年の年分を印刷する
+                L.Flag(row_, "前年分として集計済み", K + "311", c, y++, "いいえ", "はい");
             }
             if (isNewFormat_ && offset_ == 0)
             {

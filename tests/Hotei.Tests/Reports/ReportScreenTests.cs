@@ -152,6 +152,31 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>役員等の特定役員退職手当等 1,000万円（勤続4年）は 1/2 にせずに、残りは 1/2 にして課税し、摘要に「特定 支払金額…勤続年数…（期間）」が載る。</summary>
+        [Fact]
+        public void SpecifiedOfficerPartIsTaxedAndDescribed()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var t = Open(f, "TAISYK", "TYOSYO");
+                foreach (var v in new[] { "C24=0", "C82=1" })
+                {
+                    Assert.True(t.MoveFieldNo("TAISYK_D_1_" + v.Split('=')[0]));
+                    ((laRadioGroup)t.Row.Editor).RadioButton[int.Parse(v.Split('=')[1])].Checked = true;
+                    ((IInputCompo)t.Row.Editor).LeaveCell();
+                }
+                foreach (var v in new[] { "C19=A", "C63=平", "C64=17", "C65=4", "C66=1", "C68=令", "C69=7", "C70=3", "C71=31", "C31=30000000",
+                    "C83=10000000", "C106=令", "C84=3", "C85=4", "C86=1", "C107=令", "C87=7", "C88=3", "C89=31" })
+                    Enter(t, "TAISYK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                // 勤続20年の控除 800万のうち 160万（40万×4年）が特定分：(1,000万 − 160万) + (3,000万 − 1,000万 − 640万) / 2 = 1,520万
+                // → (1,520万×33% − 1,536,000)×1.021（特定分がなければ 2,200万をそのまま課税）
+                Assert.Equal("3553080", Shown(t, "TAISYK_D_1_C32"));
+                Assert.Contains("特定 支払金額10,000,000円 勤続年数4年(令3.4.1～令7.3.31)", d.T.Tables["TAISYK1"].Rows[0]["C80"].ToString());
+                return 0;
+            });
+        }
+
         /// <summary>年分 8 からの退職所得の画面は、支払年月日（年月日は数、DateGroup が調べる）を受け付け、打った摘要（印刷／e-Tax用）は計算の後も残る。</summary>
         [Fact]
         public void NewRetirementScreenKeepsThePaymentDateAndTheTypedRemarks()

@@ -29,6 +29,23 @@ namespace Hand.Fendevio.Hotei37
             l.Add(string.Format("1口当たりの金額|C{0},10,RN,2|:（合計表から）,14", p + 41));
             l.Add(string.Format("配当等の金額|C{0},10,RN", p + 27));
             l.Add(string.Format("源泉徴収税額|C{0},10,RN", p + 28));
+            if (!isPrev_)
+            {
+                // 提出（C16）・居住者等の別（C17：0 居住者・内国法人、1 非居住者・外国法人）・課税区分（C18）・個人法人の別（C57）：
+                // CalculateHAITOU が税額を、CalculateGHAITO が合計表の区分を、PrintHITORN が一覧表の別を決める
+                l.Add("支払調書の提出|C16,24,G,提出する,提出しない");
+                l.Add("居住者等の別|C17,24,G,居住者等,非居住者等");
+                l.Add("個人・法人の別|C57,24,G,個人,法人");
+                l.Add("課税区分|C18,36,G,課税,非課税,軽減");
+                l.Add("うち未払の配当等の金額|C26,10,N");
+                l.Add("うち未徴収税額|C58,10,N");
+                l.Add("税額から控除する額|C29,10,N");
+                // 支払の区分（C21）はリスト HAITOU_1（CalculateMain.GetListName）から選ぶ
+                l.Add("支払の区分|C21,20,L");
+                l.Add("細目|C22,20,S,40");
+                l.Add("株式の種類|C24,20,S,40");
+                l.Add("摘要|C42,40,S,100");
+            }
             return l.ToArray();
         }
     }

@@ -362,6 +362,57 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>報酬の支払調書の画面: 「1：法人」は合計表の法人の人員に数えられ、うち未払・うち未徴収は一覧表の支払金額・源泉徴収税額に内書きされる。</summary>
+        [Fact]
+        public void FeeSlipTakesCorporationAndUnpaidAmounts()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                Enter(Open(f, "KJUKYU", "KIHON"), "KJUKYU_D_1_C15", "税理士法人A");
+                var h = Open(f, "HOUSYU", "TYOSYO");
+                foreach (var v in new[] { "C111=２ 弁護士・税理士等", "C114=100000", "C115=300000", "C116=10210", "C117=30630", "C172=決算期変更" })
+                    Enter(h, "HOUSYU_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Assert.True(h.MoveFieldNo("HOUSYU_D_1_C104"));
+                ((laRadioGroup)h.Row.Editor).RadioButton[1].Checked = true;
+                ((IInputCompo)h.Row.Editor).LeaveCell();
+                Open(f, "GHOTEI", "GOKEI");
+                Assert.Equal(new[] { 0m, 1m }, new[] { d["GHOTEI_T_4_1_2"].C, d["GHOTEI_T_4_2_2"].C });
+                var drawn = Hotei.Tests.Print.ReportPrintTests.Preview("HOUSRN", d);
+                Assert.Contains("法人", drawn);
+                Assert.Contains("内100,000", drawn);
+                Assert.Contains("内10,210", drawn);
+                Assert.Contains("税理士法人A※", drawn);
+                return 0;
+            });
+        }
+
+        /// <summary>配当の支払調書の画面: 非居住者等・軽減にすると CalculateHAITOU が税額を 0 にし、一覧表はその別とうち未払を印刷する。</summary>
+        [Fact]
+        public void DividendToANonResidentAtTheReducedRate()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                Enter(Open(f, "GHAITO", "HAITO"), "GHAITO_T_3_1_1", "12.5");
+                var h = Open(f, "HAITOU", "HAITO");
+                foreach (var v in new[] { "C15=John Smith", "C23=10000", "C26=5000", "C21=剰余金の配当" })
+                    Enter(h, "HAITOU_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                foreach (var c in new[] { "C17", "C18" })
+                {
+                    Assert.True(h.MoveFieldNo("HAITOU_D_1_" + c));
+                    var g = (laRadioGroup)h.Row.Editor;
+                    g.RadioButton[g.RadioButton.Count - 1].Checked = true;
+                    ((IInputCompo)h.Row.Editor).LeaveCell();
+                }
+                DataRow r = d.T.Tables["HAITOU1"].Select("", "VIEWIDX")[0];
+                Assert.Equal(new object[] { 125000m, 0m, "剰余金の配当" }, new[] { r["C27"], r["C28"], r["C21"] });
+                var drawn = Hotei.Tests.Print.ReportPrintTests.Preview("HITORN_1", d);
+                Assert.Equal(new[] { "非居住者", "軽減分", "内", "5,000", "円" }, new[] { "非居住者", "軽減分", "内", "5,000", "円" }.Where(drawn.Contains));
+                return 0;
+            });
+        }
+
         [Fact]
         public void NonResidentPaymentIsTotalled()
         {

@@ -383,6 +383,7 @@ namespace Hotei.Tests.Reports
                 Assert.Contains("内100,000", drawn);
                 Assert.Contains("内10,210", drawn);
                 Assert.Contains("税理士法人A※", drawn);
+                Assert.Equal(new[] { "1", "300,000" }, drawn.SkipWhile(t => t != "合計（法人の人数）").Skip(1).Take(2));
                 return 0;
             });
         }

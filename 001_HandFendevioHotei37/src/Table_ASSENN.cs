@@ -23,20 +23,26 @@ namespace Hand.Fendevio.Hotei37
         {
             int p = isPrev_ ? 100 : 0;
             List<string> l = Recipient(isPrev_, "（受給者(不動産)情報の受給者No.で選ぶ）", "K", true, 110);
-            l.Add("|:区分,6|:支払金額,10");
+            l.Add("|:区分,6|:支払確定年月日（令和）,20|:支払金額,10");
+            // 1 行の列 Cx1、支払確定年月日 Cx3‥Cx5、Cx6（x = 2, 3。元号 Cx2 は計算が年から入れる）
             for (int i = 1; i <= 2; i++)
             {
                 int b = p + (i + 1) * 10;
-                l.Add(string.Format("（{0}）|C{1},6,S,20|C{2},10,N", i, b + 1, b + 6));
+                l.Add(string.Format("（{0}）|C{1},6,S,20|C{2},3,K|:年,2|C{3},3,K|:月,2|C{4},3,K|:日,2|C{5},10,N", i, b + 1, b + 3, b + 4, b + 5, b + 6));
             }
             l.Add("=物件");
-            l.Add("|:物件の種類,6|:物件の所在地,16");
+            l.Add("|:物件の種類,6|:物件の所在地,16|:細目,6|:数量,6|:面積等,6");
             for (int i = 1; i <= 2; i++)
             {
                 int b = p + (i + 3) * 10;
-                l.Add(string.Format("（{0}）|C{1},6,S,20|C{2},16,S,100", i, b + 1, b + 2));
+                l.Add(string.Format("（{0}）|C{1},6,S,20|C{2},16,S,100|C{3},6,S,20|C{4},6,N|C{5},6,N", i, b + 1, b + 2, b + 3, b + 4, b + 5));
             }
             l.Add(string.Format("摘要|C{0},40,S,100", p + 60));
+            if (!isPrev_)
+            {
+                // 支払調書の提出（C16：0 提出する。合計表の「うち支払調書を提出するもの」と一覧表の ○ が読む）
+                l.Add("支払調書の提出|C16,24,G,提出する,提出しない");
+            }
             return l.ToArray();
         }
     }

@@ -59,8 +59,7 @@ namespace Hotei.Tests.Reports
                 Assert.Equal(new[] { 1m, 0m, 76543m }, new[] { d["GHOTEI_T_6_1_1"].C, d["GHOTEI_T_6_1_3"].C, d["GHOTEI_T_7_1_2"].C });
                 List<string> list = ReportPrintTests.Preview("YUZRRN", d);
                 Assert.DoesNotContain("○", list);
-                Assert.Contains("76,543", list);
-                Assert.Contains("28", list);
+                Assert.Subset(new HashSet<string>(list), new HashSet<string> { "76,543", "28", "345", "17" });
                 // 調書: 面積等・取得年月日（元号は計算が 5）
                 Assert.Subset(new HashSet<string>(ReportPrintTests.Preview("YZRIUK", d)), new HashSet<string> { "345", "5", "17", "76,543" });
                 return 0;

@@ -24,14 +24,19 @@ namespace Hand.Fendevio.Hotei37
             int p = isPrev_ ? 100 : 0;
             List<string> l = Recipient(isPrev_, "", "K", false, 110);
             // 適用区分（CalculateGHFUDO が合計表の一般分・軽減分・非課税又は免税分に分ける。前回提出分は ConvertTeisei が C17 から書く名称）
+            // 支払調書の提出（C16：0 提出する。合計表と一覧表のうち提出分が読む）
+            if (!isPrev_) l.Add("支払調書の提出|C16,24,G,提出する,提出しない");
             l.Add(isPrev_ ? "適用区分|C117,20,R" : "適用区分|C17,42,G,一般分,軽減分,非課税又は免税分");
-            l.Add("|:区分,6|:物件の所在地,20|:支払金額,10|:源泉徴収税額,10");
-            // 1 行の列 Cx1, Cx2, Cx6, Cx7（x = 2‥6）
+            l.Add("|:区分,6|:物件の所在地,20|:細目,10|:計算の基礎,10|:うち未払金額,10|:支払金額,10|:源泉徴収税額,10");
+            // 1 行の列 Cx1‥Cx7（x = 2‥6）
             for (int i = 1; i <= 5; i++)
             {
                 int b = p + (i + 1) * 10;
-                l.Add(string.Format("（{0}）|C{1},6,S,20|C{2},20,S,100|C{3},10,N|C{4},10,N", i, b + 1, b + 2, b + 6, b + 7));
+                l.Add(string.Format("（{0}）|C{1},6,S,20|C{2},20,S,100|C{3},10,S,40|C{4},10,S,40|C{5},10,N|C{6},10,N|C{7},10,N",
+                    i, b + 1, b + 2, b + 3, b + 4, b + 5, b + 6, b + 7));
             }
+            l.Add(string.Format("摘要|C{0},40,S,100", p + 71));
+            l.Add(string.Format("備考|C{0},20,S,40", p + 72));
             return l.ToArray();
         }
     }

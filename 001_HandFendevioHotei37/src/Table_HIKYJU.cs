@@ -23,12 +23,25 @@ namespace Hand.Fendevio.Hotei37
         {
             int p = isPrev_ ? 100 : 0;
             List<string> l = Recipient(isPrev_, "", "K", false, 110);
-            l.Add("|:区分,8|:細目,12|:支払金額,10|:源泉徴収税額,10");
-            // 1 行の列 Cx1, Cx2, Cx5, Cx6（x = 2‥5）
+            // 支払調書の提出（C16：0 提出する）と適用区分（C17：0 課税 1 軽減 2 免税）。CalculateGHKYJU1 が合計表の課税・軽減・免税と
+            // うち提出の行に、PrintHKYJRN が一覧表の ○・課税区分・うち提出分に分ける（前回提出分の区分は ConvertTeisei が C17 から書く名称 C184）
+            if (!isPrev_) l.Add("支払調書の提出|C16,24,G,提出する,提出しない");
+            l.Add(isPrev_ ? "適用区分|C184,20,R" : "適用区分|C17,42,G,課税,軽減,免税");
+            l.Add("|:区分,8|:細目,12|:内容,10|:うち未払金額,10|:支払金額,10|:源泉徴収税額,10");
+            // 1 行の列 Cx1‥Cx6（x = 2‥5。Cx4 が 0 でなければ一覧表の内書に「内」）
             for (int i = 1; i <= 4; i++)
             {
                 int b = p + (i + 1) * 10;
-                l.Add(string.Format("（{0}）|C{1},8,L|C{2},12,S,40|C{3},10,N|C{4},10,N", i, b + 1, b + 2, b + 5, b + 6));
+                l.Add(string.Format("（{0}）|C{1},8,L|C{2},12,S,40|C{3},10,S,40|C{4},10,N|C{5},10,N|C{6},10,N", i, b + 1, b + 2, b + 3, b + 4, b + 5, b + 6));
+            }
+            l.Add(string.Format("摘要|C{0},40,S,100", p + 61));
+            l.Add(string.Format("備考|C{0},20,S,40", p + 62));
+            // 付記の数値 C71/C72、年月日（元号・年・月・日）C74～C77 と C79～C82（支払調書と一覧表が印字する）
+            l.Add(string.Format("付記の数値（１）（２）|C{0},10,K|C{1},10,K", p + 71, p + 72));
+            for (int i = 0; i < 2; i++)
+            {
+                int b = p + 74 + 5 * i;
+                l.Add(string.Format("付記の年月日（{0}）|C{1},4,S,2|C{2},3,K|:年,2|C{3},3,K|:月,2|C{4},3,K|:日,2", i + 1, b, b + 1, b + 2, b + 3));
             }
             return l.ToArray();
         }

@@ -264,6 +264,61 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>画面のラジオボタンの項目で n 番目を選ぶ</summary>
+        static void Choose(FormMDIBase m, string fno, int n)
+        {
+            Assert.True(m.MoveFieldNo(fno), fno);
+            ((laRadioGroup)m.Row.Editor).RadioButton[n].Checked = true;
+            ((IInputCompo)m.Row.Editor).LeaveCell();
+        }
+
+        /// <summary>
+        /// 非居住者等の給与等: 「軽減」「提出しない」の調書は合計表の軽減の欄に入り、うち提出の行と一覧表のうち提出分から外れる。
+        /// 内容・うち未払金額（一覧表の「内」）・摘要・付記は支払調書と一覧表に印字される。
+        /// </summary>
+        [Fact]
+        public void NonResidentPaymentClassSubmissionAndRemarksReachTheSummaryAndTheLists()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var h = Open(f, "HIKYJU", "HIKYO");
+                Choose(h, "HIKYJU_D_1_C16", 1);
+                Choose(h, "HIKYJU_D_1_C17", 1);
+                foreach (var v in new[] { "C15=John Smith", "C21=給料賞与等", "C23=月給12回", "C24=300000", "C25=1000000", "C26=153150",
+                    "C61=租税条約により軽減", "C71=12", "C74=令", "C75=7", "C76=4", "C77=1" })
+                    Enter(h, "HIKYJU_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Open(f, "GHKYJU", "HIKYO");
+                Assert.Equal(new[] { 1000000m, 0m }, new[] { d["GHKYJU_T_2_2_1"].C, d["GHKYJU_T_2_7_2"].C });
+                string list = "|" + string.Join("|", Print.ReportPrintTests.Preview("HKYJRN", d)) + "|";
+                foreach (var s in new[] { "|軽減分|給料賞与等|", "|内|1,000,000|153,150|租税条約により軽減|12|令|7|4|1|", "|うち提出分|給料賞与等|退職手当等|" })
+                    Assert.True(list.Contains(s), s + "\n" + list);
+                string slip = "|" + string.Join("|", Print.ReportPrintTests.Preview("HIKYJU", d)) + "|";
+                Assert.True(slip.Contains("|月給12回|300,000|1,000,000|153,150|") && slip.Contains("|租税条約により軽減|") && slip.Contains("|令和|"), slip);
+                return 0;
+            });
+        }
+
+        /// <summary>非居住者等の不動産の使用料等: 「提出しない」の調書は一覧表のうち提出分から外れ、細目・計算の基礎・うち未払金額・摘要が支払調書と一覧表に印字される。</summary>
+        [Fact]
+        public void NonResidentRentSubmissionAndDetailsReachTheLists()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var h = Open(f, "HIFUDO", "HIKYO");
+                Choose(h, "HIFUDO_D_1_C16", 1);
+                foreach (var v in new[] { "C15=John Smith", "C21=地代", "C22=東京都港区1-1", "C23=宅地", "C24=100m2 x 12月", "C25=200000", "C26=1200000", "C27=245040", "C71=前払分を含む" })
+                    Enter(h, "HIFUDO_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                string list = "|" + string.Join("|", Print.ReportPrintTests.Preview("HKSIRN", d)) + "|";
+                foreach (var s in new[] { "|地代|宅地|東京都港区1-1|100m2 x 12月|200,000|1,200,000|245,040|前払分を含む|", "|うち提出分　一般分|うち提出分　軽減分|" })
+                    Assert.True(list.Contains(s), s + "\n" + list);
+                string slip = "|" + string.Join("|", Print.ReportPrintTests.Preview("HIFUDO", d)) + "|";
+                Assert.True(slip.Contains("|宅地|100m2 x 12月|200,000|1,200,000|245,040|") && slip.Contains("|前払分を含む|"), slip);
+                return 0;
+            });
+        }
+
         [Fact]
         public void RentNeedsARegisteredRecipient()
         {

@@ -294,7 +294,7 @@ namespace Hotei.Tests.Reports
                 foreach (var s in new[] { "|軽減分|給料賞与等|", "|内|1,000,000|153,150|租税条約により軽減|12|令|7|4|1|", "|うち提出分|給料賞与等|退職手当等|" })
                     Assert.True(list.Contains(s), s + "\n" + list);
                 string slip = "|" + string.Join("|", Print.ReportPrintTests.Preview("HIKYJU", d)) + "|";
-                Assert.True(slip.Contains("|月給12回|300,000|1,000,000|153,150|") && slip.Contains("|租税条約により軽減|") && slip.Contains("|令和|"), slip);
+                Assert.True(slip.Contains("|月給12回|300,000|1,000,000|153,150|") && slip.Contains("|租税条約により軽減|") && slip.Contains("|年月日（１）の元号|令和|"), slip);
                 return 0;
             });
         }

@@ -96,6 +96,8 @@ namespace Hand.Fendevio.Hotei37
       {
         // 号に応じた種類・名称／納付書区分など、項目のリストの名前
         ListManager.ListName = (d, fieldName, row) => { bool isDenshi = false; return GetListName(d, fieldName, row, ref isDenshi); };
+        // 家族の選択（扶養親族の所得等・扶養親族等の選択）など行から作るリスト（名称と保存するコード）
+        ListManager.CodeList = (d, fieldName, row) => { bool isDenshi = false; GetListName(d, fieldName, row, ref isDenshi); return isDenshi ? GetDenshiList(d, fieldName, row) : null; };
         calculateOrder.Add(new CalculateKKIHON());
         calculateOrder.Add(new CalculateKSITYO());
         calculateOrder.Add(new CalculateKSYAIN());

@@ -739,21 +739,23 @@ namespace Hand.Fendevio.Hotei37
         private void LayoutKOBETU2Syotoku(RowList r, string text_, string combo_, string radio_, string check_)
         {
             AddItem(r, 0, 0, "入力方法", 18, 30, "KOBETU_D_2_C1900", I, radio_);
-            AddItem(r, 0, 1, "扶養親族の所得等CD", 18, 30, "KOBETU_D_2_C1920", S, combo_);
-            AddItem(r, 0, 2, "氏名（直接入力）", 18, 30, "KOBETU_D_2_C1902", S, text_);
-            AddItem(r, 0, 3, "区分", 18, 20, "KOBETU_D_2_C1901", S, text_);
-            AddItem(r, 0, 4, "非居住者", 18, 20, "KOBETU_D_2_C1903", S, text_);
-            AddItem(r, 0, 5, "特別障害者", 18, 20, "KOBETU_D_2_C1912", S, text_);
-            AddItem(r, 0, 6, "給与の収入金額", 18, 13, "KOBETU_D_2_C1908", N, text_);
-            AddItem(r, 0, 7, "その他の所得", 18, 13, "KOBETU_D_2_C1909", N, text_);
-            AddItem(r, 0, 8, "合計所得金額", 18, 13, "KOBETU_D_2_C1913", CALC, text_);
+            // 氏名は 1 つのセル：入力（C1900 = 0）は家族から選ぶ C1920（保存するのは選んだ人の項目のキー）、直接入力は C1902
+            // （Table_KOBETU.SetCellText が差し替える）。フリガナ・続柄・生年月日・住所などは選んだ人から計算が写す（CalculateKOBETU1）
+            AddItem(r, 0, 1, "フリガナ", 18, 30, "KOBETU_D_2_C1901", S, text_);
+            AddItem(r, 0, 2, "氏名", 18, 30, "KOBETU_D_2_C1920", S, combo_);
+            AddItem(r, 0, 3, "続柄", 18, 20, "KOBETU_D_2_C1903", S, text_);
+            AddItem(r, 0, 4, "生年月日（元号）", 18, 4, "KOBETU_D_2_C2271", S, text_);
+            AddCell(r, 23, 4, 5, "KOBETU_D_2_C2272", I, text_).MaxInt = 4;
+            AddCell(r, 29, 4, 3, "KOBETU_D_2_C1908", I, text_);
+            AddCell(r, 33, 4, 3, "KOBETU_D_2_C1909", I, text_);
+            AddItem(r, 0, 5, "住所又は居所", 18, 40, "KOBETU_D_2_C1910", S, text_).MaxInt = 80;
+            AddItem(r, 0, 6, "障害者", 18, 20, "KOBETU_D_2_C1912", S, text_);
+            AddItem(r, 0, 7, "配偶者", 18, 4, "KOBETU_D_2_C1904", S, text_);
+            AddItem(r, 0, 8, "所得の見積額", 18, 13, "KOBETU_D_2_C1913", N, text_);
             AddItem(r, 0, 9, "年齢", 18, 5, "KOBETU_D_2_C1919", CALC, text_);
             AddItem(r, 0, 10, "理由", 18, 20, "KOBETU_D_2_C1914", S, combo_);
-            AddItem(r, 0, 11, "勤労学生", 18, 4, "KOBETU_D_2_C1904", S, text_);
-            AddItem(r, 0, 12, "生計を一にする", 18, 4, "KOBETU_D_2_C1925", I, check_ + "1");
-            AddItem(r, 0, 13, "基礎控除", 18, 20, "KOBETU_D_2_C1517", S, text_);
-            AddItem(r, 0, 14, "同居", 18, 4, "KOBETU_D_2_C2271", I, check_ + "2");
-            AddItem(r, 0, 15, "別居", 18, 4, "KOBETU_D_2_C2272", I, check_ + "3");
+            AddItem(r, 0, 11, "生計を一にする", 18, 4, "KOBETU_D_2_C1925", I, check_ + "1");
+            AddItem(r, 0, 12, "基礎控除", 18, 20, "KOBETU_D_2_C1517", S, text_);
         }
 
         /// <summary>基礎控除・配偶者控除等（所得者・配偶者の所得、扶養親族等の数）</summary>
@@ -780,10 +782,12 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r1_, 0, 0, "扶養親族等の選択", 20, 30, "KOBETU_D_8_C1950", S, combo_);
             AddItem(r1_, 0, 1, "備考", 20, 40, "KOBETU_D_8_C1951", S, text2_);
             AddItem(r3_, 0, 0, "控除対象配偶者", 20, 4, "KOBETU_D_8_C1934", S, text2_);
-            AddItem(r3_, 30, 0, "○ 区分", 50, 4, "KOBETU_D_8_C1935", CALCS, text2_);
+            // 所得金額調整控除の要件（○）：配偶者が特別障害者 C1935、扶養親族が特別障害者 C1936、23 歳未満 C1937。扶養親族等の選択（C1950）の
+            // リストはこの○の人（CalculateMain.GetKazokuList）
+            AddItem(r3_, 30, 0, "配偶者が特別障害者", 50, 4, "KOBETU_D_8_C1935", S, text2_);
             AddItem(r3_, 0, 1, "源泉控除対象配偶者", 20, 4, "KOBETU_D_8_C1938", S, text2_);
-            AddItem(r3_, 30, 1, "○ 区分", 50, 4, "KOBETU_D_8_C1936", CALCS, text2_);
-            AddItem(r3_, 0, 2, "年調対象", 20, 4, "KOBETU_D_8_C1937", I, check3_);
+            AddItem(r3_, 30, 1, "扶養親族が特別障害者", 50, 4, "KOBETU_D_8_C1936", S, text2_);
+            AddItem(r3_, 0, 2, "扶養親族が23歳未満", 20, 4, "KOBETU_D_8_C1937", S, text2_);
         }
 
         /// <summary>年末調整（計算結果）。退職所得の文字は (textX_,1)(textX_,2) の固定セル。</summary>

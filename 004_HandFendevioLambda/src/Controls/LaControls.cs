@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -218,12 +219,18 @@ namespace Hand.Fendevio.Lambda.Controls
 
     /// <summary>
     /// 選択セル用コンボボックス。項目は DataManager のリスト（L の 0 列目）、保存する値は表示文字列。
+    /// プログラムが行から作るコード付きのリスト（L.Codes）の項目では、名称を表示して選ばせるだけ（打てない）で、
+    /// 保存する値は選んだ項目のコード。
     /// </summary>
     public class laComboBox : ComboBox, ILaControl, IInputCompo
     {
         private bool leaving;
         /// <summary>リストで置き換える前の、デザイナ・画面で設定した項目</summary>
         private object[] ownItems;
+        /// <summary>コード付きのリストの時、項目（Items）と同じ順のコード。そうでなければ null</summary>
+        private ArrayList itemCodeList;
+        /// <summary>コード付きのリストにする前の DropDownStyle</summary>
+        private ComboBoxStyle ownStyle;
 
         [DefaultValue(null)]
         public Cell Cell { get; set; }
@@ -247,17 +254,25 @@ namespace Hand.Fendevio.Lambda.Controls
             LaControlHelper.Refresh(this, (rows, v) =>
             {
                 string[,] list = null;
+                string[,] codes = null;
                 DataManager d = rows.D;
                 if (d != null)
                 {
                     try
                     {
-                        list = d[(object)this.Cell.FieldName].L[rows.GetDataRow(this.Cell.FieldName, this.CurrentRecordNum)];
+                        DataRow row = rows.GetDataRow(this.Cell.FieldName, this.CurrentRecordNum);
+                        codes = d[(object)this.Cell.FieldName].L.Codes(row);
+                        list = codes ?? d[(object)this.Cell.FieldName].L[row];
                     }
                     catch (Exception)
                     {
                         list = null;
                     }
+                }
+                if (this.itemCodeList != null && (codes == null || codes.GetLength(0) == 0))
+                {
+                    this.itemCodeList = null;
+                    this.DropDownStyle = this.ownStyle;
                 }
                 // リストが無ければデザイナ・画面で設定した項目（前のセルのリストは残さない）
                 if (list != null && list.GetLength(0) == 0 && this.ownItems != null)
@@ -279,9 +294,22 @@ namespace Hand.Fendevio.Lambda.Controls
                     {
                         this.Items.Add(list[i, 0] ?? "");
                     }
+                    if (codes != null)
+                    {
+                        if (this.itemCodeList == null)
+                        {
+                            this.ownStyle = this.DropDownStyle;
+                        }
+                        this.itemCodeList = new ArrayList();
+                        for (int i = 1; i < codes.GetLength(0); i++)
+                        {
+                            this.itemCodeList.Add(codes[i, 1] ?? "");
+                        }
+                        this.DropDownStyle = ComboBoxStyle.DropDownList;
+                    }
                     this.EndUpdate();
                 }
-                int idx = this.Items.IndexOf(v);
+                int idx = this.itemCodeList != null ? this.itemCodeList.IndexOf(v) : this.Items.IndexOf(v);
                 if (idx >= 0)
                 {
                     this.SelectedIndex = idx;
@@ -302,6 +330,32 @@ namespace Hand.Fendevio.Lambda.Controls
             });
         }
 
+        /// <summary>コード付きのリストの項目なら、データの値（コード）の名称（リストに無いコードは空）。そうでなければ null</summary>
+        internal static string GetCodeText(Rows rows_, Cell cell_, int recordNum_, string value_)
+        {
+            DataManager d = rows_.D;
+            try
+            {
+                string[,] codes = d == null ? null : d[(object)cell_.FieldName].L.Codes(rows_.GetDataRow(cell_.FieldName, recordNum_));
+                if (codes == null || codes.GetLength(0) == 0)
+                {
+                    return null;
+                }
+                for (int i = 0; i < codes.GetLength(0); i++)
+                {
+                    if (codes[i, 1] == value_)
+                    {
+                        return codes[i, 0] ?? "";
+                    }
+                }
+                return "";
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
         public void LeaveCell()
         {
             if (this.leaving)
@@ -311,7 +365,8 @@ namespace Hand.Fendevio.Lambda.Controls
             this.leaving = true;
             try
             {
-                LaControlHelper.Write(this, rows => rows.ToDataValue(this.Cell, this.Text));
+                LaControlHelper.Write(this, rows => this.itemCodeList == null ? rows.ToDataValue(this.Cell, this.Text)
+                    : this.SelectedIndex >= 0 ? (string)this.itemCodeList[this.SelectedIndex] : null);
             }
             finally
             {

@@ -1011,6 +1011,13 @@ namespace Hand.Fendevio.Lambda.Controls
                 TextRenderer.DrawText(g_, ed.Text, this.Font, new Rectangle(box.Right + 2, r_.Y, r_.Width - 17, r_.Height), this.ForeColor, TextFormatFlags.VerticalCenter);
                 return true;
             }
+            // コード付きのリストの項目は、コードでなく名称を描く
+            string name = ed is laComboBox ? laComboBox.GetCodeText(this, c_, rec_, v) : null;
+            if (name != null)
+            {
+                TextRenderer.DrawText(g_, name, this.Font, r_, this.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                return true;
+            }
             laRadioGroup rg = ed as laRadioGroup;
             if (rg != null)
             {

@@ -796,5 +796,11 @@ namespace Hand.Fendevio.Lambda
       }
       set { _dm.SetList(_name, value); }
     }
+
+    /// <summary>プログラムが行から作るコード付きのリスト（ListManager.CodeList）。作らない項目は null。</summary>
+    public string[,] Codes(DataRow row)
+    {
+      return ListManager.CodeList == null ? null : ListManager.CodeList(_dm, _name, row);
+    }
   }
 }

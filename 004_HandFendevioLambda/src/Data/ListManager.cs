@@ -91,6 +91,12 @@ namespace Hand.Fendevio.Lambda
     /// <summary>項目（キー）と行から使うリストの名前を返すプログラム側の処理。空ならその項目の名前のリスト</summary>
     public static Func<DataManager, string, DataRow, string> ListName;
 
+    /// <summary>
+    /// 項目（キー）と行からプログラムが作るリスト（[i,0]=表示する名称, [i,1]=保存するコード、先頭２行は空行）。
+    /// 作らない項目は null（名前のリストを使う）。
+    /// </summary>
+    public static Func<DataManager, string, DataRow, string[,]> CodeList;
+
     /// <summary>リストのマスタ</summary>
     public static LISTDB Master
     {

@@ -501,6 +501,81 @@ namespace Hotei.Tests.Entry
             finally { Fc.MessageManager.AnswerHook = null; }
         }
 
+        /// <summary>A 年分 8 employee with a spouse and three children (平成17, 20, 25年生まれ) typed on 扶養控除等.</summary>
+        static Table_KOBETU Family(FormMain f)
+        {
+            Data(f)["X_NENBUN"].I = 8;
+            var k = Open<Table_KOBETU>(f, "KOBETU");
+            k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.扶養控除等_年分8.ToString()].Selected = true;
+            foreach (var (b, name, era, year) in new[] { (421, "YAMADA HANAKO", "昭", "55"), (441, "Yamada Jiro", "平", "17"), (461, "Yamada Saburo", "平", "20"), (481, "Yamada Shiro", "平", "25") })
+            {
+                Enter(k, "KOBETU_D_2_C" + b, name);
+                Enter(k, "KOBETU_D_2_C" + (b + 1), b == 421 ? "妻" : "子");
+                Enter(k, "KOBETU_D_2_C" + (b + 1539), era);
+                Enter(k, "KOBETU_D_2_C" + (b + 1540), year);
+            }
+            return k;
+        }
+
+        /// <summary>
+        /// 扶養親族の所得等 (年分 8): 氏名 lists the spouse and the dependants and stores the chosen one's key (C1920), typing changes
+        /// nothing; the chosen one's 続柄 and 生年月日 fill the row and the 所得 typed for him puts him in the slip's 摘要 as (退);
+        /// 直接入力 makes the cell a text box for the name (C1902), 入力 the drop-down again.
+        /// </summary>
+        [Fact]
+        public void IncomeOfDependantsChoosesTheFamilyMember()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Family(f);
+                DataRow k2 = Data(f).T.Tables["KOBETU2"].Rows[0];
+                ((TabControl)k.Controls.Find("tabControl2_2", true)[0]).SelectedIndex = 1;      // 扶養親族の所得等
+                Assert.True(k.MoveFieldNo("KOBETU_D_2_C1920"));
+                var name = (ComboBox)k.Row.Editor;
+                Assert.Equal(new[] { "", "YAMADA HANAKO", "Yamada Jiro", "Yamada Saburo", "Yamada Shiro" }, name.Items.Cast<string>());
+                name.SelectedIndex = 3;
+                ((IInputCompo)name).LeaveCell();
+                Enter(k, "KOBETU_D_2_C1920", "1");
+                Assert.Equal(new object[] { "KOBETU_D_2_C461", "Yamada Saburo", "子", "平", 20 }, new[] { "C1920", "C1902", "C1903", "C2271", "C2272" }.Select(c => k2[c]));
+                Enter(k, "KOBETU_D_2_C1913", "500000");
+                Assert.StartsWith("(退)Yamada Saburo 扶養親族 平成20年", (string)Data(f).T.Tables["KOBETU6"].Rows[0]["C1317"]);
+                foreach (var (way, editor) in new[] { (1, typeof(laTextBox)), (0, typeof(laComboBox)) })
+                {
+                    Assert.True(k.MoveFieldNo("KOBETU_D_2_C1900"));
+                    ((laRadioGroup)k.Row.Editor).RadioButton[way].Checked = true;
+                    Assert.IsType(editor, k.MoveFieldNo(way == 1 ? "KOBETU_D_2_C1902" : "KOBETU_D_2_C1920") ? k.Row.Editor : null);
+                }
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>
+        /// 所得金額調整控除 (年分 8): with 扶養親族が23歳未満 ○, 扶養親族等の選択 lists the three children (GetKazokuList) and the chosen
+        /// one's key, name, 続柄 and 生年月日 reach KOBETU8.
+        /// </summary>
+        [Fact]
+        public void IncomeAdjustmentChoosesTheFamilyMember()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Family(f);
+                k.ultraTabControl1.Tabs[Table_KOBETU.KobetuTabKey.基礎控除_配偶者控除等_年分8.ToString()].Selected = true;
+                Enter(k, "KOBETU_D_8_C1937", "○");
+                Assert.True(k.MoveFieldNo("KOBETU_D_8_C1950"));
+                var who = (ComboBox)k.Row.Editor;
+                Assert.Equal(new[] { "", "Yamada Jiro", "Yamada Saburo", "Yamada Shiro" }, who.Items.Cast<string>());
+                who.SelectedIndex = 3;
+                ((IInputCompo)who).LeaveCell();
+                DataRow k8 = Data(f).T.Tables["KOBETU8"].Rows[0];
+                Assert.Equal(new object[] { "KOBETU_D_2_C481", "Yamada Shiro", "子", "平", 25 }, new[] { "C1950", "C1940", "C1946", "C1942", "C1943" }.Select(c => k8[c]));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
         /// <summary>行の削除 with the cursor on the second of three dependants removes that line; the third moves up.</summary>
         [Fact]
         public void DeletingADependantLineMovesTheLinesBelowUp()

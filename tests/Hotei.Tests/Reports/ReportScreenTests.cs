@@ -477,7 +477,7 @@ namespace Hotei.Tests.Reports
                 var d = NewData(f);
                 Enter(Open(f, "GHAITO", "HAITO"), "GHAITO_T_3_1_1", "12.5");
                 var h = Open(f, "HAITOU", "HAITO");
-                foreach (var v in new[] { "C15=John Smith", "C23=10000", "C26=5000", "C21=剰余金の配当" })
+                foreach (var v in new[] { "C15=John Smith", "C23=10000", "C26=5000", "C29=700", "C21=剰余金の配当" })
                     Enter(h, "HAITOU_D_1_" + v.Split('=')[0], v.Split('=')[1]);
                 foreach (var c in new[] { "C17", "C18" })
                 {
@@ -490,6 +490,8 @@ namespace Hotei.Tests.Reports
                 Assert.Equal(new object[] { 125000m, 0m, "剰余金の配当" }, new[] { r["C27"], r["C28"], r["C21"] });
                 var drawn = Hotei.Tests.Print.ReportPrintTests.Preview("HITORN_1", d);
                 Assert.Equal(new[] { "非居住者", "軽減分", "内", "5,000", "円" }, new[] { "非居住者", "軽減分", "内", "5,000", "円" }.Where(drawn.Contains));
+                // 控除額 C29 は行と頁計・合計に
+                Assert.Equal(3, drawn.Count(s => s == "700"));
                 return 0;
             });
         }

@@ -87,6 +87,7 @@ namespace Hotei.Tests.Print
             public int PrintOut() => OnPrintOut();
             public DataGridViewRow[] Listed() => HakushiPrintTests.Listed(GetGridViews());
             public bool[] Range(string id) => (bool[])RangeItems[id];
+            public HandDocument Document() => GetPrintOutDocument();
         }
 
         class HakushiTeisei : PrintHakushiDialogTeisei
@@ -133,6 +134,34 @@ namespace Hotei.Tests.Print
                 dlg.Show();
                 Assert.Equal(new[] { "TAISYK_2", "TAISYK_3", "TAISYK_4" },
                     dlg.Listed().Select(r => (string)r.Cells[8].Value).Where(id => id.StartsWith("TAISYK")).OrderBy(id => id));
+            }
+        }
+
+        /// <summary>
+        /// 白紙印刷 of 年分 8 data with 退職 納入 in 3月 and 6月 opens (FORMINFO listed TNONYU_1～12 on the 納付書 tab too, whose IsRange threw on the month
+        /// already added), lists each paid month once, and the 6月 row prints 6月's 納入申告書 under the 退職所得 納入申告書's title.
+        /// </summary>
+        [Fact]
+        public void RetirementReturnsListedOncePerPaidMonth()
+        {
+            var d = Staff(0);
+            d["X_NENBUN"].I = 8;
+            d.CreateInitDBRows("TNONYU1", 2);
+            var r = d.T.Tables["TNONYU1"].Select("", "VIEWIDX");
+            r[0]["C1301"] = "CHIYODA-KU"; r[0]["C1317"] = 1; r[0]["C1313"] = 30000000m;
+            r[1]["C1601"] = "MINATO-KU"; r[1]["C1617"] = 1; r[1]["C1613"] = 12000000m;
+            using (var dlg = new Hakushi { DataManager = d })
+            {
+                dlg.Show();
+                Assert.Equal(new[] { "TNONYU_3", "TNONYU_6" }, dlg.Listed().Select(x => (string)x.Cells[8].Value).Where(id => id.StartsWith("TNONYU")));
+                dlg.Choose("TNONYU_6", new[] { true });
+                var doc = dlg.Document();
+                Assert.Equal("退職所得に係る市町村民税・道府県民税の納入申告書", doc.DrawClassList.Cast<DrawClass>().Single().DocumentName);
+                int pages;
+                var drawn = ReportPrintTests.Render(doc, out pages);
+                Assert.Equal(1, pages);
+                Assert.Contains("MINATO-KU", drawn);
+                Assert.Contains("12,000,000", drawn);
             }
         }
 

@@ -687,13 +687,14 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>摘要（C1119 に印刷クラスが摘要の行をつなげて入れる）は、どのレイアウトでも二行（普通徴収・年調未済）の入る高さの欄に印字する
-        /// （GENHYO_15 の欄は一行の高さで、二行目が欄の下の線に重なった）。</summary>
+        /// （GENHYO_15 の欄は一行の高さで、二行目が欄の下の線に重なった）。A5（GENHYO_17/18/19）は三行（普通徴収・前職分・5人目の扶養親族）が、
+        /// PrintGENHYO_A5 が 2.9 の文字を 0.5 下げても入る（10 mm の欄では三行目が欄の下の線に重なった）。</summary>
         [Fact]
         public void RemarksBoxesHoldTwoLines()
         {
             foreach (var id in new[] { "GENHYO_14", "GENHYO_15", "GENHYO_15_PDF", "GENHYO_16", "GENHYO_16_H", "GENHYO_17", "GENHYO_18", "GENHYO_19" })
                 foreach (var o in new DrawClass(id, "HoteiPrn37.dll", NewData()).DrawItems.Select(x => new OutRecClass(x)).Where(o => o.FieldName.要素３ == "1119"))
-                    Assert.True(o.Range.Height >= 2 * 1.2f * o.Font.Size, id + " " + o);     // 行の高さは文字の大きさのおよそ 1.2 倍
+                    Assert.True(o.Range.Height >= (id.CompareTo("GENHYO_17") >= 0 ? 3 * 1.2f * o.Font.Size + 0.5f : 2 * 1.2f * o.Font.Size), id + " " + o);     // 行の高さは文字の大きさのおよそ 1.2 倍
         }
 
         /// <summary>

@@ -103,6 +103,15 @@ namespace Hand.Fendevio.Hotei37
             yield return string.Format("氏名又は名称|C{0},24,{1}", p + no_ + 2, isPrev_ ? "S,60" : "R");
         }
 
+        /// <summary>支払調書の提出の行（C16：0 提出する。合計表の「うち支払調書を提出するもの」と一覧表の ○・うち提出分が読む）。今回分だけ</summary>
+        internal const string SUBMISSION = "支払調書の提出|C16,24,G,提出する,提出しない";
+
+        /// <summary>年・月・日の3つのセル（列 c_, c_+1, c_+2）の行の定義の部分</summary>
+        internal static string YearMonthDay(int c_)
+        {
+            return string.Format("C{0},3,K|:年,2|C{1},3,K|:月,2|C{2},3,K|:日,2", c_, c_ + 1, c_ + 2);
+        }
+
         /// <summary>左のリストの列：受給者No.（C11）と氏名（C15）</summary>
         protected override void SettingColumn()
         {

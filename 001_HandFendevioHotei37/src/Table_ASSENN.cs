@@ -28,7 +28,7 @@ namespace Hand.Fendevio.Hotei37
             for (int i = 1; i <= 2; i++)
             {
                 int b = p + (i + 1) * 10;
-                l.Add(string.Format("（{0}）|C{1},6,S,20|C{2},3,K|:年,2|C{3},3,K|:月,2|C{4},3,K|:日,2|C{5},10,N", i, b + 1, b + 3, b + 4, b + 5, b + 6));
+                l.Add(string.Format("（{0}）|C{1},6,S,20|{2}|C{3},10,N", i, b + 1, YearMonthDay(b + 3), b + 6));
             }
             l.Add("=物件");
             l.Add("|:物件の種類,6|:物件の所在地,16|:細目,6|:数量,6|:面積等,6");
@@ -40,8 +40,7 @@ namespace Hand.Fendevio.Hotei37
             l.Add(string.Format("摘要|C{0},40,S,100", p + 60));
             if (!isPrev_)
             {
-                // 支払調書の提出（C16：0 提出する。合計表の「うち支払調書を提出するもの」と一覧表の ○ が読む）
-                l.Add("支払調書の提出|C16,24,G,提出する,提出しない");
+                l.Add(SUBMISSION);
             }
             return l.ToArray();
         }

@@ -33,7 +33,7 @@ namespace Hand.Fendevio.Hotei37
             {
                 // 提出（C16）・居住者等の別（C17：0 居住者・内国法人、1 非居住者・外国法人）・課税区分（C18）・個人法人の別（C57）：
                 // CalculateHAITOU が税額を、CalculateGHAITO が合計表の区分を、PrintHITORN が一覧表の別を決める
-                l.Add("支払調書の提出|C16,24,G,提出する,提出しない");
+                l.Add(SUBMISSION);
                 l.Add("居住者等の別|C17,24,G,居住者等,非居住者等");
                 l.Add("個人・法人の別|C57,24,G,個人,法人");
                 l.Add("課税区分|C18,36,G,課税,非課税,軽減");

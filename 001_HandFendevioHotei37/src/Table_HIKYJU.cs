@@ -25,7 +25,7 @@ namespace Hand.Fendevio.Hotei37
             List<string> l = Recipient(isPrev_, "", "K", false, 110);
             // 支払調書の提出（C16：0 提出する）と適用区分（C17：0 課税 1 軽減 2 免税）。CalculateGHKYJU1 が合計表の課税・軽減・免税と
             // うち提出の行に、PrintHKYJRN が一覧表の ○・課税区分・うち提出分に分ける（前回提出分の区分は ConvertTeisei が C17 から書く名称 C184）
-            if (!isPrev_) l.Add("支払調書の提出|C16,24,G,提出する,提出しない");
+            if (!isPrev_) l.Add(SUBMISSION);
             l.Add(isPrev_ ? "適用区分|C184,20,R" : "適用区分|C17,42,G,課税,軽減,免税");
             l.Add("|:区分,8|:細目,12|:内容,10|:うち未払金額,10|:支払金額,10|:源泉徴収税額,10");
             // 1 行の列 Cx1‥Cx6（x = 2‥5。Cx4 が 0 でなければ一覧表の内書に「内」）
@@ -41,7 +41,7 @@ namespace Hand.Fendevio.Hotei37
             for (int i = 0; i < 2; i++)
             {
                 int b = p + 74 + 5 * i;
-                l.Add(string.Format("付記の年月日（{0}）|C{1},4,S,2|C{2},3,K|:年,2|C{3},3,K|:月,2|C{4},3,K|:日,2", i + 1, b, b + 1, b + 2, b + 3));
+                l.Add(string.Format("付記の年月日（{0}）|C{1},4,S,2|{2}", i + 1, b, YearMonthDay(b + 1)));
             }
             return l.ToArray();
         }

@@ -35,11 +35,10 @@ namespace Hand.Fendevio.Hotei37
             l.AddRange(Broker(isPrev_, 80));
             // あっせん手数料（C87：合計表の「あっせん手数料」と一覧表が読む）とその支払年月日（令和の年・月・日 C84～C86）
             l.Add(string.Format("あっせん手数料|C{0},10,N", p + 87));
-            l.Add(string.Format("支払年月日（令和）|C{0},3,K|:年,2|C{1},3,K|:月,2|C{2},3,K|:日,2", p + 84, p + 85, p + 86));
+            l.Add("支払年月日（令和）|" + YearMonthDay(p + 84));
             if (!isPrev_)
             {
-                // 支払調書の提出（C16：0 提出する。合計表の「うち支払調書を提出するもの」と一覧表の ○ が読む）
-                l.Add("支払調書の提出|C16,24,G,提出する,提出しない");
+                l.Add(SUBMISSION);
             }
             return l.ToArray();
         }

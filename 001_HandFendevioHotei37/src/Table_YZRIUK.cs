@@ -29,18 +29,17 @@ namespace Hand.Fendevio.Hotei37
             for (int i = 1; i <= 3; i++)
             {
                 int b = p + i * 20;
-                l.Add(string.Format("（{0}）|C{1},6,S,20|C{2},16,S,100|C{3},6,S,20|C{4},6,S,20|C{5},6,N|C{6},3,K|:年,2|C{7},3,K|:月,2|C{8},3,K|:日,2|C{9},10,N",
-                    i, b + 1, b + 2, b + 3, b + 4, b + 5, b + 7, b + 8, b + 9, b + 10));
+                l.Add(string.Format("（{0}）|C{1},6,S,20|C{2},16,S,100|C{3},6,S,20|C{4},6,S,20|C{5},6,N|{6}|C{7},10,N",
+                    i, b + 1, b + 2, b + 3, b + 4, b + 5, YearMonthDay(b + 7), b + 10));
             }
             l.Add(string.Format("摘要|C{0},40,S,100", p + 80));
             l.AddRange(Broker(isPrev_, 90));
             // あっせん手数料（C97：合計表の「あっせん手数料」と一覧表が読む）とその支払年月日（令和の年・月・日 C94～C96）
             l.Add(string.Format("あっせん手数料|C{0},10,N", p + 97));
-            l.Add(string.Format("支払年月日（令和）|C{0},3,K|:年,2|C{1},3,K|:月,2|C{2},3,K|:日,2", p + 94, p + 95, p + 96));
+            l.Add("支払年月日（令和）|" + YearMonthDay(p + 94));
             if (!isPrev_)
             {
-                // 支払調書の提出（C16：0 提出する。合計表の「うち支払調書を提出するもの」と一覧表の ○ が読む）
-                l.Add("支払調書の提出|C16,24,G,提出する,提出しない");
+                l.Add(SUBMISSION);
             }
             return l.ToArray();
         }

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using Hand.Fendevio.Hotei37;
 using Hand.Fendevio.Lambda;
-using Hand.Fendevio.Lambda.Controls;
-using Hotei.Tests.Main;
 using Hotei.Tests.Print;
 using Xunit;
-using Fc = Hand.Fendevio.FendevioCommon2;
 using S = Hotei.Tests.Reports.ReportScreenTests;
 
 namespace Hotei.Tests.Reports
@@ -20,23 +17,15 @@ namespace Hotei.Tests.Reports
             var s = S.Open(f, id, "TYOSYO");
             foreach (var v in values)
                 S.Enter(s, id + "_D_1_" + v.Split('=')[0], v.Split('=')[1]);
-            Assert.True(s.MoveFieldNo(id + "_D_1_C16"));
-            ((laRadioGroup)s.Row.Editor).RadioButton[1].Checked = true;
-            ((IInputCompo)s.Row.Editor).LeaveCell();
+            S.Choose(s, id + "_D_1_C16", 1);
             S.Open(f, "GHOTEI", "GOKEI");
             return d;
-        }
-
-        static T Run<T>(System.Func<FormMain, T> job)
-        {
-            try { return job(MainWindowTests.Window()); }
-            finally { Fc.MessageManager.AnswerHook = null; }
         }
 
         [Fact]
         public void RentNotFiledWithBrokerFeeAndDate()
         {
-            Run(f =>
+            S.Run(f =>
             {
                 var d = Entered(f, "SIYORY", "C21=家賃", "C25=1200000", "C87=54321", "C84=6", "C85=12", "C86=25");
                 // 合計表: 人数・金額に入り、うち提出するものには入らない。あっせん手数料は 7 の金額に
@@ -53,7 +42,7 @@ namespace Hotei.Tests.Reports
         [Fact]
         public void PurchaseNotFiledWithAreaAcquisitionDateAndBrokerFee()
         {
-            Run(f =>
+            S.Run(f =>
             {
                 var d = Entered(f, "YZRIUK", "C21=土地", "C25=345", "C27=3", "C28=4", "C29=17", "C30=9000000", "C97=76543", "C94=6", "C95=5", "C96=28");
                 Assert.Equal(new[] { 1m, 0m, 76543m }, new[] { d["GHOTEI_T_6_1_1"].C, d["GHOTEI_T_6_1_3"].C, d["GHOTEI_T_7_1_2"].C });
@@ -69,7 +58,7 @@ namespace Hotei.Tests.Reports
         [Fact]
         public void BrokerageNotFiledWithSettlementDateAndPropertyDetails()
         {
-            Run(f =>
+            S.Run(f =>
             {
                 var d = Entered(f, "ASSENN", "C21=売買", "C23=6", "C24=7", "C25=19", "C26=300000", "C41=土地", "C43=宅地", "C44=2", "C45=456");
                 Assert.Equal(new[] { 1m, 0m }, new[] { d["GHOTEI_T_7_1_1"].C, d["GHOTEI_T_7_1_3"].C });

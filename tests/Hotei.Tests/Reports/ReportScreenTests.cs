@@ -58,7 +58,7 @@ namespace Hotei.Tests.Reports
 
         static decimal Amount(string shown) => shown == "" ? 0m : decimal.Parse(shown);
 
-        static T Run<T>(Func<FormMain, T> job)
+        internal static T Run<T>(Func<FormMain, T> job)
         {
             var f = MainWindowTests.Window();
             try { return job(f); }
@@ -290,7 +290,7 @@ namespace Hotei.Tests.Reports
         }
 
         /// <summary>画面のラジオボタンの項目で n 番目を選ぶ</summary>
-        static void Choose(FormMDIBase m, string fno, int n)
+        internal static void Choose(FormMDIBase m, string fno, int n)
         {
             Assert.True(m.MoveFieldNo(fno), fno);
             ((laRadioGroup)m.Row.Editor).RadioButton[n].Checked = true;
@@ -453,9 +453,7 @@ namespace Hotei.Tests.Reports
                 var h = Open(f, "HOUSYU", "TYOSYO");
                 foreach (var v in new[] { "C111=２ 弁護士・税理士等", "C114=100000", "C115=300000", "C116=10210", "C117=30630", "C172=決算期変更" })
                     Enter(h, "HOUSYU_D_1_" + v.Split('=')[0], v.Split('=')[1]);
-                Assert.True(h.MoveFieldNo("HOUSYU_D_1_C104"));
-                ((laRadioGroup)h.Row.Editor).RadioButton[1].Checked = true;
-                ((IInputCompo)h.Row.Editor).LeaveCell();
+                Choose(h, "HOUSYU_D_1_C104", 1);
                 Open(f, "GHOTEI", "GOKEI");
                 Assert.Equal(new[] { 0m, 1m }, new[] { d["GHOTEI_T_4_1_2"].C, d["GHOTEI_T_4_2_2"].C });
                 var drawn = Hotei.Tests.Print.ReportPrintTests.Preview("HOUSRN", d);
@@ -479,13 +477,8 @@ namespace Hotei.Tests.Reports
                 var h = Open(f, "HAITOU", "HAITO");
                 foreach (var v in new[] { "C15=John Smith", "C23=10000", "C26=5000", "C29=700", "C21=剰余金の配当" })
                     Enter(h, "HAITOU_D_1_" + v.Split('=')[0], v.Split('=')[1]);
-                foreach (var c in new[] { "C17", "C18" })
-                {
-                    Assert.True(h.MoveFieldNo("HAITOU_D_1_" + c));
-                    var g = (laRadioGroup)h.Row.Editor;
-                    g.RadioButton[g.RadioButton.Count - 1].Checked = true;
-                    ((IInputCompo)h.Row.Editor).LeaveCell();
-                }
+                Choose(h, "HAITOU_D_1_C17", 1);     // 非居住者等
+                Choose(h, "HAITOU_D_1_C18", 2);     // 軽減
                 DataRow r = d.T.Tables["HAITOU1"].Select("", "VIEWIDX")[0];
                 Assert.Equal(new object[] { 125000m, 0m, "剰余金の配当" }, new[] { r["C27"], r["C28"], r["C21"] });
                 var drawn = Hotei.Tests.Print.ReportPrintTests.Preview("HITORN_1", d);
@@ -619,9 +612,7 @@ namespace Hotei.Tests.Reports
                 var h = Open(f, "HOUSYU", "TYOSYO");
                 Enter(h, "HOUSYU_D_1_C111", "２ 弁護士・税理士等");
                 Enter(h, "HOUSYU_D_1_C115", "300000");
-                Assert.True(h.MoveFieldNo("HOUSYU_D_1_C101"));
-                ((laRadioGroup)h.Row.Editor).RadioButton[1].Checked = true;
-                ((IInputCompo)h.Row.Editor).LeaveCell();
+                Choose(h, "HOUSYU_D_1_C101", 1);
                 DataRow r = d.T.Tables["HOUSYU1"].Rows[0];
                 Assert.Equal(new object[] { "訂\u3000正", "無\u3000効" }, new[] { r["C107"], r["C207"] });
                 Open(f, "GHOTEI", "GOKEI");

@@ -698,8 +698,8 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
-        /// 見出しはその欄の値の意味：C1076 は配偶者控除も持つ 配偶者（特別）控除の額、配当（訂正）の C43～C45 は CalculateHAITOU が書く支払確定日・基準日・交付日の
-        /// 元号の番号、あっせん（訂正）の C62～C65 は CalculateASSENN が写す支払を受ける者（KFUDOU1 C17/C18）と支払者（KKIHON_T_3_1_1/2）の番号の登録ID。
+        /// 見出しはその欄の値の意味：C1076 は配偶者控除も持つ 配偶者（特別）控除の額、配当（訂正）の C143～C145（前回の C43～C45）は CalculateHAITOU が書く支払確定日・基準日・交付日の
+        /// 元号の番号、あっせん（訂正）の C161～C164（前回の C62～C65）は CalculateASSENN が写す支払を受ける者（KFUDOU1 C17/C18）と支払者（KKIHON_T_3_1_1/2）の番号の登録ID。
         /// </summary>
         [Fact]
         public void LayoutCaptionsNameTheirItems()
@@ -713,9 +713,35 @@ namespace Hotei.Tests.Print
             };
             foreach (var id in new[] { "GENHYO_14", "GENHYO_15_PDF", "GENHYO_16", "GENHYO_16_H" })
                 Assert.Equal("配偶者（特別）控除の額", caption(id, "KOBETU_D_2_C1076"));
-            Assert.Equal(new[] { "支払確定日の元号の番号", "基準日の元号の番号", "交付日の元号の番号" }, new[] { "C43", "C44", "C45" }.Select(c => caption("HAITOU_1", "HAITOU_D_1_" + c)));
+            Assert.Equal(new[] { "支払確定日の元号の番号", "基準日の元号の番号", "交付日の元号の番号" }, new[] { "C143", "C144", "C145" }.Select(c => caption("HAITOU_1", "HAITOU_D_1_" + c)));
             Assert.Equal(new[] { "支払を受ける者の番号の登録ID（ローカル）", "支払を受ける者の番号の登録ID（クラウド）", "支払者の番号の登録ID（ローカル）", "支払者の番号の登録ID（クラウド）" },
-                new[] { "C62", "C63", "C64", "C65" }.Select(c => caption("ASSENN_1", "ASSENN_D_1_" + c)));
+                new[] { "C161", "C162", "C163", "C164" }.Select(c => caption("ASSENN_1", "ASSENN_D_1_" + c)));
+        }
+
+        /// <summary>
+        /// 訂正の提出で前回提出分のタブから印刷する写し（id_1、TAISYK_10）は、前回提出分の金額と摘要（1xx の列、報酬は 2xx）を印字し、今回の値を印字しない。
+        /// </summary>
+        [Theory]
+        [InlineData("HOUSYU_1", "HOUSYU1", "C115", "C214", "C171", "C271")]
+        [InlineData("HIKYJU_1", "HIKYJU1", "C25", "C125", "C61", "C161")]
+        [InlineData("HIFUDO_1", "HIFUDO1", "C26", "C126", "C71", "C171")]
+        [InlineData("HAITOU_1", "HAITOU1", "C27", "C127", "C42", "C142")]
+        [InlineData("SIYORY_1", "SIYORY1", "C25", "C125", "C70", "C170")]
+        [InlineData("YZRIUK_1", "YZRIUK1", "C30", "C130", "C80", "C180")]
+        [InlineData("ASSENN_1", "ASSENN1", "C26", "C126", "C60", "C160")]
+        [InlineData("TAISYK_1", "TAISYK1", "C31", "C131", "C80", "C180")]
+        [InlineData("TAISYK_10", "TAISYK1", "C31", "C131", "C80", "C180")]
+        public void PreviousFilingSlipPrintsThePreviousValues(string id, string table, string amount, string prevAmount, string remark, string prevRemark)
+        {
+            var d = NewData();
+            d["KKIHON_T_1_1_7"].I = 1;
+            var r = Row(d, table);
+            r[amount] = 1000000m; r[prevAmount] = 800000m; r[remark] = "今回の摘要"; r[prevRemark] = "前回の摘要";
+            var drawn = Preview(id, d);
+            Assert.Contains("800,000", drawn);
+            Assert.Contains("前回の摘要", drawn);
+            Assert.DoesNotContain("1,000,000", drawn);
+            Assert.DoesNotContain("今回の摘要", drawn);
         }
     }
 }

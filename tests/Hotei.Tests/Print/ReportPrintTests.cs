@@ -719,29 +719,31 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
-        /// 訂正の提出で前回提出分のタブから印刷する写し（id_1、TAISYK_10）は、前回提出分の金額と摘要（1xx の列、報酬は 2xx）を印字し、今回の値を印字しない。
+        /// 訂正の提出で前回提出分のタブから印刷する写し（id_1、TAISYK_10）は、前回提出分の金額と摘要（1xx の列、報酬は 2xx）とうち未払の「内」を印字し、今回の値を印字しない。
         /// </summary>
         [Theory]
-        [InlineData("HOUSYU_1", "HOUSYU1", "C115", "C214", "C171", "C271")]
-        [InlineData("HIKYJU_1", "HIKYJU1", "C25", "C125", "C61", "C161")]
-        [InlineData("HIFUDO_1", "HIFUDO1", "C26", "C126", "C71", "C171")]
-        [InlineData("HAITOU_1", "HAITOU1", "C27", "C127", "C42", "C142")]
-        [InlineData("SIYORY_1", "SIYORY1", "C25", "C125", "C70", "C170")]
-        [InlineData("YZRIUK_1", "YZRIUK1", "C30", "C130", "C80", "C180")]
-        [InlineData("ASSENN_1", "ASSENN1", "C26", "C126", "C60", "C160")]
-        [InlineData("TAISYK_1", "TAISYK1", "C31", "C131", "C80", "C180")]
-        [InlineData("TAISYK_10", "TAISYK1", "C31", "C131", "C80", "C180")]
-        public void PreviousFilingSlipPrintsThePreviousValues(string id, string table, string amount, string prevAmount, string remark, string prevRemark)
+        [InlineData("HOUSYU_1", "HOUSYU1", "C115", "C214", "C171", "C271", null)]
+        [InlineData("HIKYJU_1", "HIKYJU1", "C25", "C125", "C61", "C161", "C124")]
+        [InlineData("HIFUDO_1", "HIFUDO1", "C26", "C126", "C71", "C171", "C125")]
+        [InlineData("HAITOU_1", "HAITOU1", "C27", "C127", "C42", "C142", "C126")]
+        [InlineData("SIYORY_1", "SIYORY1", "C25", "C125", "C70", "C170", null)]
+        [InlineData("YZRIUK_1", "YZRIUK1", "C30", "C130", "C80", "C180", null)]
+        [InlineData("ASSENN_1", "ASSENN1", "C26", "C126", "C60", "C160", null)]
+        [InlineData("TAISYK_1", "TAISYK1", "C31", "C131", "C80", "C180", null)]
+        [InlineData("TAISYK_10", "TAISYK1", "C31", "C131", "C80", "C180", null)]
+        public void PreviousFilingSlipPrintsThePreviousValues(string id, string table, string amount, string prevAmount, string remark, string prevRemark, string prevUnpaid)
         {
             var d = NewData();
             d["KKIHON_T_1_1_7"].I = 1;
             var r = Row(d, table);
             r[amount] = 1000000m; r[prevAmount] = 800000m; r[remark] = "今回の摘要"; r[prevRemark] = "前回の摘要";
+            if (prevUnpaid != null) r[prevUnpaid] = 100000m;
             var drawn = Preview(id, d);
             Assert.Contains("800,000", drawn);
             Assert.Contains("前回の摘要", drawn);
             Assert.DoesNotContain("1,000,000", drawn);
             Assert.DoesNotContain("今回の摘要", drawn);
+            if (prevUnpaid != null) Assert.Contains("内", drawn);
         }
     }
 }

@@ -91,14 +91,15 @@ namespace Hand.Fendevio.Hotei37
         }
 
         /// <summary>
-        /// あっせんをした者の行。今回分は支払を受ける者と同じく受給者No.（no_）で選び、住所（no_+1）・氏名（no_+2）は
-        /// 受給者（不動産）情報から写したものを表示だけ（C2 が結び付け）、前回提出分は住所・氏名（列 +100）を入力する。
+        /// あっせんをした者の行。支払を受ける者と同じく受給者No.（no_、前回提出分は +100）で選ぶ。今回分の住所（no_+1）・氏名（no_+2）は
+        /// 受給者（不動産）情報から写したものを表示だけ（C2 が結び付け）、前回提出分は住所・氏名（列 +100）を入力する（C4 が結び付け。
+        /// 合計表のあっせん手数料の訂正分・無効分の人員が読む）。
         /// </summary>
         internal static IEnumerable<string> Broker(bool isPrev_, int no_)
         {
             int p = isPrev_ ? 100 : 0;
-            yield return "=あっせんをした者" + (isPrev_ ? "" : "（受給者(不動産)情報の受給者No.で選ぶ）");
-            if (!isPrev_) yield return string.Format("受給者No.|C{0},10,K", no_);
+            yield return "=あっせんをした者（受給者(不動産)情報の受給者No.で選ぶ）";
+            yield return string.Format("受給者No.|C{0},10,K", p + no_);
             yield return string.Format("住所（居所）又は所在地|C{0},40,{1}", p + no_ + 1, isPrev_ ? "S,100" : "R");
             yield return string.Format("氏名又は名称|C{0},24,{1}", p + no_ + 2, isPrev_ ? "S,60" : "R");
         }

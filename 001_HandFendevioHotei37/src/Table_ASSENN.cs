@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Controls;
 
 namespace Hand.Fendevio.Hotei37
 {
@@ -23,6 +24,11 @@ namespace Hand.Fendevio.Hotei37
         {
             int p = isPrev_ ? 100 : 0;
             List<string> l = Recipient(isPrev_, "（受給者(不動産)情報の受給者No.で選ぶ）", "K", true, 110);
+            if (isPrev_)
+            {
+                // 前回提出分の受給者も受給者No.（C111）で選ぶ（C2 が結び付け。合計表のあっせん手数料の訂正分・無効分の人員が読む）
+                l.Insert(1, "受給者No.|C111,10,K");
+            }
             l.Add("|:区分,6|:支払確定年月日（令和）,20|:支払金額,10");
             // 1 行の列 Cx1、支払確定年月日 Cx3‥Cx5、Cx6（x = 2, 3。元号 Cx2 は計算が年から入れる）
             for (int i = 1; i <= 2; i++)
@@ -43,6 +49,15 @@ namespace Hand.Fendevio.Hotei37
                 l.Add(SUBMISSION);
             }
             return l.ToArray();
+        }
+
+        public override void FormMDIBase_BeforeCalculate(CalcEventArgs e)
+        {
+            base.FormMDIBase_BeforeCalculate(e);
+            if (e.FNo == "ASSENN_D_1_C111")
+            {
+                RelationKFUDOU(e, "C2 C114 C115", "C1 C14 C16");
+            }
         }
     }
 

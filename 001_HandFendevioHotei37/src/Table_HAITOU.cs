@@ -27,9 +27,18 @@ namespace Hand.Fendevio.Hotei37
             l.Add(string.Format("出資の口数|C{0},10,N", p + 25));
             l.Add(string.Format("1株当たりの金額|C{0},10,RN,2|:（合計表から）,14", p + 40));
             l.Add(string.Format("1口当たりの金額|C{0},10,RN,2|:（合計表から）,14", p + 41));
-            l.Add(string.Format("配当等の金額|C{0},10,RN", p + 27));
-            l.Add(string.Format("源泉徴収税額|C{0},10,RN", p + 28));
-            if (!isPrev_)
+            // 前回提出分の金額（C127・C128）は計算が入れないので入力する
+            l.Add(string.Format("配当等の金額|C{0},10,{1}", p + 27, isPrev_ ? "N" : "RN"));
+            l.Add(string.Format("源泉徴収税額|C{0},10,{1}", p + 28, isPrev_ ? "N" : "RN"));
+            if (isPrev_)
+            {
+                // 前回提出分の個人・法人の別（C157）・居住者等の別（C147）・課税区分（C148）は ConvertTeisei が C57・C17・C18 から書くのと同じ名称を
+                // リストから選ぶ（C147 のリストは C157、C148 のリストは C147 で決まる：CalculateMain.GetListName）。CalculateGHAITO1 が合計表の訂正分・無効分に分ける
+                l.Add("個人・法人の別|C157,20,L");
+                l.Add("居住者等の別|C147,20,L");
+                l.Add("課税区分|C148,20,L");
+            }
+            else
             {
                 // 提出（C16）・居住者等の別（C17：0 居住者・内国法人、1 非居住者・外国法人）・課税区分（C18）・個人法人の別（C57）：
                 // CalculateHAITOU が税額を、CalculateGHAITO が合計表の区分を、PrintHITORN が一覧表の別を決める

@@ -23,9 +23,9 @@ namespace Hand.Fendevio.Hotei37
         {
             int p = isPrev_ ? 100 : 0;
             List<string> l = Recipient(isPrev_, "", "K", false, 110);
-            // 適用区分（CalculateGHFUDO が合計表の一般分・軽減分・非課税又は免税分に分ける。前回提出分は ConvertTeisei が C17 から書く名称）
+            // 適用区分（CalculateGHFUDO が合計表の一般分・軽減分・非課税又は免税分に分ける。前回提出分は ConvertTeisei が C17 から書くのと同じ名称をリストから選ぶ）
             if (!isPrev_) l.Add(SUBMISSION);
-            l.Add(isPrev_ ? "適用区分|C117,20,R" : "適用区分|C17,42,G,一般分,軽減分,非課税又は免税分");
+            l.Add(isPrev_ ? "適用区分|C117,20,L" : "適用区分|C17,42,G,一般分,軽減分,非課税又は免税分");
             l.Add("|:区分,6|:物件の所在地,20|:細目,10|:計算の基礎,10|:うち未払金額,10|:支払金額,10|:源泉徴収税額,10");
             // 1 行の列 Cx1‥Cx7（x = 2‥6）
             for (int i = 1; i <= 5; i++)

@@ -24,9 +24,10 @@ namespace Hand.Fendevio.Hotei37
             int p = isPrev_ ? 100 : 0;
             List<string> l = Recipient(isPrev_, "", "K", false, 110);
             // 支払調書の提出（C16：0 提出する）と適用区分（C17：0 課税 1 軽減 2 免税）。CalculateGHKYJU1 が合計表の課税・軽減・免税と
-            // うち提出の行に、PrintHKYJRN が一覧表の ○・課税区分・うち提出分に分ける（前回提出分の区分は ConvertTeisei が C17 から書く名称 C184）
+            // うち提出の行に、PrintHKYJRN が一覧表の ○・課税区分・うち提出分に分ける（前回提出分の区分は ConvertTeisei が C17 から書くのと同じ名称 C184
+            // 課税分・軽減分・免税分をリストから選ぶ。合計表の訂正分・無効分が読む）
             if (!isPrev_) l.Add(SUBMISSION);
-            l.Add(isPrev_ ? "適用区分|C184,20,R" : "適用区分|C17,42,G,課税,軽減,免税");
+            l.Add(isPrev_ ? "適用区分|C184,20,L" : "適用区分|C17,42,G,課税,軽減,免税");
             l.Add("|:区分,8|:細目,12|:内容,10|:うち未払金額,10|:支払金額,10|:源泉徴収税額,10");
             // 1 行の列 Cx1‥Cx6（x = 2‥5。Cx4 が 0 でなければ一覧表の内書に「内」）
             for (int i = 1; i <= 4; i++)

@@ -39,6 +39,11 @@ namespace Hand.Fendevio.Hotei37
                 // 備考（C172：一覧表の氏名に ※ を付け、その注を印刷する）
                 l.Add("備考|C172,40,S,100");
             }
+            else
+            {
+                // 前回提出分の個人・法人の別（C272：ConvertTeisei が C104 から書くのと同じ名称 個人・法人。合計表の訂正分・無効分の人員が読む）
+                l.Add("個人・法人の別|C272,20,L");
+            }
             return l.ToArray();
         }
     }

@@ -50,6 +50,10 @@ namespace Hand.Fendevio.Hotei37
             {
                 RelationKFUDOU(e, "C2 C81 C82", "C1 C14 C16");
             }
+            else if (e.FNo == "SIYORY_D_1_C180")
+            {
+                RelationKFUDOU(e, "C4 C181 C182", "C1 C14 C16");
+            }
         }
     }
 

@@ -51,6 +51,10 @@ namespace Hand.Fendevio.Hotei37
             {
                 RelationKFUDOU(e, "C2 C91 C92", "C1 C14 C16");
             }
+            else if (e.FNo == "YZRIUK_D_1_C190")
+            {
+                RelationKFUDOU(e, "C4 C191 C192", "C1 C14 C16");
+            }
         }
     }
 

@@ -620,5 +620,103 @@ namespace Hotei.Tests.Reports
                 return 0;
             });
         }
+
+        /// <summary>訂正の画面の前回提出分のタブを選ぶ（利用者がタブを押すのと同じ）</summary>
+        internal static FormMDIBase Previous(FormMDIBase m)
+        {
+            ((FormMDIBaseHoteiEntry)m).tabControl1.SelectedIndex = 1;
+            return m;
+        }
+
+        /// <summary>
+        /// 訂正の非居住者等の調書（前回提出分は手で入力）: 前回提出分の適用区分の名称をリストから選ぶと、訂正した調書の前回分が
+        /// 合計表の無効分のその区分に入る（JOHN：今回 軽減 1,000,000、前回 800,000）。
+        /// </summary>
+        [Fact]
+        public void CorrectionNonResidentPreviousClassReachesTheVoidSheet()
+        {
+            Run(f =>
+            {
+                var d = NewData(f, teisei: true);
+                var h = Open(f, "HIKYJU", "HIKYO");
+                Choose(h, "HIKYJU_D_1_C17", 1);
+                Choose(h, "HIKYJU_D_1_C18", 1);
+                foreach (var v in new[] { "C15=JOHN", "C21=給料賞与等", "C25=1000000", "C121=給料賞与等", "C125=800000", "C184=軽減分" })
+                    Enter(v.IndexOf('=') == 4 ? Previous(h) : h, "HIKYJU_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                var u = Open(f, "HIFUDO", "HIKYO");
+                Choose(u, "HIFUDO_D_1_C18", 1);
+                foreach (var v in new[] { "C26=1200000", "C126=1000000", "C117=軽減分" })
+                    Enter(v.IndexOf('=') == 4 ? Previous(u) : u, "HIFUDO_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Open(f, "GHKYJU", "HIKYO");
+                Open(f, "GHFUDO", "HIKYO");
+                Assert.Equal(new[] { 1m, 800000m, 1000000m }, new[] { d["GHKYJU_T_32_1_1"].C, d["GHKYJU_T_32_2_1"].C, d["GHFUDO_T_32_2_2"].C });
+                return 0;
+            });
+        }
+
+        /// <summary>訂正の報酬の支払調書: 前回提出分の個人・法人の別を選ぶと、合計表の無効分の人員がその別に数えられる。</summary>
+        [Fact]
+        public void CorrectionFeePreviousPayeeKindCountsTheVoidedPerson()
+        {
+            Run(f =>
+            {
+                var d = NewData(f, teisei: true);
+                Enter(Open(f, "KJUKYU", "KIHON"), "KJUKYU_D_1_C15", "税理　一郎");
+                var h = Open(f, "HOUSYU", "TYOSYO");
+                Choose(h, "HOUSYU_D_1_C101", 1);
+                Previous(h);
+                foreach (var v in new[] { "C210=２ 弁護士・税理士等", "C214=600000", "C216=61260", "C272=法人" })
+                    Enter(h, "HOUSYU_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Open(f, "GHOTEI", "GOKEI");
+                Assert.Equal(new[] { 0m, 1m, 600000m }, new[] { d["GHOTEI_T_34_1_10"].C, d["GHOTEI_T_34_2_10"].C, d["GHOTEI_T_34_3_10"].C });
+                return 0;
+            });
+        }
+
+        /// <summary>訂正の配当の支払調書: 前回提出分の個人・法人の別、居住者等の別、課税区分を順にリストから選ぶと、前回分が合計表の無効分のその区分に入る。</summary>
+        [Fact]
+        public void CorrectionDividendPreviousClassesReachTheVoidSheet()
+        {
+            Run(f =>
+            {
+                var d = NewData(f, teisei: true);
+                var h = Open(f, "HAITOU", "HAITO");
+                Choose(h, "HAITOU_D_1_C19", 1);
+                Previous(h);
+                foreach (var v in new[] { "C115=株主　一郎", "C127=100000", "C128=20420", "C157=法人", "C147=外国法人", "C148=軽減分" })
+                    Enter(h, "HAITOU_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Open(f, "GHAITO", "HAITO");
+                Assert.Equal(new[] { 1m, 100000m }, new[] { d["GHAITO_T_32_1_4"].C, d["GHAITO_T_32_7_4"].C });
+                return 0;
+            });
+        }
+
+        /// <summary>訂正の使用料・譲受け・あっせんの支払調書: 前回提出分の受給者（あっせんをした者）も受給者No.で選び、合計表のあっせん手数料の人員に数えられる。</summary>
+        [Fact]
+        public void CorrectionPreviousRecipientIsChosenByItsNumber()
+        {
+            Run(f =>
+            {
+                var d = NewData(f, teisei: true);
+                var kf = Open(f, "KFUDOU", "KIHON");
+                Enter(kf, "KFUDOU_D_1_C11", "7");
+                Enter(kf, "KFUDOU_D_1_C16", "仲介　商事");
+                object key = d.T.Tables["KFUDOU1"].Rows[0]["C1"];
+                foreach (var c in new[] { "ASSENN_C2_C11_C26_C111_C126_C115", "SIYORY_C4_C80_C87_C180_C187_C182", "YZRIUK_C4_C90_C97_C190_C197_C192" }.Select(x => x.Split('_')))
+                {
+                    var s = Open(f, c[0], "TYOSYO");
+                    Choose(s, c[0] + "_D_1_C17", 1);
+                    Enter(s, c[0] + "_D_1_" + c[2], "7");
+                    Enter(s, c[0] + "_D_1_" + c[3], "50000");
+                    Enter(Previous(s), c[0] + "_D_1_" + c[4], "7");
+                    Enter(s, c[0] + "_D_1_" + c[5], "40000");
+                    DataRow r = d.T.Tables[c[0] + "1"].Rows[0];
+                    Assert.Equal(new[] { key, "仲介　商事" }, new[] { r[c[1]], r[c[6]] });
+                }
+                Open(f, "GHOTEI", "GOKEI");
+                Assert.Equal(1m, d["GHOTEI_T_37_1_1"].C);
+                return 0;
+            });
+        }
     }
 }

@@ -17,7 +17,7 @@ namespace Hotei.Tests.Print
     public class WithholdingSlipLayoutTests
     {
         /// <summary>白紙印刷のように社員を選んで描き、描いた項目（要素３=文字）と描いた時の項目を返す</summary>
-        static List<OutRecClass> Printed(string id, DataManager d, params bool[] chosen)
+        internal static List<OutRecClass> Printed(string id, DataManager d, params bool[] chosen)
         {
             var pc = ReportPrintTests.Load(id, d);
             if (chosen.Length == 0) pc.SetSelectedItems(1); else pc.SetSelectedItems(chosen);

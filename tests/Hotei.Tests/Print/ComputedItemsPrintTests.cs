@@ -46,5 +46,26 @@ namespace Hotei.Tests.Print
                 Assert.True(drawn.Contains("|支払確定年月日|令和|7|年|6|月|30|日|"), drawn);
             }
         }
+
+        /// <summary>
+        /// 報酬の一覧表: 個人（1号 500,000）と法人（2号 1,000,000 + 300,000）の頁計は、支払金額を個人と法人の行に分け、源泉徴収税額はすべての行の計。
+        /// 区分（号）ごとの行に、PrintHOUSRN が数える個人・法人の人数と支払金額、源泉徴収税額が出る。
+        /// </summary>
+        [Fact]
+        public void FeeListTotalsThePageByIndividualAndCorporationAndByItem()
+        {
+            var d = ReportPrintTests.NewData();
+            d.CreateInitDBRows("HOUSYU1", 2);
+            d.CreateInitDBRows("KJUKYU1", 2);
+            foreach (var k in d.T.Tables["KJUKYU1"].Select("", "VIEWIDX")) k["C1"] = k["VIEWIDX"];     // 受給者の順（HoteiUtility.GetSortHOUSYU）
+            var p = d.T.Tables["HOUSYU1"].Select("", "VIEWIDX")[0];
+            p["C15"] = "個人　一郎"; p["C111"] = "１ 原稿料・作曲料等"; p["C115"] = 500000m; p["C117"] = 51050m;
+            var c = d.T.Tables["HOUSYU1"].Select("", "VIEWIDX")[1];
+            c["C15"] = "法人商事"; c["C104"] = (byte)1; c["C111"] = c["C121"] = "２ 弁護士・税理士等";
+            c["C115"] = 1000000m; c["C117"] = 102100m; c["C125"] = 300000m; c["C127"] = 30630m;
+            string drawn = Joined(Drawn("HOUSRN", d));
+            Assert.True(drawn.Contains("|頁計（個人）|500,000|183,780|頁計（法人）|1,300,000|"), drawn);
+            Assert.True(drawn.Contains("|1号|1|500,000|51,050|2号|1|1,300,000|132,730|3号|"), drawn);
+        }
     }
 }

@@ -67,5 +67,16 @@ namespace Hotei.Tests.Print
             Assert.True(drawn.Contains("|頁計（個人）|500,000|183,780|頁計（法人）|1,300,000|"), drawn);
             Assert.True(drawn.Contains("|1号|1|500,000|51,050|2号|1|1,300,000|132,730|3号|"), drawn);
         }
+
+        /// <summary>不動産の使用料等・譲受けの一覧表は、あっせん手数料のある支払（あっせんをした者）の人数を合計とうち提出分の行に印字する。</summary>
+        [Fact]
+        public void RentAndPurchaseListsCountTheBrokers()
+        {
+            var d = ReportPrintTests.NewData();
+            ReportPrintTests.Row(d, "SIYORY1")["C87"] = 54321m;
+            ReportPrintTests.Row(d, "YZRIUK1")["C97"] = 76543m;
+            foreach (var id in new[] { "SIYORN", "YUZRRN" })
+                Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Joined(Drawn(id, d)), @"\|あっせんをした者の人数\|1\|").Count);
+        }
     }
 }

@@ -78,5 +78,20 @@ namespace Hotei.Tests.Print
             foreach (var id in new[] { "SIYORN", "YUZRRN" })
                 Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Joined(Drawn(id, d)), @"\|あっせんをした者の人数\|1\|").Count);
         }
+
+        /// <summary>譲受けの支払調書: 取得年月日とあっせん手数料の支払年月日の元号（計算が 5 と書く）は「令和」と印字し、支払金額 30,000,000 などどの値も欄の幅に収まる。</summary>
+        [Fact]
+        public void PurchaseSlipPrintsTheEraNameAndKeepsValuesInTheirBoxes()
+        {
+            var d = ReportPrintTests.NewData();
+            var y = ReportPrintTests.Row(d, "YZRIUK1");
+            y["C15"] = "譲渡　一郎"; y["C21"] = "土地"; y["C27"] = 7; y["C28"] = 4; y["C29"] = 1; y["C30"] = 30000000m;
+            y["C92"] = "仲介　商事"; y["C94"] = 7; y["C95"] = 5; y["C96"] = 1; y["C97"] = 1000000m;
+            y["C26"] = y["C93"] = 5;
+            var drawn = Drawn("YZRIUK", d);
+            Assert.True(Joined(drawn).Contains("|土地|令和|7|4|1|30,000,000|"), Joined(drawn));
+            Assert.True(Joined(drawn).Contains("|あっせん手数料の支払年月日（元号）|令和|"), Joined(drawn));
+            Assert.Empty(Overflowing(drawn));
+        }
     }
 }

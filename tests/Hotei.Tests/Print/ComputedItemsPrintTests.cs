@@ -93,5 +93,28 @@ namespace Hotei.Tests.Print
             Assert.True(Joined(drawn).Contains("|あっせん手数料の支払年月日（元号）|令和|"), Joined(drawn));
             Assert.Empty(Overflowing(drawn));
         }
+
+        /// <summary>
+        /// 配当の一人別一覧表（HITORN_1）のプレビューの題は配当の一覧表のもの。A5 の源泉徴収票（GENHYO_17/18/19）を CUPS の PDF に印刷すると、
+        /// 見出しの「旧」はその欄の左の線（106 mm）より右にある（一行では字送りが 2 mm に丸まって欄の幅 21.33 mm を越え、線に重なった）。
+        /// </summary>
+        [Fact]
+        public void DividendListTitleAndA5CaptionFitTheirForms()
+        {
+            var h = ReportPrintTests.NewData();
+            ReportPrintTests.Row(h, "HAITOU1");
+            Assert.Equal("配当、剰余金の分配及び基金利息の受給者別支払一覧表", ReportPrintTests.Document("HITORN_1", h).DocumentName);
+            foreach (var id in new[] { "GENHYO_17_C", "GENHYO_18", "GENHYO_19" })
+            {
+                var pc = ReportPrintTests.Load(id, HakushiPrintTests.Staff(0));
+                pc.SetSelectedItems(new[] { true, false, false });
+                pc.TargetFlags = 1;
+                var doc = new HandDocument { PrintMode = PrintMode.A5 };
+                doc.DrawClassList.AddRange(pc.DrawClasses);
+                string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
+                var at = System.Text.RegularExpressions.Regex.Match(bbox, "xMin=\"([0-9.]+)\"[^>]*>旧");
+                Assert.True(at.Success && float.Parse(at.Groups[1].Value) > 106 * 72 / 25.4f, id + " " + at.Value);
+            }
+        }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -41,7 +40,7 @@ namespace Hotei.Tests.Print
             var r = ReportPrintTests.Row(d, "HAITOU1");
             r["C51"] = "令"; r["C31"] = 7; r["C32"] = 6; r["C33"] = 30;
             foreach (var id in new[] { "HAITOU", "HAITOU_2" })
-                {
+            {
                 string drawn = Joined(Drawn(id, d));
                 Assert.True(drawn.Contains("|支払確定年月日|令和|7|年|6|月|30|日|"), drawn);
             }

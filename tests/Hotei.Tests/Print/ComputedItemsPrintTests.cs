@@ -1,0 +1,119 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using Hand.Fendevio.Hotei37;
+using Hand.Fendevio.Lambda;
+using Hand.Fendevio.Lambda.Print;
+using Xunit;
+
+namespace Hotei.Tests.Print
+{
+    /// <summary>印刷クラスが計算する値（配当の支払確定年月日、報酬の一覧表の頁計・号別、あっせんをした者の人数、譲受けの元号）が、その見出しの下に欄からはみ出さずに出る。</summary>
+    public class ComputedItemsPrintTests
+    {
+        static List<OutRecClass> Drawn(string id, DataManager d, params bool[] chosen) => WithholdingSlipLayoutTests.Printed(id, d, chosen);
+
+        /// <summary>描いた文字を「|」でつないだもの</summary>
+        static string Joined(List<OutRecClass> drawn) => "|" + string.Join("|", drawn.Select(o => string.Join("/", o.Text))) + "|";
+
+        /// <summary>一行の文字（NUMBER の「-」を含む）がエンジンと同じ書体・横倍率で描いて欄の幅に収まらない項目</summary>
+        static IEnumerable<string> Overflowing(List<OutRecClass> drawn)
+        {
+            using (var bmp = new Bitmap(10, 10))
+            using (var g = Graphics.FromImage(bmp))
+            {
+                g.ScaleTransform(600 / 25.4f, 600 / 25.4f);
+                foreach (var o in drawn.Where(o => o.Text.Length == 1 && o.Text[0].IndexOf('\n') < 0 && o.Range.Width > 0))
+                    using (var font = new Font(o.Font.FontFamily, o.Font.Size, o.Font.Style, GraphicsUnit.World))
+                    {
+                        float w = g.MeasureString((o.IsMinus ? "-" : "") + o.Text[0], font, new PointF(0, 0), StringFormat.GenericTypographic).Width * (o.Stretch > 0 ? o.Stretch : 1f);
+                        if (w > o.Range.Width) yield return o.Text[0] + " " + w + " mm in " + o.Range;
+                    }
+            }
+        }
+
+        /// <summary>CalculateHAITOU が合計表から行に写す支払確定年月日（C51 令、C31～C33 7.6.30）を、配当の支払調書とその PDF 出力（HAITOU_2）は元号の名前とともに印字する。</summary>
+        [Fact]
+        public void DividendSlipsPrintThePaymentDateWithItsEra()
+        {
+            var d = ReportPrintTests.NewData();
+            var r = ReportPrintTests.Row(d, "HAITOU1");
+            r["C51"] = "令"; r["C31"] = 7; r["C32"] = 6; r["C33"] = 30;
+            foreach (var id in new[] { "HAITOU", "HAITOU_2" })
+            {
+                string drawn = Joined(Drawn(id, d));
+                Assert.True(drawn.Contains("|支払確定年月日|令和|7|年|6|月|30|日|"), drawn);
+            }
+        }
+
+        /// <summary>
+        /// 報酬の一覧表: 個人（1号 500,000）と法人（2号 1,000,000 + 300,000）の頁計は、支払金額を個人と法人の行に分け、源泉徴収税額はすべての行の計。
+        /// 区分（号）ごとの行に、PrintHOUSRN が数える個人・法人の人数と支払金額、源泉徴収税額が出る。
+        /// </summary>
+        [Fact]
+        public void FeeListTotalsThePageByIndividualAndCorporationAndByItem()
+        {
+            var d = ReportPrintTests.NewData();
+            d.CreateInitDBRows("HOUSYU1", 2);
+            d.CreateInitDBRows("KJUKYU1", 2);
+            foreach (var k in d.T.Tables["KJUKYU1"].Select("", "VIEWIDX")) k["C1"] = k["VIEWIDX"];     // 受給者の順（HoteiUtility.GetSortHOUSYU）
+            var p = d.T.Tables["HOUSYU1"].Select("", "VIEWIDX")[0];
+            p["C15"] = "個人　一郎"; p["C111"] = "１ 原稿料・作曲料等"; p["C115"] = 500000m; p["C117"] = 51050m;
+            var c = d.T.Tables["HOUSYU1"].Select("", "VIEWIDX")[1];
+            c["C15"] = "法人商事"; c["C104"] = (byte)1; c["C111"] = c["C121"] = "２ 弁護士・税理士等";
+            c["C115"] = 1000000m; c["C117"] = 102100m; c["C125"] = 300000m; c["C127"] = 30630m;
+            string drawn = Joined(Drawn("HOUSRN", d));
+            Assert.True(drawn.Contains("|頁計（個人）|500,000|183,780|頁計（法人）|1,300,000|"), drawn);
+            Assert.True(drawn.Contains("|1号|1|500,000|51,050|2号|1|1,300,000|132,730|3号|"), drawn);
+        }
+
+        /// <summary>不動産の使用料等・譲受けの一覧表は、あっせん手数料のある支払（あっせんをした者）の人数を合計とうち提出分の行に印字する。</summary>
+        [Fact]
+        public void RentAndPurchaseListsCountTheBrokers()
+        {
+            var d = ReportPrintTests.NewData();
+            ReportPrintTests.Row(d, "SIYORY1")["C87"] = 54321m;
+            ReportPrintTests.Row(d, "YZRIUK1")["C97"] = 76543m;
+            foreach (var id in new[] { "SIYORN", "YUZRRN" })
+                Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Joined(Drawn(id, d)), @"\|あっせんをした者の人数\|1\|").Count);
+        }
+
+        /// <summary>譲受けの支払調書: 取得年月日とあっせん手数料の支払年月日の元号（計算が 5 と書く）は「令和」と印字し、支払金額 30,000,000 などどの値も欄の幅に収まる。</summary>
+        [Fact]
+        public void PurchaseSlipPrintsTheEraNameAndKeepsValuesInTheirBoxes()
+        {
+            var d = ReportPrintTests.NewData();
+            var y = ReportPrintTests.Row(d, "YZRIUK1");
+            y["C15"] = "譲渡　一郎"; y["C21"] = "土地"; y["C27"] = 7; y["C28"] = 4; y["C29"] = 1; y["C30"] = 30000000m;
+            y["C92"] = "仲介　商事"; y["C94"] = 7; y["C95"] = 5; y["C96"] = 1; y["C97"] = 1000000m;
+            y["C26"] = y["C93"] = 5;
+            var drawn = Drawn("YZRIUK", d);
+            Assert.True(Joined(drawn).Contains("|土地|令和|7|4|1|30,000,000|"), Joined(drawn));
+            Assert.True(Joined(drawn).Contains("|あっせん手数料の支払年月日（元号）|令和|"), Joined(drawn));
+            Assert.Empty(Overflowing(drawn));
+        }
+
+        /// <summary>
+        /// 配当の一人別一覧表（HITORN_1）のプレビューの題は配当の一覧表のもの。A5 の源泉徴収票（GENHYO_17/18/19）を CUPS の PDF に印刷すると、
+        /// 見出しの「旧」はその欄の左の線（106 mm）より右にある（一行では字送りが 2 mm に丸まって欄の幅 21.33 mm を越え、線に重なった）。
+        /// </summary>
+        [Fact]
+        public void DividendListTitleAndA5CaptionFitTheirForms()
+        {
+            var h = ReportPrintTests.NewData();
+            ReportPrintTests.Row(h, "HAITOU1");
+            Assert.Equal("配当、剰余金の分配及び基金利息の受給者別支払一覧表", ReportPrintTests.Document("HITORN_1", h).DocumentName);
+            foreach (var id in new[] { "GENHYO_17_C", "GENHYO_18", "GENHYO_19" })
+            {
+                var pc = ReportPrintTests.Load(id, HakushiPrintTests.Staff(0));
+                pc.SetSelectedItems(new[] { true, false, false });
+                pc.TargetFlags = 1;
+                var doc = new HandDocument { PrintMode = PrintMode.A5 };
+                doc.DrawClassList.AddRange(pc.DrawClasses);
+                string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
+                var at = System.Text.RegularExpressions.Regex.Match(bbox, "xMin=\"([0-9.]+)\"[^>]*>旧");
+                Assert.True(at.Success && float.Parse(at.Groups[1].Value) > 106 * 72 / 25.4f, id + " " + at.Value);
+            }
+        }
+    }
+}

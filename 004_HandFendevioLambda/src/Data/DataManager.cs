@@ -772,7 +772,7 @@ namespace Hand.Fendevio.Lambda
 
   /// <summary>
   /// 項目のリスト。L[row] で読み書きする。リストは名前（キー）ごとに DataManager が保持し、
-  /// 保持していなければ ListManager のマスタから作る。
+  /// 保持していなければプログラムが行から作るコード付きのリスト（Codes）、それも無ければ ListManager のマスタから作る。
   /// </summary>
   public class ListAccessor
   {
@@ -790,6 +790,8 @@ namespace Hand.Fendevio.Lambda
       get
       {
         string[,] list = _dm.GetList(_name);
+        if (list != null) return list;
+        list = Codes(row);
         if (list != null) return list;
         string name = ListManager.ListName == null ? "" : ListManager.ListName(_dm, _name, row);
         return ListManager.GetList(_dm, string.IsNullOrEmpty(name) ? _name : name, "");

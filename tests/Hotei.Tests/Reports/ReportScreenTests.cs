@@ -219,6 +219,25 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>市町村情報（eLTAX を利用する）: 市区町村を選ぶと提出先にその市区町村の最初の税務署が入り、提出先は選び直せる。</summary>
+        [Fact]
+        public void ChoosingACitySetsItsFirstTaxOffice()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                Choose(Open(f, "KKIHON", "KIHON"), "KKIHON_T_1_1_8", 0);
+                var k = Open(f, "KSITYO", "KIHON");
+                Enter(k, "KSITYO_D_1_C16", "13");
+                Enter(k, "KSITYO_D_1_C17", "港区");
+                DataRow r = d.T.Tables["KSITYO1"].Rows[0];
+                Assert.Equal(new object[] { "131032", "01105" }, new[] { r["C17"], r["C18"] });
+                Enter(k, "KSITYO_D_1_C18", "麻布税務署");
+                Assert.Equal("01106", r["C18"]);
+                return 0;
+            });
+        }
+
         /// <summary>合計表の列の見出しは、計算がその欄に入れる値の名前（給与の支払金額は GHOTEI_T_2_1_3、非居住者の提出分の支払金額は GHKYJU_T_2_7_*）。非居住者の区分はその名称のリストから選ぶ。</summary>
         [Fact]
         public void SummaryCaptionsNameTheirFigures()

@@ -114,10 +114,19 @@ namespace Hand.Fendevio.Hotei37
                 laRadioButton rb = new laRadioButton();
                 rb.Text = i + "：" + texts_[i];
                 rb.AutoSize = true;
-                rb.Location = new Point(2 + i * 96, 0);
                 group_.RadioButton.Add(rb);
                 group_.Controls.Add(rb);
             }
+            // ボタンは文字までの幅（PreferredSize）で、区画の残りを等分した間を空けて並べる（前のボタンの文字が次の丸に掛からない）
+            group_.Layout += (s_, e_) =>
+            {
+                int gap = Math.Max(0, (group_.Width - group_.RadioButton.Sum(b => b.PreferredSize.Width)) / texts_.Length), x = 0;
+                foreach (laRadioButton b in group_.RadioButton)
+                {
+                    b.SetBounds(x, 0, b.PreferredSize.Width, b.Height);
+                    x += b.Width + gap;
+                }
+            };
         }
 
         /// <summary>

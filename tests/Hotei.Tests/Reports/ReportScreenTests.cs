@@ -308,6 +308,26 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>ラジオボタンのセル（提出・適用区分・訂正の書類の出力）: 入力中、どのボタンも文字までの幅があり、次のボタン（最後は区画の端）に掛からない。</summary>
+        [Fact]
+        public void RadioButtonsDoNotCoverTheirNeighbours()
+        {
+            Run(f =>
+            {
+                NewData(f, teisei: true);
+                var h = Open(f, "HIFUDO", "HIKYO");
+                foreach (var fno in new[] { "HIFUDO_D_1_C16", "HIFUDO_D_1_C17", "HIFUDO_D_1_C18" })
+                {
+                    Assert.True(h.MoveFieldNo(fno), fno);
+                    var g = (laRadioGroup)h.Row.Editor;
+                    var b = g.RadioButton;
+                    for (int i = 0; i < b.Count; i++)
+                        Assert.True(b[i].Width >= b[i].PreferredSize.Width && b[i].Right <= (i + 1 < b.Count ? b[i + 1].Left : g.ClientSize.Width), b[i].Text + " " + b[i].Bounds);
+                }
+                return 0;
+            });
+        }
+
         /// <summary>画面のラジオボタンの項目で n 番目を選ぶ</summary>
         internal static void Choose(FormMDIBase m, string fno, int n)
         {

@@ -886,7 +886,7 @@ namespace Hand.Fendevio.Lambda.Controls
             {
                 return false;
             }
-            // 並び順で次（前）の入力セル。端を越えたら次（前）のレコード。
+            // 並び順で次（前）の入力セル。端を越えたら次（前）のレコード。最後（最初）のセルならそこに留まり、値だけ書き戻す。
             int idx = this.cells.IndexOf(cell);
             for (int n = 0; n < this.cells.Count * Math.Max(1, this.RowsCount); n++)
             {
@@ -902,6 +902,7 @@ namespace Hand.Fendevio.Lambda.Controls
                     return true;
                 }
             }
+            this.ExecuteLeaveCellEx();
             return true;
         }
 

@@ -268,6 +268,31 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>
+        /// 所得税徴収高計算書（一般）の 4月分に打った人員・支給額・税額は計算の後も残って本税・合計額に入り、最後のセル（延滞税等）で
+        /// Tab を押しても値が入って合計額 = 本税 + 延滞税等 になる。印刷にも出る。
+        /// </summary>
+        [Fact]
+        public void TypedTaxReturnFiguresStayAndCount()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var n = (Table_NIPPAN)Open(f, "NIPPAN", "NOFU");
+                for (int i = 0; i < 3; i++) n.ToolBarDataSelect.buttonNext.PerformClick();
+                foreach (var v in new[] { "C14=2", "C15=600000", "C16=20000", "C45=5000000", "C46=102100" })
+                    Enter(n, "NIPPAN_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Assert.True(n.MoveFieldNo("NIPPAN_D_1_C73"));
+                n.Row.Editor.Text = "1000";
+                n.Row.ProcessMoveKey(new KeyEventArgs(Keys.Tab));
+                DataRow r = d.T.Tables["NIPPAN1"].Select("", "VIEWIDX")[3];
+                Assert.Equal(new[] { 2m, 600000m, 5000000m, 122100m, 123100m }, new[] { "C14", "C15", "C45", "C84", "C74" }.Select(c => Convert.ToDecimal(r[c])));
+                var drawn = Print.ReportPrintTests.Render(Print.ReportPrintTests.Document("NIPPAN", d, 4), out int pages);
+                Assert.True(new[] { "5,000,000", "102,100", "122,100" }.All(drawn.Contains), string.Join("|", drawn));
+                return 0;
+            });
+        }
+
         /// <summary>非居住者等の不動産の使用料等: 適用区分「軽減分」と各行の源泉徴収税額を入れると、合計表の軽減分に税額が集まる。</summary>
         [Fact]
         public void NonResidentRentTaxAndClassReachTheSummary()

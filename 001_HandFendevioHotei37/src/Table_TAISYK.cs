@@ -101,7 +101,17 @@ namespace Hand.Fendevio.Hotei37
             L.Caption(row_, "役職名", 0, y, c);
             L.Text(row_, K + (18 + offset_), c, y, 16, 30);
             L.Caption(row_, "氏名", c + 18, y, 6);
-            L.Text(row_, K + (19 + offset_), c + 24, y++, 26, 40);
+            L.Text(row_, K + (19 + offset_), c + 24, y, 26, 40);
+            // No.（白紙印刷・PDF出力の範囲の一覧と源泉徴収票・一覧表が印字する。前回提出分は今回分を見せる）
+            L.Caption(row_, "No.", c + 52, y, 4);
+            if (offset_ == 0)
+            {
+                L.Number(row_, K + "11", c + 56, y++, 10, 10);
+            }
+            else
+            {
+                L.Shown(row_, K + "11", c + 56, y++, 10, true);
+            }
             L.Caption(row_, "支払年月（令和）", 0, y, c);
             if (offset_ == 0)
             {
@@ -123,6 +133,8 @@ namespace Hand.Fendevio.Hotei37
             L.Caption(row_, "源泉徴収税額", c + 24, y, 14);
             L.Caption(row_, "市町村民税", c + 38, y, 14);
             L.Caption(row_, "道府県民税", c + 52, y, 14);
+            L.Caption(row_, "うち（内書）", c + 66, y, 12);
+            L.Caption(row_, "摘要", c + 78, y, 12);
             y++;
             for (int i = 0; i < 3; i++)
             {
@@ -132,6 +144,9 @@ namespace Hand.Fendevio.Hotei37
                 L.Amount(row_, K + (b + 1), c + 24, y, 13);
                 L.Amount(row_, K + (b + 2), c + 38, y, 13);
                 L.Amount(row_, K + (b + 3), c + 52, y, 13);
+                // うち（内書、C30/C40/C50：0 でなければ「内」と印字）と区分ごとの摘要（C35/C45/C55）
+                L.Amount(row_, K + (b - 1), c + 66, y, 11);
+                L.Text(row_, K + (b + 4), c + 78, y, 12, 20);
                 y++;
             }
             L.Caption(row_, "退職所得控除額", 0, y, c);

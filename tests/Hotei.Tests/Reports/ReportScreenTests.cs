@@ -194,6 +194,29 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>
+        /// 退職所得の画面の No.・区分ごとのうち（内書）・摘要は、源泉徴収票（TAISYK_2: No.、「内」と内書、摘要）と
+        /// 一覧表（TAISRN: No.、内書、区分１～３の摘要）に印字される。
+        /// </summary>
+        [Fact]
+        public void RetirementNumberInnerAmountsAndRemarksArePrinted()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var t = Open(f, "TAISYK", "TYOSYO");
+                foreach (var v in new[] { "C19=山田　太郎", "C11=7", "C31=5000000", "C30=1000000", "C35=一の摘要", "C51=900000", "C50=300000", "C55=三の摘要" })
+                    Enter(t, "TAISYK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                string slip = "|" + string.Join("|", Print.ReportPrintTests.Preview("TAISYK_2", d)) + "|";
+                string list = "|" + string.Join("|", Print.ReportPrintTests.Preview("TAISRN", d)) + "|";
+                foreach (var x in new[] { "|No.|7|", "|内|1,000,000|一の摘要|", "|内|300,000|三の摘要|" })
+                    Assert.True(slip.Contains(x), x + "\n" + slip);
+                foreach (var x in new[] { "|7|山田　太郎|", "|1,000,000|", "|一の摘要|三の摘要|" })
+                    Assert.True(list.Contains(x), x + "\n" + list);
+                return 0;
+            });
+        }
+
         /// <summary>退職所得の画面の「納入申告書」で、その提出市町村の支払月の納入申告書が開く。</summary>
         [Fact]
         public void RetirementPaymentReturnOpensFromTheRetirementScreen()

@@ -186,6 +186,11 @@ namespace Hand.Fendevio.Hotei37
                 // 1 なら合計表・一覧表の集計に入れず、一覧表に ※、源泉徴収票に前年の年分を印刷する
                 L.Flag(row_, "前年分として集計済み", K + "311", c, y++, "いいえ", "はい");
             }
+            else
+            {
+                // 前回の 前年分として集計済み（ConvertTeisei が C311 を写す）。年分 8 からの合計表は 1 なら前回分を引かずに数える
+                L.Flag(row_, "前年分として集計済み", K + "186", c, y++, "いいえ", "はい");
+            }
             if (isNewFormat_ && offset_ == 0)
             {
                 L.Caption(row_, "支払年月日", 0, y, c);

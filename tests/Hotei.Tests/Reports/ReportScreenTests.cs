@@ -217,6 +217,25 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>訂正の退職所得（年分 8 から）: 前回提出分の「前年分として集計済み」（C186）を「1：はい」にすると、合計表の訂正分は前回分を引かずに数える。</summary>
+        [Fact]
+        public void CorrectedRetirementCountedLastYearKeepsItsFullAmount()
+        {
+            Run(f =>
+            {
+                var d = NewData(f, teisei: true);
+                d["X_NENBUN"].I = 8;
+                var t = Open(f, "TAISYK", "TYOSYO");
+                Choose(t, "TAISYK_D_1_C21", 1);
+                foreach (var v in new[] { "C19=A", "C31=5000000", "C131=4000000" })
+                    Enter(t, "TAISYK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Choose(t, "TAISYK_D_1_C186", 1);
+                Open(f, "GHOTEI", "GOKEI");
+                Assert.Equal(new[] { 1m, 5000000m }, new[] { d["GHOTEI_T_23_1_1"].C, d["GHOTEI_T_23_1_2"].C });
+                return 0;
+            });
+        }
+
         /// <summary>退職所得の画面の「納入申告書」で、その提出市町村の支払月の納入申告書が開く。</summary>
         [Fact]
         public void RetirementPaymentReturnOpensFromTheRetirementScreen()

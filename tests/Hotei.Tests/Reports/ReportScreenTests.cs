@@ -194,6 +194,48 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>
+        /// 退職所得の画面の No.・区分ごとのうち（内書）・摘要は、源泉徴収票（TAISYK_2: No.、「内」と内書、摘要）と
+        /// 一覧表（TAISRN: No.、内書、区分１～３の摘要）に印字される。
+        /// </summary>
+        [Fact]
+        public void RetirementNumberInnerAmountsAndRemarksArePrinted()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var t = Open(f, "TAISYK", "TYOSYO");
+                foreach (var v in new[] { "C19=山田　太郎", "C11=7", "C31=5000000", "C30=1000000", "C35=一の摘要", "C51=900000", "C50=300000", "C55=三の摘要" })
+                    Enter(t, "TAISYK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                string slip = "|" + string.Join("|", Print.ReportPrintTests.Preview("TAISYK_2", d)) + "|";
+                string list = "|" + string.Join("|", Print.ReportPrintTests.Preview("TAISRN", d)) + "|";
+                foreach (var x in new[] { "|No.|7|", "|内|1,000,000|一の摘要|", "|内|300,000|三の摘要|" })
+                    Assert.True(slip.Contains(x), x + "\n" + slip);
+                foreach (var x in new[] { "|7|山田　太郎|", "|1,000,000|", "|一の摘要|三の摘要|" })
+                    Assert.True(list.Contains(x), x + "\n" + list);
+                return 0;
+            });
+        }
+
+        /// <summary>訂正の退職所得（年分 8 から）: 前回提出分の「前年分として集計済み」（C186）を「1：はい」にすると、合計表の訂正分は前回分を引かずに数える。</summary>
+        [Fact]
+        public void CorrectedRetirementCountedLastYearKeepsItsFullAmount()
+        {
+            Run(f =>
+            {
+                var d = NewData(f, teisei: true);
+                d["X_NENBUN"].I = 8;
+                var t = Open(f, "TAISYK", "TYOSYO");
+                Choose(t, "TAISYK_D_1_C21", 1);
+                foreach (var v in new[] { "C19=A", "C31=5000000", "C131=4000000" })
+                    Enter(t, "TAISYK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Choose(t, "TAISYK_D_1_C186", 1);
+                Open(f, "GHOTEI", "GOKEI");
+                Assert.Equal(new[] { 1m, 5000000m }, new[] { d["GHOTEI_T_23_1_1"].C, d["GHOTEI_T_23_1_2"].C });
+                return 0;
+            });
+        }
+
         /// <summary>退職所得の画面の「納入申告書」で、その提出市町村の支払月の納入申告書が開く。</summary>
         [Fact]
         public void RetirementPaymentReturnOpensFromTheRetirementScreen()
@@ -283,6 +325,31 @@ namespace Hotei.Tests.Reports
                 int y = r.Cells.First(c => c.FieldName == "NIPPAN_D_1_C45").Location.Y;
                 Assert.Equal("退職手当等", r.FixedCells.First(x => x.Location.X == 0 && x.Location.Y == y).Text);
                 Assert.Equal("30000000", Shown(n, "NIPPAN_D_1_C45"));
+                return 0;
+            });
+        }
+
+        /// <summary>
+        /// 所得税徴収高計算書（一般）の 4月分に打った人員・支給額・税額は計算の後も残って本税・合計額に入り、最後のセル（延滞税等）で
+        /// Tab を押しても値が入って合計額 = 本税 + 延滞税等 になる。印刷にも出る。
+        /// </summary>
+        [Fact]
+        public void TypedTaxReturnFiguresStayAndCount()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var n = (Table_NIPPAN)Open(f, "NIPPAN", "NOFU");
+                for (int i = 0; i < 3; i++) n.ToolBarDataSelect.buttonNext.PerformClick();
+                foreach (var v in new[] { "C14=2", "C15=600000", "C16=20000", "C45=5000000", "C46=102100" })
+                    Enter(n, "NIPPAN_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Assert.True(n.MoveFieldNo("NIPPAN_D_1_C73"));
+                n.Row.Editor.Text = "1000";
+                n.Row.ProcessMoveKey(new KeyEventArgs(Keys.Tab));
+                DataRow r = d.T.Tables["NIPPAN1"].Select("", "VIEWIDX")[3];
+                Assert.Equal(new[] { 2m, 600000m, 5000000m, 122100m, 123100m }, new[] { "C14", "C15", "C45", "C84", "C74" }.Select(c => Convert.ToDecimal(r[c])));
+                var drawn = Print.ReportPrintTests.Render(Print.ReportPrintTests.Document("NIPPAN", d, 4), out int pages);
+                Assert.True(new[] { "5,000,000", "102,100", "122,100" }.All(drawn.Contains), string.Join("|", drawn));
                 return 0;
             });
         }

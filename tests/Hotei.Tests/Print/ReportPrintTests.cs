@@ -729,8 +729,8 @@ namespace Hotei.Tests.Print
         [InlineData("SIYORY_1", "SIYORY1", "C25", "C125", "C70", "C170", null)]
         [InlineData("YZRIUK_1", "YZRIUK1", "C30", "C130", "C80", "C180", null)]
         [InlineData("ASSENN_1", "ASSENN1", "C26", "C126", "C60", "C160", null)]
-        [InlineData("TAISYK_1", "TAISYK1", "C31", "C131", "C80", "C180", null)]
-        [InlineData("TAISYK_10", "TAISYK1", "C31", "C131", "C80", "C180", null)]
+        [InlineData("TAISYK_1", "TAISYK1", "C31", "C131", "C80", "C180", "C130")]
+        [InlineData("TAISYK_10", "TAISYK1", "C31", "C131", "C80", "C180", "C130")]
         public void PreviousFilingSlipPrintsThePreviousValues(string id, string table, string amount, string prevAmount, string remark, string prevRemark, string prevUnpaid)
         {
             var d = NewData();

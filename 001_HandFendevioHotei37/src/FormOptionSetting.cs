@@ -17,7 +17,7 @@ namespace Hand.Fendevio.Hotei37
         private static readonly string[] COLOR_NAMES = { "青", "水色", "灰色", "茶色", "緑" };
 
         /// <summary>あて名の敬称（HoteiSetting.KeisyoType の順）</summary>
-        private static readonly string[] KEISYO_NAMES = { "なし", "御中", "様", "殿" };
+        private static readonly string[] KEISYO_NAMES = { "なし", "御中", "殿", "様" };
 
         private CheckBox checkBoxTooltip;
         private GroupBox groupBoxEncoding;

@@ -272,8 +272,8 @@ namespace Hand.Fendevio.MahoujinCommon2
         {
             NASHI,
             ONTYU,
-            SAMA,
-            TONO
+            TONO,
+            SAMA
         }
 
         public HoteiSetting()

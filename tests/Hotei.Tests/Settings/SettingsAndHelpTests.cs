@@ -64,6 +64,43 @@ namespace Hotei.Tests.Settings
             });
         }
 
+        /// <summary>
+        /// The 敬称 chosen in あて名印刷 (様) or in 設定 (殿) is the one both show after a restart: they read the setting's number alike
+        /// (HoteiSetting.KeisyoType: 0 なし 1 御中 2 殿 3 様, as PrintAtenaDialog reads it).
+        /// </summary>
+        [Fact]
+        public void HonorificChosenIsShownAgainAfterRestart()
+        {
+            WithOwnConfig(() =>
+            {
+                foreach (string keisyo in new[] { "様", "殿" })
+                {
+                    if (keisyo == "様")
+                        using (var dlg = new PrintAtenaDialog { DataManager = Print.HakushiPrintTests.Staff(0) })
+                        {
+                            dlg.Show();
+                            Choice(dlg, keisyo).Checked = true;
+                        }
+                    else
+                        using (var form = new FormOptionSetting())
+                        {
+                            form.Show();
+                            Find<ComboBox>(form, "comboBoxKeisyo").SelectedItem = keisyo;
+                            Find<Button>(form, "buttonOK").PerformClick();
+                        }
+                    ConfigManager.GetInstance().Save();
+                    Assert.True(ConfigManager.GetInstance().Load());
+                    using (var form = new FormOptionSetting())
+                        Assert.Equal(keisyo, Find<ComboBox>(form, "comboBoxKeisyo").SelectedItem);
+                    using (var dlg = new PrintAtenaDialog { DataManager = Print.HakushiPrintTests.Staff(0) })
+                    {
+                        dlg.Show();
+                        Assert.True(Choice(dlg, keisyo).Checked);
+                    }
+                }
+            });
+        }
+
         [Fact]
         public void HelpPagesFollowTheScreenAndTab()
         {

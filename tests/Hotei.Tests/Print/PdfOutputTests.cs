@@ -70,6 +70,65 @@ namespace Hotei.Tests.Print
             Directory.Delete(dir, true);
         }
 
+        /// <summary>
+        /// 法定調書のPDF出力の支払調書は、その支払調書（YZRIUK・SIYORY・ASSENN・HIKYJU・HIFUDO）が印字する支払の項目・年月日・手数料を出す:
+        /// 譲受けの面積等・取得年月日（令和）・支払金額の計・あっせん手数料とその支払年月日、使用料のあっせん手数料と支払年月日、
+        /// あっせんの支払確定年月日、非居住者の区分・うち未払金額・源泉徴収税額・付記の年月日（令和）。どの値も欄の幅に収まる。
+        /// </summary>
+        [Fact]
+        public void PaymentSlipPdfsCarryTheSlipsDatesAndFees()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var d = ReportPrintTests.NewData();
+            var y = ReportPrintTests.Row(d, "YZRIUK1");
+            y["C15"] = "譲渡　一郎"; y["C21"] = "土地"; y["C25"] = 250m; y["C27"] = 5; y["C28"] = 4; y["C29"] = 1;
+            y["C30"] = y["C98"] = 30000000m; y["C92"] = "CHUKAI SHOJI"; y["C94"] = 8; y["C95"] = 2; y["C96"] = 28; y["C97"] = 1386000m;
+            y["C26"] = y["C93"] = 5;                                             // CalculateYZRIUK: 5 = 令和
+            var s = ReportPrintTests.Row(d, "SIYORY1");
+            s["C15"] = "賃貸　花子"; s["C25"] = 1200000m; s["C82"] = "CHUKAI SHOJI"; s["C87"] = 54321m; s["C84"] = 7; s["C85"] = 3; s["C86"] = 31;
+            var a = ReportPrintTests.Row(d, "ASSENN1");
+            a["C15"] = "仲介　次郎"; a["C26"] = 396000m; a["C23"] = 7; a["C24"] = 6; a["C25"] = 30;
+            var k = ReportPrintTests.Row(d, "HIKYJU1");
+            k["C15"] = "SMITH JOHN"; k["C21"] = "給料賞与等"; k["C24"] = 100000m; k["C25"] = 4800000m; k["C26"] = 980160m;
+            k["C74"] = "令"; k["C75"] = 7; k["C76"] = 9; k["C77"] = 1;
+            var f = ReportPrintTests.Row(d, "HIFUDO1");
+            f["C15"] = "BROWN MARY"; f["C21"] = "地代"; f["C24"] = "月額100,000円"; f["C25"] = 200000m; f["C26"] = 1200000m; f["C27"] = 245040m;
+            var expected = new Dictionary<string, string[]>
+            {
+                { "YZRIUK_2", new[] { @"面積等（１）\s*250\s*取得年月日\s*令和\s*5\s*年\s*4\s*月\s*1\s*日", @"支払金額の計\s*30,000,000",
+                                      @"あっせん手数料\s*1,386,000\s*支払年月日\s*令和\s*8\s*年\s*2\s*月\s*28\s*日" } },
+                { "SIYORY_2", new[] { @"あっせん手数料\s*54,321\s*支払年月日\s*令和\s*7\s*年\s*3\s*月\s*31\s*日" } },
+                { "ASSENN_2", new[] { @"支払確定年月日（１）\s*7\s*年\s*6\s*月\s*30\s*日" } },
+                { "HIKYJU_2", new[] { @"区分（1）\s*給料賞与等", @"うち未払金額（1）\s*100,000", @"源泉徴収税額（1）\s*980,160", @"付記の年月日（1）\s*令和\s*7\s*年\s*9\s*月\s*1\s*日" } },
+                { "HIFUDO_2", new[] { @"区分（1）\s*地代", @"計算の基礎（1）\s*月額100,000円", @"うち未払金額（1）\s*200,000\s*源泉徴収税額（1）\s*245,040" } },
+            };
+            var overflowing = typeof(ComputedItemsPrintTests).GetMethod("Overflowing", BindingFlags.Static | BindingFlags.NonPublic);
+            using (var dlg = new HoteiPdfDialog(d, null))
+            {
+                dlg.Show();
+                ((Label)Field(dlg, "labelExportFolderPath")).Text = dir;
+                var grid = (HandDataGridView)Field(dlg, "handDataGridView");
+                foreach (string id in expected.Keys)
+                {
+                    grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[3].Value == id).Cells[1].Value = true;
+                    ((Hashtable)Field(dlg, "RangeItems"))[id] = new[] { true };
+                }
+                var args = new object[] { null };
+                Assert.Equal(0, (int)typeof(HoteiPdfDialog).GetMethod("OnPrintOut", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, args));
+                foreach (var e in expected)
+                {
+                    string folder = Path.Combine(dir, (string)args[0], (string)((Dictionary<string, string>)Field(dlg, "TyohyoName"))[e.Key]);
+                    string text = PdfText(Directory.GetFiles(folder, "*.pdf").Single());
+                    foreach (string item in e.Value)
+                        Assert.True(System.Text.RegularExpressions.Regex.IsMatch(text, item), e.Key + " " + item + "\n" + text);
+                    var wide = ((IEnumerable<string>)overflowing.Invoke(null, new object[] { WithholdingSlipLayoutTests.Printed(e.Key, d) })).ToList();
+                    Assert.True(wide.Count == 0, e.Key + " " + string.Join("; ", wide));
+                }
+            }
+            Directory.Delete(dir, true);
+        }
+
         [Fact]
         public void VerticalTextOneGlyphUnderAnother()
         {

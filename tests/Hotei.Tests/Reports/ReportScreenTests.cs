@@ -354,6 +354,32 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>
+        /// 所得税徴収高計算書（納期の特例）の 7～12 月分に打った人員・支給額・税額（区分 20 の人員も）と不足税額は計算の後も残って本税に入り、
+        /// 最後のセル（延滞税等）で Tab を押すと合計額 = 本税 + 延滞税等 になる。印刷にも出る。
+        /// </summary>
+        [Fact]
+        public void TypedSpecialPeriodTaxReturnFiguresStayAndCount()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                d["X_NENBUN"].I = 8;
+                var n = (Table_NNOTOK)Open(f, "NNOTOK", "NOFU");
+                n.ToolBarDataSelect.buttonNext.PerformClick();
+                foreach (var v in new[] { "C16=2", "C17=530000", "C18=5000", "C36=1", "C37=90000", "C38=2000", "C72=3000" })
+                    Enter(n, "NNOTOK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Assert.True(n.MoveFieldNo("NNOTOK_D_1_C75"));
+                n.Row.Editor.Text = "1000";
+                n.Row.ProcessMoveKey(new KeyEventArgs(Keys.Tab));
+                DataRow r = d.T.Tables["NNOTOK1"].Select("", "VIEWIDX")[1];
+                Assert.Equal(new[] { 2m, 530000m, 1m, 3000m, 10000m, 11000m }, new[] { "C16", "C17", "C36", "C72", "C88", "C76" }.Select(c => Convert.ToDecimal(r[c])));
+                var drawn = Print.ReportPrintTests.Render(Print.ReportPrintTests.Document("NNOTOK", d, 2), out int pages);
+                Assert.True(new[] { "530,000", "90,000", "10,000", "1,000", "\\11,000" }.All(drawn.Contains), string.Join("|", drawn));
+                return 0;
+            });
+        }
+
         /// <summary>非居住者等の不動産の使用料等: 適用区分「軽減分」と各行の源泉徴収税額を入れると、合計表の軽減分に税額が集まる。</summary>
         [Fact]
         public void NonResidentRentTaxAndClassReachTheSummary()

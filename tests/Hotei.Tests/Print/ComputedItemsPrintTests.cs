@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Hotei.Tests.Print
 {
-    /// <summary>印刷クラスが計算する値（配当の支払確定年月日、報酬の一覧表の頁計・号別、あっせんをした者の人数、譲受けの元号）が、その見出しの下に欄からはみ出さずに出る。</summary>
+    /// <summary>印刷クラスが計算する値（配当の支払確定年月日、報酬の一覧表の頁計・号別、あっせんをした者の人数、譲受け・前回提出分の元号）が、その見出しの下に欄からはみ出さずに出る。</summary>
     public class ComputedItemsPrintTests
     {
         static List<OutRecClass> Drawn(string id, DataManager d, params bool[] chosen) => WithholdingSlipLayoutTests.Printed(id, d, chosen);
@@ -91,6 +91,24 @@ namespace Hotei.Tests.Print
             Assert.True(Joined(drawn).Contains("|土地|令和|7|4|1|30,000,000|"), Joined(drawn));
             Assert.True(Joined(drawn).Contains("|あっせん手数料の支払年月日（元号）|令和|"), Joined(drawn));
             Assert.Empty(Overflowing(drawn));
+        }
+
+        /// <summary>訂正の前回提出分の写し: あっせん手数料（ASSENN_1）の支払確定年月日の元号 C122/C132（CalculateASSENN が 5 と書く）と、不動産の使用料等（SIYORY_1）のあっせん手数料の支払年月日は「令和」と印字する。</summary>
+        [Fact]
+        public void PreviousFilingSlipsPrintTheEraName()
+        {
+            var d = ReportPrintTests.NewData();
+            d["KKIHON_T_1_1_7"].I = 1;
+            var a = ReportPrintTests.Row(d, "ASSENN1");
+            a["C121"] = "売買"; a["C123"] = 7; a["C124"] = 4; a["C125"] = 1; a["C126"] = 300000m;
+            a["C131"] = "貸付け"; a["C133"] = 6; a["C134"] = 12; a["C135"] = 25; a["C136"] = 50000m;
+            new CalculateASSENN().Calculate(d, System.EventArgs.Empty);
+            string drawn = Joined(Drawn("ASSENN_1", d));
+            Assert.True(drawn.Contains("|売買|令和|7|4|1|300,000|") && drawn.Contains("|貸付け|令和|6|12|25|50,000|"), drawn);
+            var s = ReportPrintTests.Row(d, "SIYORY1");
+            s["C184"] = 7; s["C185"] = 11; s["C186"] = 20;
+            drawn = Joined(Drawn("SIYORY_1", d));
+            Assert.True(drawn.Contains("|あっせん手数料の支払年月日（年）|令和7|"), drawn);
         }
 
         /// <summary>

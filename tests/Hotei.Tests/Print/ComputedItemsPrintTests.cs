@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Hotei.Tests.Print
 {
-    /// <summary>印刷クラスが計算する値（配当の支払確定年月日、報酬の一覧表の頁計・号別、あっせんをした者の人数、譲受け・前回提出分の元号）が、その見出しの下に欄からはみ出さずに出る。</summary>
+    /// <summary>印刷クラスが計算する値（配当の支払確定年月日、報酬の一覧表の頁計・号別、あっせんをした者の人数、譲受け・前回提出分の元号、退職の「内」）が、その見出しの下に欄からはみ出さずに出る。</summary>
     public class ComputedItemsPrintTests
     {
         static List<OutRecClass> Drawn(string id, DataManager d, params bool[] chosen) => WithholdingSlipLayoutTests.Printed(id, d, chosen);
@@ -109,6 +109,35 @@ namespace Hotei.Tests.Print
             s["C184"] = 7; s["C185"] = 11; s["C186"] = 20;
             drawn = Joined(Drawn("SIYORY_1", d));
             Assert.True(drawn.Contains("|あっせん手数料の支払年月日（年）|令和7|"), drawn);
+        }
+
+        /// <summary>
+        /// 退職所得の源泉徴収票（TAISYK_6、訂正 TAISYK_2、前回提出分 TAISYK_1・TAISYK_10）を CUPS の PDF に印刷すると、うち（内書）12,345,678 の「内」と
+        /// (12,345,678) は内書の欄（160～176 mm）に重ならずに並び、隣の道府県民税 60,000 にも摘要にも触れない（PrintTAISYK の 3.0 の 80% では金額だけで 16 mm あった）。
+        /// </summary>
+        [Fact]
+        public void RetirementInnerAmountAndItsMarkFitTheirBox()
+        {
+            foreach (var id in new[] { "TAISYK_6", "TAISYK_2", "TAISYK_1", "TAISYK_10" })
+            {
+                var d = ReportPrintTests.NewData();
+                d["KKIHON_T_1_1_7"].I = 1;
+                var r = ReportPrintTests.Row(d, "TAISYK1");
+                r["C34"] = r["C134"] = 60000m; r["C30"] = r["C130"] = 12345678m; r["C35"] = r["C135"] = "ABC";
+                var pc = ReportPrintTests.Load(id, d);
+                pc.SetSelectedItems(new[] { true });
+                pc.TargetFlags = 1;
+                var doc = new HandDocument();
+                doc.DrawClassList.AddRange(pc.DrawClasses);
+                string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
+                var words = System.Text.RegularExpressions.Regex.Matches(bbox, "xMin=\"([0-9.]+)\"yMin=\"([0-9.]+)\"xMax=\"([0-9.]+)\"[^>]*>([^<]*)<").Cast<System.Text.RegularExpressions.Match>()
+                    .Select(m => new { x0 = float.Parse(m.Groups[1].Value) * 25.4f / 72, y = float.Parse(m.Groups[2].Value) * 25.4f / 72, x1 = float.Parse(m.Groups[3].Value) * 25.4f / 72, t = m.Groups[4].Value }).ToList();
+                var tax = words.Single(w => w.t == "60,000");
+                var row = words.Where(w => System.Math.Abs(w.y - tax.y) < 1.5f && w.x0 >= tax.x0).OrderBy(w => w.x0).ToList();
+                string seen = id + ": " + string.Join(" ", row.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
+                Assert.True(string.Concat(row.Select(w => w.t)) == "60,000内(12,345,678)ABC", seen);
+                Assert.True(row.Zip(row.Skip(1), (w, next) => w.x1 < next.x0).All(apart => apart) && row.First(w => w.t.StartsWith("内")).x0 >= 160 && row.First(w => w.t.EndsWith(")")).x1 <= 176, seen);
+            }
         }
 
         /// <summary>

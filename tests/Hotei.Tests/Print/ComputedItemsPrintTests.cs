@@ -17,7 +17,7 @@ namespace Hotei.Tests.Print
         static string Joined(List<OutRecClass> drawn) => "|" + string.Join("|", drawn.Select(o => string.Join("/", o.Text))) + "|";
 
         /// <summary>一行の文字（NUMBER の「-」を含む）がエンジンと同じ書体・横倍率で描いて欄の幅に収まらない項目</summary>
-        static IEnumerable<string> Overflowing(List<OutRecClass> drawn)
+        internal static IEnumerable<string> Overflowing(List<OutRecClass> drawn)
         {
             using (var bmp = new Bitmap(10, 10))
             using (var g = Graphics.FromImage(bmp))

@@ -103,7 +103,6 @@ namespace Hotei.Tests.Print
                 { "HIKYJU_2", new[] { @"区分（1）\s*給料賞与等", @"うち未払金額（1）\s*100,000", @"源泉徴収税額（1）\s*980,160", @"付記の年月日（1）\s*令和\s*7\s*年\s*9\s*月\s*1\s*日" } },
                 { "HIFUDO_2", new[] { @"区分（1）\s*地代", @"計算の基礎（1）\s*月額100,000円", @"うち未払金額（1）\s*200,000\s*源泉徴収税額（1）\s*245,040" } },
             };
-            var overflowing = typeof(ComputedItemsPrintTests).GetMethod("Overflowing", BindingFlags.Static | BindingFlags.NonPublic);
             using (var dlg = new HoteiPdfDialog(d, null))
             {
                 dlg.Show();
@@ -122,7 +121,7 @@ namespace Hotei.Tests.Print
                     string text = PdfText(Directory.GetFiles(folder, "*.pdf").Single());
                     foreach (string item in e.Value)
                         Assert.True(System.Text.RegularExpressions.Regex.IsMatch(text, item), e.Key + " " + item + "\n" + text);
-                    var wide = ((IEnumerable<string>)overflowing.Invoke(null, new object[] { WithholdingSlipLayoutTests.Printed(e.Key, d) })).ToList();
+                    var wide = ComputedItemsPrintTests.Overflowing(WithholdingSlipLayoutTests.Printed(e.Key, d)).ToList();
                     Assert.True(wide.Count == 0, e.Key + " " + string.Join("; ", wide));
                 }
             }

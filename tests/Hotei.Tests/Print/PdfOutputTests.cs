@@ -71,15 +71,14 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
-        /// 法定調書のPDF出力の支払調書は、その支払調書（YZRIUK・SIYORY・ASSENN・HIKYJU・HIFUDO）が印字する支払の項目・年月日・手数料を出す:
+        /// 法定調書のPDF出力の支払調書・源泉徴収票は、その用紙の様式（YZRIUK・SIYORY・ASSENN・HIKYJU・HIFUDO、退職 TAISYK_2/TAISYK_6、給与 GENHYO_15）が印字する支払の項目・年月日・金額を出す:
         /// 譲受けの面積等・取得年月日（令和）・支払金額の計・あっせん手数料とその支払年月日、使用料のあっせん手数料と支払年月日、
-        /// あっせんの支払確定年月日、非居住者の区分・うち未払金額・源泉徴収税額・付記の年月日（令和）。どの値も欄の幅に収まる。
+        /// あっせんの支払確定年月日、非居住者の区分・うち未払金額・源泉徴収税額・付記の年月日（令和）、
+        /// 退職（年分 7 まで TAISYK_5、8 から TAISYK_9）の支払月・総支払金額・特定役員等の支払金額・勤続期間・特定の勤続年数、給与の入社・退職年月日（元号）。どの値も欄の幅に収まる。
         /// </summary>
         [Fact]
         public void PaymentSlipPdfsCarryTheSlipsDatesAndFees()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
             var d = ReportPrintTests.NewData();
             var y = ReportPrintTests.Row(d, "YZRIUK1");
             y["C15"] = "譲渡　一郎"; y["C21"] = "土地"; y["C25"] = 250m; y["C27"] = 5; y["C28"] = 4; y["C29"] = 1;
@@ -94,6 +93,16 @@ namespace Hotei.Tests.Print
             k["C74"] = "令"; k["C75"] = 7; k["C76"] = 9; k["C77"] = 1;
             var f = ReportPrintTests.Row(d, "HIFUDO1");
             f["C15"] = "BROWN MARY"; f["C21"] = "地代"; f["C24"] = "月額100,000円"; f["C25"] = 200000m; f["C26"] = 1200000m; f["C27"] = 245040m;
+            var t = ReportPrintTests.Row(d, "TAISYK1");
+            t["C19"] = "退職　三郎"; t["C12"] = 3; t["C31"] = t["C81"] = 30000000m; t["C83"] = 12000000m; t["C90"] = 4;
+            t["C84"] = 3; t["C85"] = 4; t["C86"] = 1; t["C87"] = 7; t["C88"] = 3; t["C89"] = 31;
+            var g = ReportPrintTests.Row(d, "KSYAIN1");
+            var pay = ReportPrintTests.Row(d, "KOBETU6");
+            ReportPrintTests.Row(d, "KOBETU2"); ReportPrintTests.Row(d, "KOBETU5");    // PrintGENHYO reads them for 欄外
+            g["C1"] = pay["VIEWIDX"]; g["C14"] = "給与　四郎"; pay["C1066"] = 3000000m;
+            g["C32"] = "平"; g["C25"] = 20; g["C26"] = 4; g["C27"] = 1; g["C33"] = "令"; g["C28"] = 7; g["C29"] = 9; g["C30"] = 30;
+            string[] retirement = { @"支払月\s*3\s*月\s*総支払金額\s*30,000,000", @"特定役員等の支払金額\s*12,000,000\s*特定の勤続年数\s*4\s*年",
+                                    @"特定役員等の勤続期間\s*3\s*年\s*4\s*月\s*1\s*日～\s*7\s*年\s*3\s*月\s*31\s*日" };
             var expected = new Dictionary<string, string[]>
             {
                 { "YZRIUK_2", new[] { @"面積等（１）\s*250\s*取得年月日\s*令和\s*5\s*年\s*4\s*月\s*1\s*日", @"支払金額の計\s*30,000,000",
@@ -102,31 +111,41 @@ namespace Hotei.Tests.Print
                 { "ASSENN_2", new[] { @"支払確定年月日（１）\s*7\s*年\s*6\s*月\s*30\s*日" } },
                 { "HIKYJU_2", new[] { @"区分（1）\s*給料賞与等", @"うち未払金額（1）\s*100,000", @"源泉徴収税額（1）\s*980,160", @"付記の年月日（1）\s*令和\s*7\s*年\s*9\s*月\s*1\s*日" } },
                 { "HIFUDO_2", new[] { @"区分（1）\s*地代", @"計算の基礎（1）\s*月額100,000円", @"うち未払金額（1）\s*200,000\s*源泉徴収税額（1）\s*245,040" } },
+                { "TAISYK_5", retirement },
+                { "TAISYK_9", retirement },
+                { "GENHYO_15_PDF", new[] { @"入社年月日\s*平\s*20\s*年\s*4\s*月\s*1\s*日", @"退職年月日\s*令\s*7\s*年\s*9\s*月\s*30\s*日" } },
             };
             var overflowing = typeof(ComputedItemsPrintTests).GetMethod("Overflowing", BindingFlags.Static | BindingFlags.NonPublic);
-            using (var dlg = new HoteiPdfDialog(d, null))
+            foreach (int year in new[] { 7, 8 })                               // HoteiPdfDialog lists TAISYK_5 to 年分 7, TAISYK_9 from 8
             {
-                dlg.Show();
-                ((Label)Field(dlg, "labelExportFolderPath")).Text = dir;
-                var grid = (HandDataGridView)Field(dlg, "handDataGridView");
-                foreach (string id in expected.Keys)
+                d["X_NENBUN"].I = year;
+                var kinds = expected.Where(e => (e.Key == "TAISYK_9") == (year == 8)).ToList();
+                string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                using (var dlg = new HoteiPdfDialog(d, null))
                 {
-                    grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[3].Value == id).Cells[1].Value = true;
-                    ((Hashtable)Field(dlg, "RangeItems"))[id] = new[] { true };
+                    dlg.Show();
+                    ((Label)Field(dlg, "labelExportFolderPath")).Text = dir;
+                    var grid = (HandDataGridView)Field(dlg, "handDataGridView");
+                    foreach (var e in kinds)
+                    {
+                        grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[3].Value == e.Key).Cells[1].Value = true;
+                        ((Hashtable)Field(dlg, "RangeItems"))[e.Key] = new[] { true };
+                    }
+                    var args = new object[] { null };
+                    Assert.Equal(0, (int)typeof(HoteiPdfDialog).GetMethod("OnPrintOut", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, args));
+                    foreach (var e in kinds)
+                    {
+                        string folder = Path.Combine(dir, (string)args[0], (string)((Dictionary<string, string>)Field(dlg, "TyohyoName"))[e.Key]);
+                        string text = PdfText(Directory.GetFiles(folder, "*.pdf").Single());
+                        foreach (string item in e.Value)
+                            Assert.True(System.Text.RegularExpressions.Regex.IsMatch(text, item), e.Key + " " + item + "\n" + text);
+                        var wide = ((IEnumerable<string>)overflowing.Invoke(null, new object[] { WithholdingSlipLayoutTests.Printed(e.Key, d) })).ToList();
+                        Assert.True(wide.Count == 0, e.Key + " " + string.Join("; ", wide));
+                    }
                 }
-                var args = new object[] { null };
-                Assert.Equal(0, (int)typeof(HoteiPdfDialog).GetMethod("OnPrintOut", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, args));
-                foreach (var e in expected)
-                {
-                    string folder = Path.Combine(dir, (string)args[0], (string)((Dictionary<string, string>)Field(dlg, "TyohyoName"))[e.Key]);
-                    string text = PdfText(Directory.GetFiles(folder, "*.pdf").Single());
-                    foreach (string item in e.Value)
-                        Assert.True(System.Text.RegularExpressions.Regex.IsMatch(text, item), e.Key + " " + item + "\n" + text);
-                    var wide = ((IEnumerable<string>)overflowing.Invoke(null, new object[] { WithholdingSlipLayoutTests.Printed(e.Key, d) })).ToList();
-                    Assert.True(wide.Count == 0, e.Key + " " + string.Join("; ", wide));
-                }
+                Directory.Delete(dir, true);
             }
-            Directory.Delete(dir, true);
         }
 
         [Fact]

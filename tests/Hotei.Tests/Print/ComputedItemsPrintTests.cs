@@ -141,6 +141,40 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
+        /// 不動産の使用料等の支払調書（SIYORY、CUPS の PDF）とその法定調書のPDF出力（SIYORY_2）: 90 バイトのあっせんをした者の住所は、PrintSIYORY が 48 バイトずつに分けて
+        /// 二行になり、その欄（76～196 mm、高さ 177～183.5 mm）に収まる（cond がないと一行のまま、調書では 211 mm まで、PDF出力では 196.6 mm まで出て枠の右の線を越えた）。
+        /// </summary>
+        [Fact]
+        public void RentSlipBrokerAddressPrintsInTwoLinesInsideItsBox()
+        {
+            const string address = "東京都千代田区丸の内一丁目二番三号丸の内中央ビルディング十五階株式会社仲介商事本社事務所内";
+            var d = ReportPrintTests.NewData();
+            ReportPrintTests.Row(d, "SIYORY1")["C81"] = address;
+            string pdf = System.IO.Path.GetTempFileName();
+            var pc = ReportPrintTests.Load("SIYORY_2", d);
+            pc.SetSelectedItems((int)d.T.Tables["SIYORY1"].Rows[0]["VIEWIDX"]);
+            pc.TargetFlags = 1;
+            new Hand.Fendevio.Hotei37.PDF.ToPdf(pc.DrawClasses.Cast<DrawClass>().ToList()).Output(pdf, Hand.Fendevio.Hotei37.PDF.PdfDocumentSecurityLevel.None);
+            var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-bbox \"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+            string form = p.StandardOutput.ReadToEnd().Replace(" ", "");
+            System.IO.File.Delete(pdf);
+            pc = ReportPrintTests.Load("SIYORY", d);
+            pc.SetSelectedItems(new[] { true });
+            pc.TargetFlags = 1;
+            var doc = new HandDocument();
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            foreach (string bbox in new[] { ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0], form })
+            {
+                var lines = System.Text.RegularExpressions.Regex.Matches(bbox, "xMin=\"([0-9.]+)\"yMin=\"([0-9.]+)\"xMax=\"([0-9.]+)\"yMax=\"([0-9.]+)\">([^<]*)<").Cast<System.Text.RegularExpressions.Match>()
+                    .Select(m => new { x0 = float.Parse(m.Groups[1].Value) * 25.4f / 72, y0 = float.Parse(m.Groups[2].Value) * 25.4f / 72, x1 = float.Parse(m.Groups[3].Value) * 25.4f / 72, y1 = float.Parse(m.Groups[4].Value) * 25.4f / 72, t = m.Groups[5].Value })
+                    .Where(w => address.Contains(w.t) && w.x0 > 75).ToList();
+                string seen = string.Join(" ", lines.Select(w => w.t + "@" + w.x0 + "-" + w.x1 + "," + w.y0 + "-" + w.y1));
+                Assert.True(lines.Count == 2 && string.Concat(lines.Select(w => w.t)) == address, seen);
+                Assert.True(lines.All(w => w.x1 <= 196 && (w.y0 + w.y1) / 2 > 177 && (w.y0 + w.y1) / 2 < 183.5f), seen);
+            }
+        }
+
+        /// <summary>
         /// 配当の一人別一覧表（HITORN_1）のプレビューの題は配当の一覧表のもの。A5 の源泉徴収票（GENHYO_17/18/19）を CUPS の PDF に印刷すると、
         /// 見出しの「旧」はその欄の左の線（106 mm）より右にある（一行では字送りが 2 mm に丸まって欄の幅 21.33 mm を越え、線に重なった）。
         /// </summary>

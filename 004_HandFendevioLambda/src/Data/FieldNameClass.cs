@@ -18,7 +18,7 @@ namespace Hand.Fendevio.Lambda.Print
   /// 帳票項目の名前。キー文字列を要素に分ける。
   ///   TTTTTT_D_n_Cxxx   : タグ名=TTTTTT 要素１=n 要素２="C" 要素３=xxx Column=Cxxx
   ///   TTTTTT_T_a_b_c    : タグ名=TTTTTT 要素１=a 要素２=b 要素３=c
-  ///   X_NAME / PRINT_xx : タグ名=null（要素は空）
+  ///   X_NAME / PRINT_xx / 空 : タグ名=""（要素も空）
   /// 要素を書き換えると ToString はそれに従ったキーを返す。
   /// </summary>
   public class FieldNameClass
@@ -30,6 +30,7 @@ namespace Hand.Fendevio.Lambda.Print
     public FieldNameClass(string name)
     {
       _name = name ?? "";
+      タグ名 = "";
       要素１ = "";
       要素２ = "";
       _要素３ = "";
@@ -53,7 +54,7 @@ namespace Hand.Fendevio.Lambda.Print
       }
     }
 
-    /// <summary>タグ（フォーム名）。X_ などタグのない名前では null。</summary>
+    /// <summary>タグ（フォーム名）。X_ などタグのない名前や空の名前では ""。</summary>
     public string タグ名 { get; set; }
 
     /// <summary>明細: 行の組（DataRows の 1 始まりの番号）。単一: 1番目の数字。</summary>

@@ -232,6 +232,44 @@ namespace Hotei.Tests.Print
             }
         }
 
+        /// <summary>
+        /// 白紙印刷 ▸ 源泉徴収票 (GENHYO_16_H, two employees: GENHYO_16) with 印字設定's 源泉徴収票の色 緑: カラー印刷 draws the 提出用 copy's
+        /// captions and rules in green, 白黒印刷 in black (the form's own items, field "" / X_NENBUN, had no タグ名 and took no colour).
+        /// </summary>
+        [Fact]
+        public void SlipColourFollowsThePrintSetting()
+        {
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            int saved = option.Color1Genhyo;
+            try
+            {
+                option.Color1Genhyo = 1;    // 緑 (0,128,0)
+                using (var dlg = new Hakushi { DataManager = Staff(0) })
+                {
+                    dlg.Show();
+                    Func<int> green = () =>
+                    {
+                        dlg.Choose("GENHYO_16_H", new[] { true, true, false });
+                        var doc = dlg.Document();
+                        doc.PrintController = new PreviewPrintController();
+                        doc.Print();
+                        var page = (System.Drawing.Bitmap)((PreviewPrintController)doc.PrintController).GetPreviewPageInfo().Single().Image;
+                        int n = 0;
+                        for (int x = 0; x < page.Width; x++)
+                            for (int y = 0; y < page.Height; y++) { var c = page.GetPixel(x, y); if (c.G - Math.Max(c.R, c.B) > 60) n++; }
+                        return n;
+                    };
+                    Assert.InRange(green(), 2000, int.MaxValue);
+                    Controls(dlg).OfType<RadioButton>().Single(r => r.Text == "白黒印刷").Checked = true;
+                    Assert.Equal(0, green());
+                }
+            }
+            finally
+            {
+                option.Color1Genhyo = saved;
+            }
+        }
+
         /// <summary>白紙印刷 ▸ 印字設定: 整理番号の欄 changed to 給与支払報告書番号 and 印刷 at once prints that number on the 源泉徴収簿 of this print.</summary>
         [Fact]
         public void PrintSettingChangedBeforePrintingAppliesToThatPrint()

@@ -233,8 +233,9 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
-        /// 白紙印刷 ▸ 源泉徴収票 (GENHYO_16_H, two employees: GENHYO_16) with 印字設定's 源泉徴収票の色 緑: カラー印刷 draws the 提出用 copy's
-        /// captions and rules in green, 白黒印刷 in black (the form's own items, field "" / X_NENBUN, had no タグ名 and took no colour).
+        /// 白紙印刷 ▸ 源泉徴収票 ▸ 給与支払報告書（個人別明細書・提出用） (GENHYO_16_H, two employees: GENHYO_16) with 印字設定's 源泉徴収票の色 緑:
+        /// カラー印刷 draws the 提出用 copy's captions and rules in green, 白黒印刷 in black (the form's own items, field "" / X_NENBUN, had no
+        /// タグ名 and took no colour; the row had the title of GENHYO_15_H, which the code never colours).
         /// </summary>
         [Fact]
         public void SlipColourFollowsThePrintSetting()
@@ -249,7 +250,7 @@ namespace Hotei.Tests.Print
                     dlg.Show();
                     Func<int> green = () =>
                     {
-                        dlg.Choose("GENHYO_16_H", new[] { true, true, false });
+                        dlg.Choose((string)dlg.Listed().Single(r => (string)r.Cells[2].Value == "給与支払報告書（個人別明細書・提出用）").Cells[8].Value, new[] { true, true, false });
                         var doc = dlg.Document();
                         doc.PrintController = new PreviewPrintController();
                         doc.Print();

@@ -71,6 +71,32 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
+        /// 基礎控除申告書（SKISOH）: 給与の支払者の法人番号はプレビューのマスク印刷（PRINT13）のとおり（0 全桁、1 ＊、2 印字しない）。
+        /// 申告者の住所は判定（cond）を通り、48バイト以下なら PrintSKISOH の 2.8 で印字する（レイアウトの 2.3 のままではない）。
+        /// </summary>
+        [Fact]
+        public void DeclarationMasksThePayersNumberAndSizesTheAddress()
+        {
+            var d = ReportPrintTests.NewData();
+            d["KKIHON_T_3_1_1"].SS = "KKIHON_3";
+            d.CipherD.T.Tables["NUMBER1"].Rows.Add("KKIHON_3", "7000012050002");
+            var e = ReportPrintTests.Row(d, "KSYAIN1");
+            e["C1"] = 1; e["C18"] = "札幌市中央区北一条西２－３";
+            foreach (string t in new[] { "KOBETU1", "KOBETU2", "KOBETU5", "KOBETU8" }) ReportPrintTests.Row(d, t);
+            foreach (var mask in new[] { "7000012050002", "*************", null })
+            {
+                d[HoteiUtility.PRINT13].I = mask == null ? 2 : mask[0] == '*' ? 1 : 0;
+                var doc = ReportPrintTests.Document("SKISOH", d);
+                float size = 0;
+                ((DrawClass)doc.DrawClassList[0]).onInjiColor += (ref OutRecClass o) => { if (o.IsTextCode && o.Text != null && o.Text.Contains("札幌市中央区北一条西２－３")) size = o.Font.Size; };
+                int pages;
+                var numbers = ReportPrintTests.Render(doc, out pages).Where(t => t.Length == 13 && (t[0] == '7' || t[0] == '*')).ToList();
+                Assert.Equal(mask == null ? new string[0] : new[] { mask }, numbers);
+                Assert.Equal(2.8f, size);
+            }
+        }
+
+        /// <summary>
         /// 月別一覧表（TUKIRN）: 賞与1～5 の総支給・社会保険料・算出税額を月の列の後に、年計に数えたとおり印字し、頁計をどの頁にも、合計を最終頁にだけ印字する
         /// （9人で2頁: 1頁目の頁計は8人分、2頁目の頁計は1人分、合計は9人分）。
         /// </summary>

@@ -310,7 +310,8 @@ namespace Hand.Fendevio.Lambda.Print
     private static bool IsNumeric(object value_)
     {
       return value_ is byte || value_ is short || value_ is int || value_ is long || value_ is decimal
-          || value_ is double || value_ is float || value_ is sbyte || value_ is ushort || value_ is uint || value_ is ulong;
+          || value_ is double || value_ is float || value_ is sbyte || value_ is ushort || value_ is uint || value_ is ulong
+          || (value_ is string s && decimal.TryParse(s, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal _));
     }
 
     /// <summary>

@@ -141,5 +141,26 @@ namespace Hotei.Tests.Print
             Assert.Contains("CHIYODA-KU", both);
             Assert.Empty(shown);
         }
+
+        /// <summary>申告の区分（KKIHON_T_1_1_7、画面・繰越・訂正の変換が文字で持つ "0"/"1"）: 新規のファイルの A5 個人別明細書は空欄、訂正のファイルは赤の 1。</summary>
+        [Fact]
+        public void FilingKindHeldAsTextPrintsOnlyForACorrection()
+        {
+            foreach (var kind in new[] { "0", "1" })
+            {
+                var d = HakushiPrintTests.Staff(0);
+                d["KKIHON_T_1_1_7"].SS = kind;
+                var pc = Load("GENHYO_17_C", d);
+                pc.SetSelectedItems(new[] { true, false, false });
+                var printed = new List<string>();
+                foreach (DrawClass dc in pc.DrawClasses)
+                    dc.onInjiColor += (ref OutRecClass o) => { if (o.FieldName.ToString() == "KKIHON_T_1_1_7") printed.Add(o.Text[0] + " " + o.Color.Name); };
+                var doc = new HandDocument { PrintMode = PrintMode.Preview };
+                doc.DrawClassList.AddRange(pc.DrawClasses);
+                int pages;
+                Render(doc, out pages);
+                Assert.Equal(kind == "0" ? " Black" : "1 Red", printed.Single());
+            }
+        }
     }
 }

@@ -97,6 +97,29 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
+        /// 異動申告書（SYAIRN、CUPS の PDF）: 画面が受ける最長の 40 バイト（全角20字）の氏名は、PrintSYAIRN が大きさを決めない長さでもレイアウトの字の大きさで
+        /// その欄（30.8～69.2 mm）に収まる（2.7 では 84 mm まで出て住所の欄に重なった）。
+        /// </summary>
+        [Fact]
+        public void ChangeListPrintsTheLongestNameInsideItsBox()
+        {
+            const string name = "勘解由小路五十嵐左衛門之丞長宗我部元親太";
+            var d = HakushiPrintTests.Staff(0);
+            d.T.Tables["KSYAIN1"].Select("", "VIEWIDX")[0]["C14"] = name;
+            var pc = ReportPrintTests.Load("SYAIRN", d);
+            pc.SetSelectedItems(new[] { true, true, true });
+            pc.TargetFlags = 1;
+            var doc = new HandDocument();
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
+            var words = System.Text.RegularExpressions.Regex.Matches(bbox, "xMin=\"([0-9.]+)\"yMin=\"[0-9.]+\"xMax=\"([0-9.]+)\"[^>]*>([^<]*)<").Cast<System.Text.RegularExpressions.Match>()
+                .Select(m => new { x0 = float.Parse(m.Groups[1].Value) * 25.4f / 72, x1 = float.Parse(m.Groups[2].Value) * 25.4f / 72, t = m.Groups[3].Value })
+                .Where(w => w.t.Length > 0 && name.Contains(w.t)).ToList();
+            string seen = string.Join(" ", words.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
+            Assert.True(string.Concat(words.Select(w => w.t)) == name && words.All(w => w.x0 >= 30.8f && w.x1 <= 69.2f), seen);
+        }
+
+        /// <summary>
         /// 月別一覧表（TUKIRN）: 賞与1～5 の総支給・社会保険料・算出税額を月の列の後に、年計に数えたとおり印字し、頁計をどの頁にも、合計を最終頁にだけ印字する
         /// （9人で2頁: 1頁目の頁計は8人分、2頁目の頁計は1人分、合計は9人分）。
         /// </summary>

@@ -149,5 +149,14 @@ namespace Hotei.Tests.Print
                 option.Kaiseimae = savedKaiseimae;
             }
         }
+
+        /// <summary>白紙A5印刷の給与支払報告書（個人別明細書・A5、GENHYO_17）は A4 の個人別明細書（GENHYO_16/16_H）と同じく 年分 + 1 を印字する（年分の行に cond がなく、PrintGENHYO_A5 の判定が回らなかった）。</summary>
+        [Fact]
+        public void A5PersonalStatementPrintsTheNextYear()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            d["X_NENBUN"].I = 7;
+            Assert.Equal(new[] { "8" }, Printed("GENHYO_17_C", d, true, false, false).Where(o => o.FieldName.ToString() == "X_NENBUN").Select(Text).ToArray());
+        }
     }
 }

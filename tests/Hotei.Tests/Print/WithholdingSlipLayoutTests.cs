@@ -158,5 +158,35 @@ namespace Hotei.Tests.Print
             d["X_NENBUN"].I = 7;
             Assert.Equal(new[] { "8" }, Printed("GENHYO_17_C", d, true, false, false).Where(o => o.FieldName.ToString() == "X_NENBUN").Select(Text).ToArray());
         }
+
+        /// <summary>
+        /// 画面が受ける最も長い氏名・住所（全角で 社員の氏名・フリガナ・扶養親族の氏名 40 バイト、住所 100、支払者の名称 80、所在地 120）は、印刷クラスが大きさを決めない長さでも
+        /// 源泉徴収票の各レイアウトの欄に収まる。A5 の源泉徴収票（GENHYO_18）を CUPS の PDF に印刷すると、100 バイトの住所は一行のまま欄（42～138 mm）の中にある（2.6 では 172 mm まで、用紙の外に出た）。
+        /// </summary>
+        [Fact]
+        public void LongestNamesAndAddressesStayInTheirBoxes()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            Func<int, string> full = n => string.Concat(Enumerable.Repeat("東京都千代田区丸の内一丁目二番三号", 4)).Substring(0, n);
+            d["X_TYOSYUGIMUSYAADR"].S = full(60);
+            d["X_TYOSYUGIMUSYANM"].S = full(40);
+            foreach (DataRow r in d.T.Tables["KSYAIN1"].Rows) { r["C13"] = r["C14"] = full(20); r["C18"] = full(50); }
+            foreach (DataRow r in d.T.Tables["KOBETU6"].Rows)
+                foreach (var c in new[] { "C1194", "C1198", "C1202", "C1206", "C1210", "C1214", "C1218", "C1222", "C1226" }) r[c] = full(20);
+            string[] ids = { "GENHYO_14", "GENHYO_15", "GENHYO_16", "GENHYO_16_H", "GENHYO_14_H", "GENHYO_15_H", "GENHYO_20", "GENHYO_17_C", "GENHYO_18", "GENHYO_19", "GENHYO_15_PDF" };
+            for (int i = 0; i < ids.Length; i++)     // 2名分は二人、ほかは一人
+                Assert.Empty(ComputedItemsPrintTests.Overflowing((i < 10 ? Printed(ids[i], d, true, i < 4, false) : Printed(ids[i], d)).Where(o => o.FieldName.ToString() != "").ToList()));
+
+            var pc = ReportPrintTests.Load("GENHYO_18", d);
+            pc.SetSelectedItems(new[] { true, false, false });
+            pc.TargetFlags = 1;
+            var doc = new HandDocument { PrintMode = PrintMode.A5 };
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
+            var line = System.Text.RegularExpressions.Regex.Matches(bbox, "xMin=\"([0-9.]+)\"[^>]*xMax=\"([0-9.]+)\"[^>]*>([^<]{41,})<").Cast<System.Text.RegularExpressions.Match>()
+                .Where(m => full(50).Contains(m.Groups[3].Value)).Select(m => new { x0 = float.Parse(m.Groups[1].Value) * 25.4f / 72, x1 = float.Parse(m.Groups[2].Value) * 25.4f / 72, t = m.Groups[3].Value }).ToList();
+            string seen = string.Join(" ", line.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
+            Assert.True(line.Count == 1 && line[0].t == full(50) && line[0].x0 > 41.5f && line[0].x1 <= 138, seen);
+        }
     }
 }

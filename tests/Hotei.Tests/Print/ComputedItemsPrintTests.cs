@@ -32,6 +32,11 @@ namespace Hotei.Tests.Print
             }
         }
 
+        /// <summary>pdftotext -bbox の語（左端・上端・右端はミリ）</summary>
+        internal static List<(float x0, float y, float x1, string t)> Words(string bbox) =>
+            System.Text.RegularExpressions.Regex.Matches(bbox, "xMin=\"([0-9.]+)\"yMin=\"([0-9.]+)\"xMax=\"([0-9.]+)\"[^>]*>([^<]*)<").Cast<System.Text.RegularExpressions.Match>()
+                .Select(m => (float.Parse(m.Groups[1].Value) * 25.4f / 72, float.Parse(m.Groups[2].Value) * 25.4f / 72, float.Parse(m.Groups[3].Value) * 25.4f / 72, m.Groups[4].Value)).ToList();
+
         /// <summary>CalculateHAITOU が合計表から行に写す支払確定年月日（C51 令、C31～C33 7.6.30）を、配当の支払調書とその PDF 出力（HAITOU_2）は元号の名前とともに印字する。</summary>
         [Fact]
         public void DividendSlipsPrintThePaymentDateWithItsEra()
@@ -130,8 +135,7 @@ namespace Hotei.Tests.Print
                 var doc = new HandDocument();
                 doc.DrawClassList.AddRange(pc.DrawClasses);
                 string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
-                var words = System.Text.RegularExpressions.Regex.Matches(bbox, "xMin=\"([0-9.]+)\"yMin=\"([0-9.]+)\"xMax=\"([0-9.]+)\"[^>]*>([^<]*)<").Cast<System.Text.RegularExpressions.Match>()
-                    .Select(m => new { x0 = float.Parse(m.Groups[1].Value) * 25.4f / 72, y = float.Parse(m.Groups[2].Value) * 25.4f / 72, x1 = float.Parse(m.Groups[3].Value) * 25.4f / 72, t = m.Groups[4].Value }).ToList();
+                var words = Words(bbox);
                 var tax = words.Single(w => w.t == "60,000");
                 var row = words.Where(w => System.Math.Abs(w.y - tax.y) < 1.5f && w.x0 >= tax.x0).OrderBy(w => w.x0).ToList();
                 string seen = id + ": " + string.Join(" ", row.Select(w => w.t + "@" + w.x0 + "-" + w.x1));

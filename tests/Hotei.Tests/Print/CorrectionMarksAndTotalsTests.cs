@@ -112,9 +112,7 @@ namespace Hotei.Tests.Print
             var doc = new HandDocument();
             doc.DrawClassList.AddRange(pc.DrawClasses);
             string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
-            var words = System.Text.RegularExpressions.Regex.Matches(bbox, "xMin=\"([0-9.]+)\"yMin=\"[0-9.]+\"xMax=\"([0-9.]+)\"[^>]*>([^<]*)<").Cast<System.Text.RegularExpressions.Match>()
-                .Select(m => new { x0 = float.Parse(m.Groups[1].Value) * 25.4f / 72, x1 = float.Parse(m.Groups[2].Value) * 25.4f / 72, t = m.Groups[3].Value })
-                .Where(w => w.t.Length > 0 && name.Contains(w.t)).ToList();
+            var words = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 0 && name.Contains(w.t)).ToList();
             string seen = string.Join(" ", words.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
             Assert.True(string.Concat(words.Select(w => w.t)) == name && words.All(w => w.x0 >= 30.8f && w.x1 <= 69.2f), seen);
         }

@@ -183,8 +183,7 @@ namespace Hotei.Tests.Print
             var doc = new HandDocument { PrintMode = PrintMode.A5 };
             doc.DrawClassList.AddRange(pc.DrawClasses);
             string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
-            var line = System.Text.RegularExpressions.Regex.Matches(bbox, "xMin=\"([0-9.]+)\"[^>]*xMax=\"([0-9.]+)\"[^>]*>([^<]{41,})<").Cast<System.Text.RegularExpressions.Match>()
-                .Where(m => full(50).Contains(m.Groups[3].Value)).Select(m => new { x0 = float.Parse(m.Groups[1].Value) * 25.4f / 72, x1 = float.Parse(m.Groups[2].Value) * 25.4f / 72, t = m.Groups[3].Value }).ToList();
+            var line = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 40 && full(50).Contains(w.t)).ToList();
             string seen = string.Join(" ", line.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
             Assert.True(line.Count == 1 && line[0].t == full(50) && line[0].x0 > 41.5f && line[0].x1 <= 138, seen);
         }

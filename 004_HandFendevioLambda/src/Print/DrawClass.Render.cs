@@ -334,7 +334,7 @@ namespace Hand.Fendevio.Lambda.Print
 
       Font mm = item_.Font;
       float stretch = item_.Stretch > 0 ? item_.Stretch : 1f;
-      using (Font font = new Font(mm.FontFamily, mm.Size, mm.Style, GraphicsUnit.World))
+      using (Font font = new Font(mm.FontFamily, mm.Size * Fine, mm.Style, GraphicsUnit.World))
       using (StringFormat format = new StringFormat(item_.Position))
       {
         format.FormatFlags |= StringFormatFlags.NoClip;
@@ -352,7 +352,8 @@ namespace Hand.Fendevio.Lambda.Print
             g_.RotateTransform(item_.Rotate);
           }
           g_.ScaleTransform(stretch, 1f);
-          RectangleF rect = new RectangleF(0, 0, range_.Width / stretch, range_.Height);
+          g_.ScaleTransform(1f / Fine, 1f / Fine);
+          RectangleF rect = new RectangleF(0, 0, range_.Width / stretch * Fine, range_.Height * Fine);
 
           if (item_.IsJustify[1] && rect.Height > 0 && lines.Length > 1)
           {
@@ -360,12 +361,12 @@ namespace Hand.Fendevio.Lambda.Print
             float step = rect.Height / lines.Length;
             for (int i = 0; i < lines.Length; i++)
             {
-              DrawLine(g_, lines[i], font, brush_, new RectangleF(rect.X, rect.Y + step * i, rect.Width, step), format, item_.IsJustify[0]);
+              DrawLine(g_, lines[i], font, brush_, new RectangleF(rect.X, rect.Y + step * i, rect.Width, step), format, item_.IsJustify[0], stretch);
             }
           }
           else if (lines.Length == 1 && text.IndexOf('\n') < 0)
           {
-            DrawLine(g_, text, font, brush_, rect, format, item_.IsJustify[0]);
+            DrawLine(g_, text, font, brush_, rect, format, item_.IsJustify[0], stretch);
           }
           else
           {
@@ -379,10 +380,14 @@ namespace Hand.Fendevio.Lambda.Print
       }
     }
 
-    /// <summary>1行。横の均等割付は文字を幅いっぱいに配る。</summary>
-    private static void DrawLine(Graphics g_, string text_, Font font_, Brush brush_, RectangleF rect_, StringFormat format_, bool justify_)
+    /// <summary>
+    /// 1行。横の均等割付は文字を幅いっぱいに配る。
+    /// 横倍率のある行も1文字ずつ置く（libgdiplus は字形にだけ倍率をかけ、文字送りは倍率 1 のまま）。
+    /// </summary>
+    private static void DrawLine(Graphics g_, string text_, Font font_, Brush brush_, RectangleF rect_, StringFormat format_, bool justify_, float stretch_)
     {
-      if (justify_ && rect_.Width > 0 && text_.Length > 1)
+      justify_ = justify_ && rect_.Width > 0 && text_.Length > 1;
+      if (justify_ || (stretch_ != 1f && (format_.FormatFlags & StringFormatFlags.DirectionVertical) == 0))
       {
         using (StringFormat one = new StringFormat(format_))
         {
@@ -392,14 +397,16 @@ namespace Hand.Fendevio.Lambda.Print
           float total = 0;
           for (int i = 0; i < text_.Length; i++)
           {
-            widths[i] = CharWidth(g_, text_[i].ToString(), font_);
+            widths[i] = CharWidth(g_, text_[i].ToString(), font_) * stretch_;
             total += widths[i];
           }
-          float gap = (rect_.Width - total) / (text_.Length - 1);
+          float gap = justify_ ? (rect_.Width - total) / (text_.Length - 1) : 0;
           float x = rect_.X;
+          if (format_.Alignment == StringAlignment.Center) x += (rect_.Width - total - gap * (text_.Length - 1)) / 2;
+          else if (format_.Alignment == StringAlignment.Far) x += rect_.Width - total - gap * (text_.Length - 1);
           for (int i = 0; i < text_.Length; i++)
           {
-            g_.DrawString(text_[i].ToString(), font_, brush_, new RectangleF(x, rect_.Y, widths[i] * 2, rect_.Height), one);
+            DrawBlock(g_, text_[i].ToString(), font_, brush_, new RectangleF(x, rect_.Y, 0, rect_.Height), one);
             x += widths[i] + gap;
           }
         }
@@ -443,12 +450,24 @@ namespace Hand.Fendevio.Lambda.Print
       }
     }
 
+    /// <summary>
+    /// 文字は 1/10 ミリを単位に描く（Mono の印刷は文字送りを描く単位で丸める）。
+    /// これより細かくすると cups-pdf の PDF から数字が読み取れなくなる。
+    /// </summary>
+    private const float Fine = 10f;
+
+    /// <summary>1文字の送り。描く単位のさらに 1/Fine で測る（測った幅も単位で丸められる）。</summary>
     private static float CharWidth(Graphics g_, string ch_, Font font_)
     {
+      using (Font fine = new Font(font_.FontFamily, font_.Size * Fine, font_.Style, GraphicsUnit.World))
       using (StringFormat f = new StringFormat(StringFormat.GenericTypographic))
       {
         f.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
-        return g_.MeasureString(ch_, font_, new PointF(0, 0), f).Width;
+        GraphicsState state = g_.Save();
+        g_.ScaleTransform(1f / Fine, 1f / Fine);
+        float width = g_.MeasureString(ch_, fine, new PointF(0, 0), f).Width / Fine;
+        g_.Restore(state);
+        return width;
       }
     }
 

@@ -120,6 +120,9 @@ namespace Hotei.Tests.Print
         /// 退職所得の源泉徴収票（TAISYK_6、訂正 TAISYK_2、前回提出分 TAISYK_1・TAISYK_10）を CUPS の PDF に印刷すると、うち（内書）12,345,678 の「内」と
         /// (12,345,678) は内書の欄（156～176 mm）に重ならずに並び、隣の道府県民税 60,000 にも摘要にも触れない（PrintTAISYK の 3.0 の 80% で金額だけで 16 mm あり、16 mm の欄では「内」が括弧に重なった）。
         /// </summary>
+        /// <summary>右寄せの文字は欄の右の線に接する。PDF の座標はこれだけ丸まる（ミリ）。</summary>
+        const float Touch = 0.05f;
+
         [Fact]
         public void RetirementInnerAmountAndItsMarkFitTheirBox()
         {
@@ -140,7 +143,7 @@ namespace Hotei.Tests.Print
                 var row = words.Where(w => System.Math.Abs(w.y - tax.y) < 1.5f && w.x0 >= tax.x0).OrderBy(w => w.x0).ToList();
                 string seen = id + ": " + string.Join(" ", row.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
                 Assert.True(string.Concat(row.Select(w => w.t)) == "60,000内(12,345,678)ABC", seen);
-                Assert.True(row.Zip(row.Skip(1), (w, next) => w.x1 < next.x0).All(apart => apart) && row.First(w => w.t.StartsWith("内")).x0 >= 156 && row.First(w => w.t.EndsWith(")")).x1 <= 176, seen);
+                Assert.True(row.Zip(row.Skip(1), (w, next) => w.x1 < next.x0 + Touch).All(apart => apart) && row.First(w => w.t.StartsWith("内")).x0 >= 156 && row.First(w => w.t.EndsWith(")")).x1 <= 176 + Touch, seen);
             }
         }
 

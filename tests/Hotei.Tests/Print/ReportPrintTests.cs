@@ -191,7 +191,7 @@ namespace Hotei.Tests.Print
             var doc = Document("KGENBO", d);
             doc.PrintMode = PrintMode.プリンタ;
             foreach (DrawClass dc in doc.DrawClassList) dc.TargetFlags = (int)Targets.提出用;
-            string text = Printed(() => doc.Print())[0];
+            string text = Printed(() => doc.Print(), 1, "pdftotext -layout {0} -")[0];
             foreach (string s in new[] { "配偶者の合計所得", "350,000", "個人年金保険料の金額", "150,000", "旧長期損害保険料の金額", "15,000",
                 "国民年金保険料等の金額", "200,000", "特定親族特別控除額", "〔410,000円〕", "支払金額600,000円徴収税額90,000円社会保険料等12,000円",
                 "特定扶養親族の数", "一般の障害者（配偶者）" })

@@ -334,7 +334,8 @@ namespace Hand.Fendevio.Lambda.Print
 
       Font mm = item_.Font;
       float stretch = item_.Stretch > 0 ? item_.Stretch : 1f;
-      using (Font font = new Font(mm.FontFamily, mm.Size * Fine, mm.Style, GraphicsUnit.World))
+      float fine = Math.Max(1f, FineSize / mm.Size);
+      using (Font font = new Font(mm.FontFamily, mm.Size * fine, mm.Style, GraphicsUnit.World))
       using (StringFormat format = new StringFormat(item_.Position))
       {
         format.FormatFlags |= StringFormatFlags.NoClip;
@@ -352,8 +353,8 @@ namespace Hand.Fendevio.Lambda.Print
             g_.RotateTransform(item_.Rotate);
           }
           g_.ScaleTransform(stretch, 1f);
-          g_.ScaleTransform(1f / Fine, 1f / Fine);
-          RectangleF rect = new RectangleF(0, 0, range_.Width / stretch * Fine, range_.Height * Fine);
+          g_.ScaleTransform(1f / fine, 1f / fine);
+          RectangleF rect = new RectangleF(0, 0, range_.Width / stretch * fine, range_.Height * fine);
 
           if (item_.IsJustify[1] && rect.Height > 0 && lines.Length > 1)
           {
@@ -451,9 +452,12 @@ namespace Hand.Fendevio.Lambda.Print
     }
 
     /// <summary>
-    /// 文字は 1/10 ミリを単位に描く（Mono の印刷は文字送りを描く単位で丸める）。
-    /// これより細かくすると cups-pdf の PDF から数字が読み取れなくなる。
+    /// 文字は大きさがこの単位数になる細かさで描く（Mono の印刷は文字送りを描く単位で丸める）。
+    /// 大きくすると cups-pdf の PDF から数字が読み取れなくなる（100 で読めない）。
     /// </summary>
+    private const float FineSize = 40f;
+
+    /// <summary>文字の送りを測る細かさ（描く単位のさらに 1/Fine）</summary>
     private const float Fine = 10f;
 
     /// <summary>1文字の送り。描く単位のさらに 1/Fine で測る（測った幅も単位で丸められる）。</summary>

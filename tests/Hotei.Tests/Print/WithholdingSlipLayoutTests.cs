@@ -161,7 +161,8 @@ namespace Hotei.Tests.Print
 
         /// <summary>
         /// 画面が受ける最も長い氏名・住所（全角で 社員の氏名・フリガナ・扶養親族の氏名 40 バイト、住所 100、支払者の名称 80、所在地 120）は、印刷クラスが大きさを決めない長さでも
-        /// 源泉徴収票の各レイアウトの欄に収まる。A5 の源泉徴収票（GENHYO_18）を CUPS の PDF に印刷すると、100 バイトの住所は一行のまま欄（42～138 mm）の中にある（2.6 では 172 mm まで、用紙の外に出た）。
+        /// 源泉徴収票の各レイアウトの欄に収まる。A5 の源泉徴収票（GENHYO_18）を CUPS の PDF に印刷すると、100 バイトの住所は全角でも数字でも一行のまま欄（42～138 mm）の中にある（2.6 では 172 mm まで、用紙の外に出た。
+        /// Mono の印刷が文字を 1 ミリずつ送っていたときは、数字 100 字が 142 mm まで出た）。
         /// </summary>
         [Fact]
         public void LongestNamesAndAddressesStayInTheirBoxes()
@@ -177,15 +178,19 @@ namespace Hotei.Tests.Print
             for (int i = 0; i < ids.Length; i++)     // 2名分は二人、ほかは一人
                 Assert.Empty(ComputedItemsPrintTests.Overflowing((i < 10 ? Printed(ids[i], d, true, i < 4, false) : Printed(ids[i], d)).Where(o => o.FieldName.ToString() != "").ToList()));
 
-            var pc = ReportPrintTests.Load("GENHYO_18", d);
-            pc.SetSelectedItems(new[] { true, false, false });
-            pc.TargetFlags = 1;
-            var doc = new HandDocument { PrintMode = PrintMode.A5 };
-            doc.DrawClassList.AddRange(pc.DrawClasses);
-            string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
-            var line = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 40 && full(50).Contains(w.t)).ToList();
-            string seen = string.Join(" ", line.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
-            Assert.True(line.Count == 1 && line[0].t == full(50) && line[0].x0 > 41.5f && line[0].x1 <= 138, seen);
+            foreach (string address in new[] { full(50), string.Concat(Enumerable.Repeat("1234567890", 10)) })
+            {
+                foreach (DataRow r in d.T.Tables["KSYAIN1"].Rows) r["C18"] = address;
+                var pc = ReportPrintTests.Load("GENHYO_18", d);
+                pc.SetSelectedItems(new[] { true, false, false });
+                pc.TargetFlags = 1;
+                var doc = new HandDocument { PrintMode = PrintMode.A5 };
+                doc.DrawClassList.AddRange(pc.DrawClasses);
+                string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
+                var line = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 40 && address.Contains(w.t)).ToList();
+                string seen = string.Join(" ", line.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
+                Assert.True(line.Count == 1 && line[0].t == address && line[0].x0 > 41.5f && line[0].x1 <= 138, seen);
+            }
         }
     }
 }

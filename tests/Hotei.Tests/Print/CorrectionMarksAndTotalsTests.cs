@@ -108,13 +108,31 @@ namespace Hotei.Tests.Print
             d.T.Tables["KSYAIN1"].Select("", "VIEWIDX")[0]["C14"] = name;
             var pc = ReportPrintTests.Load("SYAIRN", d);
             pc.SetSelectedItems(new[] { true, true, true });
+            PrintsInside(pc, name, 30.8f, 69.2f);
+        }
+
+        /// <summary>退職所得の源泉徴収票一覧表（TAISRN_1）: 画面の最長（100 バイト）の全角の住所も、CUPS の PDF で 28.4 mm の欄（10.8-39.2 mm）に収まる。</summary>
+        [Fact]
+        public void RetirementListPrintsTheLongestAddressInsideItsBox()
+        {
+            const string address = "北海道札幌市中央区北一条西二十三丁目四番地五号札幌中央第一ビルディング東館十九階南側一九〇一号室内部";
+            var d = ReportPrintTests.NewData();
+            d["X_NENBUN"].I = 8;
+            var r = ReportPrintTests.Row(d, "TAISYK1");
+            r["C16"] = address; r["C31"] = 1000000m;
+            PrintsInside(ReportPrintTests.Load("TAISRN_1", d), address, 10.8f, 39.2f);
+        }
+
+        /// <summary>pc の提出用を CUPS の PDF プリンタに印刷し、value の語がつながって value になり、どれも x0～x1 mm の内（PDF の丸めの 0.05 mm まで）にあることを確かめる</summary>
+        static void PrintsInside(PrintClass pc, string value, float x0, float x1)
+        {
             pc.TargetFlags = 1;
             var doc = new HandDocument();
             doc.DrawClassList.AddRange(pc.DrawClasses);
             string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
-            var words = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 0 && name.Contains(w.t)).ToList();
+            var words = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 0 && value.Contains(w.t)).ToList();
             string seen = string.Join(" ", words.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
-            Assert.True(string.Concat(words.Select(w => w.t)) == name && words.All(w => w.x0 >= 30.8f && w.x1 <= 69.2f), seen);
+            Assert.True(string.Concat(words.Select(w => w.t)) == value && words.All(w => w.x0 >= x0 - 0.05f && w.x1 <= x1 + 0.05f), seen);
         }
 
         /// <summary>

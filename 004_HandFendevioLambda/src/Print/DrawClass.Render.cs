@@ -403,8 +403,8 @@ namespace Hand.Fendevio.Lambda.Print
           }
           float gap = justify_ ? (rect_.Width - total) / (text_.Length - 1) : 0;
           float x = rect_.X;
-          if (format_.Alignment == StringAlignment.Center) x += (rect_.Width - total - gap * (text_.Length - 1)) / 2;
-          else if (format_.Alignment == StringAlignment.Far) x += rect_.Width - total - gap * (text_.Length - 1);
+          if (!justify_ && format_.Alignment == StringAlignment.Center) x += (rect_.Width - total) / 2;
+          else if (!justify_ && format_.Alignment == StringAlignment.Far) x += rect_.Width - total;
           for (int i = 0; i < text_.Length; i++)
           {
             DrawBlock(g_, text_[i].ToString(), font_, brush_, new RectangleF(x, rect_.Y, 0, rect_.Height), one);

@@ -116,13 +116,13 @@ namespace Hotei.Tests.Print
             Assert.True(drawn.Contains("|あっせん手数料の支払年月日（年）|令和7|"), drawn);
         }
 
+        /// <summary>PDF の座標の丸め（ミリ）。欄に接する文字（右寄せは欄の右の線に接する）はこれだけ外に読める。</summary>
+        internal const float Touch = 0.05f;
+
         /// <summary>
         /// 退職所得の源泉徴収票（TAISYK_6、訂正 TAISYK_2、前回提出分 TAISYK_1・TAISYK_10）を CUPS の PDF に印刷すると、うち（内書）12,345,678 の「内」と
         /// (12,345,678) は内書の欄（156～176 mm）に重ならずに並び、隣の道府県民税 60,000 にも摘要にも触れない（PrintTAISYK の 3.0 の 80% で金額だけで 16 mm あり、16 mm の欄では「内」が括弧に重なった）。
         /// </summary>
-        /// <summary>右寄せの文字は欄の右の線に接する。PDF の座標はこれだけ丸まる（ミリ）。</summary>
-        const float Touch = 0.05f;
-
         [Fact]
         public void RetirementInnerAmountAndItsMarkFitTheirBox()
         {

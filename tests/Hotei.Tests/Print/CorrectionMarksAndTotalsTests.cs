@@ -132,7 +132,7 @@ namespace Hotei.Tests.Print
             string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
             var words = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 0 && value.Contains(w.t)).ToList();
             string seen = string.Join(" ", words.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
-            Assert.True(string.Concat(words.Select(w => w.t)) == value && words.All(w => w.x0 >= x0 - 0.05f && w.x1 <= x1 + 0.05f), seen);
+            Assert.True(string.Concat(words.Select(w => w.t)) == value && words.All(w => w.x0 >= x0 - ComputedItemsPrintTests.Touch && w.x1 <= x1 + ComputedItemsPrintTests.Touch), seen);
         }
 
         /// <summary>

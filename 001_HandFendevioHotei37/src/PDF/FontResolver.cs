@@ -2,8 +2,9 @@
 //
 // ファイル名    : FontResolver.cs
 // 概要          : PDF 出力のフォント解決。帳票が使う書体名（ＭＳ ゴシック、ＭＳ 明朝、OCRB…と、Mono が
-//                 代わりに報告する IPAexGothic・DejaVu Sans など）を IPAex フォント（.ttf）に割り当てます。
-//                 明朝系の名前は IPAex明朝、それ以外は IPAexゴシック。太字・斜体は字形の加工で表します。
+//                 代わりに報告する IPAGothic・IPAexGothic・DejaVu Sans など）を IPA / IPAex フォント（.ttf）に割り当てます。
+//                 等幅の名前（ＭＳ ゴシック、ＭＳ 明朝）は半角が全角の半分の IPA ゴシック・IPA 明朝（印刷クラスのバイト数の前提）、
+//                 ほかの明朝系の名前は IPAex明朝、それ以外は IPAexゴシック。太字・斜体は字形の加工で表します。
 //
 ///////////////////////////////////////////////////////////////////////////////////////////////////
 
@@ -15,20 +16,32 @@ using PdfSharp.Fonts;
 namespace Hand.Fendevio.Hotei37.PDF
 {
     /// <summary>
-    /// PDFsharp のフォント解決（IPAex フォント）
+    /// PDFsharp のフォント解決（IPA / IPAex フォント）
     /// </summary>
     public class FontResolver : IFontResolver
     {
         private const string GothicFace = "IPAexGothic";
         private const string MinchoFace = "IPAexMincho";
+        private const string FixedGothicFace = "IPAGothic";
+        private const string FixedMinchoFace = "IPAMincho";
 
         /// <summary>
-        /// フォントファイル（Debian の fonts-ipaexfont-gothic / fonts-ipaexfont-mincho）
+        /// フォントファイル（Debian の fonts-ipaexfont-gothic / fonts-ipaexfont-mincho / fonts-ipafont-gothic / fonts-ipafont-mincho）
         /// </summary>
         private static readonly Dictionary<string, string> FontFiles = new Dictionary<string, string>()
         {
             { GothicFace, "/usr/share/fonts/opentype/ipaexfont-gothic/ipaexg.ttf" },
             { MinchoFace, "/usr/share/fonts/opentype/ipaexfont-mincho/ipaexm.ttf" },
+            { FixedGothicFace, "/usr/share/fonts/opentype/ipafont-gothic/ipag.ttf" },
+            { FixedMinchoFace, "/usr/share/fonts/opentype/ipafont-mincho/ipam.ttf" },
+        };
+
+        /// <summary>
+        /// 等幅の書体名（fonts.conf が IPAGothic / IPAMincho に割り当てる名前と、Mono が代わりに報告するその名前）
+        /// </summary>
+        private static readonly HashSet<string> FixedNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "ＭＳ ゴシック", "MS Gothic", "ＭＳ 明朝", "MS Mincho", FixedGothicFace, FixedMinchoFace, "IPAゴシック", "IPA明朝",
         };
 
         private static readonly Dictionary<string, byte[]> fontData = new Dictionary<string, byte[]>();
@@ -63,12 +76,13 @@ namespace Hand.Fendevio.Hotei37.PDF
         private static string GetFaceName(string familyName)
         {
             string name = familyName ?? "";
+            bool isFixed = FixedNames.Contains(name.Trim());
             if (name.Contains("明朝") || name.IndexOf("Mincho", StringComparison.OrdinalIgnoreCase) >= 0
                 || name.IndexOf("Serif", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("Ming", StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                return MinchoFace;
+                return isFixed ? FixedMinchoFace : MinchoFace;
             }
-            return GothicFace;
+            return isFixed ? FixedGothicFace : GothicFace;
         }
 
         /// <summary>

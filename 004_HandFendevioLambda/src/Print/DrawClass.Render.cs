@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
@@ -215,6 +216,10 @@ namespace Hand.Fendevio.Lambda.Print
           range.Y += move.Height;
         }
       }
+      if (item_.IsFit)
+      {
+        FitText(g_, item_);
+      }
       if (this.onInjiColor != null)
       {
         this.onInjiColor(ref item_);
@@ -369,6 +374,10 @@ namespace Hand.Fendevio.Lambda.Print
           {
             DrawLine(g_, text, font, brush_, rect, format, item_.IsJustify[0], stretch);
           }
+          else if ((stretch != 1f || item_.IsFit) && !item_.IsVert)
+          {
+            DrawLines(g_, text, font, brush_, rect, format, stretch, !item_.IsFit);
+          }
           else
           {
             DrawBlock(g_, text, font, brush_, rect, format);
@@ -415,6 +424,154 @@ namespace Hand.Fendevio.Lambda.Print
       }
       format_.FormatFlags |= StringFormatFlags.NoWrap;
       DrawBlock(g_, text_, font_, brush_, rect_, format_);
+    }
+
+    /// <summary>
+    /// 複数行を LineStep の行送りで積み、縦の寄せで置く。各行は DrawLine で横倍率のとおり1文字ずつ送り、
+    /// wrap_ のとき、枠の幅に入らない行は（NoWrap でなければ）折り返す（fit の行は FitText が折り返し済み）。
+    /// </summary>
+    private static void DrawLines(Graphics g_, string text_, Font font_, Brush brush_, RectangleF rect_, StringFormat format_, float stretch_, bool wrap_)
+    {
+      List<string> lines = new List<string>();
+      foreach (string line in text_.Split('\n'))
+      {
+        if (!wrap_ || rect_.Width <= 0 || (format_.FormatFlags & StringFormatFlags.NoWrap) != 0 || line.Length == 0)
+        {
+          lines.Add(line);
+          continue;
+        }
+        float[] widths = new float[line.Length];
+        for (int i = 0; i < line.Length; i++)
+        {
+          widths[i] = CharWidth(g_, line[i].ToString(), font_);
+        }
+        lines.AddRange(Wrap(line, widths, rect_.Width));
+      }
+      float step = font_.Size * LineStep;
+      float top = rect_.Y;
+      if (format_.LineAlignment == StringAlignment.Center) top += (rect_.Height - step * lines.Count) / 2;
+      else if (format_.LineAlignment == StringAlignment.Far) top += rect_.Height - step * lines.Count;
+      using (StringFormat one = new StringFormat(format_))
+      {
+        one.LineAlignment = StringAlignment.Center;
+        for (int i = 0; i < lines.Count; i++)
+        {
+          DrawLine(g_, lines[i], font_, brush_, new RectangleF(rect_.X, top + step * i, rect_.Width, step), one, false, stretch_);
+        }
+      }
+    }
+
+    /// <summary>文字の送り widths_ で、1行 width_ までに折り返した行</summary>
+    private static List<string> Wrap(string text_, float[] widths_, float width_)
+    {
+      List<string> lines = new List<string>();
+      int start = 0;
+      float used = 0;
+      for (int i = 0; i < text_.Length; i++)
+      {
+        if (i > start && used + widths_[i] > width_ * 1.0001f)
+        {
+          lines.Add(text_.Substring(start, i - start));
+          start = i;
+          used = 0;
+        }
+        used += widths_[i];
+      }
+      lines.Add(text_.Substring(start));
+      return lines;
+    }
+
+    /// <summary>複数行の行送り（文字の大きさの倍数）</summary>
+    private const float LineStep = 1.1f;
+
+    /// <summary>fit の項目を枠に収めるときの横倍率の下限</summary>
+    private const float MinFitStretch = 0.8f;
+
+    /// <summary>fit の項目を枠に収めるときの文字の大きさの下限（ミリ）</summary>
+    private const float MinFitFont = 1f;
+
+    /// <summary>
+    /// fit の項目: 1行の値がその書体・横倍率（レイアウトか印刷クラスの値）で枠の幅に収まらないとき、横倍率を MinFitStretch まで、
+    /// 次に文字を 0.1 ミリずつ小さくし、枠の高さに LineStep で入る行数まで折り返して、いちばん大きな文字で収める。
+    /// MinFitFont・MinFitStretch でも収まらない値は、MinFitFont で高さに入る行数のまま横倍率を下げる。
+    /// </summary>
+    private static void FitText(Graphics g_, OutRecClass item_)
+    {
+      if (!item_.IsTextCode || item_.Code == DrawCode.NUMBER || item_.Code == DrawCode.BARCODE || item_.IsVert || item_.Rotate != 0
+          || item_.IsJustify[0] || item_.Range.Width <= 0 || item_.Text == null || item_.Text.Length != 1
+          || string.IsNullOrEmpty(item_.Text[0]) || item_.Text[0].IndexOf('\n') >= 0)
+      {
+        return;
+      }
+      bool paren = item_.Jyoken.丸括弧;
+      string text = paren ? "(" + item_.Text[0] + ")" : item_.Text[0];
+      Font font = item_.Font;
+      float maxStretch = item_.Stretch > 0 ? item_.Stretch : 1f;
+      float width = item_.Range.Width;
+      float[] em = new float[text.Length];
+      float total = 0;
+      using (Font measure = new Font(font.FontFamily, 100f, font.Style, GraphicsUnit.World))
+      {
+        for (int i = 0; i < text.Length; i++)
+        {
+          em[i] = CharWidth(g_, text[i].ToString(), measure) / 100f;
+          total += em[i];
+        }
+      }
+      if (total * font.Size * maxStretch <= width)
+      {
+        return;
+      }
+      int maxTenth = (int)Math.Round(font.Size * 10);
+      int minTenth = (int)Math.Round(Math.Min(MinFitFont, font.Size) * 10);
+      int maxPercent = (int)Math.Floor(maxStretch * 100 + 0.001f);
+      int minPercent = (int)Math.Round(Math.Min(MinFitStretch, maxStretch) * 100);
+      for (int tenth = maxTenth; tenth >= minTenth; tenth--)
+      {
+        float size = Math.Min(tenth / 10f, font.Size);
+        int maxLines = Math.Max(1, (int)Math.Floor(item_.Range.Height / (size * LineStep) + 0.001f));
+        for (int n = 1; n <= maxLines; n++)
+        {
+          if (Wrap(text, em, width / (size * minPercent / 100f)).Count > n)
+          {
+            continue;
+          }
+          for (int percent = maxPercent; percent >= minPercent; percent--)
+          {
+            List<string> lines = Wrap(text, em, width / (size * percent / 100f));
+            if (lines.Count <= n)
+            {
+              SetFitted(item_, size, percent, lines, paren);
+              return;
+            }
+          }
+        }
+      }
+      float least = minTenth / 10f;
+      int most = Math.Max(1, (int)Math.Floor(item_.Range.Height / (least * LineStep) + 0.001f));
+      for (int percent = minPercent; percent > 1; percent--)
+      {
+        List<string> lines = Wrap(text, em, width / (least * percent / 100f));
+        if (lines.Count <= most || percent == 2)
+        {
+          SetFitted(item_, least, percent, lines, paren);
+          return;
+        }
+      }
+    }
+
+    /// <summary>FitText が決めた大きさ・横倍率・行を項目に入れる（丸括弧は DrawText が付け直す）</summary>
+    private static void SetFitted(OutRecClass item_, float size_, int percent_, List<string> lines_, bool paren_)
+    {
+      if (paren_)
+      {
+        lines_[0] = lines_[0].Substring(1);
+        string last = lines_[lines_.Count - 1];
+        lines_[lines_.Count - 1] = last.Substring(0, last.Length - 1);
+      }
+      item_.Font = new Font(item_.Font.FontFamily, size_, item_.Font.Style, item_.Font.Unit);
+      item_.Stretch = percent_ / 100f;
+      item_.Text = lines_.ToArray();
     }
 
     /// <summary>範囲に描く。幅も高さもない範囲は点を基準に寄せる。</summary>

@@ -15,7 +15,8 @@ namespace Hand.Fendevio.Lambda.Print
   ///   stretch 横倍率 / target 1|4|5 / kobetsu 個別判定要素 / fmt 書式 / digits 固定桁数 / color #RRGGBB|#AARRGGBB /
   ///   size w,h / repeat n / rotate n / pos x,y;x,y... / pen 太さ[,線種] / angle x,y,w,h
   /// フラグ: cond 条件あり / nodata 実体なし / first 最初頁のみ / last 最終頁のみ / zeimu 税務署印字項目 / paren 丸括弧 /
-  ///   zero ゼロ印刷 / calc 繰り返しで要素３を進める計算項目（field の後に書く） / minus / brush / ocr / movev / edge / vert / noprint
+  ///   zero ゼロ印刷 / calc 繰り返しで要素３を進める計算項目（field の後に書く） / minus / brush / ocr / movev / edge / vert / noprint /
+  ///   fit 枠に収める（font・stretch を上限に、収まらない1行の値だけ横倍率・文字・行数を要るだけ変える）
   /// target を書かない行は提出用・控用の両方（5）。
   /// </summary>
   public class OutRecClass
@@ -88,6 +89,8 @@ namespace Hand.Fendevio.Lambda.Print
     public bool IsEdge { get; set; }
     /// <summary>縦書き</summary>
     public bool IsVert { get; set; }
+    /// <summary>枠に収める（DrawClass.FitText）</summary>
+    public bool IsFit { get; set; }
 
     /// <summary>文字を描くコードか</summary>
     public bool IsTextCode
@@ -166,6 +169,7 @@ namespace Hand.Fendevio.Lambda.Print
       Flag(sb, "edge", IsEdge);
       Flag(sb, "vert", IsVert);
       Flag(sb, "noprint", !IsPrint);
+      Flag(sb, "fit", IsFit);
       return sb.ToString();
     }
 
@@ -263,6 +267,7 @@ namespace Hand.Fendevio.Lambda.Print
           case "edge": IsEdge = true; break;
           case "vert": IsVert = true; break;
           case "noprint": IsPrint = false; break;
+          case "fit": IsFit = true; break;
           default:
             throw new FormatException(string.Format("印字要素のキー {0} は使えません: {1}", key, record_));
         }

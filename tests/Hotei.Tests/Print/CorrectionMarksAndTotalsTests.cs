@@ -98,17 +98,39 @@ namespace Hotei.Tests.Print
 
         /// <summary>
         /// 異動申告書（SYAIRN、CUPS の PDF）: 画面が受ける最長の 40 バイト（全角20字）の氏名は、PrintSYAIRN が大きさを決めない長さでもレイアウトの字の大きさで
-        /// その欄（30.8～69.2 mm）に収まる（2.7 では 84 mm まで出て住所の欄に重なった）。
+        /// その欄（30.8～69.2 mm）に収まる（2.7 では 84 mm まで出て住所の欄に重なった）。PrintSYAIRN が 3.4 にする 20 バイトの ASCII の氏名も、
+        /// 半角が全角の半分の書体（ＭＳ ゴシック → IPAGothic）で収まる（IPAexGothic では 71.2 mm まで出た）。
         /// </summary>
         [Fact]
         public void ChangeListPrintsTheLongestNameInsideItsBox()
         {
-            const string name = "勘解由小路五十嵐左衛門之丞長宗我部元親太";
-            var d = HakushiPrintTests.Staff(0);
-            d.T.Tables["KSYAIN1"].Select("", "VIEWIDX")[0]["C14"] = name;
-            var pc = ReportPrintTests.Load("SYAIRN", d);
-            pc.SetSelectedItems(new[] { true, true, true });
-            PrintsInside(pc, name, 30.8f, 69.2f);
+            foreach (string name in new[] { "勘解由小路五十嵐左衛門之丞長宗我部元親太", "MAXIMILIANWOLFGANGAB" })
+            {
+                var d = HakushiPrintTests.Staff(0);
+                d.T.Tables["KSYAIN1"].Select("", "VIEWIDX")[0]["C14"] = name;
+                var pc = ReportPrintTests.Load("SYAIRN", d);
+                pc.SetSelectedItems(new[] { true, true, true });
+                PrintsInside(pc, name, 30.8f, 69.2f);
+            }
+        }
+
+        /// <summary>
+        /// 非居住者等の不動産の使用料等の支払調書（HIFUDO、CUPS の PDF）の物件の所在地（fit）: 9 バイトの所在地は 1.5 mm 以上の字、横倍率 0.8 以上の1行で、
+        /// 画面の最長の 100 バイトは欄（52.8～81.9 mm、32～38 mm の行）に何行かで収まる（前は長さによらず 1 mm の 0.45 倍で、短い所在地も読めなかった）。
+        /// </summary>
+        [Fact]
+        public void PropertyLocationPrintsShortValuesLegiblyAndTheLongestInsideItsBox()
+        {
+            var d = ReportPrintTests.NewData();
+            var r = ReportPrintTests.Row(d, "HIFUDO1");
+            r["C22"] = "OSAKA 1-1";
+            var item = WithholdingSlipLayoutTests.Printed("HIFUDO", d).Single(o => o.FieldName.ToString() == "HIFUDO_D_1_C22");
+            Assert.True(item.Font.Size >= 1.5f && item.Stretch >= 0.8f && item.Text.Length == 1, item.ToString());
+            string address = string.Concat(Enumerable.Repeat("ZQXJKVWYBG", 10));
+            r["C22"] = address;
+            var pc = ReportPrintTests.Load("HIFUDO", d);
+            pc.SetSelectedItems(1);
+            PrintsInside(pc, address, 52.8f, 81.9f, 32f, 38f);
         }
 
         /// <summary>退職所得の源泉徴収票一覧表（TAISRN_1）: 画面の最長（100 バイト）の全角の住所も、CUPS の PDF で 28.4 mm の欄（10.8-39.2 mm）に収まる。</summary>
@@ -123,16 +145,19 @@ namespace Hotei.Tests.Print
             PrintsInside(ReportPrintTests.Load("TAISRN_1", d), address, 10.8f, 39.2f);
         }
 
-        /// <summary>pc の提出用を CUPS の PDF プリンタに印刷し、value の語がつながって value になり、どれも x0～x1 mm の内（PDF の丸めの 0.05 mm まで）にあることを確かめる</summary>
-        static void PrintsInside(PrintClass pc, string value, float x0, float x1)
+        /// <summary>
+        /// pc の提出用を CUPS の PDF プリンタに印刷し、value の語がつながって value になり、どれも x0～x1 mm の内（PDF の丸めの 0.05 mm まで）にあり、
+        /// y1 があれば上端が y0～y1 mm にあることを確かめる
+        /// </summary>
+        static void PrintsInside(PrintClass pc, string value, float x0, float x1, float y0 = 0, float y1 = float.MaxValue)
         {
             pc.TargetFlags = 1;
             var doc = new HandDocument();
             doc.DrawClassList.AddRange(pc.DrawClasses);
             string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
             var words = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 0 && value.Contains(w.t)).ToList();
-            string seen = string.Join(" ", words.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
-            Assert.True(string.Concat(words.Select(w => w.t)) == value && words.All(w => w.x0 >= x0 - ComputedItemsPrintTests.Touch && w.x1 <= x1 + ComputedItemsPrintTests.Touch), seen);
+            string seen = string.Join(" ", words.Select(w => w.t + "@" + w.x0 + "-" + w.x1 + "," + w.y));
+            Assert.True(string.Concat(words.Select(w => w.t)) == value && words.All(w => w.x0 >= x0 - ComputedItemsPrintTests.Touch && w.x1 <= x1 + ComputedItemsPrintTests.Touch && w.y >= y0 && w.y < y1), seen);
         }
 
         /// <summary>

@@ -149,7 +149,7 @@ namespace Hotei.Tests.Print
         /// pc の提出用を CUPS の PDF プリンタに印刷し、value の語がつながって value になり、どれも x0～x1 mm の内（PDF の丸めの 0.05 mm まで）にあり、
         /// y1 があれば上端が y0～y1 mm にあることを確かめる
         /// </summary>
-        static void PrintsInside(PrintClass pc, string value, float x0, float x1, float y0 = 0, float y1 = float.MaxValue)
+        internal static void PrintsInside(PrintClass pc, string value, float x0, float x1, float y0 = 0, float y1 = float.MaxValue)
         {
             pc.TargetFlags = 1;
             var doc = new HandDocument();

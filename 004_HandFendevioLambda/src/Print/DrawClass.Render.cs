@@ -461,7 +461,7 @@ namespace Hand.Fendevio.Lambda.Print
       }
     }
 
-    /// <summary>文字の送り widths_ で、1行 width_ までに折り返した行</summary>
+    /// <summary>文字の送り widths_ で、1行 width_ までに折り返した行（折り返した所の空白ひとつは行頭に置かない）</summary>
     private static List<string> Wrap(string text_, float[] widths_, float width_)
     {
       List<string> lines = new List<string>();
@@ -474,6 +474,11 @@ namespace Hand.Fendevio.Lambda.Print
           lines.Add(text_.Substring(start, i - start));
           start = i;
           used = 0;
+          if (char.IsWhiteSpace(text_[i]) && i + 1 < text_.Length)
+          {
+            start = i + 1;
+            continue;
+          }
         }
         used += widths_[i];
       }

@@ -35,6 +35,23 @@ namespace Hotei.Tests.Print
         static string Text(OutRecClass o) => string.Join("/", o.Text);
 
         /// <summary>
+        /// 一行の値か fit が折り返した行のうち、エンジンと同じ送り（大きさ 100 で測った送り × 文字の大きさ × 横倍率）で欄の幅を越える行のある項目、
+        /// または fit の行（1.1 em ずつ）が欄の高さを越える項目（ComputedItemsPrintTests.Overflowing はミリの大きさで測り、送りが 1 mm ほど大きく出る）
+        /// </summary>
+        static IEnumerable<string> Outside(List<OutRecClass> drawn)
+        {
+            using (var bmp = new Bitmap(10, 10))
+            using (var g = Graphics.FromImage(bmp))
+                foreach (var o in drawn.Where(o => o.Range.Width > 0 && (o.Text.Length > 1 || o.Text[0].IndexOf('\n') < 0)))
+                    using (var font = new Font(o.Font.FontFamily, 100f, o.Font.Style, GraphicsUnit.World))
+                    {
+                        float wide = o.Text.Max(t => g.MeasureString(t, font, new PointF(0, 0), StringFormat.GenericTypographic).Width) / 100f * o.Font.Size * o.Stretch;
+                        float high = o.Text.Length * o.Font.Size * (o.Text.Length > 1 ? 1.1f : 1f);
+                        if (wide > o.Range.Width + 0.01f || high > o.Range.Height + 0.01f) yield return Text(o) + " " + wide + " x " + high + " mm in " + o.Range;
+                    }
+        }
+
+        /// <summary>
         /// 所得金額調整控除額 110,000 と配偶者・扶養親族の氏名を入れた二人を 2名分（GENHYO_14・GENHYO_16・GENHYO_16_H）で印刷すると、
         /// どちらの人の欄にもその人の控除額と氏名が出る。法定調書のPDF出力（GENHYO_15_PDF）も同じ。
         /// </summary>
@@ -161,8 +178,8 @@ namespace Hotei.Tests.Print
 
         /// <summary>
         /// 画面が受ける最も長い氏名・住所（全角で 社員の氏名・フリガナ・扶養親族の氏名 40 バイト、住所 100、支払者の名称 80、所在地 120）は、印刷クラスが大きさを決めない長さでも
-        /// 源泉徴収票の各レイアウトの欄に収まる。A5 の源泉徴収票（GENHYO_18）を CUPS の PDF に印刷すると、100 バイトの住所は全角でも数字でも一行のまま欄（42～138 mm）の中にある（2.6 では 172 mm まで、用紙の外に出た。
-        /// Mono の印刷が文字を 1 ミリずつ送っていたときは、数字 100 字が 142 mm まで出た）。
+        /// 源泉徴収票の各レイアウトの欄に収まる（fit の欄は狭め、折り返して）。A5 の源泉徴収票（GENHYO_18）を CUPS の PDF に印刷すると、100 バイトの住所は全角でも数字でも一行のまま欄（42～137.5 mm）の中にある
+        /// （fit のない 2.6 では 172 mm まで、用紙の外に出た。Mono の印刷が文字を 1 ミリずつ送っていたときは、数字 100 字が 142 mm まで出た）。
         /// </summary>
         [Fact]
         public void LongestNamesAndAddressesStayInTheirBoxes()
@@ -176,7 +193,7 @@ namespace Hotei.Tests.Print
                 foreach (var c in new[] { "C1194", "C1198", "C1202", "C1206", "C1210", "C1214", "C1218", "C1222", "C1226" }) r[c] = full(20);
             string[] ids = { "GENHYO_14", "GENHYO_15", "GENHYO_16", "GENHYO_16_H", "GENHYO_14_H", "GENHYO_15_H", "GENHYO_20", "GENHYO_17_C", "GENHYO_18", "GENHYO_19", "GENHYO_15_PDF" };
             for (int i = 0; i < ids.Length; i++)     // 2名分は二人、ほかは一人
-                Assert.Empty(ComputedItemsPrintTests.Overflowing((i < 10 ? Printed(ids[i], d, true, i < 4, false) : Printed(ids[i], d)).Where(o => o.FieldName.ToString() != "").ToList()));
+                Assert.Empty(Outside((i < 10 ? Printed(ids[i], d, true, i < 4, false) : Printed(ids[i], d)).Where(o => o.FieldName.ToString() != "").ToList()));
 
             foreach (string address in new[] { full(50), string.Concat(Enumerable.Repeat("1234567890", 10)) })
             {
@@ -189,7 +206,31 @@ namespace Hotei.Tests.Print
                 string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
                 var line = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 40 && address.Contains(w.t)).ToList();
                 string seen = string.Join(" ", line.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
-                Assert.True(line.Count == 1 && line[0].t == address && line[0].x0 > 41.5f && line[0].x1 <= 138, seen);
+                Assert.True(line.Count == 1 && line[0].t == address && line[0].x0 > 41.5f && line[0].x1 <= 137.5f, seen);
+            }
+        }
+
+        /// <summary>
+        /// 印刷クラスが長さで決める大きさは、その大きさのまま欄の中に出る: 2名分の源泉徴収票・個人別明細書（GENHYO_14・GENHYO_16・GENHYO_16_H）の二人とも、
+        /// 24 バイトの氏名と扶養親族の氏名は 2.4 × 1.25（36 mm。氏名の欄は 33 mm、扶養親族の欄は 27 mm・30.5 mm だった）、A5 の源泉徴収票（GENHYO_18）の
+        /// 70 バイトの支払者の住所は 3（105 mm。欄は 100.5 mm だった）。大きさを決めない 20 バイトのフリガナ・住所・提出市町村は 1.5 × 0.8 以上で出る（提出市町村は 1.4 だった）。
+        /// </summary>
+        [Fact]
+        public void ClassSizedNamesKeepTheirSizeInsideTheirBoxes()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            string name = "山田山田山田山田山田山田", other = "ABCDEFGHIJKLMNOPQRST";
+            d["X_TYOSYUGIMUSYAADR"].S = string.Concat(Enumerable.Repeat("東京都千代田区丸の内", 4)).Substring(0, 35);
+            foreach (DataRow r in d.T.Tables["KSYAIN1"].Rows) { r["C14"] = name; r["C13"] = r["C18"] = r["C19"] = other; }
+            foreach (DataRow r in d.T.Tables["KOBETU6"].Rows)
+                foreach (var c in new[] { "C1194", "C1198", "C1202", "C1206", "C1210", "C1214", "C1218", "C1222", "C1226" }) r[c] = name;
+            foreach (var id in new[] { "GENHYO_14", "GENHYO_16", "GENHYO_16_H", "GENHYO_18" })
+            {
+                var drawn = Printed(id, d, true, id != "GENHYO_18", false).Where(o => o.FieldName.ToString() != "").ToList();
+                Assert.Empty(Outside(drawn));
+                Assert.Equal(id == "GENHYO_18" ? 10 : 20, drawn.Count(o => Text(o) == name && o.Font.Size == 2.4f && o.Stretch == 1.25f));
+                Assert.Equal(id == "GENHYO_18" ? 1 : 2, drawn.Count(o => o.FieldName.ToString() == "X_TYOSYUGIMUSYAADR" && o.Font.Size == 3f && o.Stretch == 1f));
+                Assert.All(drawn.Where(o => Text(o) == other), o => Assert.True(o.Font.Size >= 1.5f && o.Stretch >= 0.8f, id + " " + o));
             }
         }
     }

@@ -12,7 +12,10 @@ using Xunit;
 
 namespace Hotei.Tests.Print
 {
-    /// <summary>帳票に内部の番号・つながり（社員・市町村・受給者の内部番号）や生の 0/1 を印字しない。年分 7 以前の退職所得の源泉徴収票の PDF 出力は摘要を印字する。</summary>
+    /// <summary>
+    /// 帳票に内部の番号・つながり（社員・市町村・受給者の内部番号）や生の 0/1 を印字しない。年分 7 以前の退職所得の源泉徴収票の PDF 出力は摘要を印字する。
+    /// 印刷クラスが大きさを決める氏名はその大きさで欄に収まり、決めない住所は短いものを読める大きさで印字する。
+    /// </summary>
     public class InternalItemsAndRemarksTests
     {
         /// <summary>
@@ -63,6 +66,42 @@ namespace Hotei.Tests.Print
             r["C19"] = "山田　太郎"; r["C80"] = "TEKIYO TAISYK 2";
             var drawn = string.Join("|", ReportPrintTests.Preview("TAISYK_5", d));
             Assert.Contains("|摘要|TEKIYO TAISYK 2|支払者|", drawn);
+        }
+
+        /// <summary>
+        /// 給与・賞与の明細（KMESAI）: PrintKMESAI が 17～24 バイトの氏名にする 2 mm の 1.5 倍は、全角 12 字で 36 mm、半角 22 字で 33 mm。
+        /// 氏名の欄（前は 28～62 mm の 34 mm で、総支給金額の欄に出た）はその大きさのまま収め、社員No. と総支給金額の欄に重ならない。
+        /// </summary>
+        [Fact]
+        public void MonthlyDetailPrintsTheNamesItsClassSizesInsideTheNameBox()
+        {
+            foreach (string name in new[] { "勘解由小路五十嵐左衛門尉", "ABCDEFGHIJKSHINNOSUKE1" })
+            {
+                var d = ReportPrintTests.NewData();
+                var r = ReportPrintTests.Row(d, "KMESAI1");
+                r["C11"] = "1234567890"; r["C14"] = name;
+                var drawn = WithholdingSlipLayoutTests.Printed("KMESAI", d);
+                var item = drawn.First(o => o.FieldName.ToString() == "KMESAI_D_1_C14");
+                var no = drawn.First(o => o.FieldName.ToString() == "KMESAI_D_1_C11");
+                Assert.True(item.Font.Size == 2f && item.Stretch == 1.5f && item.Range.Left >= no.Range.Right && item.Range.Right <= 63f, item.ToString());
+                Assert.Empty(ComputedItemsPrintTests.Overflowing(new List<OutRecClass> { item }));
+            }
+        }
+
+        /// <summary>
+        /// 退職所得の源泉徴収票一覧表（TAISRN_1）の住所は、最長の 100 バイトのために 1 mm の 0.44 倍にしていたので短い住所も読めなかった。
+        /// 20 バイトの住所は 1.5 mm 以上、横倍率 0.8 以上の1行で欄（28.4 mm）に印字する（最長は fit が欄に収める）。
+        /// </summary>
+        [Fact]
+        public void RetirementListPrintsAShortAddressLegibly()
+        {
+            var d = ReportPrintTests.NewData();
+            d["X_NENBUN"].I = 8;
+            var r = ReportPrintTests.Row(d, "TAISYK1");
+            r["C16"] = "札幌市中央区北一条西"; r["C31"] = 1000000m;
+            var item = WithholdingSlipLayoutTests.Printed("TAISRN_1", d).Single(o => o.FieldName.ToString() == "TAISYK_D_1_C16");
+            Assert.True(item.Font.Size >= 1.5f && item.Stretch >= 0.8f && item.Text.Length == 1, item.ToString());
+            Assert.Empty(ComputedItemsPrintTests.Overflowing(new List<OutRecClass> { item }));
         }
     }
 }

@@ -162,5 +162,41 @@ namespace Hotei.Tests.Print
                 Assert.Equal(kind == "0" ? " Black" : "1 Red", printed.Single());
             }
         }
+
+        /// <summary>
+        /// 非居住者等の不動産の使用料等の一覧表（HKSIRN、fit）: 'JEAN DUPONT' の氏名は 1.5 mm 以上の字、横倍率 0.8 以上で出て（前は 1 mm の 0.94 倍）、
+        /// 画面の最長の 100 バイトの住所は CUPS の PDF で住所の欄（37.6～86.4 mm、37～49 mm の行）に何行かで収まる。
+        /// </summary>
+        [Fact]
+        public void ListPrintsShortNamesLegiblyAndTheLongestAddressInsideItsColumn()
+        {
+            var d = NewData();
+            var r = Row(d, "HIFUDO1");
+            r["C15"] = "JEAN DUPONT";
+            r["C14"] = string.Concat(Enumerable.Repeat("ZQXJKVWYBG", 10));
+            var name = WithholdingSlipLayoutTests.Printed("HKSIRN", d).Single(o => o.FieldName.ToString() == "HIFUDO_D_1_C15");
+            Assert.True(name.Font.Size >= 1.5f && name.Stretch >= 0.8f && name.Text.Length == 1, name.ToString());
+            CorrectionMarksAndTotalsTests.PrintsInside(Load("HKSIRN", d), (string)r["C14"], 37.6f, 86.4f, 37f, 49f);
+        }
+
+        /// <summary>
+        /// 印刷クラスが長さで決める大きさは枠に収まる: 納付書（NHAITO）の所在地は 48 バイトまで 3.4（83 mm の欄、前は 62 mm に 81.6 mm）、
+        /// 合計表（GHOTEI）の税理士氏名は事務所名がなく肩書があるとき 40 バイトまで 3.5 で x 130 から（70 mm の欄、前は 40 mm）。
+        /// </summary>
+        [Fact]
+        public void SizesTheClassesGiveStayInsideTheirBoxes()
+        {
+            var d = NewData();
+            d["X_TYOSYUGIMUSYAADR"].S = "東京都千代田区丸の内一丁目二番三号丸の内中央ビル";
+            d["X_ZEIRISHIKBN"].I = 1;
+            d["X_ZEIRISHIKATAGAKI"].S = "税理士";
+            d["X_ZEIRISHINM"].S = "12345678901234567890123456789012345678AB";
+            foreach (var x in new[] { Tuple.Create("NHAITO", "X_TYOSYUGIMUSYAADR", 3.4f), Tuple.Create("GHOTEI", "X_ZEIRISHINM", 3.5f) })
+            {
+                var drawn = WithholdingSlipLayoutTests.Printed(x.Item1, d).Where(o => o.FieldName.ToString() == x.Item2).ToList();
+                Assert.True(drawn.Count == 1 && drawn[0].Font.Size == x.Item3, x.Item1 + " " + string.Join(" ", drawn));
+                Assert.Empty(ComputedItemsPrintTests.Overflowing(drawn));
+            }
+        }
     }
 }

@@ -496,8 +496,8 @@ namespace Hand.Fendevio.Lambda.Print
     private const float MinFitFont = 1f;
 
     /// <summary>
-    /// fit の項目: 1行の値がその書体・横倍率（レイアウトか印刷クラスの値）で枠の幅に収まらないとき、横倍率を MinFitStretch まで、
-    /// 次に文字を 0.1 ミリずつ小さくし、枠の高さに LineStep で入る行数まで折り返して、いちばん大きな文字で収める。
+    /// fit の項目: 1行の値がその書体・横倍率（レイアウトか印刷クラスの値）で枠の幅に収まらないとき、枠の高さに LineStep で入る行数まで
+    /// 折り返し、それでも入らなければ横倍率を MinFitStretch まで、次に文字を 0.1 ミリずつ小さくして、いちばん大きな文字で収める。
     /// MinFitFont・MinFitStretch でも収まらない値は、MinFitFont で高さに入る行数のまま横倍率を下げる。
     /// </summary>
     private static void FitText(Graphics g_, OutRecClass item_)
@@ -527,7 +527,7 @@ namespace Hand.Fendevio.Lambda.Print
       {
         return;
       }
-      int maxTenth = (int)Math.Round(font.Size * 10);
+      int maxTenth = (int)Math.Ceiling(font.Size * 10 - 0.001f);
       int minTenth = (int)Math.Round(Math.Min(MinFitFont, font.Size) * 10);
       int maxPercent = (int)Math.Floor(maxStretch * 100 + 0.001f);
       int minPercent = (int)Math.Round(Math.Min(MinFitStretch, maxStretch) * 100);
@@ -535,20 +535,13 @@ namespace Hand.Fendevio.Lambda.Print
       {
         float size = Math.Min(tenth / 10f, font.Size);
         int maxLines = Math.Max(1, (int)Math.Floor(item_.Range.Height / (size * LineStep) + 0.001f));
-        for (int n = 1; n <= maxLines; n++)
+        for (int percent = maxPercent; percent >= minPercent; percent--)
         {
-          if (Wrap(text, em, width / (size * minPercent / 100f)).Count > n)
+          List<string> lines = Wrap(text, em, width / (size * percent / 100f));
+          if (lines.Count <= maxLines)
           {
-            continue;
-          }
-          for (int percent = maxPercent; percent >= minPercent; percent--)
-          {
-            List<string> lines = Wrap(text, em, width / (size * percent / 100f));
-            if (lines.Count <= n)
-            {
-              SetFitted(item_, size, percent, lines, paren);
-              return;
-            }
+            SetFitted(item_, size, percent, lines, paren);
+            return;
           }
         }
       }

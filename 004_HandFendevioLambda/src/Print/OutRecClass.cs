@@ -16,7 +16,7 @@ namespace Hand.Fendevio.Lambda.Print
   ///   size w,h / repeat n / rotate n / pos x,y;x,y... / pen 太さ[,線種] / angle x,y,w,h
   /// フラグ: cond 条件あり / nodata 実体なし / first 最初頁のみ / last 最終頁のみ / zeimu 税務署印字項目 / paren 丸括弧 /
   ///   zero ゼロ印刷 / calc 繰り返しで要素３を進める計算項目（field の後に書く） / minus / brush / ocr / movev / edge / vert / noprint /
-  ///   fit 枠に収める（font・stretch を上限に、収まらない1行の値だけ横倍率・文字・行数を要るだけ変える）
+  ///   fit 枠に収める（font・stretch を上限に、収まらない1行の値だけ行数・横倍率・文字を要るだけ変える）
   /// target を書かない行は提出用・控用の両方（5）。
   /// </summary>
   public class OutRecClass

@@ -111,6 +111,57 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
+        /// 名前の欄: PrintSHUYOU が大きさを決める長さの上限（24 バイト）の氏名は、社員（3.5）・世帯主（2.5 x 1.12）・配偶者と控除対象扶養親族（2.5 x 1.24）とも、
+        /// 40 字の支払者の名称（2.9）も、その大きさで欄の幅に収まり（1 バイト 0.5 字）、大きさの決まらない 20 バイトのフリガナは 1.5 mm 以上、横倍率 0.8 以上で出る
+        /// （前は社員の氏名 42 mm が 22 mm の欄、扶養親族 37.2 mm が 30 mm、名称 116 mm が 95 mm を越え、フリガナは 1.1 mm だった）。SHUYOU と SHUYOU_2。
+        /// </summary>
+        [Fact]
+        public void NamesPrintInsideTheirBoxesAtTheSizesTheClassGives()
+        {
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            int saved = option.Anatanoshimei, nenbun = option.Nenbun;
+            try
+            {
+                option.Anatanoshimei = (int)HoteiUtility.Enum_PrintOption_AnatanoshimeiOn.Toki;
+                option.Nenbun = 0;
+                foreach (int year in new[] { 8, 7 })
+                {
+                    var d = Family(year);
+                    d["X_TYOSYUGIMUSYANM"].S = string.Concat(Enumerable.Repeat("勘解由小路", 8));
+                    d.T.Tables["KSYAIN1"].Select("", "VIEWIDX")[0]["C14"] = "MAXIMILIANWOLFGANGABCDEF";
+                    var a = d.T.Tables["KOBETU2"].Select("", "VIEWIDX")[0];
+                    a["C407"] = a["C421"] = a["C441"] = "勘解由小路五十嵐左衛門之";
+                    a["C1523"] = "ｶﾃﾞﾉｺｳｼﾞｲｶﾞﾗｼｻｴﾓﾝﾉｼ";
+                    var drawn = WithholdingSlipLayoutTests.Printed("SHUYOU", d, true, false, false);
+                    var over = drawn.Where(o => o.Code == DrawCode.TEXT && o.Text.Any(t => HoteiUtility.GetStringByteSize(t) * 0.5f * o.Font.Size * (o.Stretch > 0 ? o.Stretch : 1f) > o.Range.Width + 0.01f));
+                    Assert.True(!over.Any(), year + ": " + string.Join(" | ", over.Select(o => string.Join("/", o.Text) + " " + o.Font.Size + " x " + o.Stretch + " in " + o.Range)));
+                    var kana = drawn.Single(o => o.FieldName.ToString() == "KOBETU_D_3_C1523");
+                    Assert.True(kana.Font.Size >= 1.5f && kana.Stretch >= 0.8f && kana.Text.Length == 1, year + ": " + kana);
+                }
+            }
+            finally
+            {
+                option.Anatanoshimei = saved;
+                option.Nenbun = nenbun;
+            }
+        }
+
+        /// <summary>
+        /// 控除対象扶養親族の住所又は居所（CUPS の PDF）: PrintSHUYOU が 48 バイトずつの行に分ける 100 バイトの住所は 3 行とも印字され、どの行も欄（49.5～147.5 mm）の内、
+        /// その人の行（115.4～122.2 mm。2 mm の字の上端が 120.2 mm まで）に出る（前は 3.2 mm の欄から 7 mm 上の見出しの住所又は居所に 2 行だけが重なり、3 行目は出なかった）。
+        /// </summary>
+        [Fact]
+        public void DependantsLongestAddressPrintsItsThreeLinesInsideItsRow()
+        {
+            string address = string.Concat(Enumerable.Repeat("ZQXJKVWYBG", 10));
+            var d = Family(8);
+            d.T.Tables["KOBETU2"].Select("", "VIEWIDX")[0]["C453"] = address;
+            var pc = ReportPrintTests.Load("SHUYOU", d);
+            pc.SetSelectedItems(new[] { true, false, false });
+            CorrectionMarksAndTotalsTests.PrintsInside(pc, address, 49.5f, 147.5f, 115.4f, 120.2f);
+        }
+
+        /// <summary>
         /// 申告書の年分: データの年分 では 年分 8 と退職手当等の欄（C19xx）を印字し、データの翌年分 では 年分 9 を印字して退職手当等の欄は印字しない。
         /// </summary>
         [Fact]

@@ -148,13 +148,14 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
-        /// 不動産の使用料等の支払調書（SIYORY、CUPS の PDF）とその法定調書のPDF出力（SIYORY_2）: 90 バイトのあっせんをした者の住所は、PrintSIYORY が 48 バイトずつに分けて
-        /// 二行になり、その欄（76～196 mm、高さ 177～183.5 mm）に収まる（cond がないと一行のまま、調書では 211 mm まで、PDF出力では 196.6 mm まで出て枠の右の線を越えた）。
+        /// 不動産の使用料等の支払調書（SIYORY、CUPS の PDF）とその法定調書のPDF出力（SIYORY_2）: 画面の最長の 100 バイトのあっせんをした者の住所は、PrintSIYORY が 48 バイトずつに分けて
+        /// 三行になり、その欄（76～196 mm、高さ 177～188.5 mm）に収まる（cond がないと一行のまま、調書では 211 mm まで、PDF出力では 196.6 mm まで出て枠の右の線を越えた。
+        /// 欄の高さが 6.5 mm（177～183.5 mm）のときは、調書で三行が 175.8～184.7 mm に出て欄の上下を越えた）。
         /// </summary>
         [Fact]
-        public void RentSlipBrokerAddressPrintsInTwoLinesInsideItsBox()
+        public void RentSlipBrokerAddressPrintsInThreeLinesInsideItsBox()
         {
-            const string address = "東京都千代田区丸の内一丁目二番三号丸の内中央ビルディング十五階株式会社仲介商事本社事務所内";
+            const string address = "東京都千代田区丸の内一丁目二番三号丸の内中央ビルディング十五階株式会社仲介商事本社事務所内東側五号室";
             var d = ReportPrintTests.NewData();
             ReportPrintTests.Row(d, "SIYORY1")["C81"] = address;
             string pdf = System.IO.Path.GetTempFileName();
@@ -176,9 +177,52 @@ namespace Hotei.Tests.Print
                     .Select(m => new { x0 = float.Parse(m.Groups[1].Value) * 25.4f / 72, y0 = float.Parse(m.Groups[2].Value) * 25.4f / 72, x1 = float.Parse(m.Groups[3].Value) * 25.4f / 72, y1 = float.Parse(m.Groups[4].Value) * 25.4f / 72, t = m.Groups[5].Value })
                     .Where(w => address.Contains(w.t) && w.x0 > 75).ToList();
                 string seen = string.Join(" ", lines.Select(w => w.t + "@" + w.x0 + "-" + w.x1 + "," + w.y0 + "-" + w.y1));
-                Assert.True(lines.Count == 2 && string.Concat(lines.Select(w => w.t)) == address, seen);
-                Assert.True(lines.All(w => w.x1 <= 196 && (w.y0 + w.y1) / 2 > 177 && (w.y0 + w.y1) / 2 < 183.5f), seen);
+                Assert.True(lines.Count == 3 && string.Concat(lines.Select(w => w.t)) == address, seen);
+                Assert.True(lines.All(w => w.x1 <= 196 && w.y0 >= 177 - Touch && w.y1 <= 188.5f + Touch), seen);
             }
+        }
+
+        /// <summary>
+        /// 印刷クラスが大きさを決める氏名・住所は、その大きさのまま欄に収まる: 譲受けの支払調書（YZRIUK）の2～4枚目の 40 バイトの氏名（2.3 の 1.2 倍、55.2 mm）と 70 バイトの住所
+        /// （2.6 の 1.1 倍、100.1 mm）は 138 mm の欄に、あっせん手数料の支払調書（ASSENN）の 60 バイトの氏名（82.8 mm）と住所（3.0、90 mm）は 93 mm の欄に、
+        /// 配当の一人別一覧表（HITORN_1）の 64 バイトの住所（1.63 の 1.84 倍、96 mm）は 106.8 mm の欄に（前はそれぞれ 43 mm、62 mm、62.8 mm の欄を越えた）。
+        /// </summary>
+        [Fact]
+        public void ClassSizedNamesAndAddressesStayInTheirBoxes()
+        {
+            foreach (var f in new[] { new[] { "YZRIUK", "YZRIUK1", "40", "70" }, new[] { "ASSENN", "ASSENN1", "60", "60" }, new[] { "HITORN_1", "HAITOU1", "60", "64" } })
+            {
+                var d = ReportPrintTests.NewData();
+                var r = ReportPrintTests.Row(d, f[1]);
+                r["C15"] = string.Concat(Enumerable.Repeat("ABCDEFGHIJ", 6)).Substring(0, int.Parse(f[2]));
+                r["C14"] = string.Concat(Enumerable.Repeat("東京都千代田区丸の内一丁目二番三号", 3)).Substring(0, int.Parse(f[3]) / 2);
+                var drawn = Drawn(f[0], d).Where(o => o.FieldName.要素３ == "14" || o.FieldName.要素３ == "15").ToList();
+                Assert.True(drawn.Count >= 2 && !Overflowing(drawn).Any(), f[0] + ": " + string.Join("; ", Overflowing(drawn)));
+            }
+        }
+
+        /// <summary>
+        /// 印刷クラスが大きさを決めない名前・所在地の欄（fit）: 20 バイトの値は 1.5 mm 以上の字、横倍率 0.8 以上の一行で出る（前は譲受けの物件の所在地 1 mm の 0.37 倍、
+        /// あっせん手数料の物件の所在地 1 mm の 0.57 倍と支払者の名称 1.2 mm、配当の一人別一覧表の氏名 1.1 mm）。譲受けの支払調書を CUPS の PDF に印刷すると、
+        /// 画面の最長の 100 バイトの物件の所在地はその欄（47.93～72.16 mm、32～38 mm の行）に収まる。
+        /// </summary>
+        [Fact]
+        public void UnsizedNamesPrintShortValuesLegiblyAndTheLongestInsideTheirBoxes()
+        {
+            const string twenty = "YOKOHAMA NAKA 5-5-55";
+            var d = ReportPrintTests.NewData();
+            d["X_TYOSYUGIMUSYANM"].S = twenty;
+            ReportPrintTests.Row(d, "YZRIUK1")["C22"] = twenty;
+            ReportPrintTests.Row(d, "ASSENN1")["C42"] = twenty;
+            ReportPrintTests.Row(d, "HAITOU1")["C15"] = twenty;
+            var items = new[] { "YZRIUK", "ASSENN", "HITORN_1" }.SelectMany(id => Drawn(id, d))
+                .Where(o => new[] { "YZRIUK_D_1_C22", "ASSENN_D_1_C42", "HAITOU_D_1_C15", "X_TYOSYUGIMUSYANM" }.Contains(o.FieldName.ToString()) && o.Text[0] == twenty).ToList();
+            Assert.True(items.Count >= 4 && items.All(o => o.Font.Size >= 1.5f && o.Stretch >= 0.8f && o.Text.Length == 1), string.Join("; ", items));
+            string address = string.Concat(Enumerable.Repeat("ZQXJKVWYBG", 10));
+            d.T.Tables["YZRIUK1"].Rows[0]["C22"] = address;
+            var pc = ReportPrintTests.Load("YZRIUK", d);
+            pc.SetSelectedItems(1);
+            CorrectionMarksAndTotalsTests.PrintsInside(pc, address, 47.93f, 72.16f, 32f, 38f);
         }
 
         /// <summary>

@@ -16,20 +16,21 @@ namespace Hotei.Tests.Print
         /// <summary>描いた文字を「|」でつないだもの</summary>
         static string Joined(List<OutRecClass> drawn) => "|" + string.Join("|", drawn.Select(o => string.Join("/", o.Text))) + "|";
 
-        /// <summary>一行の文字（NUMBER の「-」を含む）がエンジンと同じ書体・横倍率で描いて欄の幅に収まらない項目</summary>
+        /// <summary>
+        /// 一行の文字（NUMBER の「-」を含む）か fit が折り返した行のうち、エンジンと同じ書体・横倍率の送り（大きさ 100 で測り、文字の大きさに直す。
+        /// ミリの大きさのまま測ると送りが 1 mm ほど大きく出る）で欄の幅を越える行のある項目、または行（1.1 em ずつ）が欄の高さを越える項目
+        /// </summary>
         internal static IEnumerable<string> Overflowing(List<OutRecClass> drawn)
         {
             using (var bmp = new Bitmap(10, 10))
             using (var g = Graphics.FromImage(bmp))
-            {
-                g.ScaleTransform(600 / 25.4f, 600 / 25.4f);
-                foreach (var o in drawn.Where(o => o.Text.Length == 1 && o.Text[0].IndexOf('\n') < 0 && o.Range.Width > 0))
-                    using (var font = new Font(o.Font.FontFamily, o.Font.Size, o.Font.Style, GraphicsUnit.World))
+                foreach (var o in drawn.Where(o => o.Range.Width > 0 && (o.Text.Length > 1 || o.Text[0].IndexOf('\n') < 0)))
+                    using (var font = new Font(o.Font.FontFamily, 100f, o.Font.Style, GraphicsUnit.World))
                     {
-                        float w = g.MeasureString((o.IsMinus ? "-" : "") + o.Text[0], font, new PointF(0, 0), StringFormat.GenericTypographic).Width * (o.Stretch > 0 ? o.Stretch : 1f);
-                        if (w > o.Range.Width) yield return o.Text[0] + " " + w + " mm in " + o.Range;
+                        float wide = o.Text.Max(t => g.MeasureString((o.IsMinus ? "-" : "") + t, font, new PointF(0, 0), StringFormat.GenericTypographic).Width) / 100f * o.Font.Size * (o.Stretch > 0 ? o.Stretch : 1f);
+                        float high = o.Text.Length > 1 ? o.Text.Length * o.Font.Size * 1.1f : 0;
+                        if (wide > o.Range.Width + 0.01f || high > o.Range.Height + 0.01f) yield return string.Join("/", o.Text) + " " + wide + " x " + high + " mm in " + o.Range;
                     }
-            }
         }
 
         /// <summary>pdftotext -bbox の語（左端・上端・右端はミリ）</summary>

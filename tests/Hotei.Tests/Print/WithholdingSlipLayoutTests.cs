@@ -35,23 +35,6 @@ namespace Hotei.Tests.Print
         static string Text(OutRecClass o) => string.Join("/", o.Text);
 
         /// <summary>
-        /// 一行の値か fit が折り返した行のうち、エンジンと同じ送り（大きさ 100 で測った送り × 文字の大きさ × 横倍率）で欄の幅を越える行のある項目、
-        /// または fit の行（1.1 em ずつ）が欄の高さを越える項目（ComputedItemsPrintTests.Overflowing はミリの大きさで測り、送りが 1 mm ほど大きく出る）
-        /// </summary>
-        static IEnumerable<string> Outside(List<OutRecClass> drawn)
-        {
-            using (var bmp = new Bitmap(10, 10))
-            using (var g = Graphics.FromImage(bmp))
-                foreach (var o in drawn.Where(o => o.Range.Width > 0 && (o.Text.Length > 1 || o.Text[0].IndexOf('\n') < 0)))
-                    using (var font = new Font(o.Font.FontFamily, 100f, o.Font.Style, GraphicsUnit.World))
-                    {
-                        float wide = o.Text.Max(t => g.MeasureString(t, font, new PointF(0, 0), StringFormat.GenericTypographic).Width) / 100f * o.Font.Size * o.Stretch;
-                        float high = o.Text.Length * o.Font.Size * (o.Text.Length > 1 ? 1.1f : 1f);
-                        if (wide > o.Range.Width + 0.01f || high > o.Range.Height + 0.01f) yield return Text(o) + " " + wide + " x " + high + " mm in " + o.Range;
-                    }
-        }
-
-        /// <summary>
         /// 所得金額調整控除額 110,000 と配偶者・扶養親族の氏名を入れた二人を 2名分（GENHYO_14・GENHYO_16・GENHYO_16_H）で印刷すると、
         /// どちらの人の欄にもその人の控除額と氏名が出る。法定調書のPDF出力（GENHYO_15_PDF）も同じ。
         /// </summary>
@@ -193,7 +176,7 @@ namespace Hotei.Tests.Print
                 foreach (var c in new[] { "C1194", "C1198", "C1202", "C1206", "C1210", "C1214", "C1218", "C1222", "C1226" }) r[c] = full(20);
             string[] ids = { "GENHYO_14", "GENHYO_15", "GENHYO_16", "GENHYO_16_H", "GENHYO_14_H", "GENHYO_15_H", "GENHYO_20", "GENHYO_17_C", "GENHYO_18", "GENHYO_19", "GENHYO_15_PDF" };
             for (int i = 0; i < ids.Length; i++)     // 2名分は二人、ほかは一人
-                Assert.Empty(Outside((i < 10 ? Printed(ids[i], d, true, i < 4, false) : Printed(ids[i], d)).Where(o => o.FieldName.ToString() != "").ToList()));
+                Assert.Empty(ComputedItemsPrintTests.Overflowing((i < 10 ? Printed(ids[i], d, true, i < 4, false) : Printed(ids[i], d)).Where(o => o.FieldName.ToString() != "").ToList()));
 
             foreach (string address in new[] { full(50), string.Concat(Enumerable.Repeat("1234567890", 10)) })
             {
@@ -227,7 +210,7 @@ namespace Hotei.Tests.Print
             foreach (var id in new[] { "GENHYO_14", "GENHYO_16", "GENHYO_16_H", "GENHYO_18" })
             {
                 var drawn = Printed(id, d, true, id != "GENHYO_18", false).Where(o => o.FieldName.ToString() != "").ToList();
-                Assert.Empty(Outside(drawn));
+                Assert.Empty(ComputedItemsPrintTests.Overflowing(drawn));
                 Assert.Equal(id == "GENHYO_18" ? 10 : 20, drawn.Count(o => Text(o) == name && o.Font.Size == 2.4f && o.Stretch == 1.25f));
                 Assert.Equal(id == "GENHYO_18" ? 1 : 2, drawn.Count(o => o.FieldName.ToString() == "X_TYOSYUGIMUSYAADR" && o.Font.Size == 3f && o.Stretch == 1f));
                 Assert.All(drawn.Where(o => Text(o) == other), o => Assert.True(o.Font.Size >= 1.5f && o.Stretch >= 0.8f, id + " " + o));

@@ -147,6 +147,21 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
+        /// 他の所得者が控除を受ける扶養親族等（D欄）: 1人目と2人目の氏名がともに印字される（PrintSHUYOU.MakeFuyoKojoD が 30 列ずつ読む C1781・C1793 などが
+        /// KOBETU2 になく、2人目で例外になって D欄 は何も印字されなかった）。
+        /// </summary>
+        [Fact]
+        public void OtherEarnersDependantsPrintInTheDBlock()
+        {
+            var d = Family(8);
+            var a = d.T.Tables["KOBETU2"].Select("", "VIEWIDX")[0];
+            a["C1742"] = "他所得　一郎"; a["C1772"] = "他所得　二郎";
+            var drawn = WithholdingSlipLayoutTests.Printed("SHUYOU", d, true, false, false).Select(o => string.Join("/", o.Text)).ToList();
+            Assert.Contains("他所得　一郎", drawn);
+            Assert.Contains("他所得　二郎", drawn);
+        }
+
+        /// <summary>
         /// 控除対象扶養親族の住所又は居所（CUPS の PDF）: PrintSHUYOU が 48 バイトずつの行に分ける 100 バイトの住所は 3 行とも印字され、どの行も欄（49.5～147.5 mm）の内、
         /// その人の行（115.4～122.2 mm。2 mm の字の上端が 120.2 mm まで）に出る（前は 3.2 mm の欄から 7 mm 上の見出しの住所又は居所に 2 行だけが重なり、3 行目は出なかった）。
         /// </summary>

@@ -103,5 +103,29 @@ namespace Hotei.Tests.Print
             Assert.True(item.Font.Size >= 1.5f && item.Stretch >= 0.8f && item.Text.Length == 1, item.ToString());
             Assert.Empty(ComputedItemsPrintTests.Overflowing(new List<OutRecClass> { item }));
         }
+
+        /// <summary>
+        /// 退職所得の源泉徴収票（1枚に4名、TAISYK_3/4/7/8）: PrintTAISYK が 55～66 バイトの住所（C16・C17）にする 2.6 × 1.15 は 66 バイトで 98.7 mm と票の幅（93 mm）より広いので、
+        /// その大きさのまま 2 行（5.72 mm）に折り返す（行は 5.3 mm だったので fit が 0.94 倍に狭めた）。支払者の所在地の 2.5（66 バイトで 82.5 mm）も欄（79.41 mm だった）に収まる。4 名の欄とも、全角でも半角でも。
+        /// </summary>
+        [Fact]
+        public void FourToAPageRetirementSlipsPrintTheAddressesAtTheClassSizesInsideTheirBoxes()
+        {
+            string full = "東京都千代田区丸の内一丁目二番三号丸の内中央ビル十二階一二三四五六", ascii = string.Concat(Enumerable.Repeat("1234567890ABCDEFGHIJ", 4)).Substring(0, 66);
+            foreach (var id in new[] { "TAISYK_3", "TAISYK_4", "TAISYK_7", "TAISYK_8" })
+            {
+                var d = ReportPrintTests.NewData();
+                d["X_NENBUN"].I = id == "TAISYK_3" || id == "TAISYK_4" ? 7 : 8;
+                var r = ReportPrintTests.Row(d, "TAISYK1");
+                r["C16"] = full; r["C17"] = ascii;
+                d["X_TYOSYUGIMUSYAADR"].S = ascii;
+                var drawn = WithholdingSlipLayoutTests.Printed(id, d)
+                    .Where(o => o.FieldName.要素３ == "16" || o.FieldName.要素３ == "17" || o.FieldName.ToString() == "X_TYOSYUGIMUSYAADR").ToList();
+                Assert.Equal(12, drawn.Count);
+                Assert.All(drawn, o => Assert.True(o.FieldName.ToString() == "X_TYOSYUGIMUSYAADR"
+                    ? o.Font.Size == 2.5f && o.Stretch == 1f && o.Text.Length == 1 : o.Font.Size == 2.6f && o.Stretch == 1.15f && o.Text.Length == 2, id + " " + o));
+                Assert.Empty(ComputedItemsPrintTests.Overflowing(drawn));
+            }
+        }
     }
 }

@@ -185,21 +185,25 @@ namespace Hotei.Tests.Print
 
         /// <summary>
         /// 印刷クラスが大きさを決める氏名・住所は、その大きさのまま欄に収まる: 譲受けの支払調書（YZRIUK）の2～4枚目の 40 バイトの氏名（2.3 の 1.2 倍、55.2 mm）と 70 バイトの住所
-        /// （2.6 の 1.1 倍、100.1 mm）は 138 mm の欄に、あっせん手数料の支払調書（ASSENN）の 60 バイトの氏名（82.8 mm）と住所（3.0、90 mm）は 93 mm の欄に、
-        /// 配当の一人別一覧表（HITORN_1）の 64 バイトの住所（1.63 の 1.84 倍、96 mm）は 106.8 mm の欄に（前はそれぞれ 43 mm、62 mm、62.8 mm の欄を越えた）。
+        /// （2.6 の 1.1 倍、100.1 mm）は 138 mm の欄に、あっせん手数料の支払調書（ASSENN）の 60 バイトの氏名（82.8 mm）は 93 mm の欄に、70 バイトの住所は全角でも ASCII でも
+        /// 4 面とも 2.6 の 1.1 倍のまま 93 x 6 mm の欄に2行で、配当の一人別一覧表（HITORN_1）の 64 バイトの住所（1.63 の 1.84 倍、96 mm）は 106.8 mm の欄に
+        /// （前はそれぞれ 43 mm、62 mm、62.8 mm の欄を越え、ASSENN の 70 バイトの住所は 5 mm の欄で 1 行に 1.02 倍まで狭められた）。
         /// </summary>
         [Fact]
         public void ClassSizedNamesAndAddressesStayInTheirBoxes()
         {
-            foreach (var f in new[] { new[] { "YZRIUK", "YZRIUK1", "40", "70" }, new[] { "ASSENN", "ASSENN1", "60", "60" }, new[] { "HITORN_1", "HAITOU1", "60", "64" } })
-            {
-                var d = ReportPrintTests.NewData();
-                var r = ReportPrintTests.Row(d, f[1]);
-                r["C15"] = string.Concat(Enumerable.Repeat("ABCDEFGHIJ", 6)).Substring(0, int.Parse(f[2]));
-                r["C14"] = string.Concat(Enumerable.Repeat("東京都千代田区丸の内一丁目二番三号", 3)).Substring(0, int.Parse(f[3]) / 2);
-                var drawn = Drawn(f[0], d).Where(o => o.FieldName.要素３ == "14" || o.FieldName.要素３ == "15").ToList();
-                Assert.True(drawn.Count >= 2 && !Overflowing(drawn).Any(), f[0] + ": " + string.Join("; ", Overflowing(drawn)));
-            }
+            foreach (var f in new[] { new[] { "YZRIUK", "YZRIUK1", "40", "70" }, new[] { "ASSENN", "ASSENN1", "60", "70" }, new[] { "HITORN_1", "HAITOU1", "60", "64" } })
+                foreach (var address in new[] { string.Concat(Enumerable.Repeat("東京都千代田区丸の内一丁目二番三号", 3)).Substring(0, int.Parse(f[3]) / 2), string.Concat(Enumerable.Repeat("1-2-3 MARUNOUCHI ", 5)).Substring(0, int.Parse(f[3])) })
+                {
+                    var d = ReportPrintTests.NewData();
+                    var r = ReportPrintTests.Row(d, f[1]);
+                    r["C15"] = string.Concat(Enumerable.Repeat("ABCDEFGHIJ", 6)).Substring(0, int.Parse(f[2]));
+                    r["C14"] = address;
+                    var drawn = Drawn(f[0], d).Where(o => o.FieldName.要素３ == "14" || o.FieldName.要素３ == "15").ToList();
+                    Assert.True(drawn.Count >= 2 && !Overflowing(drawn).Any(), f[0] + ": " + string.Join("; ", Overflowing(drawn)));
+                    Assert.True(f[0] != "ASSENN" || drawn.Count(o => o.FieldName.要素３ == "14" && o.Font.Size == 2.6f && System.Math.Abs(o.Stretch - 1.1f) < 0.001f && o.Text.Length == 2) == 4,
+                        string.Join("; ", drawn.Select(o => o.FieldName + " " + o.Font.Size + " x " + o.Stretch + " " + string.Join("/", o.Text))));
+                }
         }
 
         /// <summary>

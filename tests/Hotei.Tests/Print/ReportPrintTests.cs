@@ -745,5 +745,27 @@ namespace Hotei.Tests.Print
             Assert.DoesNotContain("今回の摘要", drawn);
             if (prevUnpaid != null) Assert.Contains("内", drawn);
         }
+
+        /// <summary>
+        /// 合計表の作成税理士: 事務所名を印字しないとき、PrintGHOTEI/GHAITO/GHFUDO/GHKYJU が 2.8 にする肩書（直接受任なし）と直接受任（肩書なし）は、
+        /// 画面の最大 40 バイト（全角・半角）でもその大きさのまま欄に収まり（肩書は 1 行、直接受任は 2 行）、税理士の欄どうし（x 230 の氏名も）重ならない。
+        /// </summary>
+        [Fact]
+        public void TaxAccountantsTitleAndDirectEngagementKeepTheClassesSizeInTheirBoxes()
+        {
+            foreach (var id in new[] { "GHOTEI", "GHAITO_90", "GHFUDO", "GHKYJU" })
+                foreach (var v in new[] { new string('税', 20), new string('W', 40) })
+                    foreach (var f in new[] { "X_ZEIRISHIKATAGAKI", "X_ZEIRISHITYOKUSETUZYUNIN" })
+                    {
+                        var d = NewData();
+                        d["X_ZEIRISHIKBN"].I = 1;
+                        d["X_ZEIRISHINM"].S = d[f].S = v;
+                        var drawn = WithholdingSlipLayoutTests.Printed(id, d).Where(o => o.FieldName.ToString().StartsWith("X_ZEIRISHI")).ToList();
+                        var item = drawn.Single(o => o.FieldName.ToString() == f);
+                        Assert.True(item.Font.Size == 2.8f && item.Stretch == 1f, id + " " + item);
+                        Assert.Empty(ComputedItemsPrintTests.Overflowing(drawn));
+                        Assert.DoesNotContain(drawn, a => drawn.Any(b => a != b && System.Drawing.RectangleF.Inflate(a.Range, -0.01f, -0.01f).IntersectsWith(b.Range)));
+                    }
+        }
     }
 }

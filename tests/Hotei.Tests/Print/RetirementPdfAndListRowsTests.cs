@@ -152,5 +152,36 @@ namespace Hotei.Tests.Print
                 Assert.True(item.Font.Size * item.Stretch * address.Length <= item.Range.Width, form + ": " + item.Font.Size + " x " + item.Stretch);
             }
         }
+
+        /// <summary>
+        /// 印字クラスが決める大きさで枠に収まる: 社員一覧（KSYAIN/_1/_2/_3）の16バイトの役職名（PrintKSYAIN の 3.2×1.1 / 2.9×1.15）と、
+        /// 前回提出分の非居住者の支払調書（HIKYJU_1/HIFUDO_1）の100バイトの摘要（48バイトずつ3行、2.8）。どちらも隣の項目に重ならない。
+        /// </summary>
+        [Fact]
+        public void ClassSizedTitleAndSplitRemarksStayInsideTheirBoxes()
+        {
+            var bad = new List<string>();
+            foreach (bool ascii in new[] { false, true })
+            {
+                var cases = new List<(string id, string table, string field, string value, string next)>();
+                foreach (var v in new[] { (1, 1), (1, 0), (0, 1), (0, 0) })
+                    cases.Add(("KSYAIN" + v.Item1 + v.Item2, "KSYAIN1", "C15", ascii ? "SALESDEPTMANAGER" : "営業本部第一課長", "C20"));
+                cases.Add(("HIKYJU_1", "HIKYJU1", "C161", ascii ? new string('A', 100) : new string('摘', 50), "C162"));
+                cases.Add(("HIFUDO_1", "HIFUDO1", "C171", ascii ? new string('A', 100) : new string('摘', 50), "C172"));
+                foreach (var c in cases)
+                {
+                    var d = ReportPrintTests.NewData();
+                    var r = ReportPrintTests.Row(d, c.table);
+                    r[c.field] = c.value;
+                    if (c.table == "KSYAIN1") { d["KKIHON_T_1_1_21"].I = c.id[6] - '0'; d["KKIHON_T_1_1_8"].I = c.id[7] - '0'; r[c.next] = (byte)1; }
+                    else r[c.next] = "備考";
+                    var drawn = WithholdingSlipLayoutTests.Printed(c.id.StartsWith("KSYAIN") ? "KSYAIN" : c.id, d);
+                    var item = drawn.Single(o => o.FieldName.ToString().EndsWith("_D_1_" + c.field));
+                    bad.AddRange(ComputedItemsPrintTests.Overflowing(new List<OutRecClass> { item }).Select(o => c.id + ": " + o));
+                    bad.AddRange(drawn.Where(o => o != item && o.Range.IntersectsWith(item.Range)).Select(o => c.id + ": " + o.Range + " over " + item.Range));
+                }
+            }
+            Assert.True(bad.Count == 0, string.Join("\n", bad));
+        }
     }
 }

@@ -534,7 +534,7 @@ namespace Hand.Fendevio.Lambda.Print
       for (int tenth = maxTenth; tenth >= minTenth; tenth--)
       {
         float size = Math.Min(tenth / 10f, font.Size);
-        int maxLines = Math.Max(1, (int)Math.Floor(item_.Range.Height / (size * LineStep) + 0.001f));
+        int maxLines = LinesHeld(item_.Range.Height, size);
         for (int percent = maxPercent; percent >= minPercent; percent--)
         {
           List<string> lines = Wrap(text, em, width / (size * percent / 100f));
@@ -546,7 +546,7 @@ namespace Hand.Fendevio.Lambda.Print
         }
       }
       float least = minTenth / 10f;
-      int most = Math.Max(1, (int)Math.Floor(item_.Range.Height / (least * LineStep) + 0.001f));
+      int most = LinesHeld(item_.Range.Height, least);
       for (int percent = minPercent; percent > 1; percent--)
       {
         List<string> lines = Wrap(text, em, width / (least * percent / 100f));
@@ -556,6 +556,12 @@ namespace Hand.Fendevio.Lambda.Print
           return;
         }
       }
+    }
+
+    /// <summary>高さ height_ に文字の大きさ size_ の行が LineStep で入る行数（1行は入るものとする）</summary>
+    private static int LinesHeld(float height_, float size_)
+    {
+      return Math.Max(1, (int)Math.Floor(height_ / (size_ * LineStep) + 0.001f));
     }
 
     /// <summary>FitText が決めた大きさ・横倍率・行を項目に入れる（丸括弧は DrawText が付け直す）</summary>

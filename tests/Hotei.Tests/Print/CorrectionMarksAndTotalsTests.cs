@@ -146,6 +146,35 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
+        /// 印刷クラスが値を替える項目は判定（cond）を通る: 給与支払報告書（GKYUYO）の年分 1 は PrintGKYUYO が「元」と、総括表（SOKATU_0/2 の上下、SOKATU_1/3）の
+        /// 給与の支払期間（自）と支払年月日（KSITYO C69・C71）の元号の略称「令」は PrintSOKATU が「令和」と印字する（cond がなく、1 と 令 のままだった）。
+        /// </summary>
+        [Fact]
+        public void ReportItemsTheClassRewritesPassItsJudgement()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            d["X_NENBUN"].I = 1;
+            Assert.Equal(new[] { "元" }, WithholdingSlipLayoutTests.Printed("GKYUYO", d).Where(o => o.FieldName.ToString() == "X_NENBUN").Select(o => o.Text[0]));
+            var k = ReportPrintTests.Row(d, "KSITYO1");
+            k["C1"] = 1; k["C67"] = (byte)1; k["C69"] = k["C71"] = "令";
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            try
+            {
+                foreach (int style in new[] { 0, 1 })           // 様式１: SOKATU_0 / SOKATU_1、様式２: SOKATU_2 / SOKATU_3
+                    foreach (var id in new[] { "SOKATU", "SOKATU_3" })
+                    {
+                        option.SokatuPrintStyle = style;
+                        var dates = WithholdingSlipLayoutTests.Printed(id, d).Where(o => o.FieldName.要素３ == "69" || o.FieldName.要素３ == "71").Select(o => o.Text[0]);
+                        Assert.Equal(Enumerable.Repeat("令和", id == "SOKATU" ? 4 : 2), dates);
+                    }
+            }
+            finally
+            {
+                option.SokatuPrintStyle = 0;
+            }
+        }
+
+        /// <summary>
         /// pc の提出用を CUPS の PDF プリンタに印刷し、value の語がつながって value になり、どれも x0～x1 mm の内（PDF の丸めの 0.05 mm まで）にあり、
         /// y1 があれば上端が y0～y1 mm にあることを確かめる
         /// </summary>

@@ -175,6 +175,41 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
+        /// 総括表・納付書・合計表の文字の欄は、画面が受ける最長の値（全角）も欄の中に印字する（fit）: 報酬・料金等の所得税徴収高計算書（NHOSYU）の摘要 60 バイト・
+        /// 区分（13欄・14欄）40 バイト（3.2 で 96・64 mm、欄は 45 mm）、総括表（SOKATU_0/2 の上下、SOKATU_1/3）の税理士の肩書・直接受任・連絡者 40 バイトと
+        /// 電話番号の市外局番 5 桁（肩書は 27・14 mm の欄に 70・52 mm）、合計表（GHOTEI・GHKYJU とその（２）～（４））の元号 40 バイト（8・10 mm の欄に 60 mm）。
+        /// </summary>
+        [Fact]
+        public void ReportTextAtTheScreensLongestStaysInsideItsBox()
+        {
+            System.Func<int, string> full = n => string.Concat(Enumerable.Repeat("東京都千代田区丸の内一丁目二番三号", 2)).Substring(0, n / 2);
+            var d = ReportPrintTests.NewData();
+            d["X_ZEIRISHIKBN"].I = 1;
+            d["X_ZEIRISHIKATAGAKI"].S = d["X_ZEIRISHITYOKUSETUZYUNIN"].S = full(40);
+            d["X_ZEIRISHITELtel1"].S = "12345";
+            var n = ReportPrintTests.Row(d, "NHOSYU1");
+            n["C164"] = full(60); n["C131"] = n["C141"] = full(40);
+            var k = ReportPrintTests.Row(d, "KSITYO1");
+            k["C1"] = 1; k["C67"] = (byte)1; k["C72"] = full(40);
+            foreach (int s in new[] { 1, 11, 21, 31 }) d["GHOTEI_T_" + s + "_1_18"].S = d["GHKYJU_T_" + s + "_1_12"].S = full(40);
+            var ids = new List<string> { "NHOSYU", "GHOTEI", "GHOTEI_2", "GHOTEI_3", "GHOTEI_4", "GHKYJU", "GHKYJU_2", "GHKYJU_3", "GHKYJU_4", "SOKATU", "SOKATU_3" };
+            var option = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption;
+            try
+            {
+                foreach (int style in new[] { 0, 1 })           // 様式２: SOKATU_2 / SOKATU_3 も
+                {
+                    option.SokatuPrintStyle = style;
+                    foreach (var id in style == 0 ? ids : ids.Skip(9))
+                        Assert.Empty(ComputedItemsPrintTests.Overflowing(WithholdingSlipLayoutTests.Printed(id, d).Where(o => o.FieldName.ToString() != "").ToList()));
+                }
+            }
+            finally
+            {
+                option.SokatuPrintStyle = 0;
+            }
+        }
+
+        /// <summary>
         /// pc の提出用を CUPS の PDF プリンタに印刷し、value の語がつながって value になり、どれも x0～x1 mm の内（PDF の丸めの 0.05 mm まで）にあり、
         /// y1 があれば上端が y0～y1 mm にあることを確かめる
         /// </summary>

@@ -461,6 +461,17 @@ namespace Hand.Fendevio.Lambda.Print
       }
     }
 
+    /// <summary>行ごとの文字の送り widths_ で、各行を1行 width_ までに折り返した行</summary>
+    private static List<string> Wrap(string[] texts_, float[][] widths_, float width_)
+    {
+      List<string> lines = new List<string>();
+      for (int i = 0; i < texts_.Length; i++)
+      {
+        lines.AddRange(Wrap(texts_[i], widths_[i], width_));
+      }
+      return lines;
+    }
+
     /// <summary>文字の送り widths_ で、1行 width_ までに折り返した行（折り返した所の空白ひとつは行頭に置かない）</summary>
     private static List<string> Wrap(string text_, float[] widths_, float width_)
     {
@@ -496,34 +507,42 @@ namespace Hand.Fendevio.Lambda.Print
     private const float MinFitFont = 1f;
 
     /// <summary>
-    /// fit の項目: 1行の値がその書体・横倍率（レイアウトか印刷クラスの値）で枠の幅に収まらないとき、枠の高さに LineStep で入る行数まで
-    /// 折り返し、それでも入らなければ横倍率を MinFitStretch まで、次に文字を 0.1 ミリずつ小さくして、いちばん大きな文字で収める。
+    /// fit の項目: 値の行（改行か印刷クラスで分けた行。ふつうは1行）がその書体・横倍率（レイアウトか印刷クラスの値）で枠の幅に収まらないか、
+    /// 枠の高さに LineStep で入らないとき、各行を枠の高さに入る行数まで折り返し、それでも入らなければ横倍率を MinFitStretch まで、
+    /// 次に文字を 0.1 ミリずつ小さくして、いちばん大きな文字で収める。
     /// MinFitFont・MinFitStretch でも収まらない値は、MinFitFont で高さに入る行数のまま横倍率を下げる。
     /// </summary>
     private static void FitText(Graphics g_, OutRecClass item_)
     {
       if (!item_.IsTextCode || item_.Code == DrawCode.NUMBER || item_.Code == DrawCode.BARCODE || item_.IsVert || item_.Rotate != 0
-          || item_.IsJustify[0] || item_.Range.Width <= 0 || item_.Text == null || item_.Text.Length != 1
-          || string.IsNullOrEmpty(item_.Text[0]) || item_.Text[0].IndexOf('\n') >= 0)
+          || item_.IsJustify[0] || item_.Range.Width <= 0 || item_.Text == null
+          || string.Concat(item_.Text).Length == 0)
       {
         return;
       }
       bool paren = item_.Jyoken.丸括弧;
-      string text = paren ? "(" + item_.Text[0] + ")" : item_.Text[0];
+      string value = string.Join("\n", item_.Text);
+      string[] text = (paren ? "(" + value + ")" : value).Split('\n');
       Font font = item_.Font;
       float maxStretch = item_.Stretch > 0 ? item_.Stretch : 1f;
       float width = item_.Range.Width;
-      float[] em = new float[text.Length];
-      float total = 0;
+      float[][] em = new float[text.Length][];
+      float widest = 0;
       using (Font measure = new Font(font.FontFamily, 100f, font.Style, GraphicsUnit.World))
       {
-        for (int i = 0; i < text.Length; i++)
+        for (int l = 0; l < text.Length; l++)
         {
-          em[i] = CharWidth(g_, text[i].ToString(), measure) / 100f;
-          total += em[i];
+          em[l] = new float[text[l].Length];
+          float total = 0;
+          for (int i = 0; i < text[l].Length; i++)
+          {
+            em[l][i] = CharWidth(g_, text[l][i].ToString(), measure) / 100f;
+            total += em[l][i];
+          }
+          widest = Math.Max(widest, total);
         }
       }
-      if (total * font.Size * maxStretch <= width)
+      if (widest * font.Size * maxStretch <= width && text.Length <= LinesHeld(item_.Range.Height, font.Size))
       {
         return;
       }

@@ -17,19 +17,20 @@ namespace Hotei.Tests.Print
         static string Joined(List<OutRecClass> drawn) => "|" + string.Join("|", drawn.Select(o => string.Join("/", o.Text))) + "|";
 
         /// <summary>
-        /// 一行の文字（NUMBER の「-」を含む）か fit が折り返した行のうち、エンジンと同じ書体・横倍率の送り（大きさ 100 で測り、文字の大きさに直す。
+        /// 一行の文字（NUMBER の「-」を含む）か fit が折り返した行か fit の値の改行で分けた行のうち、エンジンと同じ書体・横倍率の送り（大きさ 100 で測り、文字の大きさに直す。
         /// ミリの大きさのまま測ると送りが 1 mm ほど大きく出る）で欄の幅を越える行のある項目、または行（1.1 em ずつ）が欄の高さを越える項目
         /// </summary>
         internal static IEnumerable<string> Overflowing(List<OutRecClass> drawn)
         {
             using (var bmp = new Bitmap(10, 10))
             using (var g = Graphics.FromImage(bmp))
-                foreach (var o in drawn.Where(o => o.Range.Width > 0 && (o.Text.Length > 1 || o.Text[0].IndexOf('\n') < 0)))
+                foreach (var o in drawn.Where(o => o.Range.Width > 0 && (o.Text.Length > 1 || o.IsFit || o.Text[0].IndexOf('\n') < 0)))
                     using (var font = new Font(o.Font.FontFamily, 100f, o.Font.Style, GraphicsUnit.World))
                     {
-                        float wide = o.Text.Max(t => g.MeasureString((o.IsMinus ? "-" : "") + t, font, new PointF(0, 0), StringFormat.GenericTypographic).Width) / 100f * o.Font.Size * (o.Stretch > 0 ? o.Stretch : 1f);
-                        float high = o.Text.Length > 1 ? o.Text.Length * o.Font.Size * 1.1f : 0;
-                        if (wide > o.Range.Width + 0.01f || high > o.Range.Height + 0.01f) yield return string.Join("/", o.Text) + " " + wide + " x " + high + " mm in " + o.Range;
+                        string[] lines = o.Text.SelectMany(t => t.Split('\n')).ToArray();
+                        float wide = lines.Max(t => g.MeasureString((o.IsMinus ? "-" : "") + t, font, new PointF(0, 0), StringFormat.GenericTypographic).Width) / 100f * o.Font.Size * (o.Stretch > 0 ? o.Stretch : 1f);
+                        float high = lines.Length > 1 ? lines.Length * o.Font.Size * 1.1f : 0;
+                        if (wide > o.Range.Width + 0.01f || high > o.Range.Height + 0.01f) yield return string.Join("/", lines) + " " + wide + " x " + high + " mm in " + o.Range;
                     }
         }
 
@@ -228,6 +229,35 @@ namespace Hotei.Tests.Print
             var pc = ReportPrintTests.Load("YZRIUK", d);
             pc.SetSelectedItems(1);
             CorrectionMarksAndTotalsTests.PrintsInside(pc, address, 47.93f, 72.16f, 32f, 38f);
+        }
+
+        /// <summary>
+        /// fit の値の行: 画面とテキスト読込が上段・下段を改行でつなぐ提出先名称は、総括表（A5 の SOKATU_1、CUPS の PDF）で二行ともその欄（40～72.5 mm、
+        /// 56.8～61.2 mm の行）に収まる（前は 2.4 のまま 56.53～61.47 mm に出て行の上下の線に掛かった）。PrintSKISOH が 40 バイトずつの行に分ける
+        /// 配偶者の住所（SKISOH_1）も 22 x 4.1 mm の欄に収まる（前は 46 mm の行が三つ）。
+        /// </summary>
+        [Fact]
+        public void FitValuesKeepEachOfTheirLinesInsideTheirBoxes()
+        {
+            var d = ReportPrintTests.NewData();
+            var r = ReportPrintTests.Row(d, "KSITYO1");
+            r["C1"] = 1; r["C11"] = "千代田区"; r["C14"] = "千代田区長\n税務課";
+            var pc = ReportPrintTests.Load("SOKATU_3", d);
+            pc.SetSelectedItems(1);
+            pc.TargetFlags = 1;
+            var doc = new HandDocument();
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
+            var lines = System.Text.RegularExpressions.Regex.Matches(bbox, "xMin=\"([0-9.]+)\"yMin=\"([0-9.]+)\"xMax=\"([0-9.]+)\"yMax=\"([0-9.]+)\">(千代田区長|税務課)<").Cast<System.Text.RegularExpressions.Match>()
+                .Select(m => Enumerable.Range(1, 4).Select(i => float.Parse(m.Groups[i].Value) * 25.4f / 72).ToArray()).ToList();
+            string seen = string.Join(" ", lines.Select(w => string.Join(",", w)));
+            Assert.True(lines.Count == 2 && lines.All(w => w[0] >= 40 - Touch && w[2] <= 72.5f + Touch && w[1] >= 56.8f - Touch && w[3] <= 61.2f + Touch), seen);
+            d = ReportPrintTests.NewData();
+            ReportPrintTests.Row(d, "KSYAIN1")["C1"] = 1;
+            foreach (string t in new[] { "KOBETU1", "KOBETU2", "KOBETU5" }) ReportPrintTests.Row(d, t);
+            ReportPrintTests.Row(d, "KOBETU8")["C1915"] = "東京都千代田区丸の内一丁目二番三号丸の内\n中央ビル十五階";
+            var drawn = Drawn("SKISOH", d).Where(o => o.FieldName.ToString() == "KOBETU_D_2_C1915").ToList();
+            Assert.True(drawn.Count == 1 && !Overflowing(drawn).Any(), string.Join("; ", Overflowing(drawn)));
         }
 
         /// <summary>

@@ -183,5 +183,21 @@ namespace Hotei.Tests.Print
             }
             Assert.True(bad.Count == 0, string.Join("\n", bad));
         }
+
+        /// <summary>
+        /// 印刷クラスが判定する項目は cond で判定に回る: 社員一覧（KSYAIN）、退職所得の源泉徴収票一覧表（TAISRN_1）、課税所得計算（TMESAI）の年分 1 は「元」と出て、
+        /// 法定調書のPDF出力の退職所得の源泉徴収票（TAISYK_5・TAISYK_9）の 54 バイトまでの住所は PrintTAISYK の 3.0 で出る（前は「1」と、レイアウトの 1.8）。
+        /// </summary>
+        [Fact]
+        public void YearAndPdfAddressGoThroughTheirClasses()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            d["X_NENBUN"].I = 1;
+            ReportPrintTests.Row(d, "TAISYK1")["C16"] = "東京都千代田区丸の内一丁目";
+            foreach (var id in new[] { "KSYAIN", "TAISRN_1", "TMESAI" })
+                Assert.Equal(new[] { "元" }, WithholdingSlipLayoutTests.Printed(id, d).Where(o => o.FieldName.ToString() == "X_NENBUN").Select(o => o.Text[0]).ToArray());
+            foreach (var id in new[] { "TAISYK_5", "TAISYK_9" })
+                Assert.Equal(3f, WithholdingSlipLayoutTests.Printed(id, d, true).Single(o => o.FieldName.ToString() == "TAISYK_D_1_C16").Font.Size);
+        }
     }
 }

@@ -185,6 +185,70 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
+        /// 画面が受ける最長の値は CUPS の PDF でも欄の中に出る: 社員一覧（KSYAIN）の 30 バイトの役職名は欄（72.8～101.2 mm）に、4名の退職所得の源泉徴収票
+        /// （TAISYK_3・TAISYK_4）の 100 バイトの摘要は欄（29.58～102.51 mm、100.69～111.29 mm）に（前は 2.9 で 116 mm まで、1.87 で 123 mm まで一行に出て、
+        /// 役員の列と、切り取り線を越えて右の票の摘要の見出しに重なった）。
+        /// </summary>
+        [Fact]
+        public void LongestTitleAndRemarksPrintInsideTheirBoxes()
+        {
+            const string title = "営業本部第一営業部長代理補佐役";
+            var d = ReportPrintTests.NewData();
+            d["KKIHON_T_1_1_21"].I = d["KKIHON_T_1_1_8"].I = 1;
+            ReportPrintTests.Row(d, "KSYAIN1")["C15"] = title;
+            CorrectionMarksAndTotalsTests.PrintsInside(ReportPrintTests.Load("KSYAIN", d), title, 72.8f, 101.2f);
+            string remarks = string.Concat(Enumerable.Repeat("甲乙丙丁戊己庚辛壬癸", 5));
+            foreach (var id in new[] { "TAISYK_3", "TAISYK_4" })
+            {
+                d = ReportPrintTests.NewData();
+                ReportPrintTests.Row(d, "TAISYK1")["C80"] = remarks;
+                var pc = ReportPrintTests.Load(id, d);
+                pc.SetSelectedItems(new[] { true });
+                CorrectionMarksAndTotalsTests.PrintsInside(pc, remarks, 29.58f, 102.51f, 100.69f, 111.29f);
+            }
+        }
+
+        /// <summary>
+        /// 印刷クラスが大きさを決めない文字（fit）は、画面が受ける最長の値を全角でも数字でも欄に収める: 退職所得の源泉徴収票の役職名 30 バイト、区分ごとの摘要 20、
+        /// 摘要 100（年分 8 から 200）、一覧表の（役職名）と（提出市町村：…）、社員一覧の役職名と取込用ID・パスワード 20、保険料控除申告書の所属・退職予定日等 40、
+        /// 報酬等の受給者一覧の号と納付書区分（選択肢の最長 21・59 バイト）（前はどれも一行のまま欄を越えた）。
+        /// </summary>
+        [Fact]
+        public void LongestUnsizedTextsStayInsideTheirBoxes()
+        {
+            var bad = new List<string>();
+            Action<string, List<OutRecClass>> check = (id, drawn) => bad.AddRange(ComputedItemsPrintTests.Overflowing(drawn.Where(o => o.FieldName.ToString() != "").ToList()).Select(o => id + ": " + o));
+            foreach (bool digits in new[] { false, true })
+            {
+                Func<int, string> text = n => digits ? new string('0', n) : new string('摘', n / 2);
+                foreach (var id in new[] { "TAISYK_1", "TAISYK_2", "TAISYK_3", "TAISYK_4", "TAISYK_6", "TAISYK_7", "TAISYK_8", "TAISYK_10", "TAISRN", "TAISRN_1" })
+                {
+                    var d = ReportPrintTests.NewData();
+                    var r = ReportPrintTests.Row(d, "TAISYK1");
+                    r["C18"] = text(30); r["C301"] = text(20); r["C80"] = text(100); r["C313"] = text(200);
+                    foreach (var c in new[] { "C35", "C45", "C55", "C135", "C145", "C155" }) r[c] = text(20);
+                    check(id, id.StartsWith("TAISYK_1") ? WithholdingSlipLayoutTests.Printed(id, d, true) : WithholdingSlipLayoutTests.Printed(id, d));
+                }
+                foreach (int flags in new[] { 0, 1, 2, 3 })     // KSYAIN_3、KSYAIN_2、KSYAIN_1、KSYAIN
+                {
+                    var d = HakushiPrintTests.Staff(0);
+                    d["KKIHON_T_1_1_21"].I = flags / 2; d["KKIHON_T_1_1_8"].I = flags % 2;
+                    foreach (System.Data.DataRow r in d.T.Tables["KSYAIN1"].Rows)
+                    {
+                        r["C15"] = text(30); r["C42"] = r["C43"] = new string(digits ? '0' : 'l', 20); r["C12"] = r["C40"] = text(40);
+                    }
+                    check("KSYAIN" + flags, WithholdingSlipLayoutTests.Printed("KSYAIN", d));
+                    if (flags == 0) check("SHOKEN", WithholdingSlipLayoutTests.Printed("SHOKEN", d));
+                }
+            }
+            var k = ReportPrintTests.NewData();
+            var j = ReportPrintTests.Row(k, "KJUKYU1");
+            j["C16"] = "４ 野球選手・外交員等"; j["C18"] = "07 芸能人の役務の提供を内容とする事業を行う個人の報酬・料金";
+            check("KJUKYU", WithholdingSlipLayoutTests.Printed("KJUKYU", k));
+            Assert.True(bad.Count == 0, string.Join("\n", bad));
+        }
+
+        /// <summary>
         /// 印刷クラスが判定する項目は cond で判定に回る: 社員一覧（KSYAIN）、退職所得の源泉徴収票一覧表（TAISRN_1）、課税所得計算（TMESAI）の年分 1 は「元」と出て、
         /// 法定調書のPDF出力の退職所得の源泉徴収票（TAISYK_5・TAISYK_9）の 54 バイトまでの住所は PrintTAISYK の 3.0 で出る（前は「1」と、レイアウトの 1.8）。
         /// </summary>

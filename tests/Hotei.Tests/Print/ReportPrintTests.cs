@@ -767,5 +767,18 @@ namespace Hotei.Tests.Print
                         Assert.DoesNotContain(drawn, a => drawn.Any(b => a != b && System.Drawing.RectangleF.Inflate(a.Range, -0.01f, -0.01f).IntersectsWith(b.Range)));
                     }
         }
+
+        /// <summary>
+        /// 一覧表の年分: 印刷クラスが 1 を「元」にする X_NENBUN（cond）は、令和元年分なら「元」と印字する（ASENRN・HKSIRN・HKYJRN・HOUSRN・SIYORN・SYAIRN・TUKIRN・YUZRRN・GOTRAN
+        /// の X_NENBUN に cond がなく「1」だった）。
+        /// </summary>
+        [Fact]
+        public void ListsPrintYearOneAsGan()
+        {
+            var d = NewData();
+            d["X_NENBUN"].I = 1;
+            foreach (var id in new[] { "ASENRN", "HKSIRN", "HKYJRN", "HOUSRN", "SIYORN", "SYAIRN", "TUKIRN", "YUZRRN", "GOTRAN" })
+                Assert.Equal(id + " 元", id + " " + WithholdingSlipLayoutTests.Printed(id, d).Single(o => o.FieldName.ToString() == "X_NENBUN").Text[0]);
+        }
     }
 }

@@ -780,5 +780,59 @@ namespace Hotei.Tests.Print
             foreach (var id in new[] { "ASENRN", "HKSIRN", "HKYJRN", "HOUSRN", "SIYORN", "SYAIRN", "TUKIRN", "YUZRRN", "GOTRAN" })
                 Assert.Equal(id + " 元", id + " " + WithholdingSlipLayoutTests.Printed(id, d).Single(o => o.FieldName.ToString() == "X_NENBUN").Text[0]);
         }
+
+        /// <summary>
+        /// 非居住者等の一覧表の摘要（HKYJRN C61・HKSIRN C71、画面は 100 バイト）: PrintHKYJRN/PrintHKSIRN が 48 バイトまで 2.2 × 1.2、64 バイトまで 1.65 × 1.5 にする値は
+        /// その大きさのまま何行かで、100 バイトは fit で、全角も半角も摘要の欄に収まり、隣の欄に重ならない
+        /// （24.8 mm・16.8 mm の欄では 100 バイトが 149.6～259.6 mm、紙の外の 296 mm まで出た）。
+        /// </summary>
+        [Fact]
+        public void NonResidentListsPrintTheRemarksInsideTheirColumn()
+        {
+            foreach (var x in new[] { Tuple.Create("HKYJRN", "HIKYJU1", "C61"), Tuple.Create("HKSIRN", "HIFUDO1", "C71") })
+                foreach (int bytes in new[] { 48, 64, 100 })
+                    foreach (var value in new[] { new string('摘', bytes / 2), new string('9', bytes) })
+                    {
+                        var d = NewData();
+                        Row(d, x.Item2)[x.Item3] = value;
+                        var drawn = WithholdingSlipLayoutTests.Printed(x.Item1, d);
+                        var item = drawn.Single(o => o.FieldName.ToString().EndsWith("_" + x.Item3));
+                        if (bytes <= 64) Assert.True(item.Font.Size == (bytes <= 48 ? 2.2f : 1.65f) && item.Stretch == (bytes <= 48 ? 1.2f : 1.5f), item.ToString());
+                        Assert.Empty(ComputedItemsPrintTests.Overflowing(new List<OutRecClass> { item }));
+                        Assert.DoesNotContain(drawn, o => o != item && System.Drawing.RectangleF.Inflate(item.Range, -0.01f, -0.01f).IntersectsWith(o.Range));
+                    }
+        }
+
+        /// <summary>
+        /// 一覧表の、印刷クラスが大きさを決めない文字（区分・細目・内容・計算の基礎・物件の種類・数量・種類・名称・納付書区分・摘要・備考・指定番号・続柄・扶養の区分）は、
+        /// 画面が受ける最長の値（全角・半角、選ぶ欄はいちばん長い項目）でも fit で欄に収まり、見出しも欄に収まる（前は一行のまま隣の欄に出た。例 ASENRN の区分 20 バイトは
+        /// 20.8 mm の欄に 26 mm、SYAIRN の続柄 40 バイトは 19.2 mm の欄に 58 mm、STYORN_4 の見出し「普通徴収対象者（退職者以外）」は 26 mm の欄に 29.4 mm）。
+        /// 書式: 表（行を作る）、列:バイト数、列=値（_ は空白）、表の前の項目=値。
+        /// </summary>
+        [Fact]
+        public void ListsPrintTheLongestTextTheirScreensTakeInsideTheirBoxes()
+        {
+            foreach (var c in new[] {
+                "ASENRN ASSENN1 C21:20 C41:20 C43:20", "HKSIRN HIFUDO1 C21:20 C23:40 C24:40 C72:40", "HKYJRN HIKYJU1 C22:40 C62:40",
+                "HOUSRN KJUKYU1 C1=1 HOUSYU1 C112:40 C113:40", "SIYORN SIYORY1 C21:20 C23:20 C24:40", "YUZRRN YZRIUK1 C21:20 C23:20 C24:20",
+                "GOTRAN GOTRAN1 C304=４_野球選手・外交員等 C305:40 C306=07_芸能人の役務の提供を内容とする事業を行う個人の報酬・料金 C307:40 C308:20",
+                "KSITYO KKIHON_T_1_1_8=1 KSITYO1 C74:20", "KSITYO KKIHON_T_1_1_8=0 KSITYO1 C74:20", "STYORN KKIHON_T_1_1_8=1 KSITYO1 C74:20",
+                "STYORN KKIHON_T_1_1_8=0 KSITYO1 C74:20", "STYORN X_NENBUN=8 KKIHON_T_1_1_8=1 KSITYO1 C74:20", "STYORN X_NENBUN=8 KKIHON_T_1_1_8=0 KSITYO1 C74:20",
+                "SYAIRN KSYAIN1 C1=1 KOBETU6 KOBETU2 C408:40 C422:40 C442:40 C449:40 C622:40 C629:40" })
+                foreach (char ch in "漢9")
+                {
+                    var d = NewData();
+                    DataRow r = null;
+                    foreach (var t in c.Split(' ').Skip(1))
+                    {
+                        var kv = t.Split(':', '=');
+                        if (kv.Length == 1) r = Row(d, t);
+                        else if (r == null) d[kv[0]].I = int.Parse(kv[1]);
+                        else r[kv[0]] = t.Contains("=") ? kv[1].Replace('_', ' ') : ch == '9' ? new string(ch, int.Parse(kv[1])) : new string(ch, int.Parse(kv[1]) / 2);
+                    }
+                    var over = ComputedItemsPrintTests.Overflowing(WithholdingSlipLayoutTests.Printed(c.Split(' ')[0], d));
+                    Assert.True(!over.Any(), c + " " + ch + ": " + string.Join(" | ", over));
+                }
+        }
     }
 }

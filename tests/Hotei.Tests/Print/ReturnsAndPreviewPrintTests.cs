@@ -165,7 +165,7 @@ namespace Hotei.Tests.Print
 
         /// <summary>
         /// 非居住者等の不動産の使用料等の一覧表（HKSIRN、fit）: 'JEAN DUPONT' の氏名は 1.5 mm 以上の字、横倍率 0.8 以上で出て（前は 1 mm の 0.94 倍）、
-        /// 画面の最長の 100 バイトの住所は CUPS の PDF で住所の欄（37.6～86.4 mm、37～49 mm の行）に何行かで収まる。
+        /// 画面の最長の 100 バイトの住所は CUPS の PDF で住所の欄（37.6～76.4 mm、37～49 mm の行）に何行かで収まる。
         /// </summary>
         [Fact]
         public void ListPrintsShortNamesLegiblyAndTheLongestAddressInsideItsColumn()
@@ -176,7 +176,7 @@ namespace Hotei.Tests.Print
             r["C14"] = string.Concat(Enumerable.Repeat("ZQXJKVWYBG", 10));
             var name = WithholdingSlipLayoutTests.Printed("HKSIRN", d).Single(o => o.FieldName.ToString() == "HIFUDO_D_1_C15");
             Assert.True(name.Font.Size >= 1.5f && name.Stretch >= 0.8f && name.Text.Length == 1, name.ToString());
-            CorrectionMarksAndTotalsTests.PrintsInside(Load("HKSIRN", d), (string)r["C14"], 37.6f, 86.4f, 37f, 49f);
+            CorrectionMarksAndTotalsTests.PrintsInside(Load("HKSIRN", d), (string)r["C14"], 37.6f, 76.4f, 37f, 49f);
         }
 
         /// <summary>

@@ -834,5 +834,27 @@ namespace Hotei.Tests.Print
                     Assert.True(!over.Any(), c + " " + ch + ": " + string.Join(" | ", over));
                 }
         }
+
+        /// <summary>FormOpenBase.MakeDataListDataSet と同じ表 DATLST（ファイル一つ）のデータ一覧表（PrintHotei.Load("DATLST", ds)）</summary>
+        static PrintClass DataList(string file, string name)
+        {
+            var ds = new DataSet();
+            var t = ds.Tables.Add("DATLST");
+            t.Columns.Add("VIEWIDX", typeof(int));
+            foreach (var c in "HojinName SinkokuKind JigyoNendo Memo Status FileName".Split(' ')) t.Columns.Add(c);
+            t.Rows.Add(1, name, "訂正分", "7", "", "2026/01/15 10:20:30", file);
+            return (PrintClass)PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataSet) }).Invoke(null, new object[] { "DATLST", ds });
+        }
+
+        /// <summary>
+        /// データ一覧表（DATLST）は FormOpenBase が作る表 DATLST の列（FileName・HojinName・JigyoNendo・SinkokuKind・Status）をファイル名・法人名・年分・申告の種類・
+        /// 処理日時の欄に印字する（レイアウトが表にない列 C1～C6 を読み、データの行には何も印字しなかった）。
+        /// </summary>
+        [Fact]
+        public void DataListPrintsEachFilesItemsInTheirColumns()
+        {
+            var drawn = WithholdingSlipLayoutTests.Printed(DataList("令和7年分.hotei", "株式会社テスト商事")).Where(o => o.FieldName.ToString().StartsWith("DATLST_D_1_"));
+            Assert.Equal(new[] { "令和7年分.hotei@12", "株式会社テスト商事@60", "7@112", "訂正分@126", "2026/01/15 10:20:30@174" }, drawn.Select(o => o.Text[0] + "@" + o.Range.X));
+        }
     }
 }

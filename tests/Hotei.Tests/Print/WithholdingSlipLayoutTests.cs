@@ -21,6 +21,12 @@ namespace Hotei.Tests.Print
         {
             var pc = ReportPrintTests.Load(id, d);
             if (chosen.Length == 0) pc.SetSelectedItems(1); else pc.SetSelectedItems(chosen);
+            return Printed(pc);
+        }
+
+        /// <summary>印刷クラス pc の提出用を描き、描いた時の項目を返す</summary>
+        internal static List<OutRecClass> Printed(PrintClass pc)
+        {
             pc.TargetFlags = 1;
             var printed = new List<OutRecClass>();
             foreach (DrawClass dc in pc.DrawClasses)

@@ -856,5 +856,42 @@ namespace Hotei.Tests.Print
             var drawn = WithholdingSlipLayoutTests.Printed(DataList("令和7年分.hotei", "株式会社テスト商事")).Where(o => o.FieldName.ToString().StartsWith("DATLST_D_1_"));
             Assert.Equal(new[] { "令和7年分.hotei@12", "株式会社テスト商事@60", "7@112", "訂正分@126", "2026/01/15 10:20:30@174" }, drawn.Select(o => o.Text[0] + "@" + o.Range.X));
         }
+
+        /// <summary>
+        /// DataSet の一覧表の長い値は欄に収まる: マイナンバー確認一覧（CFMLST）の扶養親族の続柄（画面は 40 バイト、12 mm の欄に 60 mm 出た）、バックアップ・リストア記録一覧（LOGLST）
+        /// の区分「バックアップ」・ファイル名（コピー先のパス）・結果（エラーの文）、データ一覧表（DATLST）のファイル名と、PrintDATLST が 100 字までにして 3 × 1.2 にするフォルダ
+        /// （全角のパスは 190 mm の欄に一行では入らない：二行で）。
+        /// </summary>
+        [Fact]
+        public void DataSetListsPrintLongValuesInsideTheirBoxes()
+        {
+            var cfm = new DataSet();
+            var t = cfm.Tables.Add("CFMLST");
+            t.Columns.Add("VIEWIDX", typeof(int));
+            foreach (var c in "Target No Name FuyoName Zokugara Mynumber Year Month Day Error".Split(' ')) t.Columns.Add(c);
+            t.Rows.Add(1, "社員情報", "", "山田　太郎", "山田　花子", new string('続', 20), "123456789012", "", "", "", "");
+            string file = new string('W', 40) + new string('様', 30) + ".hotei", path = @"C:\Users\" + new string('山', 40) + @"\Documents\" + file;
+            var log = new BackupDB();
+            var l = log.LOGLST.NewLOGLSTRow();
+            l["DATE"] = "2026/01/15 10:20:30"; l["KUBUN"] = "バックアップ"; l["NAME"] = "株式会社テスト商事"; l["EXT1"] = "新規分"; l["FILENAME"] = path; l["RESULT"] = "エラー：" + new string('誤', 60);
+            log.LOGLST.AddLOGLSTRow(l);
+            var setting = ConfigManager.GetInstance().Setting;
+            string folder = setting.SelectDirectory;
+            try
+            {
+                setting.SelectDirectory = @"C:\" + new string('山', 120);
+                List<OutRecClass> drawn = null;
+                foreach (var pc in new[] {
+                    (PrintClass)PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataSet), typeof(DataManager), typeof(InjiSetteiItemCFMLST) }).Invoke(null, new object[] { "CFMLST", cfm, NewData(), new InjiSetteiItemCFMLST() }),
+                    (PrintClass)PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataSet) }).Invoke(null, new object[] { "LOGLST", log }), DataList(file, "株式会社テスト商事") })
+                    Assert.Empty(ComputedItemsPrintTests.Overflowing(drawn = WithholdingSlipLayoutTests.Printed(pc)));
+                var dir = drawn.Single(o => o.FieldName.ToString() == "DATLST_Folder");
+                Assert.True(dir.Font.Size == 3f && dir.Stretch == 1.2f, dir.ToString());
+            }
+            finally
+            {
+                setting.SelectDirectory = folder;
+            }
+        }
     }
 }

@@ -767,5 +767,131 @@ namespace Hotei.Tests.Print
                         Assert.DoesNotContain(drawn, a => drawn.Any(b => a != b && System.Drawing.RectangleF.Inflate(a.Range, -0.01f, -0.01f).IntersectsWith(b.Range)));
                     }
         }
+
+        /// <summary>
+        /// 一覧表の年分: 印刷クラスが 1 を「元」にする X_NENBUN（cond）は、令和元年分なら「元」と印字する（ASENRN・HKSIRN・HKYJRN・HOUSRN・SIYORN・SYAIRN・TUKIRN・YUZRRN・GOTRAN
+        /// の X_NENBUN に cond がなく「1」だった）。
+        /// </summary>
+        [Fact]
+        public void ListsPrintYearOneAsGan()
+        {
+            var d = NewData();
+            d["X_NENBUN"].I = 1;
+            foreach (var id in new[] { "ASENRN", "HKSIRN", "HKYJRN", "HOUSRN", "SIYORN", "SYAIRN", "TUKIRN", "YUZRRN", "GOTRAN" })
+                Assert.Equal(id + " 元", id + " " + WithholdingSlipLayoutTests.Printed(id, d).Single(o => o.FieldName.ToString() == "X_NENBUN").Text[0]);
+        }
+
+        /// <summary>
+        /// 非居住者等の一覧表の摘要（HKYJRN C61・HKSIRN C71、画面は 100 バイト）: PrintHKYJRN/PrintHKSIRN が 48 バイトまで 2.2 × 1.2、64 バイトまで 1.65 × 1.5 にする値は
+        /// その大きさのまま何行かで、100 バイトは fit で、全角も半角も摘要の欄に収まり、隣の欄に重ならない
+        /// （24.8 mm・16.8 mm の欄では 100 バイトが 149.6～259.6 mm、紙の外の 296 mm まで出た）。
+        /// </summary>
+        [Fact]
+        public void NonResidentListsPrintTheRemarksInsideTheirColumn()
+        {
+            foreach (var x in new[] { Tuple.Create("HKYJRN", "HIKYJU1", "C61"), Tuple.Create("HKSIRN", "HIFUDO1", "C71") })
+                foreach (int bytes in new[] { 48, 64, 100 })
+                    foreach (var value in new[] { new string('摘', bytes / 2), new string('9', bytes) })
+                    {
+                        var d = NewData();
+                        Row(d, x.Item2)[x.Item3] = value;
+                        var drawn = WithholdingSlipLayoutTests.Printed(x.Item1, d);
+                        var item = drawn.Single(o => o.FieldName.ToString().EndsWith("_" + x.Item3));
+                        if (bytes <= 64) Assert.True(item.Font.Size == (bytes <= 48 ? 2.2f : 1.65f) && item.Stretch == (bytes <= 48 ? 1.2f : 1.5f), item.ToString());
+                        Assert.Empty(ComputedItemsPrintTests.Overflowing(new List<OutRecClass> { item }));
+                        Assert.DoesNotContain(drawn, o => o != item && System.Drawing.RectangleF.Inflate(item.Range, -0.01f, -0.01f).IntersectsWith(o.Range));
+                    }
+        }
+
+        /// <summary>
+        /// 一覧表の、印刷クラスが大きさを決めない文字（区分・細目・内容・計算の基礎・物件の種類・数量・種類・名称・納付書区分・摘要・備考・指定番号・続柄・扶養の区分）は、
+        /// 画面が受ける最長の値（全角・半角、選ぶ欄はいちばん長い項目）でも fit で欄に収まり、見出しも欄に収まる（前は一行のまま隣の欄に出た。例 ASENRN の区分 20 バイトは
+        /// 20.8 mm の欄に 26 mm、SYAIRN の続柄 40 バイトは 19.2 mm の欄に 58 mm、STYORN_4 の見出し「普通徴収対象者（退職者以外）」は 26 mm の欄に 29.4 mm）。
+        /// 書式: 表（行を作る）、列:バイト数、列=値（_ は空白）、表の前の項目=値。
+        /// </summary>
+        [Fact]
+        public void ListsPrintTheLongestTextTheirScreensTakeInsideTheirBoxes()
+        {
+            foreach (var c in new[] {
+                "ASENRN ASSENN1 C21:20 C41:20 C43:20", "HKSIRN HIFUDO1 C21:20 C23:40 C24:40 C72:40", "HKYJRN HIKYJU1 C22:40 C62:40",
+                "HOUSRN KJUKYU1 C1=1 HOUSYU1 C112:40 C113:40", "SIYORN SIYORY1 C21:20 C23:20 C24:40", "YUZRRN YZRIUK1 C21:20 C23:20 C24:20",
+                "GOTRAN GOTRAN1 C304=４_野球選手・外交員等 C305:40 C306=07_芸能人の役務の提供を内容とする事業を行う個人の報酬・料金 C307:40 C308:20",
+                "KSITYO KKIHON_T_1_1_8=1 KSITYO1 C74:20", "KSITYO KKIHON_T_1_1_8=0 KSITYO1 C74:20", "STYORN KKIHON_T_1_1_8=1 KSITYO1 C74:20",
+                "STYORN KKIHON_T_1_1_8=0 KSITYO1 C74:20", "STYORN X_NENBUN=8 KKIHON_T_1_1_8=1 KSITYO1 C74:20", "STYORN X_NENBUN=8 KKIHON_T_1_1_8=0 KSITYO1 C74:20",
+                "SYAIRN KSYAIN1 C1=1 KOBETU6 KOBETU2 C408:40 C422:40 C442:40 C449:40 C622:40 C629:40" })
+                foreach (char ch in "漢9")
+                {
+                    var d = NewData();
+                    DataRow r = null;
+                    foreach (var t in c.Split(' ').Skip(1))
+                    {
+                        var kv = t.Split(':', '=');
+                        if (kv.Length == 1) r = Row(d, t);
+                        else if (r == null) d[kv[0]].I = int.Parse(kv[1]);
+                        else r[kv[0]] = t.Contains("=") ? kv[1].Replace('_', ' ') : ch == '9' ? new string(ch, int.Parse(kv[1])) : new string(ch, int.Parse(kv[1]) / 2);
+                    }
+                    var over = ComputedItemsPrintTests.Overflowing(WithholdingSlipLayoutTests.Printed(c.Split(' ')[0], d));
+                    Assert.True(!over.Any(), c + " " + ch + ": " + string.Join(" | ", over));
+                }
+        }
+
+        /// <summary>FormOpenBase.MakeDataListDataSet と同じ表 DATLST（ファイル一つ）のデータ一覧表（PrintHotei.Load("DATLST", ds)）</summary>
+        static PrintClass DataList(string file, string name)
+        {
+            var ds = new DataSet();
+            var t = ds.Tables.Add("DATLST");
+            t.Columns.Add("VIEWIDX", typeof(int));
+            foreach (var c in "HojinName SinkokuKind JigyoNendo Memo Status FileName".Split(' ')) t.Columns.Add(c);
+            t.Rows.Add(1, name, "訂正分", "7", "", "2026/01/15 10:20:30", file);
+            return (PrintClass)PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataSet) }).Invoke(null, new object[] { "DATLST", ds });
+        }
+
+        /// <summary>
+        /// データ一覧表（DATLST）は FormOpenBase が作る表 DATLST の列（FileName・HojinName・JigyoNendo・SinkokuKind・Status）をファイル名・法人名・年分・申告の種類・
+        /// 処理日時の欄に印字する（レイアウトが表にない列 C1～C6 を読み、データの行には何も印字しなかった）。
+        /// </summary>
+        [Fact]
+        public void DataListPrintsEachFilesItemsInTheirColumns()
+        {
+            var drawn = WithholdingSlipLayoutTests.Printed(DataList("令和7年分.hotei", "株式会社テスト商事")).Where(o => o.FieldName.ToString().StartsWith("DATLST_D_1_"));
+            Assert.Equal(new[] { "令和7年分.hotei@12", "株式会社テスト商事@60", "7@112", "訂正分@126", "2026/01/15 10:20:30@174" }, drawn.Select(o => o.Text[0] + "@" + o.Range.X));
+        }
+
+        /// <summary>
+        /// DataSet の一覧表の長い値は欄に収まる: マイナンバー確認一覧（CFMLST）の扶養親族の続柄（画面は 40 バイト、12 mm の欄に 60 mm 出た）、バックアップ・リストア記録一覧（LOGLST）
+        /// の区分「バックアップ」・ファイル名（コピー先のパス）・結果（エラーの文）、データ一覧表（DATLST）のファイル名と、PrintDATLST が 100 字までにして 3 × 1.2 にするフォルダ
+        /// （全角のパスは 190 mm の欄に一行では入らない：二行で）。
+        /// </summary>
+        [Fact]
+        public void DataSetListsPrintLongValuesInsideTheirBoxes()
+        {
+            var cfm = new DataSet();
+            var t = cfm.Tables.Add("CFMLST");
+            t.Columns.Add("VIEWIDX", typeof(int));
+            foreach (var c in "Target No Name FuyoName Zokugara Mynumber Year Month Day Error".Split(' ')) t.Columns.Add(c);
+            t.Rows.Add(1, "社員情報", "", "山田　太郎", "山田　花子", new string('続', 20), "123456789012", "", "", "", "");
+            string file = new string('W', 40) + new string('様', 30) + ".hotei", path = @"C:\Users\" + new string('山', 40) + @"\Documents\" + file;
+            var log = new BackupDB();
+            var l = log.LOGLST.NewLOGLSTRow();
+            l["DATE"] = "2026/01/15 10:20:30"; l["KUBUN"] = "バックアップ"; l["NAME"] = "株式会社テスト商事"; l["EXT1"] = "新規分"; l["FILENAME"] = path; l["RESULT"] = "エラー：" + new string('誤', 60);
+            log.LOGLST.AddLOGLSTRow(l);
+            var setting = ConfigManager.GetInstance().Setting;
+            string folder = setting.SelectDirectory;
+            try
+            {
+                setting.SelectDirectory = @"C:\" + new string('山', 120);
+                List<OutRecClass> drawn = null;
+                foreach (var pc in new[] {
+                    (PrintClass)PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataSet), typeof(DataManager), typeof(InjiSetteiItemCFMLST) }).Invoke(null, new object[] { "CFMLST", cfm, NewData(), new InjiSetteiItemCFMLST() }),
+                    (PrintClass)PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataSet) }).Invoke(null, new object[] { "LOGLST", log }), DataList(file, "株式会社テスト商事") })
+                    Assert.Empty(ComputedItemsPrintTests.Overflowing(drawn = WithholdingSlipLayoutTests.Printed(pc)));
+                var dir = drawn.Single(o => o.FieldName.ToString() == "DATLST_Folder");
+                Assert.True(dir.Font.Size == 3f && dir.Stretch == 1.2f, dir.ToString());
+            }
+            finally
+            {
+                setting.SelectDirectory = folder;
+            }
+        }
     }
 }

@@ -127,5 +127,61 @@ namespace Hotei.Tests.Print
                 Assert.Empty(ComputedItemsPrintTests.Overflowing(drawn));
             }
         }
+
+        /// <summary>
+        /// 非居住者等の支払調書（新規、HIKYJU）: 画面の最長の 100 バイトの摘要は PrintHIKYJU が 48 バイトずつの行（2.8）に分け、三行が摘要の欄（61～199 mm、99.4～109.8 mm）に、
+        /// 全角でも ASCII でも、ほかの項目に重ならずに出る（cond がなく一行のまま、CUPS の PDF で 61.0～201.0 mm に出て枠の右の線を越えた）。
+        /// </summary>
+        [Fact]
+        public void NewNonResidentSlipPrintsTheLongRemarksInLinesInsideItsRow()
+        {
+            string full = string.Concat(Enumerable.Repeat("ロンドン支店勤務手当分割払", 4)).Substring(0, 50), ascii = string.Concat(Enumerable.Repeat("LONDON 123", 10));
+            foreach (string remarks in new[] { full, ascii })
+            {
+                var d = ReportPrintTests.NewData();
+                ReportPrintTests.Row(d, "HIKYJU1")["C61"] = remarks;
+                var drawn = WithholdingSlipLayoutTests.Printed("HIKYJU", d);
+                var item = drawn.Single(o => o.FieldName.ToString() == "HIKYJU_D_1_C61");
+                Assert.True(item.Text.Length == 3 && item.Font.Size == 2.8f && item.Range == new System.Drawing.RectangleF(61f, 99.4f, 138f, 10.4f), item.ToString());
+                Assert.Empty(ComputedItemsPrintTests.Overflowing(new List<OutRecClass> { item }));
+                Assert.DoesNotContain(drawn, o => o != item && o.Range.IntersectsWith(item.Range));
+            }
+            var cups = ReportPrintTests.NewData();
+            ReportPrintTests.Row(cups, "HIKYJU1")["C61"] = full;
+            var pc = ReportPrintTests.Load("HIKYJU", cups);
+            pc.SetSelectedItems(new[] { true });
+            CorrectionMarksAndTotalsTests.PrintsInside(pc, full, 61f, 199f, 99.4f, 109.8f - 2.8f);
+        }
+
+        /// <summary>
+        /// 支払調書の印刷クラスが大きさを決め、分け、埋める項目は、どのレイアウトでも判定（cond）を経て、その大きさで出る: 非居住者等（HIKYJU・HIFUDO と PDF出力の _2）の
+        /// 短い住所は 3.0（レイアウトの 2.1 ではなく）、氏名は 2.8、28 バイトまでの備考は 2.6、HIFUDO の 48 バイトまでの摘要は 1.6 の 1.5 倍、100 バイトの摘要は 48 バイトずつの三行、
+        /// 報酬（HOUSYU・HOUSYU_2）とあっせん（ASSENN_2）の 34 バイトまでの氏名は 3.0（レイアウトの 4 ではなく）、配当と報酬の一覧表（HITORN_1・HITORI）の年分 1 は「元」。
+        /// </summary>
+        [Fact]
+        public void PaymentSlipsPrintTheItemsTheirClassesSizeAtThoseSizes()
+        {
+            string remarks = string.Concat(Enumerable.Repeat("TEKIYO 123", 10));
+            var cases = new[]
+            {
+                ("HIKYJU", "HIKYJU1", "C14", "OSAKA 1-1", "3x1"), ("HIKYJU", "HIKYJU1", "C62", "BIKO", "2.6x1"),
+                ("HIFUDO", "HIFUDO1", "C14", "OSAKA 1-1", "3x1"), ("HIFUDO", "HIFUDO1", "C71", "TEKIYO", "1.6x1.5"), ("HIFUDO", "HIFUDO1", "C71", remarks, "3 lines"), ("HIFUDO", "HIFUDO1", "C72", "BIKO", "2.6x1"),
+                ("HIKYJU_2", "HIKYJU1", "C15", "YAMADA TARO", "2.8x1"), ("HIKYJU_2", "HIKYJU1", "C61", remarks, "3 lines"), ("HIKYJU_2", "HIKYJU1", "C62", "BIKO", "2.6x1"),
+                ("HIFUDO_2", "HIFUDO1", "C15", "YAMADA TARO", "2.8x1"), ("HIFUDO_2", "HIFUDO1", "C71", remarks, "3 lines"), ("HIFUDO_2", "HIFUDO1", "C72", "BIKO", "2.6x1"),
+                ("HOUSYU", "HOUSYU1", "C15", "YAMADA TARO", "3x1"), ("HOUSYU_2", "HOUSYU1", "C15", "YAMADA TARO", "3x1"), ("ASSENN_2", "ASSENN1", "C15", "YAMADA TARO", "3x1"),
+                ("HITORN_1", "HAITOU1", "X_NENBUN", "1", "元"), ("HITORI", "GOTRAN1", "X_NENBUN", "1", "元"),
+            };
+            foreach (var c in cases)
+            {
+                var d = ReportPrintTests.NewData();
+                var r = ReportPrintTests.Row(d, c.Item2);
+                if (c.Item3 == "X_NENBUN") d["X_NENBUN"].I = 1; else r[c.Item3] = c.Item4;
+                if (c.Item1 == "HITORI") { r["C1"] = ReportPrintTests.Row(d, "KJUKYU1")["C1"]; r["C309"] = 1000m; }
+                var item = WithholdingSlipLayoutTests.Printed(c.Item1, d, c.Item1 == "HITORI" ? new[] { true } : new bool[0])
+                    .First(o => o.FieldName.ToString() == c.Item3 || o.FieldName.ToString().EndsWith("_" + c.Item3));
+                string got = c.Item5 == "元" ? item.Text[0] : c.Item5.EndsWith("lines") ? item.Text.Length + " lines" : item.Font.Size + "x" + item.Stretch;
+                Assert.True(got == c.Item5, c.Item1 + " " + c.Item3 + ": " + item);
+            }
+        }
     }
 }

@@ -183,5 +183,51 @@ namespace Hotei.Tests.Print
                 Assert.True(got == c.Item5, c.Item1 + " " + c.Item3 + ": " + item);
             }
         }
+
+        /// <summary>
+        /// 支払調書（新規・訂正・PDF出力）と報酬・配当の一覧表の文字の欄は、画面が受け付ける最長の値（摘要 100 バイト、細目・内容・種類・備考 40 バイト、物件の種類・区分・細目 20 バイト、
+        /// 報酬の支払の区分 21・種類・名称 40・納付書区分 59 バイト）を、全角でも ASCII でも欄に収める（前は摘要が 1 行のまま 138～150 mm、細目・内容が 29～48 mm の欄に 52～60 mm で出た）。
+        /// 紙の調書は fit で、PDF出力（_2）は最長の値が入る文字の大きさで。
+        /// </summary>
+        [Fact]
+        public void PaymentSlipsPrintTheLongestScreenValuesInsideTheirBoxes()
+        {
+            var longest = new Dictionary<string, string>
+            {
+                ["HIKYJU1"] = "40:C22 C23 C32 C33 C42 C43 C52 C53 C62 C122 C123 C132 C133 C142 C143 C152 C153 C162|100:C61 C161",
+                ["HIFUDO1"] = "40:C23 C24 C33 C34 C43 C44 C53 C54 C63 C64 C72 C123 C124 C133 C134 C143 C144 C153 C154 C163 C164 C172|100:C71 C171",
+                ["HAITOU1"] = "40:C22 C24 C122 C124|100:C42 C142",
+                ["HOUSYU1"] = "40:C112 C113 C122 C123 C132 C133 C142 C143 C152 C153 C162 C163 C211 C212 C221 C222 C231 C232 C241 C242 C251 C252 C261 C262|100:C171 C271",
+                ["SIYORY1"] = "40:C24 C34 C44 C54 C64 C124 C134 C144 C154 C164|100:C70 C170",
+                ["YZRIUK1"] = "20:C21 C23 C24 C41 C43 C44 C61 C63 C64 C121 C123 C124 C141 C143 C144 C161 C163 C164|100:C80 C180",
+                ["ASSENN1"] = "20:C21 C31 C41 C51|100:C60 C160",
+                ["GOTRAN1"] = "21:C304|40:C305 C307|59:C306|20:C308",
+            };
+            var bad = new List<string>();
+            foreach (var id in new[] { "HIKYJU", "HIKYJU_1", "HIKYJU_2", "HIFUDO", "HIFUDO_1", "HIFUDO_2", "HAITOU", "HAITOU_1", "HAITOU_2", "HITORN_1", "HOUSYU", "HOUSYU_1", "HOUSYU_2",
+                "SIYORY", "SIYORY_1", "SIYORY_2", "YZRIUK", "YZRIUK_1", "YZRIUK_2", "ASSENN", "ASSENN_1", "ASSENN_2", "HITORI" })
+                foreach (bool ascii in new[] { false, true })
+                {
+                    string table = id == "HITORI" ? "GOTRAN1" : id == "HITORN_1" ? "HAITOU1" : id.Split('_')[0] + "1";
+                    var d = ReportPrintTests.NewData();
+                    var r = ReportPrintTests.Row(d, table);
+                    var filled = new HashSet<string>();
+                    foreach (var group in longest[table].Split('|'))
+                    {
+                        int bytes = int.Parse(group.Split(':')[0]);
+                        foreach (var col in group.Split(':')[1].Split(' '))
+                        {
+                            r[col] = ascii ? string.Concat(Enumerable.Repeat("1-2 ABCDE ", 10)).Substring(0, bytes) : string.Concat(Enumerable.Repeat("東京都千代田区丸の内中央", 5)).Substring(0, bytes / 2) + (bytes % 2 == 1 ? "1" : "");
+                            filled.Add(col);
+                        }
+                    }
+                    if (id == "HITORI") { r["C1"] = ReportPrintTests.Row(d, "KJUKYU1")["C1"]; r["C309"] = 1000m; }
+                    var drawn = WithholdingSlipLayoutTests.Printed(id, d, id == "HITORI" ? new[] { true } : new bool[0])
+                        .Where(o => !o.Jyoken.実体なし && o.FieldName.タグ名 + "1" == table && filled.Contains("C" + o.FieldName.要素３)).ToList();
+                    Assert.True(drawn.Count > 0, id);
+                    bad.AddRange(ComputedItemsPrintTests.Overflowing(drawn).Select(o => id + ": " + o));
+                }
+            Assert.True(bad.Count == 0, string.Join("\n", bad));
+        }
     }
 }

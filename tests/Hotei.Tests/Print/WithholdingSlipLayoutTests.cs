@@ -22,11 +22,17 @@ namespace Hotei.Tests.Print
             var pc = ReportPrintTests.Load(id, d);
             if (chosen.Length == 0) pc.SetSelectedItems(1); else pc.SetSelectedItems(chosen);
             pc.TargetFlags = 1;
+            return Printed(pc.DrawClasses.Cast<DrawClass>().ToArray());
+        }
+
+        /// <summary>印字クラスを描き、描いた項目（要素３=文字）と描いた時の項目を返す</summary>
+        static List<OutRecClass> Printed(params DrawClass[] draws)
+        {
             var printed = new List<OutRecClass>();
-            foreach (DrawClass dc in pc.DrawClasses)
+            foreach (DrawClass dc in draws)
                 dc.onInjiColor += (ref OutRecClass o) => { if (o.IsTextCode && o.Text != null && o.Text.Any(t => t != "")) printed.Add(o); };
             var doc = new HandDocument { PrintMode = PrintMode.Preview };
-            doc.DrawClassList.AddRange(pc.DrawClasses);
+            doc.DrawClassList.AddRange(draws);
             int pages;
             ReportPrintTests.Render(doc, out pages);
             return printed;
@@ -191,6 +197,35 @@ namespace Hotei.Tests.Print
                 string seen = string.Join(" ", line.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
                 Assert.True(line.Count == 1 && line[0].t == address && line[0].x0 > 41.5f && line[0].x1 <= 137.5f, seen);
             }
+        }
+
+        /// <summary>
+        /// 令和元年分（年分 1）: 印刷クラスが年分を「元」にする源泉徴収票（一人ずつの GENHYO_14_H・15・15_H・20・21、A5 の 18・19、訂正の 14_Teisei・18_Teisei、PDF の 15_PDF）、
+        /// 納付管理表（NKANRI・NKANRI_1）、年末調整一覧表（NENNRN_2）、納付届出書（NENNTU）は「元」を「令和」と同じ行に出す（年分に cond がなく「1」のままだったか、
+        /// PrintGENHYO が「元」を置く 9.75 mm が「令和」の行から 5～10 mm 上だった）。受給者交付用の GENHYO_20 は令和7年分を 7 のまま出す（個人別明細書の 8 ではない）。
+        /// </summary>
+        [Fact]
+        public void FirstEraYearPrintsGanBesideReiwa()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            d.CreateInitDBRows("NIPPAN1", 12);     // 納付管理表の月と半期
+            d.CreateInitDBRows("NNOTOK1", 2);
+            d["X_NENBUN"].I = 1;
+            foreach (DataRow r in d.T.Tables["KOBETU6"].Rows) r["C1062"] = 0;     // 源泉徴収票のプレビュー（GENHYO_20）に摘要の続き（GENHYO_21）も出る
+            var teisei = new Hand.Fendevio.Hotei37.PrintGENHYO_A5.DrawGENHYO_A5_Teisei("GENHYO_18_Teisei", "HoteiPrn37.dll", d) { ViewIndex = (int)d.T.Tables["KSYAIN1"].Select("", "VIEWIDX")[0]["C1"], TargetFlags = 1 };
+            Func<OutRecClass, float> middle = o => o.Range.Y + o.Range.Height / 2;
+            foreach (var id in new[] { "GENHYO_14_H", "GENHYO_15", "GENHYO_15_H", "GENHYO_15_PDF", "GENHYO_14_Teisei", "GENHYO_18", "GENHYO_19", "GENHYO_20", "GENHYO_18_Teisei", "NKANRI", "NKANRI_1", "NENNRN_2", "NENNTU" })
+            {
+                var drawn = id == "GENHYO_20" ? Printed(ReportPrintTests.Document(id, d).DrawClassList.Cast<DrawClass>().ToArray())
+                    : id == "GENHYO_18_Teisei" ? Printed(teisei) : Printed(id, d, id.StartsWith("GENHYO") && !id.EndsWith("Teisei") ? new[] { true, id == "GENHYO_15", false } : new bool[0]);
+                var years = drawn.Where(o => o.FieldName.ToString() == "X_NENBUN").ToList();
+                var reiwa = drawn.Where(o => Text(o) == "令和").ToList();
+                Assert.True(years.Count > 0 && years.Count == reiwa.Count, id);
+                for (int i = 0; i < years.Count; i++)
+                    Assert.True(Text(years[i]) == "元" && Math.Abs(middle(years[i]) - middle(reiwa[i])) <= 0.25f, id + " " + years[i] + " / " + reiwa[i]);
+            }
+            d["X_NENBUN"].I = 7;
+            Assert.Equal(new[] { "7" }, Printed("GENHYO_20", d).Where(o => o.FieldName.ToString() == "X_NENBUN").Select(Text).ToArray());
         }
 
         /// <summary>

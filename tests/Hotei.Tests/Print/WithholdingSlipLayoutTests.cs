@@ -229,6 +229,38 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
+        /// 画面が受ける最も長い値（全角）は、印刷クラスが大きさを決めない項目でも欄に収まる: 源泉徴収票の○の欄（個別入力の文字のセル 40 バイト、C1071…C1312）、
+        /// 前回提出分（訂正）の人数・○の欄（40 バイト）、A5 の所属（40）、扶養控除等申告書の D欄の元号（40）、基礎控除申告書の源泉控除対象配偶者（40）、
+        /// 年末調整一覧表の所属（40）・役職名（30）と PrintNENNRN が 16 バイトずつ三行に分ける 40 バイトの氏名、納付届出書の所属・役職名
+        /// （GENHYO_14 の○は 10.9 mm の欄に 60 mm、NENNRN_2 の氏名三行は 5.6 mm の行に 8.6 mm だった）。
+        /// </summary>
+        [Fact]
+        public void LongestUnsizedValuesStayInTheirBoxes()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            Func<int, string> full = n => string.Concat(Enumerable.Repeat("東京都千代田区丸の内一丁目二番三号", 2)).Substring(0, n);
+            foreach (DataRow r in d.T.Tables["KSYAIN1"].Rows) { r["C12"] = r["C14"] = full(20); r["C15"] = full(15); }
+            foreach (DataRow r in d.T.Tables["KOBETU6"].Rows)
+            {
+                foreach (var c in new[] { 1071, 1073, 1075, 1095, 1096, 1097, 1098, 1099, 1102, 1103, 1104, 1105, 1106, 1107, 1312 }) r["C" + c] = full(20);
+                r["C1062"] = 0;
+            }
+            foreach (DataRow r in d.T.Tables["KOBETU7"].Rows)
+                foreach (var c in new[] { 1203, 1204, 1211, 1213, 1215, 1217, 1218, 1219, 1220, 1221, 1222, 1223, 1224, 1225 }) r["C" + c] = full(20);
+            foreach (DataRow r in d.T.Tables["KOBETU2"].Rows) { r["C1742"] = "山田　一"; r["C2171"] = full(20); }
+            d.CreateInitDBRows("KOBETU8", 3);
+            foreach (DataRow r in d.T.Tables["KOBETU8"].Rows) r["C1938"] = full(20);
+            var teisei = new Hand.Fendevio.Hotei37.PrintGENHYO_A5.DrawGENHYO_A5_Teisei("GENHYO_18_Teisei", "HoteiPrn37.dll", d) { ViewIndex = (int)d.T.Tables["KSYAIN1"].Select("", "VIEWIDX")[0]["C1"], TargetFlags = 1 };
+            var drawn = Printed(ReportPrintTests.Document("GENHYO_20", d).DrawClassList.Cast<DrawClass>().Concat(new[] { teisei }).ToArray());
+            foreach (var id in new[] { "GENHYO_14", "GENHYO_15", "GENHYO_16", "GENHYO_16_H", "GENHYO_14_H", "GENHYO_15_H", "GENHYO_17_C", "GENHYO_18", "GENHYO_19" })
+                drawn.AddRange(Printed(id, d, true, id == "GENHYO_14" || id == "GENHYO_15" || id.StartsWith("GENHYO_16"), false));     // 2名分は二人
+            foreach (var id in new[] { "GENHYO_14_Teisei", "SHUYOU", "SKISOH", "NENNRN_2", "NENNTU" })
+                drawn.AddRange(Printed(id, d));
+            Assert.Empty(ComputedItemsPrintTests.Overflowing(drawn.Where(o => o.FieldName.ToString() != "").ToList()));
+            Assert.Equal(3, drawn.Count(o => o.FieldName.ToString() == "KSYAIN_D_1_C14" && o.Text.Length == 3));      // NENNRN_2 の三人とも三行
+        }
+
+        /// <summary>
         /// 印刷クラスが長さで決める大きさは、その大きさのまま欄の中に出る: 2名分の源泉徴収票・個人別明細書（GENHYO_14・GENHYO_16・GENHYO_16_H）の二人とも、
         /// 24 バイトの氏名と扶養親族の氏名は 2.4 × 1.25（36 mm。氏名の欄は 33 mm、扶養親族の欄は 27 mm・30.5 mm だった）、A5 の源泉徴収票（GENHYO_18）の
         /// 70 バイトの支払者の住所は 3（105 mm。欄は 100.5 mm だった）。大きさを決めない 20 バイトのフリガナ・住所・提出市町村は 1.5 × 0.8 以上で出る（提出市町村は 1.4 だった）。

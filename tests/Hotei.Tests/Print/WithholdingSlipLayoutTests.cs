@@ -28,11 +28,17 @@ namespace Hotei.Tests.Print
         internal static List<OutRecClass> Printed(PrintClass pc)
         {
             pc.TargetFlags = 1;
+            return Printed(pc.DrawClasses.Cast<DrawClass>().ToArray());
+        }
+
+        /// <summary>印字クラスを描き、描いた項目（要素３=文字）と描いた時の項目を返す</summary>
+        static List<OutRecClass> Printed(params DrawClass[] draws)
+        {
             var printed = new List<OutRecClass>();
-            foreach (DrawClass dc in pc.DrawClasses)
+            foreach (DrawClass dc in draws)
                 dc.onInjiColor += (ref OutRecClass o) => { if (o.IsTextCode && o.Text != null && o.Text.Any(t => t != "")) printed.Add(o); };
             var doc = new HandDocument { PrintMode = PrintMode.Preview };
-            doc.DrawClassList.AddRange(pc.DrawClasses);
+            doc.DrawClassList.AddRange(draws);
             int pages;
             ReportPrintTests.Render(doc, out pages);
             return printed;
@@ -197,6 +203,67 @@ namespace Hotei.Tests.Print
                 string seen = string.Join(" ", line.Select(w => w.t + "@" + w.x0 + "-" + w.x1));
                 Assert.True(line.Count == 1 && line[0].t == address && line[0].x0 > 41.5f && line[0].x1 <= 137.5f, seen);
             }
+        }
+
+        /// <summary>
+        /// 令和元年分（年分 1）: 印刷クラスが年分を「元」にする源泉徴収票（一人ずつの GENHYO_14_H・15・15_H・20・21、A5 の 18・19、訂正の 14_Teisei・18_Teisei、PDF の 15_PDF）、
+        /// 納付管理表（NKANRI・NKANRI_1）、年末調整一覧表（NENNRN_2）、納付届出書（NENNTU）は「元」を「令和」と同じ行に出す（年分に cond がなく「1」のままだったか、
+        /// PrintGENHYO が「元」を置く 9.75 mm が「令和」の行から 5～10 mm 上だった）。受給者交付用の GENHYO_20 は令和7年分を 7 のまま出す（個人別明細書の 8 ではない）。
+        /// </summary>
+        [Fact]
+        public void FirstEraYearPrintsGanBesideReiwa()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            d.CreateInitDBRows("NIPPAN1", 12);     // 納付管理表の月と半期
+            d.CreateInitDBRows("NNOTOK1", 2);
+            d["X_NENBUN"].I = 1;
+            foreach (DataRow r in d.T.Tables["KOBETU6"].Rows) r["C1062"] = 0;     // 源泉徴収票のプレビュー（GENHYO_20）に摘要の続き（GENHYO_21）も出る
+            var teisei = new Hand.Fendevio.Hotei37.PrintGENHYO_A5.DrawGENHYO_A5_Teisei("GENHYO_18_Teisei", "HoteiPrn37.dll", d) { ViewIndex = (int)d.T.Tables["KSYAIN1"].Select("", "VIEWIDX")[0]["C1"], TargetFlags = 1 };
+            Func<OutRecClass, float> middle = o => o.Range.Y + o.Range.Height / 2;
+            foreach (var id in new[] { "GENHYO_14_H", "GENHYO_15", "GENHYO_15_H", "GENHYO_15_PDF", "GENHYO_14_Teisei", "GENHYO_18", "GENHYO_19", "GENHYO_20", "GENHYO_18_Teisei", "NKANRI", "NKANRI_1", "NENNRN_2", "NENNTU" })
+            {
+                var drawn = id == "GENHYO_20" ? Printed(ReportPrintTests.Document(id, d).DrawClassList.Cast<DrawClass>().ToArray())
+                    : id == "GENHYO_18_Teisei" ? Printed(teisei) : Printed(id, d, id.StartsWith("GENHYO") && !id.EndsWith("Teisei") ? new[] { true, id == "GENHYO_15", false } : new bool[0]);
+                var years = drawn.Where(o => o.FieldName.ToString() == "X_NENBUN").ToList();
+                var reiwa = drawn.Where(o => Text(o) == "令和").ToList();
+                Assert.True(years.Count > 0 && years.Count == reiwa.Count, id);
+                for (int i = 0; i < years.Count; i++)
+                    Assert.True(Text(years[i]) == "元" && Math.Abs(middle(years[i]) - middle(reiwa[i])) <= 0.25f, id + " " + years[i] + " / " + reiwa[i]);
+            }
+            d["X_NENBUN"].I = 7;
+            Assert.Equal(new[] { "7" }, Printed("GENHYO_20", d).Where(o => o.FieldName.ToString() == "X_NENBUN").Select(Text).ToArray());
+        }
+
+        /// <summary>
+        /// 画面が受ける最も長い値（全角）は、印刷クラスが大きさを決めない項目でも欄に収まる: 源泉徴収票の○の欄（個別入力の文字のセル 40 バイト、C1071…C1312）、
+        /// 前回提出分（訂正）の人数・○の欄（40 バイト）、A5 の所属（40）、扶養控除等申告書の D欄の元号（40）、基礎控除申告書の源泉控除対象配偶者（40）、
+        /// 年末調整一覧表の所属（40）・役職名（30）と PrintNENNRN が 16 バイトずつ三行に分ける 40 バイトの氏名、納付届出書の所属・役職名
+        /// （GENHYO_14 の○は 10.9 mm の欄に 60 mm、NENNRN_2 の氏名三行は 5.6 mm の行に 8.6 mm だった）。
+        /// </summary>
+        [Fact]
+        public void LongestUnsizedValuesStayInTheirBoxes()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            Func<int, string> full = n => string.Concat(Enumerable.Repeat("東京都千代田区丸の内一丁目二番三号", 2)).Substring(0, n);
+            foreach (DataRow r in d.T.Tables["KSYAIN1"].Rows) { r["C12"] = r["C14"] = full(20); r["C15"] = full(15); }
+            foreach (DataRow r in d.T.Tables["KOBETU6"].Rows)
+            {
+                foreach (var c in new[] { 1071, 1073, 1075, 1095, 1096, 1097, 1098, 1099, 1102, 1103, 1104, 1105, 1106, 1107, 1312 }) r["C" + c] = full(20);
+                r["C1062"] = 0;
+            }
+            foreach (DataRow r in d.T.Tables["KOBETU7"].Rows)
+                foreach (var c in new[] { 1203, 1204, 1211, 1213, 1215, 1217, 1218, 1219, 1220, 1221, 1222, 1223, 1224, 1225 }) r["C" + c] = full(20);
+            foreach (DataRow r in d.T.Tables["KOBETU2"].Rows) { r["C1742"] = "山田　一"; r["C2171"] = full(20); }
+            d.CreateInitDBRows("KOBETU8", 3);
+            foreach (DataRow r in d.T.Tables["KOBETU8"].Rows) r["C1938"] = full(20);
+            var teisei = new Hand.Fendevio.Hotei37.PrintGENHYO_A5.DrawGENHYO_A5_Teisei("GENHYO_18_Teisei", "HoteiPrn37.dll", d) { ViewIndex = (int)d.T.Tables["KSYAIN1"].Select("", "VIEWIDX")[0]["C1"], TargetFlags = 1 };
+            var drawn = Printed(ReportPrintTests.Document("GENHYO_20", d).DrawClassList.Cast<DrawClass>().Concat(new[] { teisei }).ToArray());
+            foreach (var id in new[] { "GENHYO_14", "GENHYO_15", "GENHYO_16", "GENHYO_16_H", "GENHYO_14_H", "GENHYO_15_H", "GENHYO_17_C", "GENHYO_18", "GENHYO_19" })
+                drawn.AddRange(Printed(id, d, true, id == "GENHYO_14" || id == "GENHYO_15" || id.StartsWith("GENHYO_16"), false));     // 2名分は二人
+            foreach (var id in new[] { "GENHYO_14_Teisei", "SHUYOU", "SKISOH", "NENNRN_2", "NENNTU" })
+                drawn.AddRange(Printed(id, d));
+            Assert.Empty(ComputedItemsPrintTests.Overflowing(drawn.Where(o => o.FieldName.ToString() != "").ToList()));
+            Assert.Equal(3, drawn.Count(o => o.FieldName.ToString() == "KSYAIN_D_1_C14" && o.Text.Length == 3));      // NENNRN_2 の三人とも三行
         }
 
         /// <summary>

@@ -99,6 +99,8 @@ namespace Hand.Fendevio.Lambda.Controls
     public class laTextBox : TextBox, ILaControl, IInputCompo
     {
         private bool leaving;
+        /// <summary>データから表示した文字（これと同じなら利用者は打っていない）</summary>
+        private string shownText;
 
         public laTextBox()
         {
@@ -130,6 +132,7 @@ namespace Hand.Fendevio.Lambda.Controls
                 this.MaxLength = this.Cell.IsNumeric || this.Cell.MaxInt <= 0 ? 32767 : this.Cell.MaxInt;
                 this.ReadOnly = rows.D != null && rows.D.IsReadOnly;
                 this.SelectAll();
+                this.shownText = this.Text;
             });
         }
 
@@ -144,6 +147,11 @@ namespace Hand.Fendevio.Lambda.Controls
             {
                 LaControlHelper.Write(this, rows =>
                 {
+                    // 打っていなければ書かずにデータの値を表示し直す（表示した後に計算が変えた値を古い表示で上書きしない）
+                    if (this.Text == this.shownText)
+                    {
+                        return null;
+                    }
                     string v = rows.ToDataValue(this.Cell, this.Text);
                     if (v == null)
                     {

@@ -355,6 +355,30 @@ namespace Hotei.Tests.Reports
         }
 
         /// <summary>
+        /// 所得税徴収高計算書（一般）の 4月分の人員に入っただけ（打たずに）で他の画面へ移り、4月の退職手当を入れて戻ると、
+        /// 人員は計算の 1 になる（開いたままの入力の 0 が上書きしない）。
+        /// </summary>
+        [Fact]
+        public void TaxReturnCountFollowsTheCalculationAfterItsCellWasOnlyEntered()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                Enter(Open(f, "KSITYO", "KIHON"), "KSITYO_D_1_C11", "SHINJUKU");
+                var n = (Table_NIPPAN)Open(f, "NIPPAN", "NOFU");
+                for (int i = 0; i < 3; i++) n.ToolBarDataSelect.buttonNext.PerformClick();
+                Assert.True(n.MoveFieldNo("NIPPAN_D_1_C44"));
+                var t = Open(f, "TAISYK", "TYOSYO");
+                foreach (var v in new[] { "C301=SHINJUKU", "C19=A", "C12=4", "C31=30000000" })
+                    Enter(t, "TAISYK_D_1_" + v.Split('=')[0], v.Split('=')[1]);
+                Open(f, "NIPPAN", "NOFU");
+                Assert.Equal("1", Shown(n, "NIPPAN_D_1_C44"));
+                Assert.Equal(1m, Convert.ToDecimal(d.T.Tables["NIPPAN1"].Select("", "VIEWIDX")[3]["C44"]));
+                return 0;
+            });
+        }
+
+        /// <summary>
         /// 所得税徴収高計算書（納期の特例）の 7～12 月分に打った人員・支給額・税額（区分 20 の人員も）と不足税額は計算の後も残って本税に入り、
         /// 最後のセル（延滞税等）で Tab を押すと合計額 = 本税 + 延滞税等 になる。印刷にも出る。
         /// </summary>

@@ -239,20 +239,26 @@ namespace Hotei.Tests.Print
         /// 前回提出分（訂正）の人数・○の欄（40 バイト）、A5 の所属（40）、扶養控除等申告書の D欄の元号（40）、基礎控除申告書の源泉控除対象配偶者（40）、
         /// 年末調整一覧表の所属（40）・役職名（30）と PrintNENNRN が 16 バイトずつ三行に分ける 40 バイトの氏名、納付届出書の所属・役職名
         /// （GENHYO_14 の○は 10.9 mm の欄に 60 mm、NENNRN_2 の氏名三行は 5.6 mm の行に 8.6 mm だった）。
+        /// 摘要の九行（110 バイトの前職分の行）も: A5 の源泉徴収票・訂正（GENHYO_17～19、18_Teisei）は 16 mm の欄に 16.83 mm、2名分（GENHYO_14・15・16）は 16.5 mm の欄に 16.83 mm だった。
         /// </summary>
         [Fact]
         public void LongestUnsizedValuesStayInTheirBoxes()
         {
             var d = HakushiPrintTests.Staff(0);
-            Func<int, string> full = n => string.Concat(Enumerable.Repeat("東京都千代田区丸の内一丁目二番三号", 2)).Substring(0, n);
+            Func<int, string> full = n => string.Concat(Enumerable.Repeat("東京都千代田区丸の内一丁目二番三号", 4)).Substring(0, n);
+            string[] tekiyo = { "C1119", "C1120", "C1121", "C1122", "C1175", "C1176", "C1317", "C1318", "C1319" }, teiseiTekiyo = { "C1258", "C1259", "C1260", "C1261", "C1325", "C1326", "C1464", "C1465", "C1466" };
             foreach (DataRow r in d.T.Tables["KSYAIN1"].Rows) { r["C12"] = r["C14"] = full(20); r["C15"] = full(15); }
             foreach (DataRow r in d.T.Tables["KOBETU6"].Rows)
             {
                 foreach (var c in new[] { 1071, 1073, 1075, 1095, 1096, 1097, 1098, 1099, 1102, 1103, 1104, 1105, 1106, 1107, 1312 }) r["C" + c] = full(20);
                 r["C1062"] = 0;
+                foreach (var c in tekiyo) r[c] = full(c == "C1120" ? 55 : 40);     // 前職分の行は「(前職分)　」と前職の住所 100 バイトで 110 バイト
             }
             foreach (DataRow r in d.T.Tables["KOBETU7"].Rows)
+            {
                 foreach (var c in new[] { 1203, 1204, 1211, 1213, 1215, 1217, 1218, 1219, 1220, 1221, 1222, 1223, 1224, 1225 }) r["C" + c] = full(20);
+                foreach (var c in teiseiTekiyo) r[c] = full(c == "C1259" ? 55 : 40);
+            }
             foreach (DataRow r in d.T.Tables["KOBETU2"].Rows) { r["C1742"] = "山田　一"; r["C2171"] = full(20); }
             d.CreateInitDBRows("KOBETU8", 3);
             foreach (DataRow r in d.T.Tables["KOBETU8"].Rows) r["C1938"] = full(20);
@@ -262,6 +268,7 @@ namespace Hotei.Tests.Print
                 drawn.AddRange(Printed(id, d, true, id == "GENHYO_14" || id == "GENHYO_15" || id.StartsWith("GENHYO_16"), false));     // 2名分は二人
             foreach (var id in new[] { "GENHYO_14_Teisei", "SHUYOU", "SKISOH", "NENNRN_2", "NENNTU" })
                 drawn.AddRange(Printed(id, d));
+            foreach (var o in drawn.Where(o => o.FieldName.要素３ == "1119" || o.FieldName.要素３ == "1258")) o.Text = o.Text.SelectMany(t => t.Split('\n')).ToArray();     // 摘要は行ごとに測る
             Assert.Empty(ComputedItemsPrintTests.Overflowing(drawn.Where(o => o.FieldName.ToString() != "").ToList()));
             Assert.Equal(3, drawn.Count(o => o.FieldName.ToString() == "KSYAIN_D_1_C14" && o.Text.Length == 3));      // NENNRN_2 の三人とも三行
         }

@@ -374,8 +374,9 @@ namespace Hand.Fendevio.Lambda.Print
           {
             DrawLine(g_, text, font, brush_, rect, format, item_.IsJustify[0], stretch);
           }
-          else if ((stretch != 1f || item_.IsFit) && !item_.IsVert)
+          else if ((stretch != 1f || item_.IsFit || Array.Exists(text.Split('\n'), string.IsNullOrWhiteSpace)) && !item_.IsVert)
           {
+            // 空の行・空白だけの行があると、印刷の DrawString は一行目だけを枠の上にずらして描き、後の行を落とすので、これも1行ずつ置く
             DrawLines(g_, text, font, brush_, rect, format, stretch, !item_.IsFit);
           }
           else

@@ -206,6 +206,26 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>
+        /// 摘要の前職分（前職の住所 KOBE 1-1、支払者の名称なし）: 印刷クラスがつなぐ三行（C1121 は空の名称と全角の空白）を CUPS の PDF に印刷すると、
+        /// GENHYO_15 の摘要の欄（79.99～96.84 mm）に三行とも順に出る（空白だけの行があると一行目が欄の 6.6 mm 上に出て、三行目が出なかった）。
+        /// </summary>
+        [Fact]
+        public void RemarksWithABlankLinePrintEveryLineInsideTheirBox()
+        {
+            var d = HakushiPrintTests.Staff(0);
+            foreach (DataRow r in d.T.Tables["KOBETU6"].Rows) { r["C1120"] = "(前職分)　KOBE 1-1"; r["C1121"] = "　"; r["C1122"] = "支払金額　500,000円　徴収税額　10,000円　社会保険料等　0円"; }
+            var pc = ReportPrintTests.Load("GENHYO_15", d);
+            pc.SetSelectedItems(new[] { true, true, false });     // 2名分: 摘要の欄は 79.99・197.99 mm から 16.85 mm
+            pc.TargetFlags = 1;
+            var doc = new HandDocument();
+            doc.DrawClassList.AddRange(pc.DrawClasses);
+            var words = ComputedItemsPrintTests.Words(ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0]);
+            var tops = new[] { "前職分", "500,000" }.Select(t => words.Where(w => w.t.Contains(t)).Select(w => w.y).OrderBy(y => y).ToArray()).ToArray();
+            string seen = string.Join(" ", words.Where(w => w.y > 70 && w.y < 100).Select(w => w.t + "@" + w.x0 + "-" + w.x1 + "," + w.y));
+            Assert.True(tops.All(t => t.Length == 2 && t[0] >= 79.99f && t[0] <= 96.84f - 2.9f && t[1] >= 197.99f && t[1] <= 214.84f - 2.9f) && tops[0][0] < tops[1][0], seen);
+        }
+
+        /// <summary>
         /// 令和元年分（年分 1）: 印刷クラスが年分を「元」にする源泉徴収票（一人ずつの GENHYO_14_H・15・15_H・20・21、A5 の 18・19、訂正の 14_Teisei・18_Teisei、PDF の 15_PDF）、
         /// 納付管理表（NKANRI・NKANRI_1）、年末調整一覧表（NENNRN_2）、納付届出書（NENNTU）は「元」を「令和」と同じ行に出す（年分に cond がなく「1」のままだったか、
         /// PrintGENHYO が「元」を置く 9.75 mm が「令和」の行から 5～10 mm 上だった）。受給者交付用の GENHYO_20 は令和7年分を 7 のまま出す（個人別明細書の 8 ではない）。

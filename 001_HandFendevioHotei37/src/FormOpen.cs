@@ -1,3 +1,4 @@
+using System.Data;
 using Hand.Fendevio.Lambda;
 
 namespace Hand.Fendevio.Hotei37
@@ -14,6 +15,14 @@ namespace Hand.Fendevio.Hotei37
             this.IsOldWorkDirectory = false;
             this.userControlDataList1.MultiSelect = false;
             HoteiUtility.SetHoteiDataList(this.userControlDataList1, false);
+        }
+
+        /// <summary>
+        /// データ一覧印刷プレビュー（ツールバーの「一覧印刷」。FormConvert と同じく、エラーは Preview が M64 で知らせる）
+        /// </summary>
+        protected override void DataListPreview(DataSet dataSet_)
+        {
+            new PrintHotei(dataSet_, this.MessageMan).Preview("DATLST", -1, null);
         }
     }
 }

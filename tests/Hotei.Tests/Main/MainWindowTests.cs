@@ -206,6 +206,49 @@ namespace Hotei.Tests.Main
             }
         }
 
+        /// <summary>開くの一覧印刷は一覧のファイルのデータ一覧表（DATLST）を名称とともにプレビューする（FormOpen に DataListPreview がなく、何も起きなかった）。</summary>
+        [Fact]
+        public void TheOpenListPrintPreviewsTheDataList()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var f = Window();
+            Fc.MessageManager.AnswerHook = s => s.Button.Count > 0 ? s.Button[0] : "OK";
+            Hand.Fendevio.Lambda.Print.HandDocument doc = null;
+            EventHandler idle = (s, e) =>
+            {
+                var p = Application.OpenForms.OfType<Hand.Fendevio.Hotei37.PrintPreviewDialog>().FirstOrDefault(x => x.Visible);
+                if (p != null) { doc = p.Document; p.Close(); }
+            };
+            try
+            {
+                Tool(f, "新規作成");
+                Data(f)["X_TYOSYUGIMUSYANM"].S = "株式会社テスト商事";
+                FormMainBase.SaveFileNameHook = () => Path.Combine(dir, "a.dat");
+                Tool(f, "上書き");
+                FormMainBase.OpenDialogHook = fo =>
+                {
+                    ((UserControlDataList)typeof(FormOpenBase).GetField("userControlDataList1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fo)).DataDirectory = dir;
+                    var bar = (UltraToolbarsManager)typeof(FormOpenBase).GetField("ultraToolbarsManager1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fo);
+                    Application.Idle += idle;
+                    typeof(FormOpenBase).GetMethod("ultraToolbarsManager1_ToolClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fo, new object[] { bar, new ToolClickEventArgs(bar.Tools["一覧印刷"], null) });
+                    return null;
+                };
+                Tool(f, "開く");
+                Assert.NotNull(doc);
+                int pages;
+                Assert.Contains("株式会社テスト商事", Print.ReportPrintTests.Render(doc, out pages));
+            }
+            finally
+            {
+                Application.Idle -= idle;
+                FormMainBase.SaveFileNameHook = null;
+                FormMainBase.OpenDialogHook = null;
+                Fc.MessageManager.AnswerHook = null;
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void TheDebugScreensMenuReloadNamesTheMenus()
         {

@@ -836,13 +836,13 @@ namespace Hotei.Tests.Print
         }
 
         /// <summary>FormOpenBase.MakeDataListDataSet と同じ表 DATLST（ファイル一つ）のデータ一覧表（PrintHotei.Load("DATLST", ds)）</summary>
-        static PrintClass DataList(string file, string name)
+        static PrintClass DataList(string file, string name, string memo = "")
         {
             var ds = new DataSet();
             var t = ds.Tables.Add("DATLST");
             t.Columns.Add("VIEWIDX", typeof(int));
             foreach (var c in "HojinName SinkokuKind JigyoNendo Memo Status FileName".Split(' ')) t.Columns.Add(c);
-            t.Rows.Add(1, name, "訂正分", "7", "", "2026/01/15 10:20:30", file);
+            t.Rows.Add(1, name, "訂正分", "7", memo, "2026/01/15 10:20:30", file);
             return (PrintClass)PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataSet) }).Invoke(null, new object[] { "DATLST", ds });
         }
 
@@ -859,7 +859,7 @@ namespace Hotei.Tests.Print
 
         /// <summary>
         /// DataSet の一覧表の長い値は欄に収まる: マイナンバー確認一覧（CFMLST）の扶養親族の続柄（画面は 40 バイト、12 mm の欄に 60 mm 出た）、バックアップ・リストア記録一覧（LOGLST）
-        /// の区分「バックアップ」・ファイル名（コピー先のパス）・結果（エラーの文）、データ一覧表（DATLST）のファイル名と、PrintDATLST が 100 字までにして 3 × 1.2 にするフォルダ
+        /// の区分「バックアップ」・ファイル名（コピー先のパス）・結果（エラーの文）、データ一覧表（DATLST）のファイル名・80 バイトの名称・摘要・処理日時と、PrintDATLST が 100 字までにして 3 × 1.2 にするフォルダ
         /// （全角のパスは 190 mm の欄に一行では入らない：二行で）。
         /// </summary>
         [Fact]
@@ -883,7 +883,7 @@ namespace Hotei.Tests.Print
                 List<OutRecClass> drawn = null;
                 foreach (var pc in new[] {
                     (PrintClass)PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataSet), typeof(DataManager), typeof(InjiSetteiItemCFMLST) }).Invoke(null, new object[] { "CFMLST", cfm, NewData(), new InjiSetteiItemCFMLST() }),
-                    (PrintClass)PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataSet) }).Invoke(null, new object[] { "LOGLST", log }), DataList(file, "株式会社テスト商事") })
+                    (PrintClass)PrintHotei.GetMethod("Load", new[] { typeof(string), typeof(DataSet) }).Invoke(null, new object[] { "LOGLST", log }), DataList(file, new string('法', 40), new string('摘', 40)) })
                     Assert.Empty(ComputedItemsPrintTests.Overflowing(drawn = WithholdingSlipLayoutTests.Printed(pc)));
                 var dir = drawn.Single(o => o.FieldName.ToString() == "DATLST_Folder");
                 Assert.True(dir.Font.Size == 3f && dir.Stretch == 1.2f, dir.ToString());

@@ -1692,6 +1692,8 @@ namespace Hand.Fendevio.Hotei37 {
                 outrec.Position.LineAlignment = StringAlignment.Near;
                 outrec.Target.提出用 = true;
                 outrec.Jyoken.条件あり = true;
+                // 中央に置く 75 x 20 ミリの枠に収める
+                outrec.IsFit = true;
                 // The field name carries the report ID in angle brackets. JokenPrint strips the
                 // brackets to choose the text layout, so it must stay equal to one of the ID_
                 // constants.
@@ -1755,7 +1757,7 @@ namespace Hand.Fendevio.Hotei37 {
             /// <param name="recno_">コンテンツ内の種別</param>
             private void JokenPrint(ref OutRecClass outrec_, DataManager dm_, int recno_) {
                 // 配置基準をページの真ん中にする
-                outrec_.Range = new RectangleF(((this.PrintableRect.Width * 0.254F) - 75) / 2, ((this.PrintableRect.Height * 0.254F) - 20) / 2, 0, 0);
+                outrec_.Range = new RectangleF(((this.PrintableRect.Width * 0.254F) - 75) / 2, ((this.PrintableRect.Height * 0.254F) - 20) / 2, 75, 20);
 
                 // 一般タイプあて名印刷
                 switch (outrec_.FieldName.ToString().TrimStart('<').TrimEnd('>')) {

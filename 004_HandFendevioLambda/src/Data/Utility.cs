@@ -387,7 +387,7 @@ namespace Hand.Fendevio.Lambda
       return (c < 0x80 || (c >= '\uFF61' && c <= '\uFF9F')) ? 1 : 2;
     }
 
-    /// <summary>文字列を 1 行 width バイト（全角 2）以内、最大 lines 行に分けて改行でつなぐ</summary>
+    /// <summary>文字列を 1 行 width バイト（全角 2）以内、最大 lines 行に分けて改行でつなぐ（入りきらない残りは最後の行に続ける）</summary>
     public static string ConvertMultiLineData(string value, int lines, int width)
     {
       List<string> result = new List<string>();
@@ -409,6 +409,7 @@ namespace Hand.Fendevio.Lambda
         }
         result.Add(sb.ToString());
       }
+      if (result.Count > lines) result[lines - 1] = string.Concat(result.Skip(lines - 1));
       return string.Join(Environment.NewLine, result.Take(lines));
     }
 

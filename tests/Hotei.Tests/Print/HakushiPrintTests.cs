@@ -403,26 +403,32 @@ namespace Hotei.Tests.Print
             Assert.All(names.Where(n => n.Key != "3"), n => Assert.Equal("", n.Value));
         }
 
-        /// <summary>あて名印刷 12面ラベル (ATHENA_0), 市町村: a 所在地 of the screen's 60 bytes prints inside its label's address box (113–202 mm, 12–26 mm).</summary>
+        /// <summary>あて名印刷 12面ラベル (ATHENA_0): a 市町村 所在地 of the screen's 60 bytes and a 報酬・料金 住所 of its 100 bytes print whole inside the label's address box (113–202 mm, 12–26 mm).</summary>
         [Fact]
         public void LabelPrintsALongTownAddressInsideItsBox()
         {
             var d = NewDataSet.Create();
             d.CreateInitDBRows("KSITYO1", 1);
+            d.CreateInitDBRows("KJUKYU1", 1);
             var town = d.T.Tables["KSITYO1"].Rows[0];
             town["C14"] = "テスト市長";
             town["C15"] = string.Concat(Enumerable.Repeat("ZQXJKVWYBG", 6));
+            d.T.Tables["KJUKYU1"].Rows[0]["C14"] = string.Concat(Enumerable.Repeat("PMRSTUNHLA", 10));
+            string all = town["C15"] + (string)d.T.Tables["KJUKYU1"].Rows[0]["C14"];
             var t = typeof(PrintAtenaDialog).GetNestedType("DrawATENA_Label", BindingFlags.NonPublic);
-            var draw = (DrawClass)Activator.CreateInstance(t, "ATHENA_0", "HoteiPrn37.dll", d);
-            t.GetProperty("StartIndex").SetValue(draw, 2);
-            draw.ID = "市町村";
-            t.GetMethod("SetPrintData").Invoke(draw, new object[] { new[] { true }, d.T.Tables["KSITYO1"] });
-            draw.TargetFlags = 1;
             var doc = new HandDocument { PrintMode = PrintMode.atena };
-            doc.DrawClassList.Add(draw);
+            foreach (var (id, table) in new[] { ("市町村", "KSITYO1"), ("報酬・料金", "KJUKYU1") })
+            {
+                var draw = (DrawClass)Activator.CreateInstance(t, "ATHENA_0", "HoteiPrn37.dll", d);
+                t.GetProperty("StartIndex").SetValue(draw, 2);
+                draw.ID = id;
+                t.GetMethod("SetPrintData").Invoke(draw, new object[] { new[] { true }, d.T.Tables[table] });
+                draw.TargetFlags = 1;
+                doc.DrawClassList.Add(draw);
+            }
             string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
-            var words = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 0 && ((string)town["C15"]).Contains(w.t)).ToList();
-            Assert.True(string.Concat(words.Select(w => w.t)) == (string)town["C15"] && words.All(w => w.x0 >= 113 - ComputedItemsPrintTests.Touch && w.x1 <= 202 + ComputedItemsPrintTests.Touch && w.y >= 12 && w.y < 26),
+            var words = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 0 && all.Contains(w.t)).ToList();
+            Assert.True(string.Concat(words.Select(w => w.t)) == all && words.All(w => w.x0 >= 113 - ComputedItemsPrintTests.Touch && w.x1 <= 202 + ComputedItemsPrintTests.Touch && w.y >= 12 && w.y < 26),
                 string.Join(" ", words.Select(w => w.t + "@" + w.x0 + "-" + w.x1 + "," + w.y)));
         }
 

@@ -218,6 +218,12 @@ namespace Hotei.Tests.Print
             pc.TargetFlags = 1;
             var doc = new HandDocument();
             doc.DrawClassList.AddRange(pc.DrawClasses);
+            PrintsInside(doc, value, x0, x1, y0, y1);
+        }
+
+        /// <summary>文書 doc を CUPS の PDF プリンタに印刷し、value の語が PrintsInside(pc, …) と同じく欄の内にあることを確かめる</summary>
+        internal static void PrintsInside(HandDocument doc, string value, float x0, float x1, float y0 = 0, float y1 = float.MaxValue)
+        {
             string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
             var words = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 0 && value.Contains(w.t)).ToList();
             string seen = string.Join(" ", words.Select(w => w.t + "@" + w.x0 + "-" + w.x1 + "," + w.y));

@@ -426,10 +426,7 @@ namespace Hotei.Tests.Print
                 draw.TargetFlags = 1;
                 doc.DrawClassList.Add(draw);
             }
-            string bbox = ReportPrintTests.Printed(() => doc.Print(), 1, "pdftotext -bbox {0} -")[0];
-            var words = ComputedItemsPrintTests.Words(bbox).Where(w => w.t.Length > 0 && all.Contains(w.t)).ToList();
-            Assert.True(string.Concat(words.Select(w => w.t)) == all && words.All(w => w.x0 >= 113 - ComputedItemsPrintTests.Touch && w.x1 <= 202 + ComputedItemsPrintTests.Touch && w.y >= 12 && w.y < 26),
-                string.Join(" ", words.Select(w => w.t + "@" + w.x0 + "-" + w.x1 + "," + w.y)));
+            CorrectionMarksAndTotalsTests.PrintsInside(doc, all, 113f, 202f, 12f, 26f);
         }
 
         /// <summary>あて名印刷 封筒 (DrawATENA) centres the address on the page, also where the printer gives no printable area (Mono).</summary>

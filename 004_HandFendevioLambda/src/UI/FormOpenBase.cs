@@ -30,6 +30,8 @@ namespace Hand.Fendevio.Lambda
         /// <summary>フォルダのツリー</summary>
         protected internal UserControlFolderTree userControlFolderTree;
         private Splitter splitter1;
+        /// <summary>開いたときの設定の SelectDirectory（ツリーの元。閉じるときに戻す）</summary>
+        private string selectDirectory;
 
         /// <summary>データ（メッセージと現在の版に使う）</summary>
         public DataManager DataManager { get; set; }
@@ -89,7 +91,7 @@ namespace Hand.Fendevio.Lambda
 
             this.userControlFolderTree.Dock = DockStyle.Left;
             this.userControlFolderTree.Size = new Size(223, 551);
-            this.userControlFolderTree.FolderSelected += (s, e) => this.userControlDataList1.DataDirectory = this.userControlFolderTree.SelectedPath;
+            this.userControlFolderTree.FolderSelected += (s, e) => this.userControlDataList1.DataDirectory = ConfigManager.GetInstance().Setting.SelectDirectory = this.userControlFolderTree.SelectedPath;
             this.splitter1.Dock = DockStyle.Left;
             this.userControlDataList1.Dock = DockStyle.Fill;
             this.userControlDataList1.Size = new Size(756, 585);
@@ -113,8 +115,16 @@ namespace Hand.Fendevio.Lambda
         {
             base.OnLoad(e);
             Setting setting = ConfigManager.GetInstance().Setting;
+            this.selectDirectory = setting.SelectDirectory;
             this.userControlFolderTree.SetRoot(this.IsOldWorkDirectory ? setting.InputDirectory : setting.SelectDirectory);
             this.SetOpenEnabled();
+        }
+
+        /// <summary>選んだフォルダ（一覧と一覧印刷のフォルダ）から、次に開くツリーの元のフォルダに戻します。</summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            ConfigManager.GetInstance().Setting.SelectDirectory = this.selectDirectory;
+            base.OnFormClosed(e);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -210,34 +211,64 @@ namespace Hotei.Tests.Main
         [Fact]
         public void TheOpenListPrintPreviewsTheDataList()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            Assert.Contains("株式会社テスト商事", OpenListPrinted((fo, sub) =>
+                ((UserControlDataList)typeof(FormOpenBase).GetField("userControlDataList1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fo)).DataDirectory = sub));
+        }
+
+        /// <summary>開くのツリーで選んだ下のフォルダの一覧印刷は、そのフォルダを印字する（一覧は選んだフォルダを見せ、印字は設定のフォルダ（ツリーの元）だった）。</summary>
+        [Fact]
+        public void TheOpenListPrintNamesTheFolderChosenInTheTree()
+        {
+            string chosen = null;
+            var drawn = OpenListPrinted((fo, sub) =>
+            {
+                fo.Show();
+                var tree = ((Control)typeof(FormOpenBase).GetField("userControlFolderTree", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fo)).Controls.OfType<TreeView>().Single();
+                tree.Nodes[0].Expand();
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                chosen = sub;
+            });
+            Assert.Contains(chosen, drawn);
+        }
+
+        /// <summary>
+        /// 名称を入れたデータを設定のフォルダ（開くのツリーの元）の下のフォルダ sub に保存し、開くで choose（一覧のフォルダを選ぶ）のあと
+        /// 一覧印刷（DATLST）のプレビュー中に描いた文字。
+        /// </summary>
+        static List<string> OpenListPrinted(Action<FormOpenBase, string> choose)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), sub = Path.Combine(dir, "sub");
+            Directory.CreateDirectory(sub);
+            Setting setting = ConfigManager.GetInstance().Setting;
+            string folder = setting.SelectDirectory;
+            setting.SelectDirectory = dir;
             var f = Window();
             Fc.MessageManager.AnswerHook = s => s.Button.Count > 0 ? s.Button[0] : "OK";
-            Hand.Fendevio.Lambda.Print.HandDocument doc = null;
+            List<string> drawn = null;
+            int pages;
             EventHandler idle = (s, e) =>
             {
                 var p = Application.OpenForms.OfType<Hand.Fendevio.Hotei37.PrintPreviewDialog>().FirstOrDefault(x => x.Visible);
-                if (p != null) { doc = p.Document; p.Close(); }
+                if (p != null && drawn == null) { drawn = Print.ReportPrintTests.Render(p.Document, out pages); p.Close(); }
             };
             try
             {
                 Tool(f, "新規作成");
                 Data(f)["X_TYOSYUGIMUSYANM"].S = "株式会社テスト商事";
-                FormMainBase.SaveFileNameHook = () => Path.Combine(dir, "a.dat");
+                FormMainBase.SaveFileNameHook = () => Path.Combine(sub, "a.dat");
                 Tool(f, "上書き");
                 FormMainBase.OpenDialogHook = fo =>
                 {
-                    ((UserControlDataList)typeof(FormOpenBase).GetField("userControlDataList1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fo)).DataDirectory = dir;
+                    choose(fo, sub);
                     var bar = (UltraToolbarsManager)typeof(FormOpenBase).GetField("ultraToolbarsManager1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fo);
                     Application.Idle += idle;
                     typeof(FormOpenBase).GetMethod("ultraToolbarsManager1_ToolClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fo, new object[] { bar, new ToolClickEventArgs(bar.Tools["一覧印刷"], null) });
+                    fo.Close();
                     return null;
                 };
                 Tool(f, "開く");
-                Assert.NotNull(doc);
-                int pages;
-                Assert.Contains("株式会社テスト商事", Print.ReportPrintTests.Render(doc, out pages));
+                Assert.NotNull(drawn);
+                return drawn;
             }
             finally
             {
@@ -245,6 +276,7 @@ namespace Hotei.Tests.Main
                 FormMainBase.SaveFileNameHook = null;
                 FormMainBase.OpenDialogHook = null;
                 Fc.MessageManager.AnswerHook = null;
+                setting.SelectDirectory = folder;
                 Directory.Delete(dir, true);
             }
         }

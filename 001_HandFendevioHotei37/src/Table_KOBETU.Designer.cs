@@ -269,7 +269,14 @@ namespace Hand.Fendevio.Hotei37
                 AddItem(r, 0, 23, "支払金額", 22, 13, "KOBETU_D_1_C326", N, "laTextBox1");
                 AddItem(r, 36, 23, "社会保険料", 50, 13, "KOBETU_D_1_C328", N, "laTextBox1");
                 AddItem(r, 0, 24, "徴収税額", 22, 13, "KOBETU_D_1_C327", N, "laTextBox1");
+                AddItem(r, 36, 24, "退職年月日（令和）", 50, 3, "KOBETU_D_1_C323", I, "laTextBox1");
+                AddFixed(r, 54, 24, 2, "年");
+                AddCell(r, 57, 24, 3, "KOBETU_D_1_C324", I, "laTextBox1");
+                AddFixed(r, 61, 24, 2, "月");
+                AddCell(r, 64, 24, 3, "KOBETU_D_1_C325", I, "laTextBox1");
+                AddFixed(r, 68, 24, 2, "日");
                 AddItem(r, 0, 25, "前職の住所", 22, 62, "KOBETU_D_1_C321", S, "laTextBox1").MaxInt = 100;
+                AddItem(r, 0, 26, "前職の支払者名称", 22, 30, "KOBETU_D_1_C322", S, "laTextBox1");
             }
             #endregion
 

@@ -614,6 +614,22 @@ namespace Hotei.Tests.Entry
             finally { Fc.MessageManager.AnswerHook = null; }
         }
 
+        /// <summary>前職分: 前職の支払者名称 and 退職年月日 (令和) typed on 給料・手当等 make the 源泉徴収票's 摘要 line 「名称　令和…退職」.</summary>
+        [Fact]
+        public void PreviousPayerAndRetirementDateReachTheRemarks()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var k = Open<Table_KOBETU>(f, "KOBETU");
+                foreach (var (c, v) in new[] { ("C326", "600000"), ("C322", "ZENSYOKU SHOJI"), ("C323", "6"), ("C324", "3"), ("C325", "31") })
+                    Enter(k, "KOBETU_D_1_" + c, v);
+                Assert.Equal("ZENSYOKU SHOJI　令和 6年 3月31日退職", (string)Data(f).T.Tables["KOBETU6"].Rows[0]["C1121"]);
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
         /// <summary>
         /// 給与・賞与の明細 and 月別の源泉徴収簿 open from the menu; January pay typed on 給与・賞与の明細 for two employees
         /// is 所得税徴収高計算書(一般)'s January line (人員 2, 支給額 650,000, 税額 15,000).

@@ -153,11 +153,12 @@ namespace Hand.Fendevio.Hotei37
                     + D["GHAITO_T_2_3_4"].C
                     + D["GHAITO_T_2_3_5"].C;
 
-                // Only three groups have tax totals, because group 0/1 has none.
+                // Group 0/1 has no tax cell, so the tax totals add the other four groups.
                 D["GHAITO_T_2_4_4"].C =
                       D["GHAITO_T_2_4_1"].C
                     + D["GHAITO_T_2_4_2"].C
-                    + D["GHAITO_T_2_4_3"].C;
+                    + D["GHAITO_T_2_4_3"].C
+                    + D["GHAITO_T_2_4_5"].C;
 
                 D["GHAITO_T_2_5_6"].C =
                       D["GHAITO_T_2_5_1"].C
@@ -176,7 +177,8 @@ namespace Hand.Fendevio.Hotei37
                 D["GHAITO_T_2_8_4"].C =
                       D["GHAITO_T_2_8_1"].C
                     + D["GHAITO_T_2_8_2"].C
-                    + D["GHAITO_T_2_8_3"].C;
+                    + D["GHAITO_T_2_8_3"].C
+                    + D["GHAITO_T_2_8_5"].C;
 
                 D["GHAITO_T_2_2_1"].C = G3_2;
                 D["GHAITO_T_2_2_2"].C = G5_2;

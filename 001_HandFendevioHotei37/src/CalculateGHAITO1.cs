@@ -169,13 +169,10 @@ namespace Hand.Fendevio.Hotei37
                 // 種類ごとの合計欄
                 D["GHAITO_T_2_1_6"].C = D["GHAITO_T_2_1_1"].C + D["GHAITO_T_2_1_2"].C + D["GHAITO_T_2_1_3"].C + D["GHAITO_T_2_1_4"].C + D["GHAITO_T_2_1_5"].C;
                 D["GHAITO_T_2_3_6"].C = D["GHAITO_T_2_3_1"].C + D["GHAITO_T_2_3_2"].C + D["GHAITO_T_2_3_3"].C + D["GHAITO_T_2_3_4"].C + D["GHAITO_T_2_3_5"].C;
-                // The tax total adds 4_1, 4_2 and 4_3 only. 4_5 is stored separately and is not
-                // part of 4_4.
-                D["GHAITO_T_2_4_4"].C = D["GHAITO_T_2_4_1"].C + D["GHAITO_T_2_4_2"].C + D["GHAITO_T_2_4_3"].C;
+                D["GHAITO_T_2_4_4"].C = D["GHAITO_T_2_4_1"].C + D["GHAITO_T_2_4_2"].C + D["GHAITO_T_2_4_3"].C + D["GHAITO_T_2_4_5"].C;
                 D["GHAITO_T_2_5_6"].C = D["GHAITO_T_2_5_1"].C + D["GHAITO_T_2_5_2"].C + D["GHAITO_T_2_5_3"].C + D["GHAITO_T_2_5_4"].C + D["GHAITO_T_2_5_5"].C;
                 D["GHAITO_T_2_7_6"].C = D["GHAITO_T_2_7_1"].C + D["GHAITO_T_2_7_2"].C + D["GHAITO_T_2_7_3"].C + D["GHAITO_T_2_7_4"].C + D["GHAITO_T_2_7_5"].C;
-                // Likewise 8_4 adds 8_1, 8_2 and 8_3 only, leaving 8_5 out.
-                D["GHAITO_T_2_8_4"].C = D["GHAITO_T_2_8_1"].C + D["GHAITO_T_2_8_2"].C + D["GHAITO_T_2_8_3"].C;
+                D["GHAITO_T_2_8_4"].C = D["GHAITO_T_2_8_1"].C + D["GHAITO_T_2_8_2"].C + D["GHAITO_T_2_8_3"].C + D["GHAITO_T_2_8_5"].C;
 
                 D["GHAITO_T_2_2_1"].C = GHAITO_T_2_2_1;
                 D["GHAITO_T_2_2_2"].C = GHAITO_T_2_2_2;
@@ -349,10 +346,10 @@ namespace Hand.Fendevio.Hotei37
                 // 種類ごとの合計欄
                 D[k2 + "1_6"].C = D[k2 + "1_1"].C + D[k2 + "1_2"].C + D[k2 + "1_3"].C + D[k2 + "1_4"].C + D[k2 + "1_5"].C;
                 D[k2 + "3_6"].C = D[k2 + "3_1"].C + D[k2 + "3_2"].C + D[k2 + "3_3"].C + D[k2 + "3_4"].C + D[k2 + "3_5"].C;
-                D[k2 + "4_4"].C = D[k2 + "4_1"].C + D[k2 + "4_2"].C + D[k2 + "4_3"].C;
+                D[k2 + "4_4"].C = D[k2 + "4_1"].C + D[k2 + "4_2"].C + D[k2 + "4_3"].C + D[k2 + "4_5"].C;
                 D[k2 + "5_6"].C = D[k2 + "5_1"].C + D[k2 + "5_2"].C + D[k2 + "5_3"].C + D[k2 + "5_4"].C + D[k2 + "5_5"].C;
                 D[k2 + "7_6"].C = D[k2 + "7_1"].C + D[k2 + "7_2"].C + D[k2 + "7_3"].C + D[k2 + "7_4"].C + D[k2 + "7_5"].C;
-                D[k2 + "8_4"].C = D[k2 + "8_1"].C + D[k2 + "8_2"].C + D[k2 + "8_3"].C;
+                D[k2 + "8_4"].C = D[k2 + "8_1"].C + D[k2 + "8_2"].C + D[k2 + "8_3"].C + D[k2 + "8_5"].C;
 
                 D[k2 + "2_1"].C = GHAITO_T_2_2_1;
                 D[k2 + "2_2"].C = GHAITO_T_2_2_2;
@@ -535,10 +532,10 @@ namespace Hand.Fendevio.Hotei37
                 // The totals read back the stored 32_x values, so they include the A + (B − C)
                 // netting.
                 D["GHAITO_T_32_3_6"].C = D["GHAITO_T_32_3_1"].C + D["GHAITO_T_32_3_2"].C + D["GHAITO_T_32_3_3"].C + D["GHAITO_T_32_3_4"].C + D["GHAITO_T_32_3_5"].C;
-                D["GHAITO_T_32_4_4"].C = D["GHAITO_T_32_4_1"].C + D["GHAITO_T_32_4_2"].C + D["GHAITO_T_32_4_3"].C;
+                D["GHAITO_T_32_4_4"].C = D["GHAITO_T_32_4_1"].C + D["GHAITO_T_32_4_2"].C + D["GHAITO_T_32_4_3"].C + D["GHAITO_T_32_4_5"].C;
                 D["GHAITO_T_32_5_6"].C = D["GHAITO_T_32_5_1"].C + D["GHAITO_T_32_5_2"].C + D["GHAITO_T_32_5_3"].C + D["GHAITO_T_32_5_4"].C + D["GHAITO_T_32_5_5"].C;
                 D["GHAITO_T_32_7_6"].C = D["GHAITO_T_32_7_1"].C + D["GHAITO_T_32_7_2"].C + D["GHAITO_T_32_7_3"].C + D["GHAITO_T_32_7_4"].C + D["GHAITO_T_32_7_5"].C;
-                D["GHAITO_T_32_8_4"].C = D["GHAITO_T_32_8_1"].C + D["GHAITO_T_32_8_2"].C + D["GHAITO_T_32_8_3"].C;
+                D["GHAITO_T_32_8_4"].C = D["GHAITO_T_32_8_1"].C + D["GHAITO_T_32_8_2"].C + D["GHAITO_T_32_8_3"].C + D["GHAITO_T_32_8_5"].C;
 
                 D["GHAITO_T_32_2_1"].C = GHAITO_T_2_2_1;
                 D["GHAITO_T_32_2_2"].C = GHAITO_T_2_2_2;

@@ -1700,11 +1700,10 @@ namespace Hand.Fendevio.Hotei37
                     }
                 }
             }
-            catch(Exception ex)
+            catch
             {
-                // Any exception ends the gathering quietly, keeping what was summed so far. The
-                // later subtractions then use partial amounts.
-                String error = ex.Message;
+                // Any exception is passed on to the caller.
+                throw;
             }
 
         }

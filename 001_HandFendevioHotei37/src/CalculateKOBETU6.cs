@@ -230,7 +230,7 @@ namespace Hand.Fendevio.Hotei37 {
           row6.C1112 = tmp;
 
           // 所得金額調整控除適用数
-          row6.C1308 = row6.C1131 != 0 ? 5 : 0;
+          row6.C1308 = row6.C1315 != 0 ? 5 : 0;
 
           // These two values are copied from settings for every employee, regardless of form.
           row6.C1303 = D[("KKIHON_T_3_1_1")].S;

@@ -229,7 +229,7 @@ namespace Hand.Fendevio.Hotei37
       // Changes to the city or tax office columns of KSITYO need electronic-filing preprocessing
       // before the adjustment step. This path assumes the event carries a column change with a
       // row.
-      if ((eventFormName == "KSITYO" && columnName == "C17") || (eventFormName == "KSITYO" && columnName == "C18"))
+      if (_calculateDENSHI != null && ((eventFormName == "KSITYO" && columnName == "C17") || (eventFormName == "KSITYO" && columnName == "C18")))
       {
         _calculateDENSHI.PreProcedure(D, eventFormName, columnName, (eventArgs_ as DataColumnChangeEventArgs).Row);
       }

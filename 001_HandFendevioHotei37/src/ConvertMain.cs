@@ -283,8 +283,8 @@ namespace Hand.Fendevio.Hotei37
                     try
                     {
                         // Events stay off during the rebuild and are turned back on in finally
-                        // even if something fails. Any exception in this block is swallowed, so
-                        // the file still opens with whatever rows were built before the failure.
+                        // even if something fails. Any exception in this block is passed on to
+                        // the caller.
                         D.InvokeEvent = false;
 
                         // T集計表2
@@ -326,6 +326,7 @@ namespace Hand.Fendevio.Hotei37
                     }
                     catch
                     {
+                        throw;
                     }
                     finally
                     {

@@ -74,8 +74,8 @@ namespace Hand.Fendevio.Hotei37 {
             if( (int)_type == (int)ConvertType.変換 ) {
                 // BeginUpdate and EndUpdate wrap the deselection so the grid repaints once.
                 userControlDataList1.ultraGridDataList.BeginUpdate();
-                foreach(UltraGridRow row in userControlDataList1.ultraGridDataList.Selected.Rows){
-                    row.Selected=false;
+                for(int i = userControlDataList1.ultraGridDataList.Selected.Rows.Count - 1; i >= 0; i--){
+                    userControlDataList1.ultraGridDataList.Selected.Rows[i].Selected=false;
                 }
                 // Clearing ActiveRow as well as Selected leaves no row highlighted on the right.
                 userControlDataList1.ultraGridDataList.ActiveRow=null;

@@ -229,8 +229,8 @@ namespace Hand.Fendevio.Hotei37
 				D.T.Relations.Add("RKMESAI1", D.T.Tables["KMESAI1"].Columns["VIEWIDX"], D.T.Tables["KSYAIN1"].Columns["C1"], false);
 
 				// GetParentRow returns null when a KSYAIN1 row has no matching parent. The
-				// exception that follows lands in the empty catch, which ends the loop with err as
-				// it stood at that point.
+				// exception that follows lands in the catch, which ends the loop and records a
+				// mismatch.
 				for (int i = 0; i < D.T.Tables["KSYAIN1"].Rows.Count; i++)
 				{
 					// 【社員情報の計算項目】リレーションが設定されているテーブルと計算項目に相違がないかチェックする。
@@ -275,6 +275,11 @@ namespace Hand.Fendevio.Hotei37
 			}
 			catch
 			{
+				if (!err)
+				{
+					this.SetLog1("　　×リレーション不一致");
+				}
+				err = true;
 			}
 			finally
 			{
@@ -356,6 +361,11 @@ namespace Hand.Fendevio.Hotei37
 			}
 			catch
 			{
+				if (!err)
+				{
+					this.SetLog1("　　×リレーション不一致");
+				}
+				err = true;
 			}
 			finally
 			{

@@ -240,11 +240,11 @@ namespace Hand.Fendevio.Hotei37
 
         private void button11_Click(object sender, EventArgs e)
         {
-            // This reads the first selected row of dataGridView8, so at least one row must be
-            // selected when this item is chosen.
+            // This reads the first selected row of dataGridView8. If no row is selected, the
+            // reload selects the first row.
             if (this.comboBox4.SelectedItem.ToString() == "社員情報")
             {
-                this.LoadGridKsyain(this.dataGridView8.SelectedRows[0].Cells[0].Value.ToString());
+                this.LoadGridKsyain((this.dataGridView8.SelectedRows.Count > 0) ? this.dataGridView8.SelectedRows[0].Cells[0].Value.ToString() : "");
             }
             else
             {
@@ -405,12 +405,12 @@ namespace Hand.Fendevio.Hotei37
                 // Block 0 reads C421, C422, C1502, C1506 and C1508.
                 this.dataGridView.Rows.Add(new object[] { row["C421"], row["C422"], row["C1502"], row["C1506"], row["C1508"] });
                 // Each of the ten further blocks is 20 columns on from the one before. With i = 0
-                // the row reads C441, C442, C1522, C1525 and C1528. With i = 9 it reads C621,
-                // C622, C1702, C1705 and C1708. These rows are added even when every cell is
+                // the row reads C441, C442, C1522, C1526 and C1528. With i = 9 it reads C621,
+                // C622, C1702, C1706 and C1708. These rows are added even when every cell is
                 // empty.
                 for (int i = 0; i < 10; i++)
                 {
-                    this.dataGridView.Rows.Add(new object[] { row[string.Format("C{0}", 441 + (20 * i))], row[string.Format("C{0}", 442 + (20 * i))], row[string.Format("C{0}", 1522 + (20 * i))], row[string.Format("C{0}", 1525 + (20 * i))], row[string.Format("C{0}", 1528 + (20 * i))] });
+                    this.dataGridView.Rows.Add(new object[] { row[string.Format("C{0}", 441 + (20 * i))], row[string.Format("C{0}", 442 + (20 * i))], row[string.Format("C{0}", 1522 + (20 * i))], row[string.Format("C{0}", 1526 + (20 * i))], row[string.Format("C{0}", 1528 + (20 * i))] });
                 }
             }
             dataRowArray = this.D.T.Tables["KOBETU8"].Select(string.Format("VIEWIDX = '{0}'", value_[0]));

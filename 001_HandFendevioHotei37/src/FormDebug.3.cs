@@ -524,8 +524,8 @@ namespace Hand.Fendevio.Hotei37
                 string str4 = (this.comboBox4.SelectedItem.ToString() == "社員情報") ? "No.,社員名,氏名,続柄,マイナンバーID,マイナンバーID(訂正),マイナンバーID(訂正元)" : "No.,氏名,マイナンバーID,マイナンバーID(訂正),マイナンバーID(訂正元)";
                 try
                 {
-                    // The file is written in Shift-JIS. Values are written without quotes or
-                    // escaping, so a comma inside a value would add a column.
+                    // The file is written in Shift-JIS. A value is quoted only when it contains a
+                    // comma, quote or line break.
                     StreamWriter writer = new StreamWriter(Path.Combine(this.label1.Text, path), false, Encoding.GetEncoding("SJIS"));
                     try
                     {
@@ -545,7 +545,7 @@ namespace Hand.Fendevio.Hotei37
                                 {
                                     break;
                                 }
-                                writer.WriteLine($"{this.D["X_Number"].S},{this.D["X_TYOSYUGIMUSYANM"].S},{this.D["KKIHON_T_3_1_1"].S},{this.D["KKIHON_T_3_1_3"].S},{this.D["KKIHON_T_3_1_5"].S}");
+                                writer.WriteLine($"{CsvField(this.D["X_Number"].S)},{CsvField(this.D["X_TYOSYUGIMUSYANM"].S)},{CsvField(this.D["KKIHON_T_3_1_1"].S)},{CsvField(this.D["KKIHON_T_3_1_3"].S)},{CsvField(this.D["KKIHON_T_3_1_5"].S)}");
                                 break;
 
                             case "社員情報":
@@ -561,7 +561,7 @@ namespace Hand.Fendevio.Hotei37
                                         item = row["C14"].ToString();
                                         // The employee's own line is always written. C14 fills
                                         // both 社員名 and 氏名, and 続柄 is fixed as 本人.
-                                        writer.WriteLine($"{row["C11"].ToString()},{row["C14"].ToString()},{row["C14"].ToString()},本人,{row["C34"].ToString()},{row["C36"].ToString()},{row["C38"].ToString()}");
+                                        writer.WriteLine($"{CsvField(row["C11"].ToString())},{CsvField(row["C14"].ToString())},{CsvField(row["C14"].ToString())},本人,{CsvField(row["C34"].ToString())},{CsvField(row["C36"].ToString())},{CsvField(row["C38"].ToString())}");
                                         DataRow[] rowArray12 = this.D.T.Tables["KOBETU2"].Select("VIEWIDX = '" + row["C1"].ToString() + "'");
                                         if (rowArray12.Length != 0)
                                         {
@@ -573,7 +573,7 @@ namespace Hand.Fendevio.Hotei37
                                             {
                                                 if (((!string.IsNullOrEmpty(rowArray12[0][string.Format("C{0}", 421 + (num13 * 20))].ToString()) || !string.IsNullOrEmpty(rowArray12[0][string.Format("C{0}", 422 + (num13 * 20))].ToString())) || !string.IsNullOrEmpty(rowArray12[0][string.Format("C{0}", 1502 + (num13 * 20))].ToString())) || (!string.IsNullOrEmpty(rowArray12[0][string.Format("C{0}", 1506 + (num13 * 20))].ToString()) || !string.IsNullOrEmpty(rowArray12[0][string.Format("C{0}", 1508 + (num13 * 20))].ToString())))
                                                 {
-                                                    writer.WriteLine($"{str6},{item},{rowArray12[0][string.Format("C{0}", 421 + (num13 * 20))].ToString()},{rowArray12[0][string.Format("C{0}", 422 + (num13 * 20))].ToString()},{rowArray12[0][string.Format("C{0}", 1502 + (num13 * 20))].ToString()},{rowArray12[0][string.Format("C{0}", 1506 + (num13 * 20))].ToString()},{rowArray12[0][string.Format("C{0}", 1508 + (num13 * 20))].ToString()}");
+                                                    writer.WriteLine($"{CsvField(str6)},{CsvField(item)},{CsvField(rowArray12[0][string.Format("C{0}", 421 + (num13 * 20))].ToString())},{CsvField(rowArray12[0][string.Format("C{0}", 422 + (num13 * 20))].ToString())},{CsvField(rowArray12[0][string.Format("C{0}", 1502 + (num13 * 20))].ToString())},{CsvField(rowArray12[0][string.Format("C{0}", 1506 + (num13 * 20))].ToString())},{CsvField(rowArray12[0][string.Format("C{0}", 1508 + (num13 * 20))].ToString())}");
                                                 }
                                             }
                                         }
@@ -585,7 +585,7 @@ namespace Hand.Fendevio.Hotei37
                                             {
                                                 // The two trailing commas keep this line at the
                                                 // seven header columns.
-                                                writer.WriteLine($"{str6},{item},{row2.C1940},{row2.C1946},{row2.C1948},,");
+                                                writer.WriteLine($"{CsvField(str6)},{CsvField(item)},{CsvField(row2.C1940)},{CsvField(row2.C1946)},{CsvField(row2.C1948)},,");
                                             }
                                         }
                                         num12++;
@@ -609,7 +609,7 @@ namespace Hand.Fendevio.Hotei37
                                         // rule applies to the kinds below.
                                         if ((((!((decimal)row3["C11"] == 0M) || !string.IsNullOrEmpty(row3["C19"].ToString())) || !string.IsNullOrEmpty(row3["C102"].ToString())) || !string.IsNullOrEmpty(row3["C181"].ToString())) || !string.IsNullOrEmpty(row3["C185"].ToString()))
                                         {
-                                            writer.WriteLine($"{row3["C11"].ToString()},{row3["C19"].ToString()},{row3["C102"].ToString()},{row3["C181"].ToString()},{row3["C185"].ToString()}");
+                                            writer.WriteLine($"{CsvField(row3["C11"].ToString())},{CsvField(row3["C19"].ToString())},{CsvField(row3["C102"].ToString())},{CsvField(row3["C181"].ToString())},{CsvField(row3["C185"].ToString())}");
                                         }
                                         num13++;
                                     }
@@ -628,7 +628,7 @@ namespace Hand.Fendevio.Hotei37
                                         DataRow row4 = dataRowArray12[num13];
                                         if ((((!((decimal)row4["C11"] == 0M) || !string.IsNullOrEmpty(row4["C15"].ToString())) || !string.IsNullOrEmpty(row4["C21"].ToString())) || !string.IsNullOrEmpty(row4["C23"].ToString())) || !string.IsNullOrEmpty(row4["C25"].ToString()))
                                         {
-                                            writer.WriteLine($"{row4["C11"].ToString()},{row4["C15"].ToString()},{row4["C21"].ToString()},{row4["C23"].ToString()},{row4["C25"].ToString()}");
+                                            writer.WriteLine($"{CsvField(row4["C11"].ToString())},{CsvField(row4["C15"].ToString())},{CsvField(row4["C21"].ToString())},{CsvField(row4["C23"].ToString())},{CsvField(row4["C25"].ToString())}");
                                         }
                                         num13++;
                                     }
@@ -647,7 +647,7 @@ namespace Hand.Fendevio.Hotei37
                                         DataRow row5 = dataRowArray12[num13];
                                         if ((((!((decimal)row5["C11"] == 0M) || !string.IsNullOrEmpty(row5["C16"].ToString())) || !string.IsNullOrEmpty(row5["C17"].ToString())) || !string.IsNullOrEmpty(row5["C19"].ToString())) || !string.IsNullOrEmpty(row5["C21"].ToString()))
                                         {
-                                            writer.WriteLine($"{row5["C11"].ToString()},{row5["C16"].ToString()},{row5["C17"].ToString()},{row5["C19"].ToString()},{row5["C21"].ToString()}");
+                                            writer.WriteLine($"{CsvField(row5["C11"].ToString())},{CsvField(row5["C16"].ToString())},{CsvField(row5["C17"].ToString())},{CsvField(row5["C19"].ToString())},{CsvField(row5["C21"].ToString())}");
                                         }
                                         num13++;
                                     }
@@ -666,7 +666,7 @@ namespace Hand.Fendevio.Hotei37
                                         DataRow row6 = dataRowArray12[num13];
                                         if ((((!((decimal)row6["C11"] == 0M) || !string.IsNullOrEmpty(row6["C15"].ToString())) || !string.IsNullOrEmpty(row6["C85"].ToString())) || !string.IsNullOrEmpty(row6["C185"].ToString())) || !string.IsNullOrEmpty(row6["C189"].ToString()))
                                         {
-                                            writer.WriteLine($"{row6["C11"].ToString()},{row6["C15"].ToString()},{row6["C85"].ToString()},{row6["C185"].ToString()},{row6["C189"].ToString()}");
+                                            writer.WriteLine($"{CsvField(row6["C11"].ToString())},{CsvField(row6["C15"].ToString())},{CsvField(row6["C85"].ToString())},{CsvField(row6["C185"].ToString())},{CsvField(row6["C189"].ToString())}");
                                         }
                                         num13++;
                                     }
@@ -685,7 +685,7 @@ namespace Hand.Fendevio.Hotei37
                                         DataRow row7 = dataRowArray12[num13];
                                         if ((((!((decimal)row7["C11"] == 0M) || !string.IsNullOrEmpty(row7["C15"].ToString())) || !string.IsNullOrEmpty(row7["C47"].ToString())) || !string.IsNullOrEmpty(row7["C149"].ToString())) || !string.IsNullOrEmpty(row7["C153"].ToString()))
                                         {
-                                            writer.WriteLine($"{row7["C11"].ToString()},{row7["C15"].ToString()},{row7["C47"].ToString()},{row7["C149"].ToString()},{row7["C153"].ToString()}");
+                                            writer.WriteLine($"{CsvField(row7["C11"].ToString())},{CsvField(row7["C15"].ToString())},{CsvField(row7["C47"].ToString())},{CsvField(row7["C149"].ToString())},{CsvField(row7["C153"].ToString())}");
                                         }
                                         num13++;
                                     }

@@ -399,8 +399,8 @@ namespace Hand.Fendevio.Hotei37
                     StringBuilder stb = new StringBuilder();
                     foreach (DataGridViewColumn dc1 in dataGridView10.Columns)
                     {
-                        // Headers and values are joined as they are, without quoting or escaping.
-                        stb.Append(dc1.HeaderText).Append(",");
+                        // Headers and values are quoted only when they contain a comma, quote or line break.
+                        stb.Append(CsvField(dc1.HeaderText)).Append(",");
                     }
                     // Substring drops the trailing comma added after the last cell.
                     buf += stb.ToString().Substring(0, stb.ToString().Length - 1) + System.Environment.NewLine;
@@ -410,7 +410,7 @@ namespace Hand.Fendevio.Hotei37
                         stb = new StringBuilder();
                         foreach (DataGridViewCell c in dr.Cells)
                         {
-                            stb.Append(c.Value.ToString()).Append(",");
+                            stb.Append(CsvField(c.Value.ToString())).Append(",");
                         }
                         buf += stb.ToString().Substring(0, stb.ToString().Length - 1) + System.Environment.NewLine;
                     }
@@ -425,6 +425,15 @@ namespace Hand.Fendevio.Hotei37
                 // exception message shown.
                 MessageBox.Show("CSV出力が失敗しました。" + System.Environment.NewLine + System.Environment.NewLine + x.Message);
             }
+        }
+
+        private static string CsvField(string s)
+        {
+            if (s.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) < 0)
+            {
+                return s;
+            }
+            return "\"" + s.Replace("\"", "\"\"") + "\"";
         }
 
         protected override void Dispose(bool disposing)

@@ -512,7 +512,6 @@ namespace Hand.Fendevio.Hotei37
 			{
                 HoteiUtility.DebugMessageShow(ex.ToString());
 			}
-			MDI.D.T.Relations.Clear();
 		}
 
 		/// <summary>

@@ -280,14 +280,14 @@ namespace Hand.Fendevio.Hotei37
                 {
                     D.CreateInitDBRows(tableNo, 1);
                     SetDefaultValue();
-                    Index = D.T.Tables[tableNo].Rows[0][Column1.ColumnIndex].ToString();
+                    Index = D.T.Tables[tableNo].Rows[0][Column1.ColumnName].ToString();
                 }
                 else
                 {
                     // The first row in SortColumn order becomes current. An empty SortColumn keeps
                     // the table order.
                     DataRow[] rows = D.T.Tables[tableNo].Select("", this.SortColumn);
-                    Index = rows[0][Column1.ColumnIndex].ToString();
+                    Index = rows[0][Column1.ColumnName].ToString();
                 }
             }
 

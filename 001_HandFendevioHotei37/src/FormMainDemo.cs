@@ -245,7 +245,7 @@ namespace Hand.Fendevio.Hotei37
                                 // this form's SaveBeforeNenchoDataImport handles it. The handler
                                 // is a private instance method found by reflection, so it must
                                 // keep that name and a signature that matches the event.
-                                Delegate saveMethod = Delegate.CreateDelegate(saveEvent.EventHandlerType, null, this.GetType().GetMethod("SaveBeforeNenchoDataImport", BindingFlags.NonPublic | BindingFlags.Instance));
+                                Delegate saveMethod = Delegate.CreateDelegate(saveEvent.EventHandlerType, this, this.GetType().GetMethod("SaveBeforeNenchoDataImport", BindingFlags.NonPublic | BindingFlags.Instance));
                                 saveEvent.AddEventHandler(obj, saveMethod);
 
 

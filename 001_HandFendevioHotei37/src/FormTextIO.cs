@@ -1965,7 +1965,7 @@ namespace Hand.Fendevio.Hotei37
                     // A blank employee number is looked up as number 0, matching the key used in
                     // CheckInput.
                     if (id == string.Empty) { id = "0"; } //Noの白紙はNo0に丸める
-                    i = "C11=" + id + " AND C14='" + pw.Replace("'", "''") + "'";
+                    i = "C11=" + id + " AND C12='" + pw.Replace("'", "''") + "'";
                     rows = D.T.Tables[@"KSYAIN1"].Select(i, @"VIEWIDX");
                     if (rows != null && rows.Length != 0)
                     {
@@ -2077,8 +2077,8 @@ namespace Hand.Fendevio.Hotei37
                 Cell cell = null;
 
                 string val1, val2 = null;
-                bool flg1 = false, flg2 = false;
-                string txt1 = string.Empty, txt2 = string.Empty;
+                bool flg1 = false, flg2 = false, flg3 = false, flg4 = false;
+                string txt1 = string.Empty, txt2 = string.Empty, txt3 = string.Empty, txt4 = string.Empty;
 
                 switch (t_.Id)
                 {
@@ -2109,7 +2109,8 @@ namespace Hand.Fendevio.Hotei37
                                         dsRow.C13 = InputCheck(row_[i], cell);
                                         break;
                                     case "KSITYO_D_1_C14":
-                                        dsRow.C14 = InputCheck(row_[i], cell);
+                                        if (t_.IdentifierList[i] == "A004") { flg3 = true; txt3 = InputCheck(row_[i], cell); }
+                                        else { flg4 = true; txt4 = InputCheck(row_[i], cell); }
                                         break;
                                 }
                                 val2 = t_.IdentifierList[i];
@@ -2133,6 +2134,10 @@ namespace Hand.Fendevio.Hotei37
                         if(flg1|| flg2)
                         {
                             dsRow.C15 = GetMultilineStr_ForSetTextDataProc(flg1, flg2, txt1, txt2, dsRow.C15);
+                        }
+                        if(flg3 || flg4)
+                        {
+                            dsRow.C14 = GetMultilineStr_ForSetTextDataProc(flg3, flg4, txt3, txt4, dsRow.C14);
                         }
                         dsRow.EndEdit();
 
@@ -2436,13 +2441,14 @@ namespace Hand.Fendevio.Hotei37
 
                                 List<DataRow> DeleteNotEmptySubTableRow = new List<DataRow>();
                                 bool deleteSy = true;
+                                bool syEmpty = false;
                                 string[] ExcludeColumn = new string[] { @"C1" };// 比較しない列の名称
                                 // The employee is removed only if it and all of its sub-table
                                 // records match freshly created ones. The fresh records used for
                                 // the comparison are always removed.
                                 if (IsEmptyRow_CompareData(syExists, syinitialRow, ExcludeColumn))
                                 {
-                                    deleteSy = true;
+                                    syEmpty = true;
                                 }
 
                                 //社員と同じ要素番号のレコードを探し、空かどうかを検査する
@@ -2487,7 +2493,7 @@ namespace Hand.Fendevio.Hotei37
                                 }
                                 table.Rows.Remove(syinitialRow);
                                 // 後のチェックで使いまわすのでEmptyチェックの途中で消さない。
-                                if (deleteSy)
+                                if (deleteSy && syEmpty)
                                 {
                                     foreach (DataRow rw in DeleteNotEmptySubTableRow)
                                     {

@@ -81,6 +81,7 @@ namespace Hand.Fendevio.Hotei37
 
         protected override void OnCellClick(DataGridViewCellEventArgs e)
         {
+            base.OnCellClick(e);
  	        try
              {
                  // null の時は何もしない
@@ -272,10 +273,12 @@ namespace Hand.Fendevio.Hotei37
             {
                 e.PaintParts &= ~DataGridViewPaintParts.Focus;
             }
+            base.OnRowPrePaint(e);
         }
 
         protected override void OnRowPostPaint(DataGridViewRowPostPaintEventArgs e)
         {
+            base.OnRowPostPaint(e);
             if (SelectionMode == DataGridViewSelectionMode.FullRowSelect &&
                 !MultiSelect &&
                 Rows[e.RowIndex].Selected &&

@@ -68,9 +68,9 @@ namespace Hand.Fendevio.Hotei37
 				}
 				string text = fieldname_.ToString();
 				// The two amount fields count as zero-suppressed only when C309 is non-zero. Past
-				// the last row gOTRAN1Row is null, so the dereference relies on C309 being the
-				// field evaluated only for in-range records.
-				return ((text == "GOTRAN_D_2_C310" || text == "GOTRAN_D_2_C312") && gOTRAN1Row.C309 != 0m);
+				// the last row gOTRAN1Row is null, and the fields then do not count as
+				// zero-suppressed.
+				return ((text == "GOTRAN_D_2_C310" || text == "GOTRAN_D_2_C312") && gOTRAN1Row != null && gOTRAN1Row.C309 != 0m);
 			}
 			private void JyokenPrint(ref OutRecClass outrec_, DataManager dm_, int recno_)
 			{

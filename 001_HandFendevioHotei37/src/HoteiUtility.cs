@@ -2028,7 +2028,7 @@ namespace Hand.Fendevio.Hotei37
         /// <returns></returns>
         public static int GetDenshNendoCode(string nengo_)
         {
-            // An unknown era, including 令, returns 0.
+            // An unknown era returns 0.
             if (nengo_ == "明")
             { return 1; }
             else if (nengo_ == "大")
@@ -2037,6 +2037,8 @@ namespace Hand.Fendevio.Hotei37
             { return 3; }
             else if (nengo_ == "平")
             { return 4; }
+            else if (nengo_ == "令")
+            { return 5; }
             else
             { return 0; }
         }

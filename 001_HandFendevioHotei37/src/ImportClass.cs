@@ -1221,13 +1221,13 @@ namespace Hand.Fendevio.Hotei37
                                             case 13:
                                                 checkInputVal(input, input1, file, iRow, errMsgAlert, false, _formMDI2.GetCell("KMESAI_D_1_C1311"));
                                                 break;
-                                            case 15:
+                                            case 14:
                                                 checkInputVal(input, input1, file, iRow, errMsgAlert, false, _formMDI2.GetCell("KMESAI_D_1_C1312"));
                                                 break;
-                                            case 16:
+                                            case 15:
                                                 checkInputVal(input, input1, file, iRow, errMsgAlert, false, _formMDI2.GetCell("KMESAI_D_1_C1313"));
                                                 break;
-                                            case 19:
+                                            case 18:
                                                 checkInputVal(input, input1, file, iRow, errMsgAlert, false, _formMDI2.GetCell("KMESAI_D_1_C1316"));
                                                 break;
                                         }

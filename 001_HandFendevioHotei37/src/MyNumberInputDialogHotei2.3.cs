@@ -343,14 +343,11 @@ namespace Hand.Fendevio.Hotei37
                                     //個人情報
                                     foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in rows)
                                     {
-                                        // When isCSV_ is false, each block below writes rows only
-                                        // for its own report kind.
-                                        if(! isCSV_)
+                                        // Each block below writes rows only for its own report
+                                        // kind.
+                                        if (csvTyohyo_ != CSVTyohyo.社員情報)
                                         {
-                                            if (csvTyohyo_ != CSVTyohyo.社員情報)
-                                            {
-                                                continue;
-                                            }
+                                            continue;
                                         }
 
                                         // A name holding a half-width space is wrapped in double
@@ -373,12 +370,9 @@ namespace Hand.Fendevio.Hotei37
                                     //個人情報
                                     foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in rows)
                                     {
-                                        if (!isCSV_)
+                                        if (csvTyohyo_ != CSVTyohyo.配当等)
                                         {
-                                            if (csvTyohyo_ != CSVTyohyo.配当等)
-                                            {
-                                                continue;
-                                            }
+                                            continue;
                                         }
 
                                         if (row.GetCellValue("shimei").ToString().Contains(" "))
@@ -399,13 +393,10 @@ namespace Hand.Fendevio.Hotei37
                                     //個人情報
                                     foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in rows)
                                     {
-                                        if (!isCSV_)
+                                        if (csvTyohyo_ != CSVTyohyo.報酬料金等 &&
+                                            csvTyohyo_ != CSVTyohyo.不動産)
                                         {
-                                            if (csvTyohyo_ != CSVTyohyo.報酬料金等 &&
-                                                csvTyohyo_ != CSVTyohyo.不動産)
-                                            {
-                                                continue;
-                                            }
+                                            continue;
                                         }
 
                                         if (row.GetCellValue("shimei").ToString().Contains(" "))
@@ -426,12 +417,9 @@ namespace Hand.Fendevio.Hotei37
                                     //個人情報
                                     foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in rows)
                                     {
-                                        if (!isCSV_)
+                                        if (csvTyohyo_ != CSVTyohyo.退職所得)
                                         {
-                                            if (csvTyohyo_ != CSVTyohyo.退職所得)
-                                            {
-                                                continue;
-                                            }
+                                            continue;
                                         }
 
                                         if (row.GetCellValue("shimei").ToString().Contains(" "))
@@ -452,12 +440,9 @@ namespace Hand.Fendevio.Hotei37
                                     //個人情報
                                     foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in rows)
                                     {
-                                        if (!isCSV_)
+                                        if (csvTyohyo_ != CSVTyohyo.非居住者_給与等)
                                         {
-                                            if (csvTyohyo_ != CSVTyohyo.非居住者_給与等)
-                                            {
-                                                continue;
-                                            }
+                                            continue;
                                         }
 
                                         if (row.GetCellValue("shimei").ToString().Contains(" "))
@@ -478,12 +463,9 @@ namespace Hand.Fendevio.Hotei37
                                     //個人情報
                                     foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in rows)
                                     {
-                                        if (!isCSV_)
+                                        if (csvTyohyo_ != CSVTyohyo.非居住者_使用料)
                                         {
-                                            if (csvTyohyo_ != CSVTyohyo.非居住者_使用料)
-                                            {
-                                                continue;
-                                            }
+                                            continue;
                                         }
 
                                         if (row.GetCellValue("shimei").ToString().Contains(" "))
@@ -1110,7 +1092,7 @@ namespace Hand.Fendevio.Hotei37
                                                         t1 = ww1[1].ToString();
                                                         t1 = t1.Replace("\t", "");
                                                         t1 = t1.Replace("\r", "").Replace("\n", "");
-                                                        t1 = t1.Replace(" ", "");
+                                                        t1 = t1.Replace(" ", "").Replace("　", "");
 
                                                         // Short numbers are left-padded to 12 digits, e.g.
                                                         // "12345" becomes "000000012345". Longer values are

@@ -50,9 +50,9 @@ namespace Hand.Fendevio.Hotei37
                             catch { }
                         }
 
-                        // Any answer other than "Yes" skips writing, yet DialogResult is still set
+                        // Any answer other than a yes skips writing, yet DialogResult is still set
                         // to OK, so declining to overwrite also returns true.
-                        if (result == "Yes")
+                        if (result == "Yes" || result == "Yes024" || result == "AllYes024")
                         {
                             //出力用バッファに入れる
                             var sb = new global::System.Text.StringBuilder();
@@ -331,7 +331,7 @@ namespace Hand.Fendevio.Hotei37
             // only to build _csvTable.
             Hand.Fendevio.Lambda.MyNumberInput.MynumberGrid _grid = null;
             //手持ち用のファイル入力
-            using (var _inputFileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Open))
+            using (var _inputFileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
             {
                 using (var dialog0 = new Lambda.DialogProgress1(""))
                 {

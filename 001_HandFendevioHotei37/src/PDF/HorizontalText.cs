@@ -295,7 +295,7 @@ namespace Hand.Fendevio.Hotei37.PDF
                 if (horizontalAlignment != TextHorizontalAlignment.Justify && text.IndexOf('\n') >= 0)
                 {
                     // Embedded newlines draw sub-lines with no extra spacing. The outer y then
-                    // moves down only one line height however many sub-lines were drawn.
+                    // moves down past every sub-line that was drawn.
                     double yy = y;
                     string[] internalTexts = text.Split('\n');
                     foreach (string internalText in internalTexts)
@@ -303,6 +303,7 @@ namespace Hand.Fendevio.Hotei37.PDF
                         DrawLine(gfx, internalText, xFont, xBrush, xRect.X, yy, xRect.Width, horizontalAlignment, rotate, isOcr);
                         yy += lineHeight;
                     }
+                    y = yy - lineHeight;
                 }
                 else
                 {

@@ -90,13 +90,13 @@ namespace Hand.Fendevio.Hotei37.PDF
                         DrawLine(gfx, lip, xFont, xBrush, y, xRect.Y, xRect.Height, verticalAlignment);
                         y += measureSpace;
                     }
+                    x = y - measureSpace;
                 }
                 else
                 {
                     DrawLine(gfx, text, xFont, xBrush, x, xRect.Y, xRect.Height, verticalAlignment);
                 }
-                // Each entry of texts advances by exactly one pitch, even when it spreads over
-                // several sub-columns, so those may overlap the next entry.
+                // Each entry of texts advances past every sub-column it drew.
                 x += measureSpace + lineSpacing;
             }
         }

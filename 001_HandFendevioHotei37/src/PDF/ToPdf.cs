@@ -317,7 +317,7 @@ namespace Hand.Fendevio.Hotei37.PDF {
                                             }
                                             break;
                                         default:
-                                            if (drawClass.onGetMynumber != null && drawClass.DataManager.CipherD != null && drawClass.DataManager.CipherD.T.Tables["NUMBER1"] != null) {
+                                            if (drawClass.onGetMynumber != null && drawClass.DataManager?.CipherD != null && drawClass.DataManager.CipherD.T.Tables["NUMBER1"] != null) {
                                                 drawClass.IsMyNumberWrite = drawClass.onMyNumberPrintLogFlgSet(ref item, dataRowCounter > 0 ? dataRowCounter - 1 : 0);
                                             }
                                             break;

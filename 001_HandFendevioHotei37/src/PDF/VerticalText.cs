@@ -105,12 +105,12 @@ namespace Hand.Fendevio.Hotei37.PDF
         {
             // Justify only treats a value as a single leading character followed by a digit run,
             // such as a mark and an amount, when the text matches this pattern. Only two items are
-            // built then: the first character and one digit, and the digit run is not grouped.
+            // built then: the first character and the whole digit run.
             var isJustify = verticalAlignment == TextVerticalAlignment.Justify && Regex.IsMatch(text, "^.[0-9.-]+$");
             var textItems = new List<TextItem>();
             var tne = new StringBuilder();
-            // In that case only indexes 0 and 1 are read, so a value like "¥1234" yields the items
-            // "¥" and "1".
+            // In that case only indexes 0 and 1 are visited, so a value like "¥1234" yields the items
+            // "¥" and "1234".
             var length = isJustify ? 2 : text.Length;
             TextItem textItem;
             for (var index = 0; index < length; index++)
@@ -118,7 +118,7 @@ namespace Hand.Fendevio.Hotei37.PDF
                 // Control characters, newline included, are dropped except under Justify, where
                 // every char is kept.
                 if (verticalAlignment != TextVerticalAlignment.Justify && text[index] < 0x20) continue;
-                var textElement = GetNextTextElement(text, ref index, verticalAlignment);
+                var textElement = isJustify && index == 1 ? text.Substring(1) : GetNextTextElement(text, ref index, verticalAlignment);
                 if (!isJustify)
                 {
                     // Consecutive digits, '.' and '-' are gathered into one item so that they are

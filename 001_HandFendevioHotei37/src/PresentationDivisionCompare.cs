@@ -26,10 +26,10 @@ namespace Hand.Fendevio.Hotei37 {
             // Rows tie on the first column only when their cell texts match exactly. A negative
             // second index turns off the tiebreak, so ties then sort by the first column and
             // return 0.
-            if (dataGridViewRow1.Cells[SortColumnIndex1].Value.ToString() == dataGridViewRow2.Cells[SortColumnIndex1].Value.ToString() && SortColumnIndex2 >= 0) {
-                return this.CompareTo(dataGridViewRow1.DataGridView.Columns[SortColumnIndex2].HeaderText, dataGridViewRow1.Cells[SortColumnIndex2].Value.ToString(), dataGridViewRow2.Cells[SortColumnIndex2].Value.ToString()) * this.Order2;
+            if (Convert.ToString(dataGridViewRow1.Cells[SortColumnIndex1].Value) == Convert.ToString(dataGridViewRow2.Cells[SortColumnIndex1].Value) && SortColumnIndex2 >= 0) {
+                return this.CompareTo(dataGridViewRow1.DataGridView.Columns[SortColumnIndex2].HeaderText, Convert.ToString(dataGridViewRow1.Cells[SortColumnIndex2].Value), Convert.ToString(dataGridViewRow2.Cells[SortColumnIndex2].Value)) * this.Order2;
             } else {
-                return this.CompareTo(dataGridViewRow1.DataGridView.Columns[SortColumnIndex1].HeaderText, dataGridViewRow1.Cells[SortColumnIndex1].Value.ToString(), dataGridViewRow2.Cells[SortColumnIndex1].Value.ToString()) * this.Order1;
+                return this.CompareTo(dataGridViewRow1.DataGridView.Columns[SortColumnIndex1].HeaderText, Convert.ToString(dataGridViewRow1.Cells[SortColumnIndex1].Value), Convert.ToString(dataGridViewRow2.Cells[SortColumnIndex1].Value)) * this.Order1;
             }
         }
 

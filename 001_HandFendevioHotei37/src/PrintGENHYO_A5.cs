@@ -814,7 +814,7 @@ namespace Hand.Fendevio.Hotei37
                         break;
                     // 新規記載
                     case "1460":
-                        kobetu7DataRows = dm_.T.Tables[HoteiUtility.KOBETU2].Select(HoteiUtility.VIEWIDX + " = " + base.DataRows[entryIdx][recno_][HoteiUtility.VIEWIDX].ToString(), HoteiUtility.VIEWIDX);
+                        kobetu7DataRows = dm_.T.Tables["KOBETU7"].Select(HoteiUtility.VIEWIDX + " = " + base.DataRows[entryIdx][recno_][HoteiUtility.VIEWIDX].ToString(), HoteiUtility.VIEWIDX);
                         if ((string)kobetu7DataRows[0][HoteiUtility.C1302] == "甲欄")
                         {
                             if (0 < (decimal)kobetu7DataRows[0][HoteiUtility.C1206] && (decimal)kobetu7DataRows[recno_][HoteiUtility.C1206] <= 20000000)

@@ -248,8 +248,10 @@ namespace Hand.Fendevio.Hotei37
 							{
 								case "合計":
 									// 総額・所得控除額
-									tmp = (decimal)dm_.T.Tables["KOBETU6"].Compute("Sum(C1066)", "");
-									tmp2 = (decimal)dm_.T.Tables["KOBETU6"].Compute("Sum(C1070)", "");
+									tmpO = dm_.T.Tables["KOBETU6"].Compute("Sum(C1066)", "");
+									tmp = (tmpO is DBNull) ? 0m : (decimal)tmpO;
+									tmpO = dm_.T.Tables["KOBETU6"].Compute("Sum(C1070)", "");
+									tmp2 = (tmpO is DBNull) ? 0m : (decimal)tmpO;
 									outrec_.Text[0] = "";
 									if ((tmp2 != 0) || (tmp != 0))
 									{

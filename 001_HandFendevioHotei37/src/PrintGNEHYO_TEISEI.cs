@@ -239,17 +239,17 @@ namespace Hand.Fendevio.Hotei37
  						if (this.DataManager["X_NENBUN"].I <= 7 && ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption.Kaiseimae == 0)
 						{
 							// An empty 個別判定要素 means no per-row condition, so the row-count check
-							// is skipped; otherwise recno_ must fall within DataRows[3].
-							if (outrec_.Jyoken.個別判定要素 == "" || this.DataRows[3].Length > recno_)
+							// is skipped; otherwise recno_ must fall within DataRows[SNO].
+							if (outrec_.Jyoken.個別判定要素 == "" || this.DataRows[SNO].Length > recno_)
 							{
 								DB.KOBETU2Row k2 = null;
-								if (this.DataRows[1].Length > recno_)
+								if (this.DataRows[SNO].Length > recno_)
 								{
 									// Both lookups index the first match with [0], so a KOBETU2
 									// and a KOBETU5 row must exist for the VIEWIDX of
-									// DataRows[1][recno_]; an empty Select result throws here.
-									k2 = (DB.KOBETU2Row)this.DataManager.T.Tables["KOBETU2"].Select(string.Format("VIEWIDX = {0}", this.DataRows[1][recno_]["VIEWIDX"]))[0];
-									DB.KOBETU5Row k5 = (DB.KOBETU5Row)this.DataManager.T.Tables["KOBETU5"].Select(string.Format("VIEWIDX = {0}", this.DataRows[1][recno_]["VIEWIDX"]))[0];
+									// DataRows[SNO][recno_]; an empty Select result throws here.
+									k2 = (DB.KOBETU2Row)this.DataManager.T.Tables["KOBETU2"].Select(string.Format("VIEWIDX = {0}", this.DataRows[SNO][recno_]["VIEWIDX"]))[0];
+									DB.KOBETU5Row k5 = (DB.KOBETU5Row)this.DataManager.T.Tables["KOBETU5"].Select(string.Format("VIEWIDX = {0}", this.DataRows[SNO][recno_]["VIEWIDX"]))[0];
 									if (k5.C1051 == 1 && k2.C1925 == 1)
 									{
 										outrec_.Text[0] = ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption.KaiseimaeString;

@@ -894,7 +894,7 @@ namespace Hand.Fendevio.Hotei37
                         break;
                     case "KSYAIN_D_1_C51":
                         //生
-                        if (ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption.Seinengappi == 0)
+                        if (ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption.Seinengappi == 0 && this.DataRows[0].Length > recno_)
                         {
                             DB.KSYAIN1Row sRow = (DB.KSYAIN1Row)this.DataRows[0][recno_];
 
@@ -936,7 +936,7 @@ namespace Hand.Fendevio.Hotei37
                         }
                         break;
                     case "KSYAIN_D_1_C52":
-                        if (ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption.Seinengappi == 0)
+                        if (ConfigManager.GetInstance().Setting.HoteiSetting.PrintOption.Seinengappi == 0 && this.DataRows[0].Length > recno_)
                         {
                             DB.KSYAIN1Row sRow = (DB.KSYAIN1Row)this.DataRows[0][recno_];
 

@@ -321,10 +321,10 @@ namespace Hand.Fendevio.Hotei37
                     case "KOBETU_D_4_C1023"://年調年税額
                     case "KOBETU_D_4_C1006"://年調年税額
                     case "KOBETU_D_4_C1007"://年税額調整額
-                        // Totals were already decided above. A grand-total field on an earlier
-                        // page falls through to the per-row checks.
+                        // Totals were already decided above. A grand-total field on any
+                        // page skips the per-row checks.
                         if (kojinhanteiyoso.IndexOf("頁計") != -1 ||
-                            (kojinhanteiyoso.IndexOf("合計") != -1 && this.CurPageNo == this.MaxPageNo)) break;
+                            kojinhanteiyoso.IndexOf("合計") != -1) break;
 
                         if (recno_ >= this.DataRows[3].Length)
                         {
@@ -340,7 +340,7 @@ namespace Hand.Fendevio.Hotei37
                     case "KOBETU_D_4_C1002"://年調超過額
                     case "KOBETU_D_4_C1004"://年調不足額
                         if (kojinhanteiyoso.IndexOf("頁計") != -1 ||
-                            (kojinhanteiyoso.IndexOf("合計") != -1 && this.CurPageNo == this.MaxPageNo)) break;
+                            kojinhanteiyoso.IndexOf("合計") != -1) break;
 
                         if (r5 == null)
                         {
@@ -401,7 +401,7 @@ namespace Hand.Fendevio.Hotei37
                     case "KOBETU_D_2_C328":
                     case "KOBETU_D_2_C327":
                         if (kojinhanteiyoso.IndexOf("頁計") != -1 ||
-                            (kojinhanteiyoso.IndexOf("合計") != -1 && this.CurPageNo == this.MaxPageNo)) break;
+                            kojinhanteiyoso.IndexOf("合計") != -1) break;
 
                         if (recno_ >= this.DataRows[1].Length)
                         {

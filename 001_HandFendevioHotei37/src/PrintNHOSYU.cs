@@ -215,9 +215,10 @@ namespace Hand.Fendevio.Hotei37
                                 outrec_.IsPrint = false;
                                 break;
                             }
-                            // Only the first two characters of the name are printed; the text is
-                            // assumed to be at least two characters long.
-                            outrec_.Text[0] = this.DataRows[0][recno_][colName].ToString().Substring(0, 2);
+                            // Only the first two characters of the name are printed; a shorter
+                            // name is printed whole.
+                            String nameText = this.DataRows[0][recno_][colName].ToString();
+                            outrec_.Text[0] = nameText.Substring(0, Math.Min(2, nameText.Length));
                             break;
                         case "NHOSYU_D_1_C12":
                         case "NHOSYU_D_1_C22":

@@ -776,7 +776,7 @@ namespace Hand.Fendevio.Hotei37
                 int vi;
 
                 // This guard checks recno_ against the slot length before the row is indexed.
-                if (this.DataRows[Yoso1].Length > recno_ - 1)
+                if (this.DataRows[Yoso1].Length > recno_)
                 {
                     switch (FildName_)
                     {

@@ -311,7 +311,7 @@ namespace Hand.Fendevio.Hotei37
                         }
                         else
                         {
-                            outrec_.IsPrint = DataRows[0].Length > recno_ ? (bool)DataRows[0][recno_]["IsPrint"] : false;
+                            outrec_.IsPrint = DataRows[0].Length > recno_ ? (outrec_.FieldName == "SIYORY_D_1_C25" || (bool)DataRows[0][recno_]["IsPrint"]) : false;
                         }
                         break;
                 }

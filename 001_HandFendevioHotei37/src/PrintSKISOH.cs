@@ -554,8 +554,8 @@ namespace Hand.Fendevio.Hotei37
                         outrec_.IsPrint = (config.Setting.HoteiSetting.PrintOption.Seinengappi == 1);
                         break;
                     case "KOBETU_D_2_C1917":
-                        // kobetu8 is not null-checked here, unlike in the neighbouring cases.
-                        if (config.Setting.HoteiSetting.PrintOption.Seinengappi == 1 && kobetu8.C1972 != 0)
+                        // kobetu8 is null-checked here, as in the neighbouring cases.
+                        if (config.Setting.HoteiSetting.PrintOption.Seinengappi == 1 && kobetu8 != null && kobetu8.C1972 != 0)
                         {
                             outrec_.Text[0] = kobetu8.C1972.ToString();
                         }
@@ -608,7 +608,7 @@ namespace Hand.Fendevio.Hotei37
                             // The column four numbers higher holds the alternate era, which is
                             // used when the Seinengappi option is 1. Anything other than "平" hides
                             // the era field.
-                            if (outrec_.Text[0] == "平" || (config.Setting.HoteiSetting.PrintOption.Seinengappi == 1 && kobetu8[string.Format("C{0}", int.Parse(outrec_.FieldName.要素３) + 4)].ToString() == "平"))
+                            if (outrec_.Text[0] == "平" || (config.Setting.HoteiSetting.PrintOption.Seinengappi == 1 && kobetu8 != null && kobetu8[string.Format("C{0}", int.Parse(outrec_.FieldName.要素３) + 4)].ToString() == "平"))
                             {
                                 outrec_.Text[0] = "平成";
                             }
@@ -633,7 +633,7 @@ namespace Hand.Fendevio.Hotei37
                             // C2005 reads C2009. The cast to int assumes that column is an integer
                             // column.
                             string columnName = string.Format("C{0}", int.Parse(outrec_.FieldName.要素３) + 4);
-                            if (config.Setting.HoteiSetting.PrintOption.Seinengappi == 1 && (int)kobetu8[columnName] != 0)
+                            if (config.Setting.HoteiSetting.PrintOption.Seinengappi == 1 && kobetu8 != null && (int)kobetu8[columnName] != 0)
                             {
                                 outrec_.Text[0] = kobetu8[columnName].ToString();
                             }
@@ -705,7 +705,7 @@ namespace Hand.Fendevio.Hotei37
                         outrec_.IsPrint = (IsPrintingConditionsForShotokuKingakuTyouseiKoujoShinkokusho(recno_));
                         break;
                     case "KOBETU_D_2_C1973":
-                        outrec_.IsPrint = (config.Setting.HoteiSetting.PrintOption.Seinengappi == 1 && IsPrintingConditionsForShotokuKingakuTyouseiKoujoShinkokusho(recno_) && kobetu8.C1974 != 0);
+                        outrec_.IsPrint = (config.Setting.HoteiSetting.PrintOption.Seinengappi == 1 && IsPrintingConditionsForShotokuKingakuTyouseiKoujoShinkokusho(recno_) && kobetu8 != null && kobetu8.C1974 != 0);
                         break;
                     case "KOBETU_D_2_C1940":
                         outrec_.IsPrint = (IsPrintingConditionsForShotokuKingakuTyouseiKoujoShinkokusho(recno_));
@@ -735,7 +735,7 @@ namespace Hand.Fendevio.Hotei37
                         {
                             if (config.Setting.HoteiSetting.PrintOption.Seinengappi == 1)
                             {
-                                if (kobetu8.C1974 != 0)
+                                if (kobetu8 != null && kobetu8.C1974 != 0)
                                 {
                                     outrec_.Text[0] = kobetu8.C1974.ToString();
                                 }

@@ -199,6 +199,11 @@ namespace Hand.Fendevio.Hotei37
                         }
                         filter += "C20 = 0";
 
+                        if (outrec_.Jyoken.個別判定要素 == "頁計2")
+                        {
+                            filter = GetPageSumFilter() + " AND C20 = 0";
+                        }
+
                         // For the count field the value is the number of rows with C20 = 0, not a
                         // sum.
                         buf = (decimal) dm_.T.Tables["TAISYK1"].Select(filter, "VIEWIDX").Length;

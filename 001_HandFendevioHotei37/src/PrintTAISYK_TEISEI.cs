@@ -42,10 +42,9 @@ namespace Hand.Fendevio.Hotei37 {
                     // Only for year H30 can the form layout switch per record: records taxed on
                     // the one-half basis go to the older layout IDs, others keep ID.
                     if (DataManager["X_NENBUN"].I == (int)Hand.Fendevio.Hotei37.HoteiUtility.年分.Ｈ３０) {
-                        // The lookup uses items_[i] inside a string, so it gets the bool's text
-                        // rather than a row index; rows may be empty, and the Length check guards
-                        // the cast.
-                        var rows = DataManager.T.Tables["TAISYK1"].Select(string.Format("VIEWIDX = {0}", items_[i]));
+                        // The lookup uses the VIEWIDX of the current print row; rows may be
+                        // empty, and the Length check guards the cast.
+                        var rows = DataManager.T.Tables["TAISYK1"].Select(string.Format("VIEWIDX = {0}", data.Rows[i]["VIEWIDX"]));
                         if (rows.Length > 0 && ((DB.TAISYK1Row)rows[0]).C186 == (int)Hand.Fendevio.Hotei37.HoteiUtility.退職所得_２分法._２分の１課税) {
                             // H30.1.1移行
                             switch (prtid) {

@@ -452,7 +452,7 @@ namespace Hand.Fendevio.Hotei37
                             {
                                 result += (decimal)this.DataRows[0][recno_][string.Format("C{0}", int.Parse(outrec_.FieldName.要素３) - 5 + i)];
                             }
-                            outrec_.IsMinus = result > 0;
+                            outrec_.IsMinus = result < 0;
                             if (outrec_.Jyoken.個別判定要素 == "")
                             {
                                 outrec_.Text[0] = string.Format(outrec_.OutFormat.FormatString, Math.Abs(result));

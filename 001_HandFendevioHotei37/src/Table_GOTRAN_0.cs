@@ -379,7 +379,10 @@ namespace Hand.Fendevio.Hotei37
 						jukyusya = jukyusyas[laComboBox1.SelectedIndex - 1];
 						C1before = (int)jukyusya["C1"];
 						if (C1 == C1before)		// 選択していなければ抜ける
+						{
+							D.InvokeEvent = true;
 							return;
+						}
 
 						// 随時入力によるものと判断。ここでは、値を変更したことにしない。重要！
 						row.BeginEdit();

@@ -150,22 +150,23 @@ namespace Hand.Fendevio.Hotei37
         }
         private void CopyGensen(bool[] isCopy_)
         {
-            // Recalculation events are off for the whole bulk write. Any exception is swallowed,
+            // Recalculation events are off for the whole bulk write. Any exception is caught,
             // so they are always turned back on below.
             D.InvokeEvent = false;
+            DataRow row1 = null;
             try
             {
                 // Rows of KOBETU1, KMESAI1 and KSYAIN1 are paired by position r, so all three
                 // tables must hold the same number of rows in matching order under their own sort
-                // keys. A shorter table throws, and the empty catch then abandons the rest of the
-                // copy.
+                // keys. A shorter table throws, and the catch then cancels the current row's
+                // unfinished edit and abandons the rest of the copy.
                 DataRow[] rows1 = D.T.Tables["KOBETU1"].Select("", "C1");
                 DataRow[] rows2 = D.T.Tables["KMESAI1"].Select("", "C1");
                 DataRow[] rowsKSyain1 = D.T.Tables["KSYAIN1"].Select("", "VIEWIDX");
 
                 for (int r = 0; r < rows1.Length; r++)
                 {
-                    DataRow row1 = rows1[r];
+                    row1 = rows1[r];
                     for (int c = 0; c < isCopy_.Length; c++)
                     {
                         //何も入力されていない処理月を除外する
@@ -232,8 +233,11 @@ namespace Hand.Fendevio.Hotei37
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                if (row1 != null)
+                    row1.CancelEdit();
+                HoteiUtility.DebugMessageShow(ex.ToString());
             }
             D.InvokeEvent = true;
         }

@@ -909,7 +909,7 @@ namespace Hand.Fendevio.Hotei37
                 if (row2 != null && !string.IsNullOrEmpty(row2.C734))
                 {
                     // The two-line text is split across two fixed cells. A single line leaves
-                    // strHAIGU[1] out of range, and the outer catch then stops all later captions.
+                    // the second cell empty.
                     strHAIGU = row2.C734.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
                 }
                 else
@@ -938,7 +938,7 @@ namespace Hand.Fendevio.Hotei37
                     }
                     else if (fx.Location == new System.Drawing.Point(77, 13))
                     {
-                        fx.Text = strHAIGU[1];
+                        fx.Text = strHAIGU.Length > 1 ? strHAIGU[1] : "";
                     }
                 }
                 #endregion
@@ -1061,7 +1061,7 @@ namespace Hand.Fendevio.Hotei37
                     }
                     else if (fx.Location == new System.Drawing.Point(fldNo, 2))
                     {
-                        fx.Text = szSTAISYOKU[1];
+                        fx.Text = szSTAISYOKU.Length > 1 ? szSTAISYOKU[1] : "";
                     }
                 }
 

@@ -125,13 +125,12 @@ namespace Hand.Fendevio.Hotei37
 
 									if (kobetu2d_200_Row.C724 <= ((decimal)10000000)) {
 
-										// This compares the row's C427, which still holds the
-										// value from before this edit. An edit to C427 itself is
-										// therefore not yet reflected here.
-										if ((kobetu2d_200_Row.C427 <= yokenCalc1) && (0 <= age)){
+										// This compares toiC427, which holds the value just
+										// entered when C427 itself is being edited.
+										if ((toiC427 <= yokenCalc1) && (0 <= age)){
 											shogaiC429 = (70 <= age ? "老人" : "一般");
 										}
-										else if ((yokenCalc1 < kobetu2d_200_Row.C427) && (kobetu2d_200_Row.C427 <= ((decimal)1330000)) && (0 <= age)){
+										else if ((yokenCalc1 < toiC427) && (toiC427 <= ((decimal)1330000)) && (0 <= age)){
 											shogaiC429 = "配偶者特別";
 										}
 									}

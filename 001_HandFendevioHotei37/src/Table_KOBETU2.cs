@@ -325,14 +325,16 @@ namespace Hand.Fendevio.Hotei37
                         if (row8.A_C1947 == 2)
                         {
                             DB.KOBETU2Row row2 = (DB.KOBETU2Row)base.D.T.Tables["KOBETU2"].Select(string.Format("VIEWIDX = '{0}'", row8.VIEWIDX))[0];
-                            // decimal.Parse throws on an empty or non-numeric value.
-                            if (row2.C1925 == 1 && decimal.Parse(e.Value) > 480000)
+                            // An empty or non-numeric value is not checked against the limit.
+                            decimal amount;
+                            bool parsed = decimal.TryParse(e.Value, out amount);
+                            if (row2.C1925 == 1 && parsed && amount > 480000)
                             {
                                 if (!isShownMessage) base.D.MessageManKobetu.MessageShow("HOTEI134");
                                 errorFieldNameKOBETU8 = e.FNo;
                                 e.Handled = true;
                             }
-                            else if (row2.C1925 == 0 && decimal.Parse(e.Value) > 580000)
+                            else if (row2.C1925 == 0 && parsed && amount > 580000)
                             {
                                 if (!isShownMessage) base.D.MessageManKobetu.MessageShow("HOTEI135");
                                 errorFieldNameKOBETU8 = e.FNo;

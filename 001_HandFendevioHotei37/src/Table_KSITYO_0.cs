@@ -216,7 +216,7 @@ namespace Hand.Fendevio.Hotei37 {
 
 					// 対象控除一覧
 					rows_ = D.T.Tables["TAISYK1"].Select("C2 = " + key_, "");
-					if (rows_.Length != 0) {
+					if (rows_.Length != 0 && e_.Handled == false) {
 						if (string.IsNullOrEmpty(e_.Value) == true) {
 							// Deduction rows are unlinked without any confirmation.
 							foreach (DataRow row2_ in rows_) {
@@ -229,7 +229,7 @@ namespace Hand.Fendevio.Hotei37 {
 								tmprow_.EndEdit();
 							}
 						} else {
-							DB.KSITYO1Row tmpKSITYO1row_ = (DB.KSITYO1Row)D.T.Tables["KSITYO1"].Select("VIEWIDX = " + key_)[0];
+							DB.KSITYO1Row tmpKSITYO1row_ = (DB.KSITYO1Row)D.T.Tables["KSITYO1"].Select("C1 = " + key_)[0];
 							foreach (DataRow row2_ in rows_) {
 								DB.TAISYK1Row tmprow_ = (DB.TAISYK1Row)row2_;
 								tmprow_.BeginEdit();

@@ -633,7 +633,7 @@ namespace Hand.Fendevio.Hotei37 {
 		/// </summary>
 		private void Table_KSITYO_0_Load(object sender, EventArgs e) {
 			// メニュー欄「入力」を更新する
-			((FormMain)base.MdiParent).SetMenuList("NENTYO", "年末調整");
+			((FormMain)base.MdiParent).SetMenuList("TYOSYO", "支払調書");
 		}
 
 		/// <summary>

@@ -457,7 +457,7 @@ namespace Hand.Fendevio.Hotei37
         /// <param name="e"></param>
         private void Table_KSITYO_1_Load(object sender, EventArgs e)
         {
-            ((FormMain)this.MdiParent).SetMenuList("NENTYO", "年末調整");
+            ((FormMain)this.MdiParent).SetMenuList("TYOSYO", "支払調書");
         }
 
         /// <summary>

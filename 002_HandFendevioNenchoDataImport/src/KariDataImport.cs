@@ -225,7 +225,7 @@ namespace Hand.Fendevio.NenchoDataImport
             if (KOBETU2rows.Length > 0)
             {
                 KOBETU2rows[0].BeginEdit();
-                KOBETU5rows[0].BeginEdit();
+                if (KOBETU5rows.Length > 0) KOBETU5rows[0].BeginEdit();
 
 
                 if (KSYAINRows.Length > 0)
@@ -630,7 +630,7 @@ namespace Hand.Fendevio.NenchoDataImport
                 }
 
                 KOBETU2rows[0].EndEdit();
-                KOBETU5rows[0].EndEdit();
+                if (KOBETU5rows.Length > 0) KOBETU5rows[0].EndEdit();
             }
         }
 

@@ -496,9 +496,17 @@ namespace Hand.Fendevio.NenchoDataImport.UI
                         using (DialogProgress dpimport = new DialogProgress("控除申告書データ取込中・・・",
                             new DoWorkEventHandler(this.ImportSyainData), new object[] { syainList, T }, cnt2, false))
                         {
-                            // The import result is not checked; after the progress dialog closes
-                            // the wizard always advances to page 6.
-                            dpimport.ShowDialog(this);
+                            // Abort means the import work threw, so the error text is shown and
+                            // the dialog closes; otherwise the wizard advances to page 6.
+                            DialogResult drimport = dpimport.ShowDialog(this);
+                            if (drimport == DialogResult.Abort)
+                            {
+                                // Abortは処理中に例外が起こった場合
+                                MessageMan.MessageShow("I007", new string[] { dpimport.Error.ToString() });
+                                isErr = true;
+                                isError = true;
+                                Close();
+                            }
                         }
                         break;
 

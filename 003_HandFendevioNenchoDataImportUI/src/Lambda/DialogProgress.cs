@@ -235,7 +235,7 @@ namespace Hand.Fendevio.NenchoDataImport.UI.Lambda
             // 
             // buttonCancel
             // 
-            this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.None;
             this.buttonCancel.Location = new System.Drawing.Point(215, 204);
             this.buttonCancel.Margin = new System.Windows.Forms.Padding(3, 5, 3, 5);
             this.buttonCancel.Name = "buttonCancel";
@@ -290,6 +290,7 @@ namespace Hand.Fendevio.NenchoDataImport.UI.Lambda
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.BackColor = System.Drawing.Color.FromArgb(250, 250, 250);
             this.CancelButton = this.buttonCancel;
+            this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.None;
             this.ClientSize = new System.Drawing.Size(539, 261);
             this.ControlBox = false;
             this.Controls.Add(this.ultraGroupBox1);

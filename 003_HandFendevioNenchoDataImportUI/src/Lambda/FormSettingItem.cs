@@ -128,11 +128,12 @@ namespace Hand.Fendevio.NenchoDataImport.UI.Lambda
         /// </summary>
         public void SaveForm(Form form_)
         {
-            // A maximized or minimized form reports its current bounds here, and they are saved as
-            // the normal bounds.
-            this.location = form_.Location;
-            this.Size = form_.Size;
-            this.WindowState = form_.WindowState;
+            // A maximized or minimized form reports its current bounds here, so its restore bounds
+            // are saved as the normal bounds instead.
+            bool isNormal = form_.WindowState == FormWindowState.Normal;
+            this.location = isNormal ? form_.Location : form_.RestoreBounds.Location;
+            this.Size = isNormal ? form_.Size : form_.RestoreBounds.Size;
+            this.WindowState = form_.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : form_.WindowState;
             SaveSplitContainer(form_);
         }
     }

@@ -120,5 +120,26 @@ namespace Hotei.Tests.Calculation
             Assert.Equal("無　効", d["GHFUDO_T_31_1_4"].S);
             Assert.Equal(900000m, d["GHFUDO_T_2_2_4"].C);
         }
+
+        /// <summary>配当等: 源泉徴収税額の合計欄 (4_4, 8_4) は資本準備金 (1/1) の欄 4_5 / 8_5 も足す（新規・訂正の提出とも）.</summary>
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void DividendTaxTotalsIncludeTheCapitalReserveGroup(int filingKind)
+        {
+            Hotei.Tests.Main.MainWindowTests.Window();
+            var d = NewDataSet.Create();
+            d["KKIHON_T_1_1_7"].I = filingKind;
+            d.CreateInitDBRows("HAITOU1", 2);
+            var rows = d.T.Tables["HAITOU1"].Select("", "VIEWIDX");
+            var a = (HoteiDB.HAITOU1Row)rows[0];
+            a.C16 = 0; a.C17 = 0; a.C18 = 0; a.C27 = 10000; a.A_C27 = 3; a.C28 = 2042; a.A_C28 = 3;
+            var b = (HoteiDB.HAITOU1Row)rows[1];
+            b.C16 = 0; b.C17 = 1; b.C18 = 1; b.C27 = 5000; b.A_C27 = 3; b.C28 = 1021; b.A_C28 = 3;
+            CalculateMain.AllExecute(d, EventArgs.Empty);
+            Assert.Equal(1021m, d["GHAITO_T_2_4_5"].C);
+            Assert.Equal(3063m, d["GHAITO_T_2_4_4"].C);
+            Assert.Equal(3063m, d["GHAITO_T_2_8_4"].C);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -299,6 +300,31 @@ namespace Hotei.Tests.Main
                 Assert.Equal("社員情報", menu.SharedProps.Caption);
                 Tool(f, menu);
                 Assert.Equal("社員情報", f.ActiveMdiChild.Text);
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
+        /// <summary>デバッグ画面のマイナンバーID（社員情報）: 控除対象配偶者等の各欄は本人の欄と同じ列（C1506 + 20i）を出す。</summary>
+        [Fact]
+        public void TheDebugScreensMyNumberListShowsEachFamilyMembersIds()
+        {
+            var f = Window();
+            try
+            {
+                DataManager d = Hotei.Tests.Reports.ReportScreenTests.NewData(f);
+                HoteiUtility.CreateNewData(d, 1, "KSYAIN1");
+                DataRow k2 = d.T.Tables["KOBETU2"].Rows[0];
+                k2["C441"] = "山田　花子";
+                k2["C1525"] = "";
+                k2["C1526"] = "ID-0001";
+                using (var debug = new FormDebug(d, f))
+                {
+                    debug.Show();
+                    ((ComboBox)debug.Controls.Find("comboBox4", true).Single()).SelectedItem = "社員情報";
+                    var grid = (DataGridView)debug.Controls.Find("dataGridView9", true).Single();
+                    Assert.Equal("山田　花子", grid.Rows[2].Cells[0].Value.ToString());
+                    Assert.Equal("ID-0001", grid.Rows[2].Cells[3].Value.ToString());
+                }
             }
             finally { Fc.MessageManager.AnswerHook = null; }
         }

@@ -152,6 +152,43 @@ namespace Hotei.Tests.MyNumber
             }
         }
 
+        /// <summary>A number read from a file keeps no full-width space; an existing file is overwritten once the user says yes (HOTEI049).</summary>
+        [Fact]
+        public void CsvInputDropsFullWidthSpacesAndOutputOverwritesOnYes()
+        {
+            var shown = new List<string>();
+            var dlg = Open(shown);
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                File.WriteAllText(file, "氏名,個人番号\r\n山田　太郎,1234　5678　9018\r\n", Encoding.GetEncoding("Shift_JIS"));
+                using (var io = new FormMyNumberIO(dlg))
+                {
+                    io.MessageManKobetu = dlg.MessageManKobetu;
+                    io.Show();
+                    Field<RadioButton>(io, "radioButtonInput").Checked = true;
+                    Field<TextBox>(io, "textBoxFileName").Text = file;
+                    Click(io, "buttonOK_Click");
+                }
+                Assert.Equal("123456789018", Convert.ToString(Field<MynumberGrid>(dlg, "mynumberGrid1").Rows[0].GetCellValue("Number")));
+                shown.Clear();
+                using (var io = new FormMyNumberIO(dlg))
+                {
+                    io.MessageManKobetu = dlg.MessageManKobetu;
+                    io.Show();
+                    Field<TextBox>(io, "textBoxFileName").Text = file;
+                    Click(io, "buttonOK_Click");
+                }
+                Assert.Equal(new[] { "HOTEI049", "HOTEI047" }, shown);   // 上書き（Yes024）
+                Assert.Contains("山田　太郎,123456789018", File.ReadAllLines(file, Encoding.GetEncoding("Shift_JIS")));
+            }
+            finally
+            {
+                File.Delete(file);
+                Fc.MessageManager.AnswerHook = null; dlg.Close(); dlg.Dispose();
+            }
+        }
+
         /// <summary>確認一覧: ダイアログの MakeDataSet と PrintCFMLST（CFMLST レイアウト）が社員と番号を描く。</summary>
         [Fact]
         public void CheckListPreviewDrawsTheHolders()

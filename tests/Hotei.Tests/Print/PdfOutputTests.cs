@@ -165,6 +165,17 @@ namespace Hotei.Tests.Print
         }
 
         [Fact]
+        public void VerticalJustifiedAmountKeepsEveryDigit()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+            var dc = new DrawClass { TargetFlags = 1 };
+            dc.DrawItems.Add("TEXT 20,20,10,60 text=¥1234 nodata vert valign=J");
+            new ToPdf(new List<DrawClass> { dc }).Output(path, PdfDocumentSecurityLevel.None);
+            Assert.Contains("1234", PdfText(path, false).Replace("\n", "").Replace(" ", ""));
+            File.Delete(path);
+        }
+
+        [Fact]
         public void CaptionWithAGlyphTallerThanTheLineEnds()
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");

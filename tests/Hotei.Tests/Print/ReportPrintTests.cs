@@ -198,6 +198,23 @@ namespace Hotei.Tests.Print
                 Assert.Contains(s, text);
         }
 
+        /// <summary>報酬・料金等の所得税徴収高計算書（NHOSYU）の区分（号）は先頭の二字まで印字し、一字の区分「1」はそのまま印字する（Substring(0, 2) が例外で止まった）。</summary>
+        [Fact]
+        public void FeeTaxReturnPrintsAOneCharacterCategory()
+        {
+            var d = NewData();
+            var n = Row(d, "NHOSYU1");
+            n["C11"] = "1"; n["C12"] = 1; n["C13"] = 1000m;
+            Assert.Equal("1", WithholdingSlipLayoutTests.Printed("NHOSYU", d).Single(o => o.FieldName.ToString() == "NHOSYU_D_1_C11").Text[0]);
+        }
+
+        /// <summary>社員のない給与支払報告書（GKYUYO）も印字する（KOBETU6 の Sum が DBNull で decimal への変換が例外だった）。</summary>
+        [Fact]
+        public void PayReportPrintsWithNoEmployees()
+        {
+            Assert.Contains("給与支払報告書", Preview("GKYUYO", NewData()));
+        }
+
         [Fact]
         public void DividendStatementShowsTheEnteredDividend()
         {

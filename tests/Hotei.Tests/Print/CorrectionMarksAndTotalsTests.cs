@@ -263,5 +263,20 @@ namespace Hotei.Tests.Print
             foreach (string s in new[] { "合計", "4,500,000", "675,000", "180,000", "7,200,000", "1,080,000", "234,000" })
                 Assert.Contains(s, pages[1]);
         }
+
+        /// <summary>月別一覧表（TUKIRN）の社員の行の C370 欄（C351～C363・C365～C369 の和）は、正の額に負の印（IsMinus）を付けない。</summary>
+        [Fact]
+        public void MonthlyListPrintsAPositiveRowSumWithoutTheMinusSign()
+        {
+            var d = ReportPrintTests.NewData();
+            var k = ReportPrintTests.Row(d, "KOBETU1");
+            k["C1"] = k["VIEWIDX"]; k["C351"] = 10000m;
+            var doc = ReportPrintTests.Document("TUKIRN", d);
+            var minus = new List<bool>();
+            ((DrawClass)doc.DrawClassList[0]).onInjiColor += (ref OutRecClass o) => { if (o.FieldName.ToString() == "KOBETU_D_1_C370" && o.Jyoken.個別判定要素 == "") minus.Add(o.IsMinus); };
+            int count;
+            ReportPrintTests.Render(doc, out count);
+            Assert.Equal(new[] { false }, minus);
+        }
     }
 }

@@ -763,6 +763,19 @@ namespace Hotei.Tests.Print
             if (prevUnpaid != null) Assert.Contains("内", drawn);
         }
 
+        /// <summary>平成30年分の前回提出分の写し（TAISYK_10）を選んで印刷すると、２分の１課税の社員の写しは旧様式の TAISYK_1 になる（選んだ行の VIEWIDX で引く）。</summary>
+        [Fact]
+        public void PreviousFilingSlipOfH30OneHalfBasisTakesTheOldLayout()
+        {
+            var d = NewData();
+            d["X_NENBUN"].I = (int)HoteiUtility.年分.Ｈ３０;
+            d.CreateInitDBRows("TAISYK1", 2);
+            d.T.Tables["TAISYK1"].Select("", "VIEWIDX")[1]["C186"] = (int)HoteiUtility.退職所得_２分法._２分の１課税;
+            var pc = Load("TAISYK_10", d);
+            pc.SetSelectedItems(new[] { false, true });
+            Assert.Equal("TAISYK_1", ((DrawClass)pc.DrawClasses[0]).ID);
+        }
+
         /// <summary>
         /// 合計表の作成税理士: 事務所名を印字しないとき、PrintGHOTEI/GHAITO/GHFUDO/GHKYJU が 2.8 にする肩書（直接受任なし）と直接受任（肩書なし）は、
         /// 画面の最大 40 バイト（全角・半角）でもその大きさのまま欄に収まり（肩書は 1 行、直接受任は 2 行）、税理士の欄どうし（x 230 の氏名も）重ならない。

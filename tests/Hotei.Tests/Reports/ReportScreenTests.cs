@@ -309,6 +309,27 @@ namespace Hotei.Tests.Reports
             });
         }
 
+        /// <summary>社員と退職所得の行が結び付いた市町村の名前を消し、確認（HOTEI027）を取り消すと、退職所得の行もその市町村に結び付いたまま。</summary>
+        [Fact]
+        public void DecliningToClearACityKeepsItsRetirementRows()
+        {
+            Run(f =>
+            {
+                var d = NewData(f);
+                var k = Open(f, "KSITYO", "KIHON");
+                Enter(k, "KSITYO_D_1_C11", "SHINJUKU");
+                DataRow s = d.T.Tables["KSYAIN1"].NewRow();
+                s["VIEWIDX"] = s["C1"] = 1; s["C2"] = d.T.Tables["KSITYO1"].Rows[0]["C1"]; s["C14"] = "山田　太郎";
+                d.T.Tables["KSYAIN1"].Rows.Add(s);
+                Enter(Open(f, "TAISYK", "TYOSYO"), "TAISYK_D_1_C301", "SHINJUKU");
+                Fc.MessageManager.AnswerHook = m => m.ID == "HOTEI027" ? "Cancel" : "OK";
+                Enter(Open(f, "KSITYO", "KIHON"), "KSITYO_D_1_C11", "");
+                DataRow t = d.T.Tables["TAISYK1"].Rows[0];
+                Assert.Equal(new object[] { s["C2"], "SHINJUKU" }, new[] { t["C2"], t["C301"] });
+                return 0;
+            });
+        }
+
         /// <summary>1月に退職手当 30,000,000 を払うと、所得税徴収高計算書（一般）の画面で「退職手当等」の行（C44～C46）に出る。</summary>
         [Fact]
         public void RetirementPaymentStandsOnItsLineOfTheTaxReturn()

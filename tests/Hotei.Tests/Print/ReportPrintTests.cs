@@ -198,6 +198,23 @@ namespace Hotei.Tests.Print
                 Assert.Contains(s, text);
         }
 
+        /// <summary>報酬・料金等の所得税徴収高計算書（NHOSYU）の区分（号）は先頭の二字まで印字し、一字の区分「1」はそのまま印字する（Substring(0, 2) が例外で止まった）。</summary>
+        [Fact]
+        public void FeeTaxReturnPrintsAOneCharacterCategory()
+        {
+            var d = NewData();
+            var n = Row(d, "NHOSYU1");
+            n["C11"] = "1"; n["C12"] = 1; n["C13"] = 1000m;
+            Assert.Equal("1", WithholdingSlipLayoutTests.Printed("NHOSYU", d).Single(o => o.FieldName.ToString() == "NHOSYU_D_1_C11").Text[0]);
+        }
+
+        /// <summary>社員のない給与支払報告書（GKYUYO）も印字する（KOBETU6 の Sum が DBNull で decimal への変換が例外だった）。</summary>
+        [Fact]
+        public void PayReportPrintsWithNoEmployees()
+        {
+            Assert.Contains("給与支払報告書", Preview("GKYUYO", NewData()));
+        }
+
         [Fact]
         public void DividendStatementShowsTheEnteredDividend()
         {
@@ -744,6 +761,19 @@ namespace Hotei.Tests.Print
             Assert.DoesNotContain("1,000,000", drawn);
             Assert.DoesNotContain("今回の摘要", drawn);
             if (prevUnpaid != null) Assert.Contains("内", drawn);
+        }
+
+        /// <summary>平成30年分の前回提出分の写し（TAISYK_10）を選んで印刷すると、２分の１課税の社員の写しは旧様式の TAISYK_1 になる（選んだ行の VIEWIDX で引く）。</summary>
+        [Fact]
+        public void PreviousFilingSlipOfH30OneHalfBasisTakesTheOldLayout()
+        {
+            var d = NewData();
+            d["X_NENBUN"].I = (int)HoteiUtility.年分.Ｈ３０;
+            d.CreateInitDBRows("TAISYK1", 2);
+            d.T.Tables["TAISYK1"].Select("", "VIEWIDX")[1]["C186"] = (int)HoteiUtility.退職所得_２分法._２分の１課税;
+            var pc = Load("TAISYK_10", d);
+            pc.SetSelectedItems(new[] { false, true });
+            Assert.Equal("TAISYK_1", ((DrawClass)pc.DrawClasses[0]).ID);
         }
 
         /// <summary>

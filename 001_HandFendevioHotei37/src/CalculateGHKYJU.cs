@@ -9,7 +9,7 @@ namespace Hand.Fendevio.Hotei37
 	/// CalculateGHOTEI/CalculateGHAITO と同じく、KKIHON_T_1_1_7 が 0（新規）のときだけ合計（GHKYJU_T_2_*）を
 	/// HIKYJU1 の全行から求める。訂正（0 以外）のときは CalculateGHKYJU1 が合計・追加・訂正・無効の全欄を計算する。
 	/// 集計の規則は CalculateGHKYJU1 の SumCalculate/Syukei と同じ。提出区分 GHKYJU_T_1_1_8 は、訂正の合計欄では
-	/// 空（CalculateGHKYJU1.SumCalculate）だが、新規では兄弟の合計表（CalculateGHOTEI1.2 の GHOTEI_T_1_1_8、
+	/// 空（CalculateGHKYJU1.SumCalculate）だが、新規では兄弟の合計表（CalculateGHOTEI1.Sum.cs の GHOTEI_T_1_1_8、
 	/// CalculateGHAITO の GHAITO_T_1_1_17）と同じく "新　規"（PrintGHKYJU が提出区分 １ と印字する）。
 	/// </summary>
 	public class CalculateGHKYJU : ICalculate

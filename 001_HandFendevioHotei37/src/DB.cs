@@ -47,5 +47,5 @@ namespace DenshiMaster2
     public class DS1 : Hand.Fendevio.Hotei37.DB { }
 }
 
-/// <summary>TABLE_KOBETU.3 の global::DB.KOBETU2Row などが指す名前。DB と同じもの。</summary>
+/// <summary>Table_KOBETU.CellMoves.cs の global::DB.KOBETU2Row などが指す名前。DB と同じもの。</summary>
 public class DB : Hand.Fendevio.Hotei37.DB { }

@@ -357,7 +357,7 @@ namespace Hand.Fendevio.Hotei37
             this.rowList2_5 = NewRowList("rowList2_5", this.tabPage2, new Rectangle(3, 3, 1200, 300));
             this.LayoutKOBETU2Syotoku(this.rowList2_5, "laTextBox2_5", "laComboBox2_5", "laRadioGroup2_5_1", "laCheckBox2_5_");
             this.SetupInnerTab(this.tabControl2_2, "tabControl2_2", this.tabPage1, this.tabPage2, this.ultraTabPageControl2);
-            // 扶養の入力で区分・控除月数を再計算する（Table_KOBETU.7.cs のトリガー）
+            // 扶養の入力で区分・控除月数を再計算する（Table_KOBETU.ControlEvents.cs のトリガー）
             this.laTextBox2_1.TextChanged += new EventHandler(this.laTextBoxKazokuJoho_TextChanged);
             this.laTextBox2_4.TextChanged += new EventHandler(this.laTextBoxKazokuJoho_TextChanged);
             this.laComboBox2_1.TextChanged += new EventHandler(this.laComboBoxKazokuJoho_TextChanged);
@@ -648,7 +648,7 @@ namespace Hand.Fendevio.Hotei37
             AddItem(r, 40, 5, "同居老親等の有無", 58, 4, "KOBETU_D_2_C1924", I, check_ == "laCheckBox2_0_" ? "laCheckBox2_0_9" : check_ + "4");
             AddItem(r, 0, 6, "本人の合計所得金額", 18, 13, "KOBETU_D_2_C724", N, text_);
             AddItem(r, 40, 6, "配偶者控除額", 58, 13, "KOBETU_D_2_C431", CALC, text_);
-            // 勤労学生 C416 と控除額 C417 は配偶者の氏名 C421 の上（TABLE_KOBETU.3.cs の移動先）
+            // 勤労学生 C416 と控除額 C417 は配偶者の氏名 C421 の上（Table_KOBETU.CellMoves.cs の移動先）
             AddItem(r, 0, 7, "勤労学生", 18, 4, "KOBETU_D_2_C416", I, check_ + "11");
             AddItem(r, 40, 7, "勤労学生控除額", 58, 13, "KOBETU_D_2_C417", N, text_);
             AddFixed(r, 0, 8, 30, "配偶者");

@@ -1,5 +1,3 @@
-// file: Table_KOBETU.cs
-
 using System;
 using System.Collections.Generic;
 using System.Data;

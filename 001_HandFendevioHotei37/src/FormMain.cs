@@ -293,7 +293,7 @@ namespace Hand.Fendevio.Hotei37
 					// Date fields skip the common required check. The per-field check below
 					// supplies its own message.
 					break;
-				// 36 変更#9668　徴税関係書類作成支援システム以外で作成した場合は任意であることから除外。
+				// 徴税関係書類作成支援システム以外で作成した場合は任意であることから除外。
 				case "KOBETU_D_6_C1125;KSYAIN_D_1_C22;KSYAIN_D_1_C23;KOBETU_D_6_C1268":
 					// Exempt from the common required check, as noted above. The only check is the
 					// conditional one below.
@@ -343,7 +343,7 @@ namespace Hand.Fendevio.Hotei37
 				case "TNONYU_D_1_C2116":           //給与－納入年月日－２月分
 				case "TNONYU_D_1_C2216":           //給与－納入年月日－３月分
 
-					// V37変更#9904　年月日を項目にしていたため、エラーメッセージの必須が飲み込まれる対処入れる。
+					// 年月日を項目にしていたため、エラーメッセージの必須が飲み込まれる対処入れる。
 					if (data_[0].Value == "") message = "この項目は必ず入力してください。";
 
 					break;
@@ -359,7 +359,7 @@ namespace Hand.Fendevio.Hotei37
 							data_[2].Value == "0" &&
 							data_[3].Value == "0")
 						{
-							// V37変更#9904　年月日を項目にしていたため、エラーメッセージの必須が飲み込まれる対処入れる。
+							// 年月日を項目にしていたため、エラーメッセージの必須が飲み込まれる対処入れる。
 							message = "この項目は必ず入力してください。";
 						}
 						else
@@ -439,7 +439,7 @@ namespace Hand.Fendevio.Hotei37
 						}
 					}
 					break;
-				// 36 変更#9668　徴税関係書類作成支援システム以外で作成した場合は任意であることから除外。
+				// 徴税関係書類作成支援システム以外で作成した場合は任意であることから除外。
 				case "KOBETU_D_6_C1125;KSYAIN_D_1_C22;KSYAIN_D_1_C23;KOBETU_D_6_C1268":
 					detail_.DesField = "";
 					// Target is a bit set, so MustInput is tested with a mask rather than
@@ -461,7 +461,7 @@ namespace Hand.Fendevio.Hotei37
 			return message;
 		}
 
-		//36 記載方法A634 変更#9681　文字のサイズの前に半角変換などの処理を行う。
+		//記載方法A634　文字のサイズの前に半角変換などの処理を行う。
 		/// <summary>
 		/// 帳票チェックの文字サイズエラーチェック、書式チェック
 		/// </summary>

@@ -580,7 +580,7 @@ namespace Hand.Fendevio.Hotei37
             this.SetTeiseiKey(mynumberGrid8, "HIFUDO1", "C176");
             this.SetTeiseiKey(mynumberGrid2, "HAITOU1", "C149");
 
-            #region 修正:法定調書+18.1(法定_社員抹消)
+            #region 法定_社員抹消
 
             //法定_社員抹消
             if (unityMynumberInfoList.Count > 0)

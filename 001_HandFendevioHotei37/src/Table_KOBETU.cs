@@ -268,9 +268,7 @@ namespace Hand.Fendevio.Hotei37
                 TeisyutuSettei.IsAutoSettei = true;
                 TeisyutuSettei.TeisyutuKubun = "C1062";
 
-                // 20180914↓[ESS開発50594]
                 dataGridView1.CellEnter += new DataGridViewCellEventHandler(dataGridView1_CellEnter);
-                // 20180914↑
             }
             catch { }
             this.ResumeLayout();
@@ -281,7 +279,6 @@ namespace Hand.Fendevio.Hotei37
         }
 
         /// <summary>
-        /// 20180914↓[ESS開発50594]
         /// 表示行変更前のMeisai部分の値を再表示させるための処理
         /// セル移動された時、Meisai部分の値を強制的に再描画させるため
         /// dataGridView1.CurrentRow が変わる前にその行をMeisaiと交換する
@@ -367,7 +364,6 @@ namespace Hand.Fendevio.Hotei37
             }
             catch { }
         }
-        // 20180914↑
 
         /// <summary>
         /// 初期値設定。

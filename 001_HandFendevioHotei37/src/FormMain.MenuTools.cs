@@ -213,7 +213,7 @@ namespace Hand.Fendevio.Hotei37
 			}
 			finally
 			{
-				if (writer != null) ((IDisposable)writer).Dispose();
+				if (writer != null) writer.Dispose();
 			}
 			// Rebuilds the import tool button after the reset.
 			UtilityToolbar.MakeNewToolButton(base.Toolbars, "控除申告書データの取込", "控除申告書データの取込(&K)", "控除申告書データの取込をします", "ファイル", "テキストファイルの読込・出力", false);

@@ -33,7 +33,7 @@ namespace Hand.Fendevio.Hotei37
 
                     dRow.BeginEdit();
 
-                    // The comparison is exact and uses a full-width digit and a full-width space.
+                    // The comparison is exact and uses a full-width digit and a half-width space, as the list holds it.
                     // For this category C306 is blanked and its attribute is set to 1. Every other
                     // category gets attribute 2 and keeps its C306 text.
                     if (dRow.C304 == "２ 弁護士・税理士等")

@@ -507,7 +507,7 @@ namespace Hand.Fendevio.Hotei37
                     ((Table_KSYAIN)MDI).EnabledButtonRefine(false);
                     //詳細表示合わせて表示状態解除
                     if (MDI.dataGridView1.CurrentCell == null) MDI.dataGridView1.CurrentCell = MDI.dataGridView1[colidx, rowidx];
-                    // With no match, every row has been hidden. The selection goes back to the row
+                    // With no match, EnabledButtonRefine has shown every row again. The selection goes back to the row
                     // that was current before the refine.
                     MDI.SelectReDraw((Int32)Rows[rowidx]["VIEWIDX"]);
                     //条件に合う社員が0名

@@ -594,8 +594,8 @@ namespace Hand.Fendevio.Hotei37
 					{
 						this.MDI.dataGridView1.CurrentCell = this.MDI.dataGridView1[col, orgRow];
 					}
-					// When nothing matches, every row has already been hidden, and the saved row
-					// is selected again.
+					// When nothing matches, EnabledButtonRefine has shown every row again, and the saved
+					// row is selected again.
 					MDI.SelectReDraw((int)this.Rows[orgRow]["VIEWIDX"]);
 
 					this.MDI.D.MessageManKobetu.MessageShow("HOTEI062");	// ※元に戻ります。

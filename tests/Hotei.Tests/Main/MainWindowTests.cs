@@ -33,7 +33,7 @@ namespace Hotei.Tests.Main
             (DataManager)typeof(FormMainBase).GetField("_dataManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
 
         /// <summary>
-        /// One main window for all tests: the first commit's CalculateMain appends its calculation order to
+        /// One main window for all tests: CalculateMain appends its calculation order to
         /// static lists, so the program makes one FormMain and the tests do the same.
         /// </summary>
         internal static FormMain Window()

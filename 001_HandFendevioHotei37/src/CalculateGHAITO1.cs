@@ -1,9 +1,8 @@
 using System;
 using System.Linq;
 using Hand.Fendevio.Lambda;
-using DB = GEN.JIGYO37.DB;
+using DB = Hand.Fendevio.Hotei37.DB;
 using System.Data;
-using MahData = HoteiDemo.DB.DataSet9;
 using Hand.Fendevio.Hotei37;
 
 namespace Hand.Fendevio.Hotei37

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using Hand.Fendevio.Lambda;
-using DB = Hand.Fendevio.Hotei37.Database;
+using DB = Hand.Fendevio.Hotei37.DB;
 using Hand.Fendevio.FendevioCommon2;
 
 namespace Hand.Fendevio.Hotei37

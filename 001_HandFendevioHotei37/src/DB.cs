@@ -12,39 +12,6 @@ namespace Hand.Fendevio.Hotei37
             public const string KSITYO1 = "KSITYO1";
         }
     }
-
-    /// <summary>ConvertKurikoshi の using 別名が指す名前。DB と同じもの。</summary>
-    public class Database : DB { }
-
-    namespace Datas
-    {
-        /// <summary>PrintSKISOH の using 別名が指す名前。DB と同じもの。</summary>
-        public class Datasheet : DB { }
-    }
-}
-
-// 以下も各ファイルの using 別名が指す名前。入れ子の型 (XRow, XDataTable) は継承されるので、
-// どの名前で書いても DB の型と同じになる。
-namespace Hand.Fendevio.Hotei
-{
-    public class DB : Hotei37.DB { }
-}
-
-namespace GEN.JIGYO37
-{
-    public class DB : Hand.Fendevio.Hotei37.DB { }
-}
-
-namespace HoteiDemo.DB
-{
-    public class DataSet9 : Hand.Fendevio.Hotei37.DB { }
-}
-
-namespace DenshiMaster2
-{
-    public class DB : Hand.Fendevio.Hotei37.DB { }
-
-    public class DS1 : Hand.Fendevio.Hotei37.DB { }
 }
 
 /// <summary>Table_KOBETU.CellMoves.cs の global::DB.KOBETU2Row などが指す名前。DB と同じもの。</summary>

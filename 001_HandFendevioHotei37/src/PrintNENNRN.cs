@@ -4,7 +4,7 @@ using System.Linq;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Print;
 using Hand.Fendevio.Lambda.Log;
-using DB = DenshiMaster2.DB;
+using DB = Hand.Fendevio.Hotei37.DB;
 using Hand.Fendevio.Hotei37;
 using taxlib = Hand.Fendevio.Japaneseceremony;
 using System.Windows.Forms;

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Text.RegularExpressions;
 
-using DB = System.Data;
+using DB = Hand.Fendevio.Hotei37.DB;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Print;
 using Hand.Fendevio.Lambda.Controls;

@@ -9,7 +9,7 @@ using Hand.Fendevio.Lambda.Print;
 using Hand.Fendevio.Lambda.Interface;
 using Hand.Fendevio.FendevioCipher;
 
-using DB = Hand.Fendevio.Hotei37.Datas.Datasheet; 
+using DB = Hand.Fendevio.Hotei37.DB;
  
 
 namespace Hand.Fendevio.Hotei37

@@ -4,7 +4,7 @@ using System.Text;
 using System.Data;
 using Hand.Fendevio.Lambda.Print;
 using Common = Hand.Fendevio.Lambda;
-using DB = Hand.Fendevio.Lambda.MmwDataSet;
+using DB = Hand.Fendevio.Hotei37.DB;
 
 namespace Hand.Fendevio.Hotei37
 {

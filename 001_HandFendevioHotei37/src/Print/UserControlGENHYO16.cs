@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using DB = Hand.Fendevio.Hotei.DB;
+using DB = Hand.Fendevio.Hotei37.DB;
 
 namespace Hand.Fendevio.Hotei37.Print
 {

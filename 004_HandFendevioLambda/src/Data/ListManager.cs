@@ -194,11 +194,6 @@ namespace Hand.Fendevio.Lambda
     }
   }
 
-  /// <summary>データセットの別名として参照されるだけの DataSet</summary>
-  public class MmwDataSet : DataSet
-  {
-  }
-
   /// <summary>メニューのデータ操作</summary>
   public static class MenuManager
   {

@@ -4,6 +4,7 @@
 // Hand.Fendevio.Common, Hand.Fendevio.Hotei37.Common, Hand.WinForms, Hand.Fendevio.Lambda.Exception.
 
 namespace DenshiMaster { public static class NamespaceMarker { } }
+namespace DenshiMaster2 { public static class NamespaceMarker { } }
 namespace FendevioCipher { public static class NamespaceMarker { } }
 namespace Log { public static class NamespaceMarker { } }
 namespace MyNumberAPI { public static class NamespaceMarker { } }

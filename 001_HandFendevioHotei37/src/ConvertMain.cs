@@ -324,10 +324,6 @@ namespace Hand.Fendevio.Hotei37
                         D.ForcedInvokeCalculate("TSYKEI");
                         D.ForcedInvokeCalculate("TNONYU");
                     }
-                    catch
-                    {
-                        throw;
-                    }
                     finally
                     {
                         D.InvokeEvent = true;

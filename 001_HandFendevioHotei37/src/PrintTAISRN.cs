@@ -191,18 +191,13 @@ namespace Hand.Fendevio.Hotei37
                     if (outrec_.FieldName.ToString() == "TAISYK_D_1_C11")
                     {
                         // C20 が 0 の件数を印刷する
-                        string filter = _TAISYK1Filter;
+                        string filter = outrec_.Jyoken.個別判定要素 == "頁計2" ? GetPageSumFilter() : _TAISYK1Filter;
 
                         if (filter != "")
                         {
                             filter += " AND ";
                         }
                         filter += "C20 = 0";
-
-                        if (outrec_.Jyoken.個別判定要素 == "頁計2")
-                        {
-                            filter = GetPageSumFilter() + " AND C20 = 0";
-                        }
 
                         // For the count field the value is the number of rows with C20 = 0, not a
                         // sum.

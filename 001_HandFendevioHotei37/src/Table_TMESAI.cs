@@ -133,20 +133,20 @@ namespace Hand.Fendevio.Hotei37
 
                 // 支給対象の場合
                 c = rowList1.meisai.Cells[6];
-                // Indexes 0 to 12 make cell 6 an editable number and take it out of the move chain
-                // by linking cell 5 directly to cell 7. From 13 up it is protected text, but cells
-                // 5 and 7 still link through it.
+                // Indexes 0 to 12 make cell 6 protected text and take it out of the move chain
+                // by linking cell 5 directly to cell 7. From 13 up it is an editable number, and
+                // cells 5 and 7 link through it.
                 if (syori < 13)
                 {
-                    c.Attribute = FieldAttribute.Input;
-                    c.ValueType = ValueType.Num;
+                    c.Attribute = FieldAttribute.Protect;
+                    c.ValueType = ValueType.String;
                     rowList1.meisai.Cells[5].MoveNext = rowList1.meisai.Cells[7].FieldName;
                     rowList1.meisai.Cells[7].MovePrev = rowList1.meisai.Cells[5].FieldName;
                 }
                 else
                 {
-                    c.Attribute = FieldAttribute.Protect;
-                    c.ValueType = ValueType.String;
+                    c.Attribute = FieldAttribute.Input;
+                    c.ValueType = ValueType.Num;
                     rowList1.meisai.Cells[5].MoveNext = rowList1.meisai.Cells[6].FieldName;
                     rowList1.meisai.Cells[7].MovePrev = rowList1.meisai.Cells[6].FieldName;
                 }

@@ -142,6 +142,24 @@ namespace Hotei.Tests.Entry
             finally { Fc.MessageManager.AnswerHook = null; }
         }
 
+        /// <summary>On 月別 (TMESAI) a bonus's 税率等 takes the rate typed in; a salary month's 税率等 is not typed in.</summary>
+        [Fact]
+        public void BonusTaxRateIsTypedOnTheMonthlyScreen()
+        {
+            Answer(new List<string>());
+            try
+            {
+                var f = NewCompany();
+                var t = Open<Table_TMESAI>(f, "TMESAI");
+                t.toolBarDataSelect41.comboBoxSyoriTuki.SelectedIndex = 13;     // 賞与１回目
+                Enter(t, "KOBETU_D_1_C251", "10.21");
+                Assert.Equal(10.21m, (decimal)Data(f).T.Tables["KOBETU1"].Rows[0]["C251"]);
+                t.toolBarDataSelect41.comboBoxSyoriTuki.SelectedIndex = 0;      // 1月
+                Assert.False(t.MoveFieldNo("KOBETU_D_1_C2"));
+            }
+            finally { Fc.MessageManager.AnswerHook = null; }
+        }
+
         /// <summary>個別入力 on a new data set with no employees opens empty (every tab's records none) and asks nothing.</summary>
         [Fact]
         public void WithNoEmployeesTheEntryScreenOpensEmpty()

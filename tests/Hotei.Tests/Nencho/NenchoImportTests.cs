@@ -23,7 +23,7 @@ namespace Hotei.Tests.Nencho
             return sb.Append("</" + root + ">").ToString();
         }
 
-        static void MakeZip(string dir, string id, string pass, string name, bool dependent, string year = "07")
+        static void MakeZip(string dir, string id, string pass, string name, bool dependent, string year = "07", string idou = null)
         {
             using (var z = new Ionic.Zip.ZipFile(Encoding.UTF8))
             {
@@ -36,7 +36,7 @@ namespace Hotei.Tests.Nencho
                     fuyo.AddRange(new[] { "<xml001_D00000>" + X("x", "xml001_D00010", "1", "xml001_D00020", "ヤマダ　イチロウ", "xml001_D00030", "山田　一郎",
                         "xml001_D00060", "99", "xml001_D00070", "子", "xml001_D00100", "4", "xml001_D00110", "20", "xml001_D00120", "6", "xml001_D00130", "15",
                         "xml001_D00140", "0", "xml001_D00150", "1", "xml001_D00160", "0", "xml001_D00170", "0", "xml001_D00250", "1", "xml001_D00300", "0",
-                        "xml001_D00520", "0").Replace("<?xml version=\"1.0\" encoding=\"UTF-8\"?><x>", "").Replace("</x>", "") + "</xml001_D00000>", null });
+                        "xml001_D00520", idou == null ? "0" : "5", "xml001_D00530", "1", "xml001_D00550", "99", "xml001_D00560", idou ?? "").Replace("<?xml version=\"1.0\" encoding=\"UTF-8\"?><x>", "").Replace("</x>", "") + "</xml001_D00000>", null });
                 z.AddEntry(id + "/fuyo" + year + "_" + id + ".xml", X("xml001", fuyo.ToArray()), Encoding.UTF8);
                 z.AddEntry(id + "/hoken" + year + "_" + id + ".xml", X("xml003", "ver", "6.1.0", "xml003_J00070", id, "xml003_B00140", "カナ", "xml003_B00150", name,
                     "<xml003_C00010><xml003_C00020>テスト生命</xml003_C00020><xml003_C00040>終身保険</xml003_C00040><xml003_C00060>0</xml003_C00060>"
@@ -130,6 +130,25 @@ namespace Hotei.Tests.Nencho
             var s = Run(DataSet(""), dir, false).Single(x => x.Id == "E002");
             Assert.Equal(SyainData.SyainListStatus.データなし, s.Status);
             Assert.Contains("当年分のデータなし", s.EManager.GetErrMsg());
+        }
+
+        /// <summary>A dependant's change text cut to length is listed under 扶養控除申告書 only; the insurance form stays 正常.</summary>
+        [Fact]
+        public void ResultCsvListsTheDependantChangeTextUnderFuyoOnly()
+        {
+            string dir = Folder();
+            MakeZip(dir, "E001", null, "山田　太郎", true, idou: "長男が大学を卒業し就職したため扶養から外れた");
+            var s = Run(DataSet(""), dir, true).Single(x => x.Id == "E001");
+            var uc6 = typeof(SyainData).Assembly.GetType("Hand.Fendevio.NenchoDataImport.UI.UserControlNenchoData6");
+            object page = Activator.CreateInstance(uc6, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { new FormNenchoDataImport() }, null);
+            var ms = new MemoryStream();
+            using (var sw = new StreamWriter(ms, Encoding.UTF8))
+                foreach (string m in new[] { "OutputFuyoResult", "OutputHokenResult" })
+                    uc6.GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { sw, s });
+            string csv = Encoding.UTF8.GetString(ms.ToArray());
+            Assert.Contains("\"扶養控除申告書\",\"要確認\",\"扶養親族1－異動月日及び事由\"", csv);
+            Assert.Contains("\"保険料控除申告書\",\"正常\"", csv);
+            Assert.DoesNotContain("一般の生命保険料－1行目－異動月日及び事由", csv);
         }
 
         /// <summary>Name and birth date must match the employee; an imported employee or an unknown ID is not importable.</summary>

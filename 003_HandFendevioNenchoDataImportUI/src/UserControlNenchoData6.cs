@@ -358,7 +358,6 @@ namespace Hand.Fendevio.NenchoDataImport.UI
                     excessList.Add(string.Format("KARI_KOBETU_D_4_C{0}", (804 + (10 * i))), string.Format("生命保険料控除－一般の生命保険料－{0}行目－契約者氏名", i + 1));
                     excessList.Add(string.Format("KARI_KOBETU_D_4_C{0}", (805 + (10 * i))), string.Format("生命保険料控除－一般の生命保険料－{0}行目－受取人氏名", i + 1));
                     excessList.Add(string.Format("KARI_KOBETU_D_4_C{0}", (806 + (10 * i))), string.Format("生命保険料控除－一般の生命保険料－{0}行目－続柄", i + 1));
-                    excessList.Add(string.Format("KARI_KOBETU_D_2_C{0}", (454 + (20 * i))), string.Format("生命保険料控除－一般の生命保険料－{0}行目－異動月日及び事由", i + 1));
                 }
                 excessList.Add("KARI_KOBETU_D_4_C1401", "生命保険料控除－一般の生命保険料－4行目－保険会社等の名称");
                 excessList.Add("KARI_KOBETU_D_4_C1402", "生命保険料控除－一般の生命保険料－4行目－保険等の種類");

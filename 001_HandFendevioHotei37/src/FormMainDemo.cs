@@ -301,9 +301,9 @@ namespace Hand.Fendevio.Hotei37
                             }
                             catch (BadImageFormatException)
                             {
-                                // Any other exception during the import is dropped silently by the
-                                // outer catch. In every case the finally still turns events back
-                                // on.
+                                // Any other exception during the import reaches the outer catch,
+                                // which shows the same message. In every case the finally still
+                                // turns events back on.
                                 messageManagerKobetu.MessageShow("HOTEI141");
                             }
                             finally
@@ -313,7 +313,7 @@ namespace Hand.Fendevio.Hotei37
                         }
                         catch (System.Exception)
                         {
-
+                            messageManagerKobetu.MessageShow("HOTEI141");
                         }
                         break;
 

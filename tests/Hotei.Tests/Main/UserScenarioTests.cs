@@ -110,6 +110,26 @@ namespace Hotei.Tests.Main
             }
         }
 
+        /// <summary>控除申告書データの取込 with NenchoDataImport.dll not in the (current) program folder shows HOTEI141, which names that case.</summary>
+        [Fact]
+        public void DeclarationImportWithoutTheImportDllShowsHotei141()
+        {
+            var f = MainWindowTests.Window();
+            string cwd = Environment.CurrentDirectory, empty = Path.Combine(Path.GetTempPath(), "scenario" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(empty);
+            try
+            {
+                Reports.ReportScreenTests.NewData(f);
+                Environment.CurrentDirectory = empty;
+                Assert.Equal("HOTEI141", MainWindowTests.MessageShownBy(() => Tool(f, "控除申告書データの取込")));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                Fc.MessageManager.AnswerHook = null;
+            }
+        }
+
         static void Tool(FormMain f, string key) => MainWindowTests.Tool(f, f.Toolbars.Tools[key]);
 
         static void OpenMenu(FormMain f, string table)

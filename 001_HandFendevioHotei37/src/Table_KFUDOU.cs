@@ -406,8 +406,8 @@ namespace Hand.Fendevio.Hotei37 {
             try
             {
                 // Events are switched off so that adding rows does not fire recalculation for each
-                // one. Line 434 turns them back on even when a row add fails, because the empty
-                // catch swallows the error first.
+                // one. The finally turns them back on, also after the early return below and when
+                // a row add fails.
                 this.D.InvokeEvent = false;
 
                 //存在する行数の取得
@@ -441,7 +441,7 @@ namespace Hand.Fendevio.Hotei37 {
                 }
             }
             catch { }
-            this.D.InvokeEvent = true;
+            finally { this.D.InvokeEvent = true; }
             return;
         }
         #endregion

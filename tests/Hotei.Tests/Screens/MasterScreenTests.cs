@@ -239,6 +239,24 @@ namespace Hotei.Tests.Screens
             });
         }
 
+        /// <summary>受給者（不動産）の画面を、受給者が入ったまま開き直しても、後の入力は計算される（配当の金額 = 株式の数 × 1株当たり）。</summary>
+        [Fact]
+        public void RealEstateRecipientsReopenedLeaveTheCalculationOn()
+        {
+            Answering(First, () =>
+            {
+                var f = Open<Table_KFUDOU>("KFUDOU");
+                Enter(f, "KFUDOU_D_1_C16", "伊藤不動産");
+                var main = (FormMain)f.MdiParent;
+                f.Close();
+                main.MDIFormShow("KFUDOU", "KIHON", "");
+                Reports.ReportScreenTests.Enter(Reports.ReportScreenTests.Open(main, "GHAITO", "HAITO"), "GHAITO_T_3_1_1", "12.5");
+                var h = Reports.ReportScreenTests.Open(main, "HAITOU", "HAITO");
+                Reports.ReportScreenTests.Enter(h, "HAITOU_D_1_C23", "10000");
+                Assert.Equal(125000m, h.D["HAITOU_D_1_C27"].C);
+            });
+        }
+
         /// <summary>取込用ID（設定 KKIHON_T_1_1_21 = 0 の時だけ画面にある）：重複・英数字以外・短いパスワードを拒む。</summary>
         [Fact]
         public void EmployeeImportIdAndPasswordAreChecked()
